@@ -1,0 +1,252 @@
+using CloudLine.PosApi.Client.Models;
+using CloudLine.PosApi.Client.Models.Request;
+using CloudLine.PosApi.Client.Models.Response;
+using Super.Account.Manager.Common;
+using Super.Account.Manager.Data.Loan.Report;
+using Super.Account.Manager.Data.Loan.SearchForm;
+using Super.Base.Util;
+using System;
+using System.Collections.Generic;
+using System.Data.Linq;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
+using System.Transactions;
+
+namespace Super.Account.Manager.BusinessLogic
+{
+    public partial class LoanLogic
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static List<ReportIncomeData> GetReportIncomeList(DateTime beginDate, DateTime endDate)
+        {
+            AxiomDataContext dc = new AxiomDataContext();
+            beginDate = new DateTime(beginDate.Year, beginDate.Month, beginDate.Day, 0, 0, 0);
+            endDate = new DateTime(endDate.Year, endDate.Month, endDate.Day, 23, 59, 59);
+
+            List<string> completedStatus = new List<string>();
+            completedStatus.Add(Constants.LOAN_STATUS_FINISHED);
+            completedStatus.Add(Constants.LOAN_STATUS_OTHERFINISHED);
+
+
+            decimal reportSendLoanAmount = Configuration.ReportSendLoanAmount; //тайлан хүлээн авахад ээлжит төлбөрийг тооцох
+            Func<BillHdr, bool> iQueryable = (x) => (completedStatus.Contains(x.LoanStatus));
+            dc.BillHdrs.Where(iQueryable).ToList();
+
+            List<ReportIncomeData> reportIncomeData = new List<ReportIncomeData>();
+
+            if (reportSendLoanAmount > 0)
+            {
+                if (Configuration.ReportSendIsAbove)
+                {
+                    iQueryable = (x) => (completedStatus.Contains(x.LoanStatus) && x.ScheduleLoanAmount + x.ScheduleInterestAmount >= reportSendLoanAmount);
+                }
+                else
+                {
+                    iQueryable = (x) => (completedStatus.Contains(x.LoanStatus) && x.ScheduleLoanAmount + x.ScheduleInterestAmount < reportSendLoanAmount);
+                }
+            }
+            dc.BillHdrs.Where(iQueryable)
+                .ToList();
+
+
+
+            var records = from billhdr in dc.BillHdrs.Where(iQueryable)
+                          join borrower in dc.Borrowers on billhdr.CompanyRegisterID equals borrower.CompanyRegisterID
+                          select new ReportIncomeData()
+                          {
+                              Name = borrower.Name,
+                              CompanyRegisterID = borrower.CompanyRegisterID,
+                              LastName = borrower.LastName,
+                              FirstName = borrower.FirstName,
+                              BillNo = billhdr.BillNo,
+                              LoanDate = billhdr.LoanDate,
+                              BillHdrID = billhdr.BillHdrID,
+                              MatureDate = billhdr.MatureDate
+                          };
+
+            records = (from r in records
+                       join p in dc.PaymentHistories.Where(p => "0".Equals(p.HistoryType)) on r.BillHdrID equals p.BillHdrID
+                       orderby r.MatureDate
+                       select r);
+
+            return records.ToList<ReportIncomeData>();
+
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static List<ReportBurtgelDevterData> PrepareReportEBarimt(List<ReportBurtgelDevterData> list)
+        {
+
+            using (AxiomDataContext dc = new AxiomDataContext())
+            {
+                List<int> billHdrIds = list.Select(x => x.BillHdrID).ToList();
+                HashSet<int> eTrans = new HashSet<int>();
+
+                for (int i = 0; i < billHdrIds.Count; i += 2000)
+                {
+                    var batch = billHdrIds.Skip(i).Take(2000).ToList();
+
+                    foreach (int id in (from post in dc.PosApiLogs
+                                        where batch.Contains((int)post.InvoiceID)
+                                        select (int)post.InvoiceID).ToList())
+                    {
+                        eTrans.Add(id);
+                    }
+                }
+
+                List<GoodsGroup> goodsList = dc.GoodsGroups.ToList();
+                string cityPattern = @"(?i)\b(Улаанбаатар|ую|увс|хэнтий|цэцэрлэг|баянгол|налайх|багануур|сохио|чингэлтэ|хан-уул|сонгинох|хархорин|дэлгэрхан|зөһ|зөө|алтай|архангай|архууд|арвайх|хужирт|заг|сүц|дөрвөлж|дорнод|баян-нур|дашинчилэ|дорнодхад|сайнш|даланж|эрдэнэ|баянхонг|зоохонг|бат-им|бадра|батсүм|баяндун|чойбалс|эрдэнэдал|гурванзаг|лүн|хадан|халиу|хангай|гучинсүм|ховд|мөнх|буянт|дөргөн|манхан|дүргэнэ|дунд-мандах|дарви|дөрөв|дуут|эрдэнэбула|жаргала|зүүнха|мөнхх|зүүнба|улаан-уул|баянуул|захчир|гурвант|зүүнбул|уянга|замын-ү|сайнцаг|эрээнц|мянгад|олон|орхон|тариат|сэлэнгэ|баруу-|төвийн|өмнөг|цагаан-|сүхбаатар|саргал|эрдэнэц|сүхбаатар|хишиг|үнэг|ундрах|дорнговь|айраг|өргөн|хөгнө|зүүн-ө|хөв|алтан-ул|тэс|цагаанх|хөвсг|баян|баянзүр|рашаан|чандмань|дархан-у|хонгор|чулуун|шаргал|баянх|өндөрш|булган|багахан|дээд|дэлгэр|дэлгэр|эрдэнэт|хутаг-|булган|баяннуу|баянцаг|бугат|могод|багахангай|хайрх|дадал|жавхлант|мөнххаан|тариалан|цааган-|номгон|норовлин|сантмаргац|дэлгэ|алтанбу|баян-о|баян-о|баян-о|шинэ-и|буянт-|жаргал|цэнхэр|хучир|хүдэр|цагаан-|дэлгэр|загастай|сайхан-о|баянтэ|хөвсгө|их-уул|ханх|баян-у|хашаат|баянг|идэр|цагаанн|язгуйр|бүрэ|дарь|баянол|тэшиг|ерөө|цагааннуур|мөрөн|жаргалант|хужирбулан|бүрэнт|номон|улаанх|увс|баянд|зүүнбаян|сант|цагаан-|батнорож|баяннуур|цагаанх|наран|шивээ-|баян-у|өлзий|улиастай|улиаст|дөргөн|бөөн|маня|төгрөг|орог|баянгол|буянт|мөрөн|тариат|тосонцэ|цэнхэр|бүрэг|ихтамир|хиаг|шинэж|баян-ү|хар-ус|чандмань|дэл|дэл|тээл|цетсээтэ|ари|арви|хүм|эрэгтэ|алтанс|сагсай|их-уул|цогтц|краснояр)\p{L}";
+                string districtPattern = @"(?i)(?!Дүүрэг)\b\p{L}*\s*дүүрэг";
+                string committeePattern = @"(?i)\b(\d{1,2}[-]?р?\s*хороо)\b";
+
+                foreach (ReportBurtgelDevterData item in list)
+                {
+
+                    item.IsEbarimt = eTrans.Contains(item.BillHdrID);
+
+                    var text = item.Address;
+
+                    Match match1 = Regex.Match(text, cityPattern, RegexOptions.IgnoreCase);
+
+                    Match match2 = Regex.Match(text, districtPattern, RegexOptions.IgnoreCase);
+                    string district = match2.Value ?? "";
+
+                    Match match3 = Regex.Match(text, committeePattern, RegexOptions.IgnoreCase);
+                    string committee = "";
+
+                    if (match3.Success)
+                    {
+                        committee = match3.Groups[1].Value;
+                    }
+
+                    item.AddressCity = (match1.Success ? "Улаанбаатар" : "");
+                    item.AddressDistrict = district ?? "";
+                    if (item.AddressDistrict.Length < 4) item.AddressDistrict = item.AddressDistrict.ToUpper();
+                    item.AddressCommittee = committee ?? "";
+
+
+                    GoodsGroup goodsGroup = goodsList.Find((GoodsGroup g) => g.GoodsGroupID == item.GoodsGroupID);
+                    if (goodsGroup != null)
+                    {
+                        item.GoodsGroupName = goodsGroup.Name;
+                    }
+                }
+            }
+
+            return list;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static List<ReportBurtgelDevterData> GetReportBurtgelDevterList(DateTime beginDate, DateTime endDate, bool withSold)
+        {
+            AxiomDataContext dc = new AxiomDataContext();
+            beginDate = new DateTime(beginDate.Year, beginDate.Month, beginDate.Day, 0, 0, 0);
+            endDate = new DateTime(endDate.Year, endDate.Month, endDate.Day, 23, 59, 59);
+
+            List<string> completedStatus = new List<string>();
+            completedStatus.Add(Constants.LOAN_STATUS_FINISHED);
+            if (withSold == true) completedStatus.Add(Constants.LOAN_STATUS_OTHERFINISHED);
+
+            Func<BillHdr, bool> iQueryable = (x) => (completedStatus.Contains(x.LoanStatus));
+
+            List<ReportBurtgelDevterData> reportBurtgelDevterData = new List<ReportBurtgelDevterData>();
+
+
+            var records = from billhdr in dc.BillHdrs.Where(iQueryable)
+                          join borrower in dc.Borrowers on billhdr.CompanyRegisterID equals borrower.CompanyRegisterID
+
+                          select new ReportBurtgelDevterData()
+                          {
+                              BillHdrID = billhdr.BillHdrID,
+                              Name = borrower.Name,
+                              CompanyRegisterID = borrower.CompanyRegisterID,
+                              LastName = borrower.LastName,
+                              FirstName = borrower.FirstName,
+                              BillNo = billhdr.BillNo,
+                              LoanDate = billhdr.LoanDate,
+                              OriginalLoanAmount = billhdr.OriginalLoanAmount,
+                              LoanPeriod = (billhdr.ComputeType == 0) ? billhdr.LoanDay : billhdr.LoanMonth,
+                              DailyInterestRate = billhdr.DailyInterestRate,
+                              MonthlyInterestRate = billhdr.MonthlyInterestRate,
+                              LoanStatus = billhdr.LoanStatus,
+                              LoanStatusDescription = billhdr.LoanStatusDescription,
+                              TotalPaidLoanAmount = billhdr.TotalPaidLoanAmount,
+                              TotalPaidInterestAmount = billhdr.TotalPaidInterestAmount,
+                              MatureDate = billhdr.MatureDate,
+                              ComputeType = billhdr.ComputeType,
+                              PhoneNo = borrower.PhoneNo,
+                              Address = borrower.Address,
+                              AccountNo = borrower.AccountNo,
+                              BankName = borrower.BankName,
+                              GoodsGroupID = billhdr.GoodsGroupID,
+                              GoodsGroupName = "",
+
+                          };
+
+            return records.OrderBy(x => x.MatureDate).ToList<ReportBurtgelDevterData>();
+
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static List<ReportCashDetailData> GetReportCashList()
+        {
+            List<ReportCashDetailData> reportCashidData = new List<ReportCashDetailData>();
+
+            AxiomDataContext dc = new AxiomDataContext();
+
+            List<string> activeStatus = new List<string>();
+            activeStatus.Add(Constants.LOAN_STATUS_STARTED);
+            activeStatus.Add(Constants.LOAN_STATUS_OVERDUE);
+
+            decimal reportSendLoanAmount = Configuration.ReportSendLoanAmount; //тайлан хүлээн авахад ээлжит төлбөрийг тооцох
+            Func<BillHdr, bool> iQueryable = (x) => (activeStatus.Contains(x.LoanStatus));
+            if (reportSendLoanAmount > 0)
+            {
+                if (Configuration.ReportSendIsKass == true)
+                {
+                    if (Configuration.ReportSendIsAbove)
+                    {
+                        iQueryable = (x) => (activeStatus.Contains(x.LoanStatus) && x.ScheduleLoanAmount + x.ScheduleInterestAmount >= reportSendLoanAmount);
+                    }
+                    else
+                    {
+                        iQueryable = (x) => (activeStatus.Contains(x.LoanStatus) && x.ScheduleLoanAmount + x.ScheduleInterestAmount < reportSendLoanAmount);
+                    }
+                }
+            }
+
+            var records = from billhdr in dc.BillHdrs.Where(iQueryable)
+                          join borrower in dc.Borrowers on billhdr.CompanyRegisterID equals borrower.CompanyRegisterID
+
+                          select new ReportCashDetailData()
+                          {
+                              Name = borrower.Name,
+                              CompanyRegisterID = borrower.CompanyRegisterID,
+                              LastName = borrower.LastName,
+                              FirstName = borrower.FirstName,
+                              BillNo = billhdr.BillNo,
+                              LoanDate = billhdr.LoanDate,
+                              OriginalLoanAmount = billhdr.OriginalLoanAmount,
+                              LoanPeriod = (billhdr.ComputeType == 0) ? billhdr.LoanDay : billhdr.LoanMonth,
+                              DailyInterestRate = billhdr.DailyInterestRate,
+                              MonthlyInterestRate = billhdr.MonthlyInterestRate,
+                              MatureDate = billhdr.MatureDate,
+                              ComputeType = (billhdr.ComputeType),
+                              PhoneNo = borrower.PhoneNo,
+                              AccountNo = borrower.AccountNo,
+                              BankName = borrower.BankName,
+                              ScheduleLoanAmount = billhdr.ScheduleLoanAmount,
+                              ScheduleDate = billhdr.ScheduleDate,
+                              ScheduleInterestAmount = billhdr.ScheduleInterestAmount,
+                              FineRate = billhdr.FineRate,
+                              OverdueAmount = billhdr.OverdueAmount,
+                          }
+                              ;
+
+            return records.OrderBy(x => x.ScheduleDate).ToList<ReportCashDetailData>();
+        }
+
+
+    }
+}

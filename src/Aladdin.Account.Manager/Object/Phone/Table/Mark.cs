@@ -1,0 +1,30 @@
+using System.Data.Linq.Mapping;
+
+namespace Super.Account.Manager.Entity.Phone
+{
+    [Table(Name = "Phone.Mark")]
+    public class Mark
+    {
+        [Column(Name = "MarkID", AutoSync = AutoSync.OnInsert, DbType = "Int NOT NULL IDENTITY", IsPrimaryKey = true, IsDbGenerated = true)]
+        public int MarkID { get; set; }
+        [Column(Name = "Name", DbType = "NVarChar(75) NOT NULL", CanBeNull = false)]
+        public string Name { get; set; }
+        [Column(Name = "BrandID", DbType = "Int NOT NULL", CanBeNull = false)]
+        public int BrandID { get; set; }
+        [Column(Name = "Color", DbType = "NVarChar(75) NOT NULL", CanBeNull = false)]
+        public string Color { get; set; }
+        [Column(Name = "Size", DbType = "NVarChar(75) NOT NULL", CanBeNull = false)]
+        public string Size { get; set; }
+        [Column(Name = "IsReturn", DbType = "NVarChar(1) NOT NULL", CanBeNull = false)]
+        public string IsReturn { get; set; }
+        [Column(Name = "CreatedBy", DbType = "Int NOT NULL", CanBeNull = false)]
+        public int CreatedBy { get; set; }
+        [Column(Name = "CreatedDate", DbType = "DateTime NOT NULL", CanBeNull = false)]
+        public System.DateTime CreatedDate { get; set; }
+        [Column(Name = "ModifiedBy", DbType = "Int NOT NULL", CanBeNull = false)]
+        public int ModifiedBy { get; set; }
+        [Column(Name = "ModifiedDate", DbType = "DateTime NOT NULL", CanBeNull = false)]
+        public System.DateTime ModifiedDate { get; set; }
+        public string Status { get; set; }
+    }
+}

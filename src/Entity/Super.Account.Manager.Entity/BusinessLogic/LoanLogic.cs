@@ -1,0 +1,86 @@
+using Super.Account.Manager.Data.Customer;
+using Super.Account.Manager.Data.Loan;
+using Super.Account.Manager.Data.Loan.Report;
+using Super.Account.Manager.Entity.Account;
+using Super.Account.Manager.Entity.Inventory;
+using Super.Account.Manager.Entity.Loan;
+using Super.Account.Report;
+using System;
+using System.Collections.Generic;
+using System.Data.Linq;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Runtime.CompilerServices;
+using System.Transactions;
+
+namespace Super.Account.Manager.BusinessLogic
+{
+    public partial class LoanLogic
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static List<Manufacturer> GetManufacturer()
+        {
+            IOrderedQueryable<Manufacturer> _db = new AxiomDataContext().Manufacturer
+                                                         .OrderByDescending(e => e.ViewOrder)
+                                                         .ThenBy(e => e.Name);
+            return _db.ToList(); 
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static List<AutoMark> GetAutoMark(string manufacturerId)
+        {
+            IOrderedQueryable<AutoMark> _db = new AxiomDataContext().AutoMark
+                                                         .Where(e=>e.ManufacturerId.Equals(manufacturerId))
+                                                         .OrderByDescending(e => e.ViewOrder)
+                                                         .ThenBy(e => e.Name);
+            return _db.ToList();
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static List<Lookup> GetFuelType()
+        {
+            IOrderedQueryable<Lookup> _db = new AxiomDataContext().Lookup
+                                                         .Where(e => e.LookupType.Equals("0921"))
+                                                         .OrderBy(e => e.LookupName);
+            return _db.ToList();
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static List<Lookup> GetEngine()
+        {
+            IOrderedQueryable<Lookup> _db = new AxiomDataContext().Lookup
+                                                                   .Where(e => e.LookupType.Equals("8121"))
+                                                                   .OrderBy(e => e.LookupName);
+            return _db.ToList();
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static List<Lookup> GetMaterial()
+        {
+            IOrderedQueryable<Lookup> _db = new AxiomDataContext().Lookup
+                                                                   .Where(e => e.LookupType.Equals("1512"))
+                                                                   .OrderBy(e => e.LookupName);
+            return _db.ToList();
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static decimal GetLoanAmount(int billHdrID)
+        {            
+            AxiomDataContext _db = new AxiomDataContext();
+            IQueryable<BillHdr> _empty = _db.BillHdrs.Where(p => p.BillHdrID == billHdrID);
+            List<BillHdr> billHdrList = _empty.ToList();
+            if (billHdrList!=null && billHdrList.Count>0)
+            {
+                return billHdrList[0].LoanAmount - billHdrList[0].GiveAmount;
+            }
+            return 0;
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static BillHdr GetLoanBillHdr(string billNo)
+        {
+            AxiomDataContext _db = new AxiomDataContext();
+            IQueryable<BillHdr> _empty = _db.BillHdrs.Where(p => p.BillNo.Equals(billNo));
+            List<BillHdr> billHdrList = _empty.ToList();
+            if (billHdrList != null && billHdrList.Count > 0)
+            {
+                return billHdrList[0];
+            }
+            return null;
+        }       
+    }
+}

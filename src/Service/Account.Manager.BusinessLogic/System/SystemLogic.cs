@@ -1,0 +1,479 @@
+using Super.Account.Manager.Common;
+using Super.Account.Manager.Data.System;
+using Super.Base.Util;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Transactions;
+using static Super.Base.Util.Enums;
+
+namespace Super.Account.Manager.BusinessLogic
+{
+    public partial class SystemLogic
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static String GetInvoiceNumber(DateTime invDate, string invId = "Cash")
+        {
+            int year = invDate.Year;
+            int month = invDate.Month;
+            AxiomDataContext db = new AxiomDataContext();
+            List<InvoiceNumber> invoiceNumbers = db.InvoiceNumbers.Where(l => l.PeriodYear == year && l.InvID == invId).ToList<InvoiceNumber>();
+            if ((invoiceNumbers != null) && (invoiceNumbers.Count > 0))
+            {
+                return invoiceNumbers[0].Prefix + invoiceNumbers[0].Last.ToString();
+            }
+            else
+            {
+                invoiceNumbers = db.InvoiceNumbers.Where(l => l.PeriodYear == (year - 1)).ToList<InvoiceNumber>();
+                if ((invoiceNumbers != null) && (invoiceNumbers.Count > 0))
+                {
+                    InvoiceNumber previous = invoiceNumbers[invoiceNumbers.Count - 1];
+                    InvoiceNumber invoiceNumber = new InvoiceNumber();
+                    invoiceNumber.InvID = previous.InvID;
+                    invoiceNumber.InvoiceID = 0;
+                    invoiceNumber.PeriodMonth = previous.PeriodMonth;
+                    invoiceNumber.PeriodYear = previous.PeriodYear;
+                    invoiceNumber.Prefix = previous.Prefix;
+                    invoiceNumber.Start = previous.Start;
+                    invoiceNumber.Last = previous.Start;
+                    db.InvoiceNumbers.InsertOnSubmit(invoiceNumber);
+                    db.SubmitChanges();
+                    return invoiceNumber.Prefix + invoiceNumber.Last.ToString();
+                }
+                else
+                {
+                    return string.Empty;
+                }
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static int[] GetInvoiceNumberLoan1(string invID = "Loan")
+        {
+            int[] last = new int[2] { 10000, 5 };
+            AxiomDataContext db = new AxiomDataContext();
+            List<InvoiceNumber> invoiceNumbers = db.InvoiceNumbers.Where(l => l.InvID == invID).ToList<InvoiceNumber>();
+            if ((invoiceNumbers != null) && (invoiceNumbers.Count > 0))
+            {
+                last[0] = invoiceNumbers[0].Last;
+                var digitCount = $"{invoiceNumbers[0].Last}".Length;
+                int.TryParse(invoiceNumbers[0].Prefix, out digitCount);
+                last[1] = digitCount;
+            }
+            return last;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void SetInvoiceNumberLoan(string invID = "Loan")
+        {
+            AxiomDataContext db = new AxiomDataContext();
+            var invoiceNumbers = db.InvoiceNumbers.Where(l => l.InvID == invID).ToList<InvoiceNumber>();
+            if ((invoiceNumbers != null) && (invoiceNumbers.Count > 0))
+            {
+                invoiceNumbers[0].Last += 1;
+                db.SubmitChanges();
+            }
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void InvoiceNumberIncrement(DateTime invDate)
+        {
+            int year = invDate.Year;
+            int month = invDate.Month;
+            AxiomDataContext db = new AxiomDataContext();
+            List<InvoiceNumber> invoiceNumbers = db.InvoiceNumbers.Where(l => l.PeriodYear == year).ToList<InvoiceNumber>();
+            if ((invoiceNumbers != null) && (invoiceNumbers.Count > 0))
+            {
+                invoiceNumbers[0].Last++;
+                db.SubmitChanges();
+            }
+            else
+            {
+                InvoiceNumber invoiceNumber = new InvoiceNumber();
+                invoiceNumber.InvID = "Cash";
+                invoiceNumber.PeriodYear = year;
+                invoiceNumber.PeriodMonth = month;
+                invoiceNumber.Prefix = string.Empty;
+                invoiceNumber.Start = 1;
+                invoiceNumber.Last = 1;
+                db.InvoiceNumbers.InsertOnSubmit(invoiceNumber);
+                db.SubmitChanges();
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static List<ItemGroup> GetItemGroup()
+        {
+            AxiomDataContext db = new AxiomDataContext();
+            return db.ItemGroups.ToList<ItemGroup>();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static List<Data.System.ItemData> GetItems(string listType, int accountID = 0)
+        {
+            switch (listType)
+            {
+                case "Partial":
+                    return SystemLogic.GetItems();
+                case "Full":
+                    return SystemLogic.GetItemsWithBalanceQty(accountID);
+            }
+            return null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static List<Keeper> GetKeepers()
+        {
+            AxiomDataContext db = new AxiomDataContext();
+            return db.Keepers.ToList<Keeper>();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static List<Menu> GetMenus()
+        {
+            AxiomDataContext db = new AxiomDataContext();
+            return db.Menus.ToList<Menu>();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static User Login(string loginName, string password)
+        {
+            AxiomDataContext db = new AxiomDataContext();
+            var users = db.Users.Where(l => l.LoginName == loginName).ToList();
+            if (users.Count > 0)
+            {
+                password = Tools.ConvertPassword($"{loginName}|{password}");
+                if (users[0].Password != password)
+                {
+                    throw new Exception("Username or Password is incorrect.");
+                }
+                return users[0];
+            }
+            throw new Exception("Username or Password is incorrect.");
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static AxiomDataContext OpenDB()
+        {
+            var oldDatabaseName = Configuration.DatabaseName;
+            try
+            {
+                Configuration.DatabaseName = "AxiomDev";
+                AxiomDataContext db = new AxiomDataContext();
+                try
+                {
+                    db.Connection.Open();
+                    db.CommandTimeout = 600;
+                    return db;
+                }
+                catch (Exception e)
+                {
+                    try
+                    {
+                        if (e.Message == "Login failed for user 'guest'.")
+                        {
+                            db.Connection.ConnectionString = Configuration.CONNECTION_URL_DEFAULT;
+                            db.ExecuteCommand("EXEC sp_addrolemember N'db_owner', N'guest'", Array.Empty<object>());
+                            db = new AxiomDataContext();
+                            db.CommandTimeout = 600;
+                            return db;
+                        }
+                    }
+                    catch { }
+                }
+            }
+            finally
+            {
+                Configuration.DatabaseName = oldDatabaseName;
+            }
+            return null;
+        }
+
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static List<User> GetUsers()
+        {
+            AxiomDataContext db = new AxiomDataContext();
+            return db.Users.Where(u => u.LoginName != "SupportAdmin").OrderBy(u => u.Type).ToList<User>();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void SetUsers(List<User> users)
+        {
+            if ((users != null) && (users.Count > 0))
+            {
+                using (TransactionScope scope = new TransactionScope())
+                {
+                    AxiomDataContext db = new AxiomDataContext();
+                    foreach (User user in users)
+                    {
+                        switch (user.Status)
+                        {
+                            case "N":
+                                user.Password = Tools.ConvertPassword($"{user.LoginName}|{user.NewPassword}");
+                                user.Type = user.Type.Trim();
+                                db.Users.InsertOnSubmit(user);
+                                continue;
+                            case "M":
+                                if (!string.IsNullOrEmpty(user.NewPassword))
+                                {
+                                    user.Password = Tools.ConvertPassword($"{user.LoginName}|{user.NewPassword}");
+                                }
+                                User existingUser = db.Users.First(u => u.UserID == user.UserID);
+                                existingUser.Name = user.Name;
+                                existingUser.LoginName = user.LoginName;
+                                existingUser.Type = user.Type.Trim();
+                                existingUser.Password = user.Password;
+                                continue;
+                            case "D":
+                                User deletingUser = db.Users.First(u => u.UserID == user.UserID);
+                                db.Users.DeleteOnSubmit(deletingUser);
+                                break;
+                        }
+                    }
+                    db.SubmitChanges();
+                    scope.Complete();
+                }
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void SetPassword(string oldPassword, string newPassword)
+        {
+            using (TransactionScope scope = new TransactionScope())
+            {
+                AxiomDataContext db = new AxiomDataContext();
+                string curPass = Tools.ConvertPassword(string.Format("{0}|{1}", StartupInfo.CurrentUser.LoginName, oldPassword));
+                if (StartupInfo.CurrentUser.Password.Equals(curPass))
+                {
+                    User existingUser = db.Users.First(u => u.UserID == StartupInfo.CurrentUser.UserID);
+                    if (existingUser != null)
+                    {
+                        existingUser.Password = Tools.ConvertPassword(string.Format("{0}|{1}", StartupInfo.CurrentUser.LoginName, newPassword));
+                        db.SubmitChanges();
+                    }
+                    scope.Complete();
+                }
+                else
+                {
+                    throw new Exception("The old password is not correct!");
+                }
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void SaveUserLog()
+        {
+            try
+            {
+                var dt = DateTime.Now;
+                var timeServer = string.Empty;
+                try
+                {
+                    dt = NtpClient.GetNetworkTime();
+                    timeServer = "http://pool.ntp.org/";
+                }
+                catch { }
+                var userLog = new Entity.Loan.UserLog()
+                {
+                    UserId = StartupInfo.CurrentUser.UserID,
+                    LogDate = dt,
+                    LogDateTime = dt,
+                    TimeServer = timeServer,
+                    LogType = "OPEN"
+                };
+                AxiomDataContext db = new AxiomDataContext();
+                db.UserLogs.InsertOnSubmit(userLog);
+                db.SubmitChanges();
+            }
+            catch { }
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void SaveUserLogAsync()
+        {
+            try
+            {
+                Thread thread = new Thread(() => SaveUserLog());
+                thread.Start();
+            }
+            catch { }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static string BackupDB(string backupPath)
+        {
+            var ret = new AxiomDataContext() { CommandTimeout = 600 }.ExecuteQuery<string>("EXEC sp_BackupDB @backupPath = {0}", backupPath).ToList();
+            if (ret != null && ret.Count > 0)
+                return ret[0];
+            return "";
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void SaveMailInfo(DateTime dailyInfoId, string filePath)
+        {
+            var db = new AxiomDataContext();
+            var mailInfo = db.MailInfos.FirstOrDefault(l => l.DailyInfoID == dailyInfoId);
+            if (mailInfo == null)
+            {
+                mailInfo = new Entity.Loan.MailInfo();
+                mailInfo.DailyInfoID = dailyInfoId;
+                mailInfo.BackupFilePath = filePath;
+                mailInfo.CreatedBy = StartupInfo.CurrentUser.UserID;
+                mailInfo.CreatedDate = DateTime.Now;
+                mailInfo.IsSent = 0;
+                mailInfo.SentDurationSeconds = 0;
+                db.MailInfos.InsertOnSubmit(mailInfo);
+                db.SubmitChanges();
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static Entity.Loan.MailInfo SendMailInfo()
+        {
+            AxiomDataContext db = new AxiomDataContext();
+            var mailInfo = db.MailInfos.Where(l => l.IsSent == 0).OrderByDescending(n => n.DailyInfoID).FirstOrDefault();
+            if (mailInfo != null)
+            {
+                var filePath = mailInfo.BackupFilePath;
+                if (File.Exists(filePath))
+                {
+                    try
+                    {
+                        var uploadInfo = CloudflareR2Logic.UploadFileToServer(Configuration.DatabaseName, filePath);
+                        if (uploadInfo != null)
+                        {
+                            mailInfo.IsSent = 1;
+                            mailInfo.SentDate = DateTime.Now;
+                            mailInfo.SentDurationSeconds = (int)uploadInfo.DurationSeconds;
+                            mailInfo.FileSize = uploadInfo.FileSize;
+                            mailInfo.DownloadLink = uploadInfo.DownloadLink;
+
+                            db.SubmitChanges();
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        mailInfo.ErrorText = ex.Message;
+                        throw ex;
+                    }
+                }
+            }
+            return mailInfo;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void ClearDB(string backupPath)
+        {
+            BackupDB(backupPath);
+            AxiomDataContext db = new AxiomDataContext();
+            db.ExecuteCommand("EXEC sp_ClearTransData");
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void GetRestoreDBLogicalInfo(string backupPath, string databaseName, string databasePath = @"D:\Super\Database\")
+        {
+            AxiomDataContext db = OpenDB();
+            try
+            {
+                var queryString = "DROP PROCEDURE IF EXISTS [dbo].[spSpServicesMasterInfo]" + Environment.NewLine +
+                    "DROP FUNCTION IF EXISTS [dbo].[fnEmergencyServices]";
+                var escapedDatabasePath = databasePath?.Replace("'", "''");
+                string queryString2 = "ALTER DATABASE [{1}] SET SINGLE_USER WITH ROLLBACK IMMEDIATE" + Environment.NewLine +
+                        "RESTORE DATABASE [{1}] FROM DISK = '{0}' WITH REPLACE" + Environment.NewLine +
+                        @"MOVE '{1}_Data' TO '" + escapedDatabasePath + @"{1}_Data.mdf'," + Environment.NewLine +
+                        @"MOVE '{1}_Log' TO '" + escapedDatabasePath + @"{1}_Log.ldf'" + Environment.NewLine +
+                        "DECLARE @sql NVARCHAR(MAX)" + Environment.NewLine +
+                        "SELECT @sql = '' ; select @sql = @sql + ' USE ' + QUOTENAME(name) + '; EXEC sp_change_users_login ''Update_One'', ''guest'', ''guest'';' from sys.databases where owner_sid != 0x01" + Environment.NewLine +
+                        "EXEC sp_executesql @statement = @sql" + Environment.NewLine +
+                        "ALTER DATABASE [{1}] SET MULTI_USER WITH ROLLBACK IMMEDIATE";
+                db.ExecuteCommand(queryString, Array.Empty<object>());
+                db.ExecuteCommand(queryString2, Array.Empty<object>());
+                var queryString1 = @"RESTORE FILELISTONLY FROM DISK = '{0}'
+                        WITH FILE = 1, NOUNLOAD";
+                var list = db.ExecuteQuery<string>(queryString1, backupPath, databaseName).ToList();
+                if (list != null && list.Count > 0)
+                {
+                    var sqlFilePath = list[0];
+                    if (sqlFilePath != null && sqlFilePath.EndsWith(".sql"))
+                    {
+                        var oldSQLFilePath = sqlFilePath;
+                        sqlFilePath = Tools.CompressFile(sqlFilePath, sqlFilePath.Replace(".sql", ".bz"), "Bzip2");
+                        if (sqlFilePath != "")
+                        {
+                            var fi = new FileInfo(oldSQLFilePath);
+                            fi.Delete();
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                if (ex.Message.Contains("Database has been suspect for data correctness."))
+                {
+                    db.ExecuteCommand(string.Format("ALTER DATABASE [{1}] SET Multi_User With Rollback Immediate", backupPath, databaseName?.Replace("]", "]]")), Array.Empty<object>());
+                }
+                else
+                {
+                    throw ex;
+                }
+            }
+        }
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static bool IsTrialExpired()
+        {
+            try
+            {
+                AxiomDataContext db = new AxiomDataContext();
+                DateTime earliestDt = db.BillHdrs.Min(b => b.BillDate);
+                var days = Math.Abs(Tools.DateDiffDay(earliestDt, DateTime.Now));
+                return days <= 10;
+            }
+            catch (Exception)
+            {
+            }
+            return false;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static LicenseInfo GetLicenseInfo(bool isLicensed)
+        {
+            LicenseInfo li = new LicenseInfo();
+            try
+            {
+                li.IsLicensed = isLicensed;
+                li.LicenseType = isLicensed ? Super.Account.Manager.Common.Configuration.SMALL_BUSINESS : Super.Account.Manager.Common.Configuration.TRIAL;
+                if (isLicensed)
+                {
+                    var obj = Tools.GetLicenseInfo();
+                    li.BeginDate = obj.BeginDate;
+                    li.EndDate = obj.EndDate;
+                }
+                else
+                {
+                    AxiomDataContext db = new AxiomDataContext();
+                    DateTime earliestDt = db.BillHdrs.Min(b => b.BillDate);
+                    li.BeginDate = earliestDt;
+                    li.EndDate = li.BeginDate.AddDays(10);
+                }
+                int remainingAvailableDaysToEnd = Tools.DateDiffDay(DateTime.Today, li.EndDate);
+                int remainingAvailableDaysToStart = Tools.DateDiffDay(li.BeginDate, DateTime.Today);
+                var warningDay = isLicensed ? 5 : 5;
+                if ((remainingAvailableDaysToEnd <= 0) || (remainingAvailableDaysToStart < 0))
+                {
+                    li.LicenseType = Super.Account.Manager.Common.Configuration.LIMITED;
+                    li.WarningMsg = (remainingAvailableDaysToEnd <= 0) ? "The license is expired !" : "Date time is not correct";
+                }
+                else if (remainingAvailableDaysToEnd <= warningDay)
+                {
+                    li.WarningMsg = string.Format("The license will be expired after {0} days !", remainingAvailableDaysToEnd);
+                }
+            }
+            catch (Exception)
+            {
+            }
+
+            return li;
+        }
+    }
+}

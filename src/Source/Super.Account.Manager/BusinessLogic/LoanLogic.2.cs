@@ -1,0 +1,286 @@
+using CloudLine.PosApi.Client;
+using Super.Account.Manager.Common;
+using Super.Account.Manager.Common.Mongo;
+using Super.Account.Manager.Data.Loan;
+using Super.Account.Manager.Entity.Loan.Auto;
+using Super.Base.Util;
+using System;
+using System.Collections.Generic;
+using System.Data.Linq.SqlClient;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Security.Policy;
+
+namespace Super.Account.Manager.BusinessLogic
+{
+
+    public partial class LoanLogic
+    {
+        #region Get Loan list
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static List<LoanListData> GetLoanList(string invRef, List<int> invTypes, DateTime beginDate, DateTime endDate,
+            string type, decimal amount, string status, bool withCompleteLoan = false)
+        {
+            AxiomDataContext dc = new AxiomDataContext();
+            var getBillHdrList = new Func<BillHdr, bool>(z => true);
+
+            if (string.IsNullOrEmpty(invRef))
+            {
+                invRef = string.Empty;
+            }
+
+            if (invTypes == null)
+            {
+                invTypes = new List<int>();
+            }
+
+            beginDate = new DateTime(beginDate.Year, beginDate.Month, beginDate.Day, 0, 0, 0);
+            endDate = new DateTime(endDate.Year, endDate.Month, endDate.Day, 23, 59, 59);
+
+            if (endDate.Year == DateTime.Today.Year)
+            {
+                if (endDate.Month == DateTime.Today.Month)
+                {
+                    if (endDate.Day == DateTime.Today.Day)
+                    {
+                        endDate = endDate.AddMonths(3);
+                    }
+                }
+            }
+
+            var closeCompletedStatus = new[] { "AO", "AP" };
+            
+            switch (type)
+            {
+                case ">":
+                    if (type == ">")
+                        getBillHdrList = z => z.RemainingAmount > amount;
+                    break;
+                case ">=":
+                    getBillHdrList = z => z.RemainingAmount >= amount;
+                    break;
+                case "<":
+                    getBillHdrList = z => z.RemainingAmount < amount;
+                    break;
+                case "=":
+                    getBillHdrList = z => z.RemainingAmount == amount;
+                    break;
+                case "<=":
+                    getBillHdrList = z => z.RemainingAmount <= amount;
+                    break;
+                case "LIKE":
+                    getBillHdrList = z => z.Agreement.Value.Contains(invRef);
+                    break;
+            }
+
+            DateTime today = DateTime.Today;
+            DateTime yesterday = today.AddDays(-1);
+            yesterday = new DateTime(yesterday.Year, yesterday.Month, yesterday.Day, 0, 0, 0);
+
+            var todayNumber = Tools.DateToNumber(today);
+
+            switch (status)
+            {
+                case "L1":
+                    getBillHdrList = z => !closeCompletedStatus.Contains(z.Status);
+                    break;
+
+                case "Lall":
+                    getBillHdrList = z => z.Status != null;
+                    break;
+
+                case "Lhot":
+                    getBillHdrList = z =>
+                        (z.CloseExpireDate <= todayNumber && z.CloseExpireDate > 0);
+                    break;
+
+                case "Lwarning":
+                    {
+                        List<int> listReContactDates = dc.ContactInfos
+                            .Where(z =>
+                                (z.ShowWarning == "0") && (z.ReContactDate.HasValue &&
+                                    ((z.ReContactDate.Value.Year * 10000) + (z.ReContactDate.Value.Month * 100) + (z.ReContactDate.Value.Day)) == todayNumber))
+                            .Select(z => z.BillHdrId)
+                            .ToList();
+
+                        getBillHdrList = z => listReContactDates.Contains(z.BillHdrID);
+
+                        break;
+                    }
+                case "Lcanc":
+                    getBillHdrList = z => z.Status == "AR";
+                    break;
+
+                case "Lreturncanc":
+                    getBillHdrList = z => z.Status == "AV";
+                    break;
+                case "Lreturn":
+                    getBillHdrList = z => z.Status == "AX";
+                    break;
+            
+                case "Lclosed":
+                    if (Configuration.DatabaseName.Contains("rates"))
+                    {
+                        getBillHdrList = z => z.Status == "AH";
+                    }
+                    else
+                    {
+                        getBillHdrList = z => z.Status == "AO" && z.SkeletonCsn > 0;
+                    }
+                    break;
+
+                case "Lcomp":
+                    getBillHdrList = z => z.Status == "AG";
+                    break;
+
+                case "Lpath":
+                    getBillHdrList = z => z.Status == "AC";
+                    break;
+
+                case "Lsold":
+                    getBillHdrList = z => z.Status == "AD";
+                    break;
+
+                case "Lfreeze":
+                    getBillHdrList = z => z.Status == "AB";
+                    break;
+            }
+
+            List<LoanListData> list = (from b in dc.BillHdrs.Where(getBillHdrList)
+                                       join goodsGroup in dc.GoodsGroups on b.GoodsGroupId equals goodsGroup.GoodsGroupId
+                                       join bor in dc.Borrowers on b.BorrowerCsn equals bor.Csn
+                                       select new LoanListData
+                                       {
+                                           BillHdrID = b.InvoiceId,
+                                           BillNumber = b.DocNo,
+                                           BorrowerCSN = bor.Csn,
+                                           BorrowerRegister = bor.Register,
+                                           FoodStamp = bor.FoodStamp,
+                                           RoomStamp = bor.RoomStamp,
+                                           BranchCode = goodsGroup.BranchCode,
+                                           BorrowerPhone = bor.Phone1,
+                                           BorrowerLastname = bor.LastName,
+                                           BorrowerFirstname = bor.FirstName,
+                                           BorrowerFullname = bor.LastName + " " + bor.Register,
+                                           CloseDate = b.CloseDueDate,
+                                           CompleteDate = b.CompleteDate,
+                                           UpdateDate = b.UpdateDate,
+                                           CreateDate = b.CreateDate,
+                                           Amount = b.KindRate,
+                                           BranchName = goodsGroup.Name,
+                                           BillStatus = DocTypes.GetBillHdrStatus(b.Status),
+                                           Status = b.Status,
+                                           GoodsItemName = b.GoodsItemName,
+                                           GoodsDescription = b.GoodsDescription,
+                                           Rate = b.KindRate,
+                                           RelPawnLoan = b.RelPawnLoan,
+                                           IsEbarimt = b.IsEbarimt,
+                                           SkeletonCSN = b.SkeletonCsn,
+                                           ConfirmDate = b.ConfirmDate,
+                                           Duration = b.Duration,
+                                           SchemeID = b.SchemeID,
+                                           ReturnTypeId = b.ReturnTypeId,
+                                           ShopCSN = b.UserCsn,
+                                           ClosedDate = DateTime.MinValue.Year,
+                                           HotDate = DateTime.MinValue.Year,
+                                           ReturnStatus = DateTime.MinValue.Year,
+                                           ReturnAmount = 0,
+                                       })
+                        .OrderByDescending(z => z.CreateDate).ToList();
+            _ = dc.Log;
+            return list;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static List<LoanListData> PrepareLoanListEBarimt(List<LoanListData> list)
+        {
+            using (AxiomDataContext dc = new AxiomDataContext())
+            {
+                List<int> list2 = list
+                    .Select(z => z.BillHdrID)
+                    .ToList();
+
+                HashSet<int> res = new HashSet<int>();
+                for (int i = 0; i < list2.Count; i += 2000)
+                {
+                    var batch = list2.Skip(i).Take(2000).ToList();
+                    foreach (var item in dc.PosApiLogs.Where(z => batch.Contains(Convert.ToInt32(z.InvoiceID)))
+                        .Select(z => Convert.ToInt32(z.InvoiceID))
+                        .ToList()) 
+                    {
+                        res.Add(item);
+                    }
+                }
+
+                foreach (LoanListData item in list)
+                {
+                    item.IsEbarimt = res.Contains(item.BillHdrID);
+                }
+            }
+
+            return list;
+        }
+        #endregion
+
+        #region RepaymentPlan
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static List<LoanListData> GetLoanListByStatus(string status, DateTime beginDate, DateTime endDate)
+        {
+            AxiomDataContext dc = new AxiomDataContext();
+            var getBillHdrList = new Func<OtherTransaction, bool>(z => otherTransactionLogic.GetOtherTransactionByPaidFee(status, beginDate, endDate)
+                .Select(item => item.BillHdrId).Contains(z.BillHdrId));
+
+            beginDate = new DateTime(beginDate.Year, beginDate.Month, beginDate.Day, 0, 0, 0);
+            endDate = new DateTime(endDate.Year, endDate.Month, endDate.Day, 23, 59, 59);
+
+            if (endDate.Year == DateTime.Today.Year)
+            {
+                if (endDate.Month == DateTime.Today.Month)
+                {
+                    if (endDate.Day == DateTime.Today.Day)
+                    {
+                        endDate = endDate.AddMonths(3);
+                    }
+                }
+            }
+
+            List<LoanListData> result = (from ot in dc.OtherTransactions.Where(getBillHdrList)
+                                           join b in dc.BillHdrs on ot.BillHdrId equals b.InvoiceId
+                                           join goodsGroup in dc.GoodsGroups on b.GoodsGroupId equals goodsGroup.GoodsGroupId
+                                           join bor in dc.Borrowers on b.BorrowerCsn equals bor.Csn
+                                           select new LoanListData
+                                           {
+                                               BillHdrID = b.InvoiceId,
+                                               BillNumber = b.DocNo,
+                                               BorrowerCSN = bor.Csn,
+                                               BorrowerRegister = bor.Register,
+                                               FoodStamp = bor.FoodStamp,
+                                               RoomStamp = bor.RoomStamp,
+                                               BranchCode = goodsGroup.BranchCode,
+                                               BorrowerPhone = bor.Phone1,
+                                               BorrowerLastname = bor.LastName,
+                                               BorrowerFirstname = bor.FirstName,
+                                               BorrowerFullname = bor.LastName + " " + bor.Register,
+                                               CloseDate = b.CloseDueDate,
+                                               CompleteDate = b.CompleteDate,
+                                               UpdateDate = b.UpdateDate,
+                                               CreateDate = b.CreateDate,
+                                               Amount = b.KindRate,
+                                               BranchName = goodsGroup.Name,
+                                               BillStatus = DocTypes.GetBillHdrStatus(b.Status),
+                                               Status = b.Status,
+                                               GoodsItemName = b.GoodsItemName,
+                                               GoodsDescription = b.GoodsDescription,
+                                               Rate = b.KindRate,
+                                               RelPawnLoan = b.RelPawnLoan,
+                                           }).OrderByDescending(z => z.CreateDate).ToList();
+
+            return result;
+        }
+
+
+        #endregion
+    }
+}

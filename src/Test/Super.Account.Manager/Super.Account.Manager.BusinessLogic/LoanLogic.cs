@@ -1,0 +1,86 @@
+using Super.Account.Manager.Data.Loan;
+using Super.Account.Manager.Entity.Loan;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Data.Linq;
+using System.Runtime.CompilerServices;
+
+namespace Super.Account.Manager.BusinessLogic
+{
+  public partial class LoanLogic
+  {
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public static List<LoanPaymentInfo> SearchLoanRegister(string type, string searchValue, DateTime billDate, bool isGraphicLoan = false, string graphicLoanType = "Auto")
+    {
+      AxiomDataContext now = new AxiomDataContext();
+      searchValue = searchValue.ToLower().Replace("-", string.Empty).Trim();
+      if (isGraphicLoan)
+      {
+        if ("Deposit".Equals(type))
+        {
+          return now.BillHdrs.Where((BillHdr a) => (string.Empty + a.BillNo).EndsWith(searchValue) && graphicLoanType.Equals(a.LoanType)).Join(now.GoodsGroups, (BillHdr a) => a.GoodsGroupID, (GoodsGroup b) => b.GoodsGroupID, (BillHdr a, GoodsGroup b) => new LoanPaymentInfo
+          {
+            BillHdr = a,
+            GoodsGroupName = b.Name
+          }).ToList();
+        }
+        return now.BillHdrs.Where((BillHdr a) => a.RegisterNo.ToLower().StartsWith(searchValue) && !a.Status.Contains("Pending") && graphicLoanType.Equals(a.LoanType)).Join(now.GoodsGroups, (BillHdr a) => a.GoodsGroupID, (GoodsGroup b) => b.GoodsGroupID, (BillHdr a, GoodsGroup b) => new LoanPaymentInfo
+        {
+          BillHdr = a,
+          GoodsGroupName = b.Name
+        }).ToList();
+      }
+      if ("Deposit".Equals(type))
+      {
+        List<LoanPaymentInfo> list = now.BillHdrs.Where((BillHdr a) => (string.Empty + a.BillNo).EndsWith(searchValue) && !graphicLoanType.Equals(a.LoanType)).Join(now.GoodsGroups, (BillHdr a) => a.GoodsGroupID, (GoodsGroup b) => b.GoodsGroupID, (BillHdr a, GoodsGroup b) => new LoanPaymentInfo
+        {
+          BillHdr = a,
+          GoodsGroupName = b.Name
+        }).ToList();
+        if (list.Count > 1)
+        {
+          list = list.Where((LoanPaymentInfo a) => !a.BillHdr.Status.Equals("Forfeit")).ToList();
+          if (list.Count == 0)
+          {
+            throw new Exception("Multiple bills exist. Please specify with full deposit number.");
+          }
+        }
+      if (list.Count == 1)
+      {
+          list = CalculateLoanAmount(list, now, billDate);
+      }
+        return list;
+      }
+      List<LoanPaymentInfo> list2 = now.BillHdrs.Where((BillHdr a) => a.RegisterNo.ToLower().StartsWith(searchValue) && !graphicLoanType.Equals(a.LoanType)).Join(now.GoodsGroups, (BillHdr a) => a.GoodsGroupID, (GoodsGroup b) => b.GoodsGroupID, (BillHdr a, GoodsGroup b) => new LoanPaymentInfo
+      {
+        BillHdr = a,
+        GoodsGroupName = b.Name
+      }).ToList();
+      if (list2.Count > 1)
+      {
+        list2 = list2.Where((LoanPaymentInfo a) => !a.BillHdr.Status.Equals("Forfeit")).ToList();
+        if (list2.Count == 0)
+        {
+          throw new Exception("Multiple bills exist. Please specify with full deposit number.");
+        }
+      }
+      if (list2.Count == 1)
+      {
+        list2 = CalculateLoanAmount(list2, now, billDate);
+      }
+      return list2;
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public static BillPrint GetBillPrintInfo(int billHdrId)
+    {
+      List<BillPrint> list = new AxiomDataContext().BillPrints.Where((BillPrint a) => a.BillHdrID == billHdrId).ToList();
+      if (list != null && list.Count > 0)
+      {
+        return list[0];
+      }
+      return null;
+    }
+    }
+}

@@ -23,6 +23,19 @@ namespace Super.Account.Manager
 		partial void OnCreated();
 		#endregion
 
+		public AxiomDataContext() : 
+				base(CreateConnection(), mappingSource)
+		{
+			OnCreated();
+		}
+
+		internal static System.Data.IDbConnection CreateConnection(string connectionString = null)
+		{
+			var connection = System.Data.Common.DbProviderFactories.GetFactory("System.Data.SqlClient").CreateConnection();
+			connection.ConnectionString = connectionString ?? Super.Account.Manager.Common.Configuration.CONNECTION_URL;
+			return connection;
+		}
+
 		public AxiomDataContext(string connection, System.Data.Linq.Mapping.MappingSource mappingSource) : 
 				base(connection, mappingSource)
 		{

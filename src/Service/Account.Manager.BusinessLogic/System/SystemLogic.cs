@@ -8,7 +8,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Transactions;
-using static Super.Base.Util.Enums;
+using Tools = Super.Base.Util.Tools;
 
 namespace Super.Account.Manager.BusinessLogic
 {
@@ -121,6 +121,45 @@ namespace Super.Account.Manager.BusinessLogic
                     return SystemLogic.GetItemsWithBalanceQty(accountID);
             }
             return null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static List<Data.System.ItemData> GetItems()
+        {
+            AxiomDataContext db = new AxiomDataContext();
+            return (from i in db.Items
+                    join m in db.Measures on i.MeasureID equals m.MeasureID
+                    join g in db.ItemGroups on i.ItemGroupID equals g.ItemGroupID
+                    orderby g.SortedOrder, i.Code
+                    select new Data.System.ItemData
+                    {
+                        ItemId = i.ItemID, ItemCode = i.Code, ItemName = i.Name, ItemBarCode = i.BarCode,
+                        MeasureId = i.MeasureID, MeasureName = m.Name, GroupName = g.Name,
+                        ItemGroupSortedOrder = g.SortedOrder, Cost = i.Cost, Price = i.Price
+                    }).ToList();
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static List<Data.System.ItemData> GetItemsWithBalanceQty(int accountID)
+        {
+            AxiomDataContext db = new AxiomDataContext();
+            var balances = (from b in db.InventoryBalances
+                            where b.AccountID == accountID
+                            group b by new { b.ItemID, b.KeeperID } into g
+                            select new { g.Key.ItemID, g.Key.KeeperID, Qty = g.Sum(t => t.Qty), Amount = g.Sum(t => t.TotalAmount) }).ToList();
+            var keepers = db.Keepers.ToList();
+            var items = GetItems();
+            return (from b in balances
+                    join i in items on b.ItemID equals i.ItemId
+                    join k in keepers on b.KeeperID equals k.KeeperID
+                    select new Data.System.ItemData
+                    {
+                        ItemId = i.ItemId, ItemCode = i.ItemCode, ItemName = i.ItemName, ItemBarCode = i.ItemBarCode,
+                        MeasureId = i.MeasureId, MeasureName = i.MeasureName, GroupName = i.GroupName,
+                        ItemGroupSortedOrder = i.ItemGroupSortedOrder, Price = i.Price,
+                        KeeperID = k.KeeperID, KeeperName = k.Name, BalanceQty = b.Qty,
+                        Cost = b.Qty == 0 ? i.Cost : decimal.Round(b.Amount / b.Qty, 2)
+                    }).ToList();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -7,6 +7,10 @@ namespace Super.Account.Manager.Common
 {
     public class Configuration
     {
+        public const string TRIAL = "TRIAL";
+        public const string SMALL_BUSINESS = "SMALL_BUSINESS";
+        public const string LIMITED = "LIMITED";
+        public const string SUPER_USERID = "SupportAdmin";
 
         /// <summary>
         /// Нэмэгдсэн үнэн хувь

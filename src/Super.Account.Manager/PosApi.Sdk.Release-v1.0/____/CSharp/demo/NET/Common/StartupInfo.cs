@@ -87,5 +87,7 @@ namespace Super.Account.Manager.Common
         {
             return Super.Base.Util.Tools.AmountIncreaseTotal(amount, Configuration.RateTotal);
         }
+
+        public static T ConvertUniversal<T>(object value) => Super.Base.Util.Tools.ConvertUniversal<T>(value);
     }
 }

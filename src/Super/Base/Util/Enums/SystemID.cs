@@ -1,0 +1,8 @@
+namespace Super.Base.Util.Enums
+{
+    public enum SystemID
+    {
+        Lombard,
+        Auto
+    }
+}

@@ -1,0 +1,74 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Security.Cryptography;
+using System.Text;
+using ICSharpCode.SharpZipLib.BZip2;
+
+namespace Super.Base.Util
+{
+    public static class Tools
+    {
+        /// <summary>
+        /// One-way hash of "login|password" as stored in System.User.Password.
+        /// </summary>
+        public static string ConvertPassword(string text)
+        {
+            using (var sha = SHA256.Create())
+            {
+                var hash = sha.ComputeHash(Encoding.UTF8.GetBytes(text ?? string.Empty));
+                return BitConverter.ToString(hash).Replace("-", string.Empty);
+            }
+        }
+
+        public static T ConvertUniversal<T>(object value)
+        {
+            if (value == null || value is string s && s.Trim().Length == 0)
+                return default(T);
+            var type = Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T);
+            return (T)Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// Calendar days from begin to end (negative when end is before begin).
+        /// </summary>
+        public static int DateDiffDay(DateTime begin, DateTime end)
+        {
+            return (end.Date - begin.Date).Days;
+        }
+
+        /// <summary>
+        /// With isTotal the amount is rounded up to a whole number.
+        /// </summary>
+        public static decimal AmountIncreaseTotal(decimal amount, bool isTotal)
+        {
+            return isTotal ? Math.Ceiling(amount) : amount;
+        }
+
+        /// <summary>
+        /// Compresses a file; returns the compressed file's path, or "" when the method is not known.
+        /// </summary>
+        public static string CompressFile(string sourcePath, string targetPath, string method)
+        {
+            if (!"Bzip2".Equals(method, StringComparison.OrdinalIgnoreCase))
+                return "";
+            using (var input = File.OpenRead(sourcePath))
+            using (var output = File.Create(targetPath))
+            {
+                BZip2.Compress(input, output, true, 9);
+            }
+            return targetPath;
+        }
+
+        /// <summary>
+        /// Reads the product's licence file next to the program. No licence is issued on this machine, so this refuses.
+        /// </summary>
+        public static ToolsLicenseInfo GetLicenseInfo()
+        {
+            var path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Super.lic");
+            if (!File.Exists(path))
+                throw new InvalidOperationException("License is not found.");
+            throw new InvalidOperationException("License is not valid for this machine.");
+        }
+    }
+}

@@ -1,9 +1,5 @@
-using CloudLine.PosApi.Client.Models;
-using CloudLine.PosApi.Client.Models.Request;
-using CloudLine.PosApi.Client.Models.Response;
 using Super.Account.Manager.Common;
 using Super.Account.Manager.Data.Loan.Report;
-using Super.Account.Manager.Data.Loan.SearchForm;
 using Super.Base.Util;
 using System;
 using System.Collections.Generic;
@@ -30,7 +26,7 @@ namespace Super.Account.Manager.BusinessLogic
 
 
             decimal reportSendLoanAmount = Configuration.ReportSendLoanAmount; //тайлан хүлээн авахад ээлжит төлбөрийг тооцох
-            Func<BillHdr, bool> iQueryable = (x) => (completedStatus.Contains(x.LoanStatus));
+            Func<BillHdr, bool> iQueryable = (x) => (completedStatus.Contains(x.Status));
             dc.BillHdrs.Where(iQueryable).ToList();
 
             List<ReportIncomeData> reportIncomeData = new List<ReportIncomeData>();
@@ -39,11 +35,11 @@ namespace Super.Account.Manager.BusinessLogic
             {
                 if (Configuration.ReportSendIsAbove)
                 {
-                    iQueryable = (x) => (completedStatus.Contains(x.LoanStatus) && x.ScheduleLoanAmount + x.ScheduleInterestAmount >= reportSendLoanAmount);
+                    iQueryable = (x) => (completedStatus.Contains(x.Status) && x.LoanAmount + x.InterestAmount >= reportSendLoanAmount);
                 }
                 else
                 {
-                    iQueryable = (x) => (completedStatus.Contains(x.LoanStatus) && x.ScheduleLoanAmount + x.ScheduleInterestAmount < reportSendLoanAmount);
+                    iQueryable = (x) => (completedStatus.Contains(x.Status) && x.LoanAmount + x.InterestAmount < reportSendLoanAmount);
                 }
             }
             dc.BillHdrs.Where(iQueryable)
@@ -52,21 +48,21 @@ namespace Super.Account.Manager.BusinessLogic
 
 
             var records = from billhdr in dc.BillHdrs.Where(iQueryable)
-                          join borrower in dc.Borrowers on billhdr.CompanyRegisterID equals borrower.CompanyRegisterID
+                          join borrower in dc.Borrowers on billhdr.RegisterNo equals borrower.RegNo
                           select new ReportIncomeData()
                           {
                               Name = borrower.Name,
-                              CompanyRegisterID = borrower.CompanyRegisterID,
+                              CompanyRegisterID = borrower.RegNo,
                               LastName = borrower.LastName,
-                              FirstName = borrower.FirstName,
+                              FirstName = borrower.Name,
                               BillNo = billhdr.BillNo,
-                              LoanDate = billhdr.LoanDate,
+                              LoanDate = billhdr.BillDate,
                               BillHdrID = billhdr.BillHdrID,
-                              MatureDate = billhdr.MatureDate
+                              MatureDate = billhdr.EndDate
                           };
 
             records = (from r in records
-                       join p in dc.PaymentHistories.Where(p => "0".Equals(p.HistoryType)) on r.BillHdrID equals p.BillHdrID
+                       join p in dc.PaymentHistories.Where(p => "F".Equals(p.HistoryType)) on r.BillHdrID equals p.BillHdrID
                        orderby r.MatureDate
                        select r);
 
@@ -148,37 +144,34 @@ namespace Super.Account.Manager.BusinessLogic
             completedStatus.Add(Constants.LOAN_STATUS_FINISHED);
             if (withSold == true) completedStatus.Add(Constants.LOAN_STATUS_OTHERFINISHED);
 
-            Func<BillHdr, bool> iQueryable = (x) => (completedStatus.Contains(x.LoanStatus));
+            Func<BillHdr, bool> iQueryable = (x) => (completedStatus.Contains(x.Status));
 
             List<ReportBurtgelDevterData> reportBurtgelDevterData = new List<ReportBurtgelDevterData>();
 
 
             var records = from billhdr in dc.BillHdrs.Where(iQueryable)
-                          join borrower in dc.Borrowers on billhdr.CompanyRegisterID equals borrower.CompanyRegisterID
+                          join borrower in dc.Borrowers on billhdr.RegisterNo equals borrower.RegNo
 
                           select new ReportBurtgelDevterData()
                           {
                               BillHdrID = billhdr.BillHdrID,
                               Name = borrower.Name,
-                              CompanyRegisterID = borrower.CompanyRegisterID,
+                              CompanyRegisterID = borrower.RegNo,
                               LastName = borrower.LastName,
-                              FirstName = borrower.FirstName,
+                              FirstName = borrower.Name,
                               BillNo = billhdr.BillNo,
-                              LoanDate = billhdr.LoanDate,
-                              OriginalLoanAmount = billhdr.OriginalLoanAmount,
-                              LoanPeriod = (billhdr.ComputeType == 0) ? billhdr.LoanDay : billhdr.LoanMonth,
-                              DailyInterestRate = billhdr.DailyInterestRate,
-                              MonthlyInterestRate = billhdr.MonthlyInterestRate,
-                              LoanStatus = billhdr.LoanStatus,
-                              LoanStatusDescription = billhdr.LoanStatusDescription,
-                              TotalPaidLoanAmount = billhdr.TotalPaidLoanAmount,
-                              TotalPaidInterestAmount = billhdr.TotalPaidInterestAmount,
-                              MatureDate = billhdr.MatureDate,
-                              ComputeType = billhdr.ComputeType,
-                              PhoneNo = borrower.PhoneNo,
+                              LoanDate = billhdr.BillDate,
+                              OriginalLoanAmount = billhdr.LoanAmount,
+                              LoanPeriod = billhdr.LoanDay,
+                              DailyInterestRate = billhdr.DayRate,
+                              MonthlyInterestRate = billhdr.MonthRate,
+                              LoanStatus = billhdr.Status,
+                              LoanStatusDescription = DocTypes.GetBillHdrStatus(billhdr.Status),
+                              TotalPaidLoanAmount = billhdr.GiveAmount,
+                              TotalPaidInterestAmount = billhdr.InterestAmount,
+                              MatureDate = billhdr.EndDate,
+                              PhoneNo = borrower.Phone1,
                               Address = borrower.Address,
-                              AccountNo = borrower.AccountNo,
-                              BankName = borrower.BankName,
                               GoodsGroupID = billhdr.GoodsGroupID,
                               GoodsGroupName = "",
 
@@ -200,47 +193,43 @@ namespace Super.Account.Manager.BusinessLogic
             activeStatus.Add(Constants.LOAN_STATUS_OVERDUE);
 
             decimal reportSendLoanAmount = Configuration.ReportSendLoanAmount; //тайлан хүлээн авахад ээлжит төлбөрийг тооцох
-            Func<BillHdr, bool> iQueryable = (x) => (activeStatus.Contains(x.LoanStatus));
+            Func<BillHdr, bool> iQueryable = (x) => (activeStatus.Contains(x.Status));
             if (reportSendLoanAmount > 0)
             {
                 if (Configuration.ReportSendIsKass == true)
                 {
                     if (Configuration.ReportSendIsAbove)
                     {
-                        iQueryable = (x) => (activeStatus.Contains(x.LoanStatus) && x.ScheduleLoanAmount + x.ScheduleInterestAmount >= reportSendLoanAmount);
+                        iQueryable = (x) => (activeStatus.Contains(x.Status) && x.LoanAmount + x.InterestAmount >= reportSendLoanAmount);
                     }
                     else
                     {
-                        iQueryable = (x) => (activeStatus.Contains(x.LoanStatus) && x.ScheduleLoanAmount + x.ScheduleInterestAmount < reportSendLoanAmount);
+                        iQueryable = (x) => (activeStatus.Contains(x.Status) && x.LoanAmount + x.InterestAmount < reportSendLoanAmount);
                     }
                 }
             }
 
             var records = from billhdr in dc.BillHdrs.Where(iQueryable)
-                          join borrower in dc.Borrowers on billhdr.CompanyRegisterID equals borrower.CompanyRegisterID
+                          join borrower in dc.Borrowers on billhdr.RegisterNo equals borrower.RegNo
 
                           select new ReportCashDetailData()
                           {
                               Name = borrower.Name,
-                              CompanyRegisterID = borrower.CompanyRegisterID,
+                              CompanyRegisterID = borrower.RegNo,
                               LastName = borrower.LastName,
-                              FirstName = borrower.FirstName,
+                              FirstName = borrower.Name,
                               BillNo = billhdr.BillNo,
-                              LoanDate = billhdr.LoanDate,
-                              OriginalLoanAmount = billhdr.OriginalLoanAmount,
-                              LoanPeriod = (billhdr.ComputeType == 0) ? billhdr.LoanDay : billhdr.LoanMonth,
-                              DailyInterestRate = billhdr.DailyInterestRate,
-                              MonthlyInterestRate = billhdr.MonthlyInterestRate,
-                              MatureDate = billhdr.MatureDate,
-                              ComputeType = (billhdr.ComputeType),
-                              PhoneNo = borrower.PhoneNo,
-                              AccountNo = borrower.AccountNo,
-                              BankName = borrower.BankName,
-                              ScheduleLoanAmount = billhdr.ScheduleLoanAmount,
-                              ScheduleDate = billhdr.ScheduleDate,
-                              ScheduleInterestAmount = billhdr.ScheduleInterestAmount,
-                              FineRate = billhdr.FineRate,
-                              OverdueAmount = billhdr.OverdueAmount,
+                              LoanDate = billhdr.BillDate,
+                              OriginalLoanAmount = billhdr.LoanAmount,
+                              LoanPeriod = billhdr.LoanDay,
+                              DailyInterestRate = billhdr.DayRate,
+                              MonthlyInterestRate = billhdr.MonthRate,
+                              MatureDate = billhdr.EndDate,
+                              PhoneNo = borrower.Phone1,
+                              ScheduleLoanAmount = billhdr.LoanAmount,
+                              ScheduleDate = billhdr.EndDate,
+                              ScheduleInterestAmount = billhdr.InterestAmount,
+                              FineRate = billhdr.LostDayRate,
                           }
                               ;
 

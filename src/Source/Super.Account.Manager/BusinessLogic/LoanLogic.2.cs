@@ -1,6 +1,4 @@
-using CloudLine.PosApi.Client;
 using Super.Account.Manager.Common;
-using Super.Account.Manager.Common.Mongo;
 using Super.Account.Manager.Data.Loan;
 using Super.Account.Manager.Entity.Loan.Auto;
 using Super.Base.Util;
@@ -10,12 +8,15 @@ using System.Data.Linq.SqlClient;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Security.Policy;
+using Tools = Super.Base.Util.Tools;
 
 namespace Super.Account.Manager.BusinessLogic
 {
 
     public partial class LoanLogic
     {
+        private static readonly OtherTransactionLogic otherTransactionLogic = new OtherTransactionLogic();
+
         #region Get Loan list
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -55,22 +56,22 @@ namespace Super.Account.Manager.BusinessLogic
             {
                 case ">":
                     if (type == ">")
-                        getBillHdrList = z => z.RemainingAmount > amount;
+                        getBillHdrList = z => z.LoanAmount - z.GiveAmount > amount;
                     break;
                 case ">=":
-                    getBillHdrList = z => z.RemainingAmount >= amount;
+                    getBillHdrList = z => z.LoanAmount - z.GiveAmount >= amount;
                     break;
                 case "<":
-                    getBillHdrList = z => z.RemainingAmount < amount;
+                    getBillHdrList = z => z.LoanAmount - z.GiveAmount < amount;
                     break;
                 case "=":
-                    getBillHdrList = z => z.RemainingAmount == amount;
+                    getBillHdrList = z => z.LoanAmount - z.GiveAmount == amount;
                     break;
                 case "<=":
-                    getBillHdrList = z => z.RemainingAmount <= amount;
+                    getBillHdrList = z => z.LoanAmount - z.GiveAmount <= amount;
                     break;
                 case "LIKE":
-                    getBillHdrList = z => z.Agreement.Value.Contains(invRef);
+                    getBillHdrList = z => z.BillNo.Contains(invRef);
                     break;
             }
 
@@ -92,7 +93,7 @@ namespace Super.Account.Manager.BusinessLogic
 
                 case "Lhot":
                     getBillHdrList = z =>
-                        (z.CloseExpireDate <= todayNumber && z.CloseExpireDate > 0);
+                        (Tools.DateToNumber(z.EndDate) <= todayNumber && Tools.DateToNumber(z.EndDate) > 0);
                     break;
 
                 case "Lwarning":
@@ -126,7 +127,7 @@ namespace Super.Account.Manager.BusinessLogic
                     }
                     else
                     {
-                        getBillHdrList = z => z.Status == "AO" && z.SkeletonCsn > 0;
+                        getBillHdrList = z => z.Status == "AO";
                     }
                     break;
 
@@ -148,40 +149,31 @@ namespace Super.Account.Manager.BusinessLogic
             }
 
             List<LoanListData> list = (from b in dc.BillHdrs.Where(getBillHdrList)
-                                       join goodsGroup in dc.GoodsGroups on b.GoodsGroupId equals goodsGroup.GoodsGroupId
-                                       join bor in dc.Borrowers on b.BorrowerCsn equals bor.Csn
+                                       join goodsGroup in dc.GoodsGroups on b.GoodsGroupID equals goodsGroup.GoodsGroupID
+                                       join bor in dc.Borrowers on b.RegisterNo equals bor.RegNo
                                        select new LoanListData
                                        {
-                                           BillHdrID = b.InvoiceId,
-                                           BillNumber = b.DocNo,
-                                           BorrowerCSN = bor.Csn,
-                                           BorrowerRegister = bor.Register,
-                                           FoodStamp = bor.FoodStamp,
-                                           RoomStamp = bor.RoomStamp,
-                                           BranchCode = goodsGroup.BranchCode,
+                                           BillHdrID = b.BillHdrID,
+                                           BillNumber = b.BillNo,
+                                           BorrowerCSN = bor.RegNo,
+                                           BorrowerRegister = bor.RegNo,
                                            BorrowerPhone = bor.Phone1,
                                            BorrowerLastname = bor.LastName,
-                                           BorrowerFirstname = bor.FirstName,
-                                           BorrowerFullname = bor.LastName + " " + bor.Register,
-                                           CloseDate = b.CloseDueDate,
-                                           CompleteDate = b.CompleteDate,
-                                           UpdateDate = b.UpdateDate,
-                                           CreateDate = b.CreateDate,
-                                           Amount = b.KindRate,
+                                           BorrowerFirstname = bor.Name,
+                                           BorrowerFullname = bor.LastName + " " + bor.RegNo,
+                                           CloseDate = b.EndDate,
+                                           CompleteDate = b.FinishDate,
+                                           UpdateDate = b.ModifiedDate,
+                                           CreateDate = b.CreatedDate,
+                                           Amount = b.MonthRate,
                                            BranchName = goodsGroup.Name,
                                            BillStatus = DocTypes.GetBillHdrStatus(b.Status),
                                            Status = b.Status,
-                                           GoodsItemName = b.GoodsItemName,
-                                           GoodsDescription = b.GoodsDescription,
-                                           Rate = b.KindRate,
-                                           RelPawnLoan = b.RelPawnLoan,
-                                           IsEbarimt = b.IsEbarimt,
-                                           SkeletonCSN = b.SkeletonCsn,
-                                           ConfirmDate = b.ConfirmDate,
-                                           Duration = b.Duration,
-                                           SchemeID = b.SchemeID,
-                                           ReturnTypeId = b.ReturnTypeId,
-                                           ShopCSN = b.UserCsn,
+                                           GoodsItemName = b.GoodsName,
+                                           Rate = b.MonthRate,
+                                           ConfirmDate = b.BillDate,
+                                           Duration = b.LoanDay,
+                                           ShopCSN = b.CreatedBy,
                                            ClosedDate = DateTime.MinValue.Year,
                                            HotDate = DateTime.MinValue.Year,
                                            ReturnStatus = DateTime.MinValue.Year,
@@ -230,7 +222,7 @@ namespace Super.Account.Manager.BusinessLogic
         {
             AxiomDataContext dc = new AxiomDataContext();
             var getBillHdrList = new Func<OtherTransaction, bool>(z => otherTransactionLogic.GetOtherTransactionByPaidFee(status, beginDate, endDate)
-                .Select(item => item.BillHdrId).Contains(z.BillHdrId));
+                .Select(item => item.BillHdrID).Contains(z.BillHdrID));
 
             beginDate = new DateTime(beginDate.Year, beginDate.Month, beginDate.Day, 0, 0, 0);
             endDate = new DateTime(endDate.Year, endDate.Month, endDate.Day, 23, 59, 59);
@@ -247,34 +239,29 @@ namespace Super.Account.Manager.BusinessLogic
             }
 
             List<LoanListData> result = (from ot in dc.OtherTransactions.Where(getBillHdrList)
-                                           join b in dc.BillHdrs on ot.BillHdrId equals b.InvoiceId
-                                           join goodsGroup in dc.GoodsGroups on b.GoodsGroupId equals goodsGroup.GoodsGroupId
-                                           join bor in dc.Borrowers on b.BorrowerCsn equals bor.Csn
+                                           join b in dc.BillHdrs on ot.BillHdrID equals b.BillHdrID
+                                           join goodsGroup in dc.GoodsGroups on b.GoodsGroupID equals goodsGroup.GoodsGroupID
+                                           join bor in dc.Borrowers on b.RegisterNo equals bor.RegNo
                                            select new LoanListData
                                            {
-                                               BillHdrID = b.InvoiceId,
-                                               BillNumber = b.DocNo,
-                                               BorrowerCSN = bor.Csn,
-                                               BorrowerRegister = bor.Register,
-                                               FoodStamp = bor.FoodStamp,
-                                               RoomStamp = bor.RoomStamp,
-                                               BranchCode = goodsGroup.BranchCode,
+                                               BillHdrID = b.BillHdrID,
+                                               BillNumber = b.BillNo,
+                                               BorrowerCSN = bor.RegNo,
+                                               BorrowerRegister = bor.RegNo,
                                                BorrowerPhone = bor.Phone1,
                                                BorrowerLastname = bor.LastName,
-                                               BorrowerFirstname = bor.FirstName,
-                                               BorrowerFullname = bor.LastName + " " + bor.Register,
-                                               CloseDate = b.CloseDueDate,
-                                               CompleteDate = b.CompleteDate,
-                                               UpdateDate = b.UpdateDate,
-                                               CreateDate = b.CreateDate,
-                                               Amount = b.KindRate,
+                                               BorrowerFirstname = bor.Name,
+                                               BorrowerFullname = bor.LastName + " " + bor.RegNo,
+                                               CloseDate = b.EndDate,
+                                               CompleteDate = b.FinishDate,
+                                               UpdateDate = b.ModifiedDate,
+                                               CreateDate = b.CreatedDate,
+                                               Amount = b.MonthRate,
                                                BranchName = goodsGroup.Name,
                                                BillStatus = DocTypes.GetBillHdrStatus(b.Status),
                                                Status = b.Status,
-                                               GoodsItemName = b.GoodsItemName,
-                                               GoodsDescription = b.GoodsDescription,
-                                               Rate = b.KindRate,
-                                               RelPawnLoan = b.RelPawnLoan,
+                                               GoodsItemName = b.GoodsName,
+                                               Rate = b.MonthRate,
                                            }).OrderByDescending(z => z.CreateDate).ToList();
 
             return result;

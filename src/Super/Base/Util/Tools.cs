@@ -70,5 +70,13 @@ namespace Super.Base.Util
                 throw new InvalidOperationException("License is not found.");
             throw new InvalidOperationException("License is not valid for this machine.");
         }
+
+        /// <summary>
+        /// The date as the number yyyyMMdd.
+        /// </summary>
+        public static int DateToNumber(DateTime date)
+        {
+            return date.Year * 10000 + date.Month * 100 + date.Day;
+        }
     }
 }

@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+
+namespace Super.Account.Manager.BusinessLogic
+{
+    public class OtherTransactionLogic
+    {
+        /// <summary>
+        /// Transactions of the given type (a fee paid on a bill) booked between the two dates.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public List<OtherTransaction> GetOtherTransactionByPaidFee(string status, DateTime beginDate, DateTime endDate)
+        {
+            AxiomDataContext dc = new AxiomDataContext();
+            return dc.OtherTransactions.Where(t => t.Type == status && t.BillDate >= beginDate && t.BillDate <= endDate).ToList();
+        }
+    }
+}

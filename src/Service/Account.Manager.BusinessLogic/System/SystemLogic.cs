@@ -35,7 +35,7 @@ namespace Super.Account.Manager.BusinessLogic
                     invoiceNumber.InvID = previous.InvID;
                     invoiceNumber.InvoiceID = 0;
                     invoiceNumber.PeriodMonth = previous.PeriodMonth;
-                    invoiceNumber.PeriodYear = previous.PeriodYear;
+                    invoiceNumber.PeriodYear = year;
                     invoiceNumber.Prefix = previous.Prefix;
                     invoiceNumber.Start = previous.Start;
                     invoiceNumber.Last = previous.Start;

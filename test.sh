@@ -1,0 +1,8 @@
+#!/usr/bin/env bash
+# Builds the library and its tests, starts MariaDB with db/ loaded, runs the tests under Mono.
+set -euo pipefail
+cd "$(dirname "$0")"
+bash db/start.sh
+dotnet build tests/Super.Account.Manager.Tests/Super.Account.Manager.Tests.csproj -nologo -v q
+runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
+mono "$runner" tests/Super.Account.Manager.Tests/bin/Debug/net48/Super.Account.Manager.Tests.dll -noshadow "$@"

@@ -1,0 +1,96 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Super.Account.Manager.BusinessLogic;
+using Super.Account.Manager.Common;
+using Xunit;
+
+namespace Super.Account.Manager.Tests
+{
+    public class SystemLogicTests
+    {
+        [Fact]
+        public void UsersAreAddedChangedLoggedInAndDeleted()
+        {
+            TestDb.LogIn();
+            SystemLogic.SetUsers(new List<User> { new User { Status = "N", LoginName = "clerk1", NewPassword = "pw1", Name = "Clerk", Type = " CLERK " } });
+            var clerk = SystemLogic.Login("clerk1", "pw1");
+            Assert.Equal("CLERK", clerk.Type);
+            Assert.NotEqual("pw1", clerk.Password);
+            Assert.Throws<Exception>(() => SystemLogic.Login("clerk1", "wrong"));
+            Assert.Throws<Exception>(() => SystemLogic.Login("nobody", "pw1"));
+
+            SystemLogic.SetUsers(new List<User> { new User { Status = "M", UserID = clerk.UserID, LoginName = "clerk1", NewPassword = "pw2", Name = "Clerk Two", Type = "CLERK" } });
+            Assert.Equal("Clerk Two", SystemLogic.Login("clerk1", "pw2").Name);
+
+            StartupInfo.CurrentUser = SystemLogic.Login("clerk1", "pw2");
+            Assert.Throws<Exception>(() => SystemLogic.SetPassword("bad", "pw3"));
+            SystemLogic.SetPassword("pw2", "pw3");
+            Assert.Throws<Exception>(() => SystemLogic.Login("clerk1", "pw2"));
+
+            SystemLogic.SetUsers(new List<User> { new User { Status = "D", UserID = clerk.UserID } });
+            Assert.DoesNotContain(SystemLogic.GetUsers(), u => u.LoginName == "clerk1");
+            Assert.Equal("Tester", StartupInfo.OwnerName);
+        }
+
+        [Fact]
+        public void SaveUserLogWritesTheSessionOpening()
+        {
+            var user = TestDb.LogIn();
+            var db = new AxiomDataContext();
+            var before = db.UserLogs.Count(l => l.UserId == user.UserID);
+            SystemLogic.SaveUserLog();
+            var log = new AxiomDataContext().UserLogs.Where(l => l.UserId == user.UserID).OrderByDescending(l => l.UserLogId).First();
+            Assert.Equal(before + 1, new AxiomDataContext().UserLogs.Count(l => l.UserId == user.UserID));
+            Assert.Equal("OPEN", log.LogType);
+            Assert.Equal(DateTime.Today, log.LogDate.Date);
+        }
+
+        [Fact]
+        public void InvoiceNumbersCountUpPerYearAndInvoiceType()
+        {
+            TestDb.LogIn();
+            var db = new AxiomDataContext();
+            db.InvoiceNumbers.InsertOnSubmit(new InvoiceNumber { InvID = "TestInv", PeriodYear = 2030, PeriodMonth = 1, Prefix = "6", Start = 1, Last = 41 });
+            db.SubmitChanges();
+
+            Assert.Equal(new[] { 41, 6 }, SystemLogic.GetInvoiceNumberLoan1("TestInv"));
+            SystemLogic.SetInvoiceNumberLoan("TestInv");
+            Assert.Equal(42, SystemLogic.GetInvoiceNumberLoan1("TestInv")[0]);
+            Assert.Equal("642", SystemLogic.GetInvoiceNumber(new DateTime(2030, 5, 1), "TestInv"));
+            Assert.Equal(new[] { 10000, 5 }, SystemLogic.GetInvoiceNumberLoan1("NoSuchInv"));
+
+            // A new year starts from the previous year's start number.
+            Assert.Equal("61", SystemLogic.GetInvoiceNumber(new DateTime(2031, 1, 2), "TestInv"));
+            SystemLogic.InvoiceNumberIncrement(new DateTime(2031, 1, 2));
+            Assert.Equal("62", SystemLogic.GetInvoiceNumber(new DateTime(2031, 1, 2), "TestInv"));
+        }
+
+        [Fact]
+        public void TrialRunsFromTheFirstBillAndTheLicensedPathRefuses()
+        {
+            TestDb.LogIn();
+            var trial = SystemLogic.GetLicenseInfo(false);
+            Assert.False(trial.IsLicensed);
+            Assert.Equal(Configuration.TRIAL, trial.LicenseType);
+
+            var licensed = SystemLogic.GetLicenseInfo(true);
+            Assert.True(licensed.IsLicensed);
+            Assert.Equal(DateTime.MinValue, licensed.EndDate);
+            Assert.False(SystemLogic.IsTrialExpired());
+        }
+
+        [Fact]
+        public void MasterListsAreRead()
+        {
+            TestDb.LogIn();
+            var db = new AxiomDataContext();
+            db.ExecuteCommand("INSERT INTO Info.Keeper (Name) VALUES ({0})", "Main store");
+            Assert.Contains(SystemLogic.GetKeepers(), k => k.Name == "Main store");
+            Assert.NotNull(SystemLogic.GetItemGroup());
+            Assert.NotNull(SystemLogic.GetMenus());
+            Assert.NotNull(SystemLogic.GetItems("Partial"));
+            Assert.Null(SystemLogic.GetItems("Other"));
+        }
+    }
+}

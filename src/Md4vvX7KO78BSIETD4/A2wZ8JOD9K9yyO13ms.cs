@@ -14,6 +14,7 @@ namespace Md4vvX7KO78BSIETD4
             { 3902, "Type" }, { 3914, "AccountID" }, { 3936, "IsPassive" }, { 3958, "ItemID" }, { 3974, "ItemGroupID" },
             { 4000, "MeasureID" }, { 4022, "Cost" }, { 4034, "Price" }, { 4048, "SalePrice" }, { 4070, "BarCode" },
             { 4088, "ClassificationCode" },
+            { 9980, "{0} - {1}" },
         };
 
         public static string K1fTVUOhgQ(int id)

@@ -1,5 +1,4 @@
 using System.Data.Linq;
-using Super.Account.Manager.DataAccess;
 using Super.Base.Util;
 
 namespace Super.Account.Manager.BusinessLogic

@@ -1,6 +1,6 @@
 // Stand-in for the models of the vendor's CloudLine.PosApi.Client (the e-barimt PosAPI 3.0 client),
-// which no package serves: only the types and members Super.Account.Manager uses, plus the fields
-// the look-ups answer with.
+// which no package serves: the types and members Super.Account.Manager uses, the fields the look-ups
+// answer with, and the request fields a receipt response echoes back (type, tax type, payments).
 using System;
 using System.Collections.Generic;
 
@@ -57,6 +57,7 @@ namespace CloudLine.PosApi.Client.Models
     {
         public string Status { get; set; }
         public string Message { get; set; }
+        public string Type { get; set; }
         public DateTime Date { get; set; }
         public decimal TotalAmount { get; set; }
         public decimal TotalVAT { get; set; }
@@ -64,11 +65,14 @@ namespace CloudLine.PosApi.Client.Models
         public string Lottery { get; set; }
         public string QrData { get; set; }
         public List<ReceiptResponseItem> Receipts { get; set; }
+        public List<Payment> Payments { get; set; }
     }
 
     public class ReceiptResponseItem
     {
         public string Id { get; set; }
+        public string TaxType { get; set; }
+        public decimal TotalAmount { get; set; }
     }
 
     public class InfoResponse

@@ -1,8 +1,8 @@
 // Stand-in for CloudLine.PosApi.Client.PosApiClient, the vendor's client of the tax authority's
 // e-barimt PosAPI 3.0 service (no package serves it). It answers in-process, as that service does:
-// a receipt gets an id, date, lottery number and QR text made from its content and a running
-// counter, its totals summed from its items; a bill id suffix sent twice by one merchant is a
-// DUPLICATE_ERROR. Taxpayer, district and bank-account look-ups read the small tables kept below.
+// each sub-receipt gets an id from a running counter, the receipt a date, QR text made from its
+// content and, for a B2C_RECEIPT, a lottery number; its totals are summed from its items and it echoes
+// the type, tax types and payments sent. A bill id suffix sent twice by one merchant is a DUPLICATE_ERROR. Taxpayer, district and bank-account look-ups read the small tables kept below.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -73,27 +73,30 @@ namespace CloudLine.PosApi.Client
                 {
                     return Task.FromResult(new ReceiptResponse
                     {
-                        Status = "DUPLICATE_ERROR", Message = "Баримт давхардсан: " + request.BillIdSuffix, Date = issued.Date,
+                        Status = "DUPLICATE_ERROR", Message = "Баримт давхардсан: " + request.BillIdSuffix, Type = issued.Type, Date = issued.Date,
                         TotalAmount = issued.TotalAmount, TotalVAT = issued.TotalVAT, TotalCityTax = issued.TotalCityTax,
-                        Receipts = issued.Receipts
+                        Receipts = issued.Receipts, Payments = issued.Payments
                     });
                 }
 
-                int number = ++_counter;
                 DateTime date = DateTime.Now;
                 var response = new ReceiptResponse
                 {
                     Status = "SUCCESS",
+                    Type = request.Type,
                     Date = date,
                     TotalAmount = items.Sum(i => i.TotalAmount),
                     TotalVAT = items.Sum(i => i.TotalVAT),
                     TotalCityTax = items.Sum(i => i.TotalCityTax),
-                    Receipts = new List<ReceiptResponseItem>
+                    Receipts = request.Receipts.Select(r => new ReceiptResponseItem
                     {
-                        new ReceiptResponseItem { Id = request.MerchantTin + request.PosNo + date.ToString("yyyyMMdd") + number.ToString("D6") }
-                    }
+                        Id = request.MerchantTin + request.PosNo + date.ToString("yyyyMMdd") + (++_counter).ToString("D6"),
+                        TaxType = r.TaxType,
+                        TotalAmount = r.Items.Sum(i => i.TotalAmount)
+                    }).ToList(),
+                    Payments = request.Payments
                 };
-                string content = response.Receipts[0].Id + "|" + request.Type + "|" + string.Join(";", items.Select(i =>
+                string content = string.Join(",", response.Receipts.Select(r => r.Id)) + "|" + request.Type + "|" + string.Join(";", items.Select(i =>
                     i.TaxProductCode + ":" + i.Qty + "x" + i.UnitPrice + "=" + i.TotalAmount + "/" + i.TotalVAT + "/" + i.TotalCityTax));
                 byte[] hash;
                 using (var sha = SHA256.Create()) hash = sha.ComputeHash(Encoding.UTF8.GetBytes(content));

@@ -31,7 +31,7 @@ public class PhoneLogic
         return dcMain.Cargos.ToList();
     }
 
-    public static List<Currency> GetCurrencies()
+    public static List<Entity.Phone.Currency> GetCurrencies()
     {
         var data = new PhoneDataContext().Currencies;
         return data.OrderBy(p => p.ImageIndex).ToList();

@@ -8,6 +8,11 @@ namespace Super.Account.Manager
 	{
 		private static System.Data.Linq.Mapping.MappingSource mappingSource = new System.Data.Linq.Mapping.AttributeMappingSource();
 
+		public PhoneDataContext() :
+				base(AxiomDataContext.CreateConnection(), mappingSource)
+		{
+		}
+
 		public PhoneDataContext(string connection, System.Data.Linq.Mapping.MappingSource mappingSource) :
 				base(connection, mappingSource)
 		{

@@ -88,6 +88,7 @@ public class PhoneLogic
                             phoneOrderList.CreatedBy = StartupInfo.CurrentUser.UserID;
                             phoneOrderList.CreatedDate = date;
                             dcMain.PhoneOrderLists.InsertOnSubmit(phoneOrderList);
+                            dcMain.SubmitChanges();
 
                             //در صورت صحیح بودن فایل فایل نیز ثبت می شود
                             if (phoneOrderList.File != null && phoneOrderList.File.Status == AppConstants.AppConstans.CSha)
@@ -135,7 +136,7 @@ public class PhoneLogic
                             break;
 
                         case AppConstants.AppConstans.CLoaded:
-                            dcMain.PhoneOrderLists.DeleteOnSubmit(phoneOrderList);
+                            dcMain.PhoneOrderLists.DeleteOnSubmit(dcMain.PhoneOrderLists.First(x => x.OrderListID == phoneOrderList.OrderListID));
                             break;
                     }
                 }
@@ -159,7 +160,7 @@ public class PhoneLogic
                         CargoBeginDate = i.CargoBeginDate,
                         CargoEndDate = i.CargoEndDate,
                         Status = i.Status,
-                        PaymentPercent = i.PaidPercent
+                        PaymentPercent = i.TotalCost == 0 ? 0 : (int)(i.PaidAmount * 100 / i.TotalCost)
                     }
             ).ToList();
     }

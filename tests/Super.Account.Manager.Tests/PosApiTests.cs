@@ -14,6 +14,8 @@ namespace Super.Account.Manager.Tests
         const string Tin = "37900062359";
         static long _invoiceId = DateTime.Now.Ticks % 1000000000;
 
+        public PosApiTests() => TestDb.LogIn();
+
         static PosApiResult Send(PosApiRequest request, out PosApiLog log, bool tinSet = true)
         {
             long invoiceId = ++_invoiceId;

@@ -9,6 +9,7 @@ namespace Super.Account.Manager.Tests
 {
     public class PosTests
     {
+        // InfoLogic.SetItems (area 19) is not in the build yet, so the item is inserted as it would.
         static Item NewItem(string name)
         {
             var db = new AxiomDataContext();
@@ -23,12 +24,18 @@ namespace Super.Account.Manager.Tests
             return new InvoiceDtl { ItemID = item.ItemID, Price = price, Qty = qty, TotalAmount = price * qty, CreatedDate = DateTime.Now };
         }
 
+        static Invoice NewInvoice(User user, DateTime date, int billNo, decimal total, string status)
+        {
+            return new Invoice { InvoiceDate = date, BillNo = billNo, TotalAmount = total, Status = status, CreatedBy = user.UserID, CreatedDate = DateTime.Now,
+                CustomerRegNo = "", CustomerFirstName = "", CustomerLastName = "", CustomerAddress = "", CustomerPhone = "", CustomerEMDNo = "", CustomerGender = "" };
+        }
+
         [Fact]
         public void SetInvoice_saves_then_replaces_header_and_lines()
         {
             var user = TestDb.LogIn();
             Item tea = NewItem("Tea"), cup = NewItem("Cup");
-            var invoice = new Invoice { InvoiceDate = DateTime.Now, BillNo = PosLogic.GetInvoiceBillNo(), TotalAmount = 5000, Status = InvoiceStatus.Normal, CreatedBy = user.UserID, CreatedDate = DateTime.Now };
+            var invoice = NewInvoice(user, DateTime.Now, PosLogic.GetInvoiceBillNo(), 5000, InvoiceStatus.Normal);
 
             long first = PosLogic.SetInvoice(invoice, new List<InvoiceDtl> { Line(tea, 1000, 2), Line(cup, 3000, 1) });
             var info = PosLogic.GetInvoiceInfo(first);
@@ -52,8 +59,7 @@ namespace Super.Account.Manager.Tests
             var user = TestDb.LogIn();
             Item item = NewItem("Bread");
             int waiting = PosLogic.GetInvoiceBillWaitCount(), billNo = PosLogic.GetInvoiceBillNo();
-            Func<string, DateTime, int, long> save = (status, date, no) => PosLogic.SetInvoice(
-                new Invoice { InvoiceDate = date, BillNo = no, TotalAmount = 700, Status = status, CreatedBy = user.UserID, CreatedDate = DateTime.Now },
+            Func<string, DateTime, int, long> save = (status, date, no) => PosLogic.SetInvoice(NewInvoice(user, date, no, 700, status),
                 new List<InvoiceDtl> { Line(item, 300, 1), Line(item, 400, 1) });
 
             long normal = save(InvoiceStatus.Normal, DateTime.Now, billNo);

@@ -187,6 +187,7 @@ namespace Super.Account.Manager.BusinessLogic
 
                 if (isAdded)
                 {
+                    color.Id = (context.AutoColors.Max(e => (int?)e.Id) ?? 0) + 1;
                     color.ViewOrder = 100;
                     color.CreatedBy = StartupInfo.CurrentUser.UserID;
                     color.CreatedDate = System.DateTime.Now;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using NewSuperManager;
 
 using System.Data.SqlClient;
 using System.Data;
@@ -9,10 +8,7 @@ using System.Data.Sql;
 using System.Data.SqlTypes;
 using System.Runtime.CompilerServices;
 using Super.Account.Manager.Data;
-using Super.Account.Manager.Data.Account;
 using Super.Account.Manager.Data.Loan;
-using Super.Account.Manager.Helper;
-using System.Windows.Forms;
 using System.Transactions;
 
 namespace Super.Account.Manager.BusinessLogic
@@ -139,7 +135,7 @@ namespace Super.Account.Manager.BusinessLogic
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void SavePaymentPicture(AxiomDataContext db, int billHdrID, List<BillPicture> billPictures)
+        private static void SaveBillPicture(AxiomDataContext db, int billHdrID, List<BillPicture> billPictures)
         {
             db.BillPictures.DeleteAllOnSubmit(db.BillPictures.Where(p => p.BillHdrID == billHdrID));
 
@@ -212,7 +208,7 @@ namespace Super.Account.Manager.BusinessLogic
             // Төлөх дүн 0 байхад хаагдсан зээл
             if (ph != null && ph.Count > 0)
             {
-                PaymentHistory history = ph.FindLast(p => p.DebtMoney == 0 && p.Payment == 0);
+                PaymentHistory history = ph.FindLast(p => p.MustInterestAmount == 0 && p.PaymentAmount == 0);
                 if (history != null)
                 {
                     history.Status = "ЗЭЭЛ ХААГДСАН";
@@ -221,7 +217,7 @@ namespace Super.Account.Manager.BusinessLogic
 
 
             info.PaymentHistory = ph;
-            info.FirstEndDate = ph.Min(item => item.PayDate);
+            info.FirstEndDate = ph.Min(item => item.EndDate);
 
             return info;
         }

@@ -1,7 +1,5 @@
 using Super.Account.Manager.Common;
 using Super.Account.Manager.Data.Loan;
-using Super.Account.Manager.Entity.Accounting;
-using Super.Account.Manager.Entity.Accounting.Auto;
 using Super.Account.Manager.Entity.Loan;
 using Super.Account.Manager.Entity.Loan.Auto;
 using Super.Base.Util;
@@ -9,7 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using static Super.Account.Manager.Entity.Transfer;
+using Tools = Super.Base.Util.Tools;
 
 namespace Super.Account.Manager.BusinessLogic
 {
@@ -128,7 +126,7 @@ namespace Super.Account.Manager.BusinessLogic
 
             var trans = axdb.OtherTransactions
                             .Where(whereExp)
-                            .Where(column => column.BillNo.Contains(invRef))
+                            .Where(column => column.BillNo.ToString().Contains(invRef))
                             .Select((column) => new LoanTransactionData()
                             {
                                 TransactionID = column.TransactionID,
@@ -181,7 +179,7 @@ namespace Super.Account.Manager.BusinessLogic
                                         BillDate = column1.BillDate,
                                         Note = column1.Note,
                                         CreatedBy = column1.CreatedBy,
-                                        CreatorName = column2.UserName,
+                                        CreatorName = column2.Name,
                                     })
                            .OrderByDescending((column) => column.BillDate)
                            .ToList();

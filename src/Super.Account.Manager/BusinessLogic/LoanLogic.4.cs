@@ -2,10 +2,10 @@ using Super.Account.Manager.Common;
 using Super.Account.Manager.Data.Loan;
 using Super.Account.Manager.Entity.Loan;
 using Super.Base.Util;
-using Super.Base.Util.Data;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Tools = Super.Base.Util.Tools;
 
 namespace Super.Account.Manager.BusinessLogic
 {
@@ -31,7 +31,7 @@ namespace Super.Account.Manager.BusinessLogic
             return list;
         }
 
-        private static List<LoanPaymentInfo> GetLoanBillHdr(List<LoanPaymentInfo> list, AxiomDataContext l, DateTime nowDate)
+        private static List<LoanPaymentInfo> CalculateLoanAmount(List<LoanPaymentInfo> list, AxiomDataContext l, DateTime nowDate)
         {
             LoanPaymentInfo billHdr = list[0];
 

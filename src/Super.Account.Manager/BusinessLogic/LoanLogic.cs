@@ -8,7 +8,6 @@ using Super.Account.Manager;
 using System.Data.Linq;
 using System.Transactions;
 using Super.Account.Manager.Common;
-using Super.Service.Sale;
 
 namespace Super.Account.Manager.BusinessLogic
 {

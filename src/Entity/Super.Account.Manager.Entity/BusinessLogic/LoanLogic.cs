@@ -1,10 +1,5 @@
-using Super.Account.Manager.Data.Customer;
 using Super.Account.Manager.Data.Loan;
-using Super.Account.Manager.Data.Loan.Report;
-using Super.Account.Manager.Entity.Account;
-using Super.Account.Manager.Entity.Inventory;
 using Super.Account.Manager.Entity.Loan;
-using Super.Account.Report;
 using System;
 using System.Collections.Generic;
 using System.Data.Linq;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Super.Base.Controls;
 
 namespace Super.Account.Manager.Data.Loan
 {
@@ -33,6 +32,7 @@ namespace Super.Account.Manager.Data.Loan
             }
         }
 		public string Note { get; set; }
+		public int CreatedBy { get; set; }
 		public decimal Amount { get; set; }
 
         public decimal IncomeAmount

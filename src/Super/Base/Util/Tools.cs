@@ -70,5 +70,23 @@ namespace Super.Base.Util
                 throw new InvalidOperationException("License is not found.");
             throw new InvalidOperationException("License is not valid for this machine.");
         }
+
+        /// <summary>
+        /// Price of one sent SMS, billed to the shop.
+        /// </summary>
+        public const decimal SMS_UNIT_PRICE = 20;
+
+        /// <summary>
+        /// The amount with the given decimals, with thousands separators when isGroup.
+        /// </summary>
+        public static string NumberToStringFormat(decimal value, int decimals, bool isGroup)
+        {
+            return value.ToString((isGroup ? "N" : "F") + decimals, CultureInfo.InvariantCulture);
+        }
+
+        public static bool IsEmpty<T>(System.Collections.Generic.ICollection<T> list)
+        {
+            return list == null || list.Count == 0;
+        }
     }
 }

@@ -8,6 +8,11 @@ namespace Super.Account.Manager
 	{
 		private static System.Data.Linq.Mapping.MappingSource mappingSource = new System.Data.Linq.Mapping.AttributeMappingSource();
 
+		public BaseDataContext() :
+				base(AxiomDataContext.CreateConnection(Super.Account.Manager.Common.Configuration.CONNECTION_URL_BASE), mappingSource)
+		{
+		}
+
 		public BaseDataContext(string connection, System.Data.Linq.Mapping.MappingSource mappingSource) :
 				base(connection, mappingSource)
 		{

@@ -220,6 +220,20 @@ CREATE TABLE `Info`.`NoatIndicator` (
   PRIMARY KEY (`NoatIndicatorID`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
+-- Super.Account.Manager.Entity.Loan.Person
+DROP TABLE IF EXISTS `Info`.`Person`;
+CREATE TABLE `Info`.`Person` (
+  `RegNo` VARCHAR(20) NOT NULL,
+  `FirstName` VARCHAR(200) NULL,
+  `LastName` VARCHAR(200) NULL,
+  `FamilyName` VARCHAR(200) NULL,
+  `Gender` VARCHAR(2) NULL,
+  `Address` VARCHAR(1000) NULL,
+  `Phone1` VARCHAR(20) NULL,
+  `Phone2` VARCHAR(20) NULL,
+  PRIMARY KEY (`RegNo`)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
 -- Super.Account.Manager.Entity.Loan.AutoMark
 DROP TABLE IF EXISTS `Loan`.`AutoMark`;
 CREATE TABLE `Loan`.`AutoMark` (

@@ -17,10 +17,12 @@ class Program
             SystemLogic.SetUsers(new List<User> { new User { Status = "N", LoginName = login, NewPassword = password, Name = "Administrator", Type = UserType.OWNER } });
         }
         StartupInfo.CurrentUser = SystemLogic.Login(login, password);
+        LoanLogic.SetLoanDefaultValues();
         StartupInfo.LicenseInfo = SystemLogic.GetLicenseInfo(false);
         SystemLogic.SaveUserLog();
 
         Console.WriteLine($"Logged in: {StartupInfo.CurrentUser.LoginName} ({StartupInfo.CurrentUser.Name}, {StartupInfo.CurrentUser.Type}), owner: {StartupInfo.OwnerName}");
+        Console.WriteLine($"Loan defaults: {Configuration.LoanConfigurations.Count} settings, {Configuration.LoanTimes.Count} loan terms, {Configuration.LoanInterestConfigs.Count} interest tiers, shortest term {Configuration.MinLoanDay} days");
         Console.WriteLine($"Licence: {StartupInfo.LicenseInfo.LicenseType}, {StartupInfo.LicenseInfo.StatusInfo} {StartupInfo.LicenseInfo.WarningMsg}");
     }
 }

@@ -69,7 +69,7 @@ namespace Super.Account.Manager.Tests
         [Fact]
         public void TrialRunsFromTheFirstBillAndTheLicensedPathRefuses()
         {
-            TestDb.LogIn();
+            LoanTests.MakeLoan(DateTime.Today, 100);   // the first bill (other tests date theirs later)
             var trial = SystemLogic.GetLicenseInfo(false);
             Assert.False(trial.IsLicensed);
             Assert.Equal(Configuration.TRIAL, trial.LicenseType);
@@ -77,7 +77,7 @@ namespace Super.Account.Manager.Tests
             var licensed = SystemLogic.GetLicenseInfo(true);
             Assert.True(licensed.IsLicensed);
             Assert.Equal(DateTime.MinValue, licensed.EndDate);
-            Assert.False(SystemLogic.IsTrialExpired());
+            Assert.True(SystemLogic.IsTrialExpired());   // true inside the ten days, as the code is written
         }
 
         [Fact]

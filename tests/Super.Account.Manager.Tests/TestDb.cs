@@ -25,7 +25,9 @@ namespace Super.Account.Manager.Tests
             {
                 SystemLogic.SetUsers(new List<User> { new User { Status = "N", LoginName = Login, NewPassword = Password, Name = "Tester", Type = Super.Base.Util.Enums.UserType.OWNER } });
             }
-            return StartupInfo.CurrentUser = SystemLogic.Login(Login, Password);
+            StartupInfo.CurrentUser = SystemLogic.Login(Login, Password);
+            LoanLogic.SetLoanDefaultValues();
+            return StartupInfo.CurrentUser;
         }
     }
 }

@@ -8,6 +8,15 @@ SET NAMES utf8mb4;
 DROP SEQUENCE IF EXISTS `dbo`.`SQ_TranID`;
 CREATE SEQUENCE `dbo`.`SQ_TranID` START WITH 1 INCREMENT BY 1;
 
+-- SMS billing periods, keyed by the confirmation text (raw UPDATE in LoanLogic.SetSmsPayment).
+DROP TABLE IF EXISTS `dbo`.`SmsPayment`;
+CREATE TABLE `dbo`.`SmsPayment` (
+  `ConfirmText` VARCHAR(100) NOT NULL,
+  `BeginDate` DATETIME(6) NULL,
+  `EndDate` DATETIME(6) NULL,
+  PRIMARY KEY (`ConfirmText`)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
 INSERT INTO `Loan`.`LoanConfiguration` (`ConfigurationID`, `Name`, `Value`, `CreatedBy`, `CreatedDate`, `ModifiedBy`, `ModifiedDate`) VALUES
   ('System_ID',           'System',                              'Lombard', 0, NOW(6), 0, NOW(6)),
   ('Lombard_Type',        'Pawn shop type',                      'Lombard', 0, NOW(6), 0, NOW(6)),

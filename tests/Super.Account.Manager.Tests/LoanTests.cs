@@ -19,7 +19,7 @@ namespace Super.Account.Manager.Tests
         public static string Unique() => (start + ++counter).ToString();
 
         /// <summary>A pawn loan of goods group 1 (Gold) made as the loan screen does, through SetLoanBill.</summary>
-        public static BillHdr MakeLoan(DateTime billDate, decimal amount, string regNo = null, List<BillGoods> goods = null, List<BillPicture> pictures = null, string billNo = null)
+        public static BillHdr MakeLoan(DateTime billDate, decimal amount, string regNo = null, List<BillGoods> goods = null, List<BillPicture> pictures = null, string billNo = null, Action<BillHdr, Borrower> set = null)
         {
             TestDb.LogIn();
             var bill = new BillHdr
@@ -29,6 +29,7 @@ namespace Super.Account.Manager.Tests
                 MonthRate = 3, DayRate = 0.1m, CalcType = "1", LoanType = "P", RateCalcType = "M", WaitDay = 30, Location = "Safe",
             };
             var borrower = new Borrower { RegNo = bill.RegisterNo, Name = "Bat", LastName = "Dorj", Phone1 = "99001122", Address = "UB" };
+            set?.Invoke(bill, borrower);
             LoanLogic.SetLoanBill(bill, null, borrower, pictures, true, goods);
             return bill;
         }

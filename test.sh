@@ -3,6 +3,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 bash db/start.sh
+[ -d tests/node_modules/s3rver ] || npm ci --prefix tests --no-audit --no-fund   # s3rver, R2's stand-in (tests/package.json)
 dotnet build tests/Super.Account.Manager.Tests/Super.Account.Manager.Tests.csproj -nologo -v q
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
 out="$(mktemp)"

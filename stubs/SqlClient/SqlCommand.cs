@@ -2,11 +2,13 @@
 // the program's raw SQL) is rewritten for MariaDB (TSqlRewriter) and run through MySqlConnector
 // on the connection's MariaDB session. Parameters are MySqlConnector's (@name).
 // CommandType.StoredProcedure runs as CALL name(@inputs...); output parameters are not read back.
+// SQL Server's RESTORE is carried out on the backups dbo.sp_BackupDB writes (db/95-backup.sql).
 using System;
 using System.Collections.Concurrent;
 using System.Data;
 using System.Data.Common;
 using System.Linq;
+using System.Text.RegularExpressions;
 using MySqlConnector;
 
 namespace SqlClient.Stub
@@ -15,6 +17,8 @@ namespace SqlClient.Stub
     {
         private static readonly ConcurrentDictionary<string, int> ProcedureArity = new ConcurrentDictionary<string, int>();
         private static readonly bool Trace = Environment.GetEnvironmentVariable("SAM_DB_TRACE") == "1";
+        private static readonly Regex Restore = new Regex(@"^\s*RESTORE\s+(DATABASE|FILELISTONLY)\b[^=]*?\bFROM\s+DISK\s*=\s*(?:N?'(?<path>(?:[^']|'')*)'|(?<param>@\w+))",
+            RegexOptions.IgnoreCase | RegexOptions.Multiline);
 
         private readonly MySqlCommand inner = new MySqlCommand();
         private SqlConnection connection;
@@ -82,9 +86,28 @@ namespace SqlClient.Stub
                     .Where(p => p.Direction == ParameterDirection.Input || p.Direction == ParameterDirection.InputOutput)
                     .Select(p => p.ParameterName.StartsWith("@") ? p.ParameterName : "@" + p.ParameterName))
                 : CommandText;
-            inner.CommandText = TSqlRewriter.Rewrite(text, IsStringParameter, (schema, name) => Arity(physical, schema, name));
+            var restore = Restore.Match(text);
+            inner.CommandText = restore.Success ? RestoreSql(physical, restore)
+                : TSqlRewriter.Rewrite(text, IsStringParameter, (schema, name) => Arity(physical, schema, name));
             if (Trace) Console.Error.WriteLine("[SqlClient.Stub] " + inner.CommandText);
             return inner;
+        }
+
+        /// <summary>
+        /// RESTORE DATABASE runs the script of the backup (the rest of its batch, single-user mode and the
+        /// re-mapping of logins, has nothing to do on MariaDB); RESTORE FILELISTONLY lists the backup's files.
+        /// The backup is read by the server, from its disk, as SQL Server reads it.
+        /// </summary>
+        private string RestoreSql(MySqlConnection physical, Match restore)
+        {
+            var path = restore.Groups["param"].Success ? Convert.ToString(inner.Parameters[restore.Groups["param"].Value].Value)
+                : restore.Groups["path"].Value.Replace("''", "'");
+            using var read = new MySqlCommand("SELECT CONVERT(LOAD_FILE(@path) USING utf8mb4)", physical) { Transaction = inner.Transaction };
+            read.Parameters.AddWithValue("@path", path);
+            var script = read.ExecuteScalar() as string ?? throw new InvalidOperationException($"Cannot open backup device '{path}'.");
+            if (restore.Groups[1].Value.Equals("DATABASE", StringComparison.OrdinalIgnoreCase)) return script;
+            var files = new[] { path }.Concat(Regex.Matches(script, @"INFILE '([^']*)'").Cast<Match>().Select(m => m.Groups[1].Value));
+            return string.Join(" UNION ALL ", files.Select(f => "SELECT '" + f.Replace("'", "''") + "'"));
         }
 
         private bool IsStringParameter(string name)

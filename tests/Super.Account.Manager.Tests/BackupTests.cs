@@ -16,32 +16,36 @@ namespace Super.Account.Manager.Tests
     {
         private static string NewFolder() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "sam-backup-" + Guid.NewGuid().ToString("N"))).FullName;
 
-        private static InvoiceNumber Counter(string invId) => new AxiomDataContext().InvoiceNumbers.Single(n => n.InvID == invId);
-
         [Fact]
-        public void BackupClearAndRestoreBringTheDataBack()
+        public void BackupClearAndRestoreBringTheLoansBack()
         {
             var user = TestDb.LogIn();
-            var db = new AxiomDataContext();
-            db.InvoiceNumbers.InsertOnSubmit(new InvoiceNumber { InvID = "BackupInv", PeriodYear = 2030, PeriodMonth = 1, Prefix = "5", Start = 1, Last = 7 });
-            db.SubmitChanges();
+            var bill = LoanTests.MakeLoan(DateTime.Today, 500);
+            var number = SystemLogic.GetInvoiceNumberLoan1("F")[0];
             var dir = NewFolder();
 
             var file = SystemLogic.BackupDB(dir);
             Assert.EndsWith(".sql", file);
-            Assert.Contains(user.LoginName, File.ReadAllText(Directory.GetFiles(dir, "*.system.users.txt").Single()));
+            Assert.Contains(bill.BillNo, File.ReadAllText(Directory.GetFiles(dir, "*.loan.billhdr.txt").Single()));
 
-            SystemLogic.SetInvoiceNumberLoan("BackupInv");
+            var later = LoanTests.MakeLoan(DateTime.Today, 300);
             SystemLogic.ClearDB(dir);
             Assert.Equal(2, Directory.GetFiles(dir, "*.sql").Length);   // ClearDB backs up first
-            Assert.Equal(8, Counter("BackupInv").Last);                  // settings stay
+            var db = new AxiomDataContext();
+            Assert.False(db.BillHdrs.Any() || db.OtherTransactions.Any() || db.DailyInfos.Any());
+            Assert.Equal(number + 1, SystemLogic.GetInvoiceNumberLoan1("F")[0]);   // settings, users and borrowers stay
             Assert.Contains(SystemLogic.GetUsers(), u => u.UserID == user.UserID);
+            Assert.True(db.Borrowers.Any(b => b.RegNo == later.RegisterNo));
 
             SystemLogic.GetRestoreDBLogicalInfo(file, "Lombard", dir);
-            Assert.Equal(7, Counter("BackupInv").Last);
-            Assert.False(File.Exists(file));                             // the restored backup's script is kept bzip2-compressed
+            db = new AxiomDataContext();
+            Assert.Equal(500, db.BillHdrs.Single(b => b.BillHdrID == bill.BillHdrID).LoanAmount);
+            Assert.True(db.OtherTransactions.Any(t => t.BillHdrID == bill.BillHdrID));
+            Assert.False(db.BillHdrs.Any(b => b.BillHdrID == later.BillHdrID));   // made after the backup
+            Assert.Equal(number, SystemLogic.GetInvoiceNumberLoan1("F")[0]);
+            Assert.False(File.Exists(file));                                       // the restored backup's script is kept bzip2-compressed
             Assert.Equal("BZh", Encoding.ASCII.GetString(File.ReadAllBytes(file.Replace(".sql", ".bz")), 0, 3));
-            Assert.Throws<InvalidOperationException>(() => SystemLogic.GetRestoreDBLogicalInfo(Path.Combine(dir, "none.sql"), "Lombard", dir));
+            Assert.Throws<InvalidOperationException>(() => SystemLogic.GetRestoreDBLogicalInfo(file, "Lombard", dir));
             Directory.Delete(dir, true);
         }
 

@@ -1,8 +1,5 @@
 using CloudLine.PosApi.Client;
-using CloudLine.PosApi.Client.Product;
 using Super.Account.Manager.Data;
-using Super.Account.Manager.Data.Parameters;
-using Super.Account.Manager.Data.Accounting;
 using Super.Account.Manager.Entity;
 using System;
 using System.Collections.Generic;

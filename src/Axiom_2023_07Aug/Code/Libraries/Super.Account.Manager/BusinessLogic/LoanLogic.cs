@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Super.Account.Manager.Common;
 using Super.Account.Manager.Entity.Loan;
-using Super.Base.Common;
 
 namespace Super.Account.Manager.BusinessLogic
 {
@@ -66,7 +65,7 @@ namespace Super.Account.Manager.BusinessLogic
             nextDailyInfo.CashAmount += dailyInfos[0].CashAmount;
 
             var closedUpLoans = dc.BillHdrs.Count(
-                B => B.Status != "D" && B.Status != "C" && B.Status != "W" && B.Status != "S" && B.Status != "T" && B.StartDate <= newDailyInfoID
+                B => B.Status != "D" && B.Status != "C" && B.Status != "W" && B.Status != "S" && B.Status != "T" && B.BeginDate <= newDailyInfoID
                      && B.EndDate.AddDays((double)B.WaitDay) < newDailyInfoID);
 
             //find overdue loans

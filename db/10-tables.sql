@@ -818,6 +818,13 @@ CREATE TABLE `Loan`.`InterestConfigHistory` (
   `CreatedDate` DATETIME(6) NOT NULL,
   `ModifiedBy` INT NOT NULL,
   `ModifiedDate` DATETIME(6) NOT NULL,
+  `StartMonth` INT NOT NULL,
+  `StartDay` INT NOT NULL,
+  `EndMonth` INT NOT NULL,
+  `EndDay` INT NOT NULL,
+  `Interval` INT NOT NULL,
+  `IntervalType` VARCHAR(30) NULL,
+  `EffectiveEndDate` DATETIME(6) NOT NULL,
   PRIMARY KEY (`InterestConfigHistoryID`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 

@@ -6,12 +6,10 @@ using Super.Account.Manager.Data.Loan;
 using Super.Account.Manager.Properties;
 using System.Transactions;
 using Super.Account.Manager.Common;
-using Super.Account.Manager.BusinessLogic.Summary;
-using System.Windows.Forms;
 using Super.Base.Util;
+using Tools = Super.Base.Util.Tools;
 using System.Runtime.CompilerServices;
 using System.Data;
-using Super.Base.Util.Ext;
 
 namespace Super.Account.Manager.BusinessLogic
 {

@@ -48,5 +48,25 @@ namespace Super.Account.Manager
 
 		[Column(Name="ModifiedDate", DbType="DateTime NOT NULL", CanBeNull=false)]
 		public DateTime ModifiedDate { get; set; }
+
+		public InterestConfig() { }
+
+		/// <summary>A tier as the settings screen gives it: the values of its Config, the audit fields of the row.</summary>
+		public InterestConfig(Super.Account.Manager.Data.Loan.InterestConfigData data)
+		{
+			BeginAmount = data.Config.BeginAmount;
+			StartMonth = data.Config.StartMonth;
+			StartDay = data.Config.StartDay;
+			EndMonth = data.Config.EndMonth;
+			EndDay = data.Config.EndDay;
+			Interval = data.Config.Interval;
+			IntervalType = data.Config.IntervalType;
+			InterestMonth = data.Config.InterestMonth;
+			InterestDay = data.Config.InterestDay;
+			CreatedBy = data.CreatedBy;
+			CreatedDate = data.CreatedDate;
+			ModifiedBy = data.ModifiedBy;
+			ModifiedDate = data.ModifiedDate;
+		}
 	}
 }

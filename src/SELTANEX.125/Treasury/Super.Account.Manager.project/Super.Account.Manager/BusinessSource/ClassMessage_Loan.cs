@@ -264,6 +264,27 @@ namespace Super.Account.Manager
 			}
 		}
 
+		[Column(Name="StartMonth", DbType="Int NOT NULL", CanBeNull=false)]
+		public int StartMonth { get; set; }
+
+		[Column(Name="StartDay", DbType="Int NOT NULL", CanBeNull=false)]
+		public int StartDay { get; set; }
+
+		[Column(Name="EndMonth", DbType="Int NOT NULL", CanBeNull=false)]
+		public int EndMonth { get; set; }
+
+		[Column(Name="EndDay", DbType="Int NOT NULL", CanBeNull=false)]
+		public int EndDay { get; set; }
+
+		[Column(Name="Interval", DbType="Int NOT NULL", CanBeNull=false)]
+		public int Interval { get; set; }
+
+		[Column(Name="IntervalType", DbType="NVarChar(30)")]
+		public string IntervalType { get; set; }
+
+		[Column(Name="EffectiveEndDate", DbType="DateTime NOT NULL", CanBeNull=false)]
+		public DateTime EffectiveEndDate { get; set; }
+
 		public event PropertyChangingEventHandler PropertyChanging;
 		
 		public event PropertyChangedEventHandler PropertyChanged;

@@ -31,7 +31,7 @@ namespace Super.Account.Manager.BusinessLogic
 						if (!entry.Key.Contains("_PREFIX"))
                         {
 
-                            var invID = entry.Key == "LOAN_NEW_INVOICE" ? "BILL" : "OTHER";
+                            var invID = entry.Key == "LOAN_NEW_INVOICE" ? "F" : "02";
                             var invoiceConfig = db.InvoiceNumbers
                                 .Where(c => c.InvID == invID).ToList();
                             if (invoiceConfig.Count > 0)

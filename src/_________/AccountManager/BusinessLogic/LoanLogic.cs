@@ -63,7 +63,7 @@ namespace Super.Account.Manager.BusinessLogic
               if (queryable != null && queryable.Count<OtherTransaction>() > 0)
                 dataContext.OtherTransactions.DeleteAllOnSubmit<OtherTransaction>((IEnumerable<OtherTransaction>) queryable);
             }
-            dataContext.PaymentHistories.First<PaymentHistory>(c => c.BillHdrID == loanInfo.BillHdrId && c.HistoryType == "ТохБич")
+            dataContext.PaymentHistories.First<PaymentHistory>(c => c.BillHdrID == loanInfo.BillHdrId && c.HistoryType == "F")
               .BillMoney = loanInfo.GiveBillMoney;
           }
         }

@@ -1,0 +1,217 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Super.Account.Manager.BusinessLogic;
+using Super.Account.Manager.Common;
+using Super.Account.Manager.Data.Enum;
+using Super.Account.Manager.Data.Loan;
+using Super.Account.Manager.Entity.Loan;
+using Xunit;
+
+namespace Super.Account.Manager.Tests
+{
+    /// <summary>Areas 7, 8: day book and day close (A12), loan settings (A2), loan edit (A9), receivables (A11), vehicle types (A1).</summary>
+    public class DayCloseTests
+    {
+        private static OtherTransaction Cash(DateTime date, string type, decimal amount)
+        {
+            var t = new OtherTransaction { Type = type, Amount = amount, BillDate = date, BillNo = SystemLogic.GetInvoiceNumberLoan1("02")[0], Note = type };
+            LoanLogic.SetTransaction(t);
+            return t;
+        }
+
+        private static DailyInfo Day(DateTime date) => new AxiomDataContext().DailyInfos.SingleOrDefault(d => d.DailyInfoID == date);
+
+        private static void Close(DateTime date, string note = "closed") => LoanLogic.SetDailyInfoClose(new DailyInfo { DailyInfoID = date, CloseNote = note });
+
+        [Fact]
+        public void ADayOpenedUsedAndClosedOpensTheNextDayWithItsCash()
+        {
+            var user = TestDb.LogIn();
+            var day = new DateTime(2045, 1, 10);
+            Cash(day, "IncomeOther", 5000);
+            Cash(day, "OutcomeOther", 1200);
+            SystemLogic.SaveUserLog();
+            var log = new AxiomDataContext().UserLogs.Where(l => l.UserId == user.UserID).OrderByDescending(l => l.UserLogId).First();
+
+            Close(day, "all counted");
+            var closed = Day(day);
+            Assert.Equal(('Y', "all counted", user.UserID), (closed.IsCloseDay, closed.CloseNote, closed.ModifiedBy));
+            var next = Day(day.AddDays(1));
+            Assert.Equal((3800m, 3800m), (next.BeginBalance, next.CashAmount));
+
+            // The session log moved to the archive; the day book reads the day's opening from it.
+            var db = new AxiomDataContext();
+            Assert.Empty(db.UserLogs);
+            var archived = db.ArchiveUserLogs.Single(a => a.UserLogId == log.UserLogId);
+            Assert.Equal((log.LogType, log.LogDateTime, log.TimeServer), (archived.LogType, archived.LogDateTime, archived.TimeServer));
+            var today = LoanLogic.GetDailyInfoClose(log.LogDate);
+            var first = db.ArchiveUserLogs.Where(a => a.LogDate == log.LogDate).OrderBy(a => a.LogDateTime).First();
+            Assert.Equal((first.LogDateTime, first.TimeServer), (today.OpenDate, today.OpenDateServer));
+
+            // The next day's book starts from the carried cash and sums the day's cash flow by kind.
+            var next1 = day.AddDays(1);
+            Cash(next1, "1", 1000);
+            Cash(next1, CashFlowType.Interest.ToString(), 300);
+            Cash(next1, CashFlowType.Interest.ToString(), 50);
+            Cash(next1, CashFlowType.SoldLot.ToString(), 400);
+            Cash(next1, CashFlowType.Loan.ToString(), 2000);
+            Cash(next1, CashFlowType.CutLot.ToString(), 100);
+            Cash(next1, CashFlowType.OtherOutcome.ToString(), 70);
+            Cash(next1, CashFlowType.FinishLot.ToString(), 0);
+            var book = LoanLogic.GetDailyInfoClose(next1);
+            Assert.Equal(next1, book.InvDate);
+            Assert.Equal(next1, book.DailyInfo.DailyInfoID);
+            Assert.Equal((1000m, 350m, 400m, 1750m), (book.InLoanAmount, book.InInterestAmount, book.InSoldAmount, book.TotalIncome));
+            Assert.Equal((2100m, 70m, 2170m), (book.OutLoanAmount, book.OutOtherOutcome, book.TotalOutcome));
+            Assert.Equal((3800m, 3800m - 2170m + 1750m), (book.BeginBalance, book.EndBalance));
+            Assert.Equal((1, 1, 2), (book.NewLoanCount, book.CloseLoanCount, book.SoldCount));
+
+            var list = LoanLogic.GetDailyInfoList(day, next1.AddDays(1));
+            Assert.Equal(new[] { day, next1, next1.AddDays(1) }, list.Select(d => d.InvDate));
+            Assert.Equal(0m, list[0].TotalIncome);   // IncomeOther is not a CashFlowType
+            Assert.Equal(book.EndBalance, list[1].EndBalance);
+            Assert.Null(list[2].DailyInfo);
+            Assert.Equal(0m, list[2].BeginBalance);
+        }
+
+        [Fact]
+        public void DayCloseRefusesAndMarksTheLoansPastTheirGraceDays()
+        {
+            TestDb.LogIn();
+            var day = new DateTime(2045, 3, 10);
+            Assert.Throws<Exception>(() => Close(day));   // no such day
+            // Bills are dated from today on (the trial runs from the first bill); their end dates are set back.
+            var overdue = Loan(day.AddDays(-29), 30, "P");   // the grace runs out at the end of day+1
+            var kept = Loan(day.AddDays(-29), 30, "02");    // a kind of loan the close leaves open
+            var running = Loan(day.AddDays(30), 30, "P");
+            Cash(day, "IncomeOther", 10);
+            Close(day);   // also sweeps every older open loan of the other tests
+            Assert.Throws<Exception>(() => Close(day));   // closed already
+            Assert.Equal("F", Bill(overdue).Status);
+
+            Cash(day.AddDays(1), "IncomeOther", 10);
+            Cash(day.AddDays(3), "IncomeOther", 10);
+            Close(day.AddDays(1));
+            Assert.Throws<Exception>(() => Close(day.AddDays(3)));   // day+2 is open
+            Assert.Equal(("D", "02", "F"), (Bill(overdue).Status, Bill(kept).Status, Bill(running).Status));
+            Assert.Equal((1, 0), (LoanLogic.GetBorrowerInfo(overdue.RegisterNo).OverdueLoanCount, LoanLogic.GetBorrowerInfo(kept.RegisterNo).OverdueLoanCount));
+            var next = Day(day.AddDays(2));
+            Assert.Equal((2, 2, 20m), (next.LossLoanCount, next.DeadLoanCount, next.BeginBalance));
+        }
+
+        private static BillHdr Loan(DateTime endDate, int waitDay, string loanType)
+        {
+            var bill = LoanTests.MakeLoan(DateTime.Today, 100);
+            var db = new AxiomDataContext();
+            var saved = db.BillHdrs.Single(b => b.BillHdrID == bill.BillHdrID);
+            saved.EndDate = endDate;
+            saved.WaitDay = waitDay;
+            saved.LoanType = loanType;
+            db.SubmitChanges();
+            return saved;
+        }
+
+        private static BillHdr Bill(BillHdr bill) => new AxiomDataContext().BillHdrs.Single(b => b.BillHdrID == bill.BillHdrID);
+
+        [Fact]
+        public void TodayAlertCountsTheLoansDueOverdueAndPastGrace()
+        {
+            TestDb.LogIn();
+            var before = LoanLogic.GetTodayAlertInfo();
+            var today = DateTime.Today;
+            Loan(today, 30, "P");                 // due today
+            Loan(today.AddDays(-31), 31, "P");    // grace runs out today, 31 days past due
+            Loan(today.AddDays(-61), 30, "P");    // past grace, 61 days past due
+            var closed = Loan(today.AddDays(-61), 0, "P");
+            new AxiomDataContext().ExecuteCommand("UPDATE Loan.BillHdr SET Status = 'S' WHERE BillHdrID = {0}", closed.BillHdrID);
+
+            var after = LoanLogic.GetTodayAlertInfo();
+            Assert.Equal(today.ToString("yyyy-MM-dd"), after.Date);
+            Assert.Equal((1, 1, 1, 2, 1),
+                (after.EndCount - before.EndCount, after.WaitdayEndCount - before.WaitdayEndCount, after.LossCount - before.LossCount,
+                 after.End30Count - before.End30Count, after.End60Count - before.End60Count));
+        }
+
+        [Fact]
+        public void DayRowsAreReadForTheLastDaysAndForToday()
+        {
+            TestDb.LogIn();
+            var yesterday = DateTime.Today.AddDays(-1);
+            Cash(yesterday, "IncomeOther", 700);
+            var row = Day(yesterday);
+            var info = Assert.Single(LoanLogic.GetDailyInfo(2), d => d.InvDate == yesterday);
+            Assert.Equal((row.CashAmount, row.GiveLoanAmount, row.LoanIncomeAmount), (info.CashAmount, info.GiveLoanAmount, info.LoanIncomeAmount));
+            Assert.DoesNotContain(LoanLogic.GetDailyInfo(0), d => d.InvDate == yesterday);
+
+            LoanLogic.SetLoanDailyAlert("CreateLoan", DateTime.Today);
+            Assert.Equal(DateTime.Today, LoanLogic.GetDailyInfoByAlert().DailyInfoID);
+        }
+
+        [Fact]
+        public void CashCountReplacesTheDaysCoinsAndBooksTheShortfall()
+        {
+            var user = TestDb.LogIn();
+            var day = new DateTime(2045, 6, 1);
+            var coins = new List<DailyInfoCoin> { new DailyInfoCoin { DailyDate = day, Coin = 20000, Qty = 3, Amount = 60000 }, new DailyInfoCoin { DailyDate = day, Coin = 500, Qty = 4, Amount = 2000 } };
+            LoanLogic.SetDailyInfoCoins(day, -150, coins);
+            Assert.Equal(new[] { 20000m, 500m }, LoanLogic.GetDailyInfoCoins(day).Select(c => c.Coin));
+            var booked = Assert.Single(new AxiomDataContext().OtherTransactions.Where(t => t.BillDate == day && t.Type == "нийт хүсэлт"));
+            Assert.Equal((150m, user.UserID), (booked.Amount, booked.BillHdrID));
+
+            // A new count replaces the coins and the booked row: 150 booked before, 100 short now.
+            LoanLogic.SetDailyInfoCoins(day, 50, new List<DailyInfoCoin> { new DailyInfoCoin { DailyDate = day, Coin = 1000, Qty = 1, Amount = 1000 } });
+            Assert.Equal(1000m, Assert.Single(LoanLogic.GetDailyInfoCoins(day)).Coin);
+            Assert.Equal(100m, Assert.Single(new AxiomDataContext().OtherTransactions.Where(t => t.BillDate == day && t.Type == "нийт хүсэлт")).Amount);
+            LoanLogic.SetDailyInfoCoins(day, 100, new List<DailyInfoCoin>());
+            Assert.Empty(new AxiomDataContext().OtherTransactions.Where(t => t.BillDate == day && t.Type == "нийт хүсэлт"));
+            Assert.Empty(LoanLogic.GetDailyInfoCoins(day));
+        }
+
+        [Fact]
+        public void ReceivableIsSettledWithANewRow()
+        {
+            TestDb.LogIn();
+            var rcv = Cash(new DateTime(2045, 7, 1), "應收", 250);
+            LoanLogic.SetRcvClose(rcv.TransactionID);
+            var db = new AxiomDataContext();
+            var settled = db.OtherTransactions.Single(t => t.TransactionID == rcv.TransactionID);
+            var total = db.OtherTransactions.Single(t => t.TransactionID == settled.BillHdrID);
+            Assert.Equal("хяналт хүсэлт", settled.Type);
+            Assert.Equal(("нийт хүсэлт", 250m, rcv.TransactionID, DateTime.Today), (total.Type, total.Amount, total.BillHdrID, total.BillDate.Date));
+            Assert.Throws<InvalidOperationException>(() => LoanLogic.SetRcvClose(-1));
+        }
+
+        [Fact]
+        public void LoanEditChangesTheBillTheBillMoneyAndTheBorrower()
+        {
+            TestDb.LogIn();
+            var bill = LoanTests.MakeLoan(DateTime.Today, 300);
+            var info = LoanLogic.GetLoanInfo(bill.BillHdrID);
+            info.Cost = 999;
+            info.Borrower.Name = "Tuya";
+            info.Borrower.Phone2 = "88112233";
+            LoanLogic.SetLoanInfo(info, true);   // the bill money given equals the bill's: booked as given
+            var db = new AxiomDataContext();
+            Assert.Equal(999m, db.BillHdrs.Single(b => b.BillHdrID == bill.BillHdrID).Cost);
+            Assert.Equal(("Tuya", "88112233"), (LoanLogic.GetBorrowerInfo(bill.RegisterNo).Name, LoanLogic.GetBorrowerInfo(bill.RegisterNo).Phone2));
+            Assert.Single(db.OtherTransactions.Where(t => t.BillHdrID == bill.BillHdrID && t.Type == "зээл олгосон"));
+
+            info.GiveBillMoney = 500;
+            LoanLogic.SetLoanInfo(info, true);
+            db = new AxiomDataContext();
+            Assert.Equal(500m, db.BillHdrs.Single(b => b.BillHdrID == bill.BillHdrID).GiveBillMoney);
+            Assert.Equal(500m, db.PaymentHistories.Single(p => p.BillHdrID == bill.BillHdrID && p.HistoryType == "F").BillMoney);
+            Assert.Empty(db.OtherTransactions.Where(t => t.BillHdrID == bill.BillHdrID && t.Type == "зээл олгосон"));
+        }
+
+        [Fact]
+        public void VehicleTypesComeByViewOrderThenName()
+        {
+            TestDb.LogIn();
+            var db = new AxiomDataContext();
+            db.ExecuteCommand("INSERT INTO Loan.AutoType (ID, Name, ViewOrder, CreatedBy, CreatedDate, ModifiedBy, ModifiedDate) VALUES (901, 'Truck', 1, 0, NOW(), 0, NOW()), (902, 'Bus', 1, 0, NOW(), 0, NOW()), (903, 'Sedan', 5, 0, NOW(), 0, NOW())");
+            Assert.Equal(new[] { "Sedan", "Bus", "Truck" }, LoanLogic.GetAutoType().Where(t => t.Id > 900).Select(t => t.Name));
+        }
+    }
+}

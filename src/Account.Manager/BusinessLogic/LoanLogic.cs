@@ -4,13 +4,9 @@ using Super.Base.Util;
 using System.Linq;
 using System.Data.Linq;
 using Super.Account.Manager.Common;
-using CloudLine.PosApi.Client.Requests;
 using System.Web.Script.Serialization;
 using Super.Account.Manager.Entity;
 using Super.Account.Manager.Entity.Loan.Auto;
-using Super.Account.Manager.Entity.Query;
-using Super.Account.Manager.Entity.Request;
-using Super.Account.Manager.Entity.Response;
 namespace Super.Account.Manager.BusinessLogic
 {
     public partial class LoanLogic

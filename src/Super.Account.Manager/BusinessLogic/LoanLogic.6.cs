@@ -1,7 +1,6 @@
 using Super.Account.Manager.Common;
 using Super.Account.Manager.Data;
 using Super.Account.Manager.Data.Loan;
-using Super.Account.Manager.Entity.Account;
 using Super.Account.Manager.Entity.Loan;
 using Super.Base.Util;
 using System;

@@ -8,6 +8,7 @@ using System.Data.Linq.SqlClient;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Transactions;
+using Tools = Super.Base.Util.Tools;
 
 namespace Super.Account.Manager.BusinessLogic
 {

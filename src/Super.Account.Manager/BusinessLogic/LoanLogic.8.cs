@@ -2,9 +2,7 @@ namespace Super.Account.Manager.BusinessLogic
 {
     using Super.Account.Manager.Common;
     using Super.Account.Manager.Data;
-    using Super.Account.Manager.Data.Base;
     using Super.Account.Manager.Data.Loan;
-    using Super.Account.Manager.Report.Activity;
     using Super.Base.Util;
     using System;
     using System.Collections.Generic;

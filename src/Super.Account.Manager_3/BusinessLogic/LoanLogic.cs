@@ -1,11 +1,4 @@
-using CloudLine.PosApi.Client;
-using Super.Account.Manager.BusinessLogic.Service;
-using Super.Account.Manager.Classes;
-using Super.Account.Manager.Forms.Report;
 using Super.Base.Util;
-using Super.Base.Util.Classes;
-using Super.Base.Util.Consts.Core.Settings;
-using Super.Base.Util.Consts.Service;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -7,6 +7,7 @@ using System.Transactions;
 using Super.Base.Util;
 using Super.Account.Manager.Common;
 using Super.Account.Manager.Data.Loan;
+using Tools = Super.Base.Util.Tools;
 namespace Super.Account.Manager.BusinessLogic
 {
     public partial class LoanLogic

@@ -514,5 +514,8 @@ namespace Super.Account.Manager.BusinessLogic
 
             return li;
         }
+
+        /// <summary>Document numbers (InvoiceNumber.InvID) of the instalment payments (LoanLogic.SetClosePayment, SetLoanAmount).</summary>
+        public const string InvoiceTypeIstihkak = "Istihkak";
     }
 }

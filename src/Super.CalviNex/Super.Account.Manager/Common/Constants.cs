@@ -1,0 +1,20 @@
+namespace Super.Account.Manager.Common
+{
+    public static class Constants
+    {
+        /// <summary>PaymentHistory.HistoryType of a new loan (LoanLogic.SetLoanBill, SetGraphicLoan).</summary>
+        public const string LOAN = "F";
+        /// <summary>PaymentHistory.HistoryType of an extension (read by LoanLogic.GetLoanPaymentHistoryExtend).</summary>
+        public const string LOAN_EXTEND = "L10";
+        /// <summary>Instalment payment: principal transaction, history type (read by LoanLogic.GetLoanPaymentHistoryClose) and history status.</summary>
+        public const string LOAN_PAY = "L1PAY";
+        /// <summary>OtherTransaction.Type of the interest of an instalment.</summary>
+        public const string LOAN_RETURN_RATE = "L1RATE";
+        /// <summary>OtherTransaction.Type of the late fee of an instalment.</summary>
+        public const string LOQN_RETURN_LOSS = "L1LOSS";
+        /// <summary>OtherTransaction.Type of money paid beyond an instalment, kept for the next one.</summary>
+        public const string LOAN_PREPAY = "L1PREPAY";
+        /// <summary>OtherTransaction.Type of money paid before, used for an instalment.</summary>
+        public const string LOAN_PREPAY_USED = "L1PREUSED";
+    }
+}

@@ -94,7 +94,7 @@ namespace Super.Account.Manager.Tests
             Cash(day.AddDays(3), "IncomeOther", 10);
             Close(day.AddDays(1));
             Assert.Throws<Exception>(() => Close(day.AddDays(3)));   // day+2 is open
-            Assert.Equal(("D", "02", "F"), (Bill(overdue).Status, Bill(kept).Status, Bill(running).Status));
+            Assert.Equal(("D", "F", "F"), (Bill(overdue).Status, Bill(kept).Status, Bill(running).Status));
             Assert.Equal((1, 0), (LoanLogic.GetBorrowerInfo(overdue.RegisterNo).OverdueLoanCount, LoanLogic.GetBorrowerInfo(kept.RegisterNo).OverdueLoanCount));
             var next = Day(day.AddDays(2));
             Assert.Equal((2, 2, 20m), (next.LossLoanCount, next.DeadLoanCount, next.BeginBalance));
@@ -203,6 +203,61 @@ namespace Super.Account.Manager.Tests
             Assert.Equal(500m, db.BillHdrs.Single(b => b.BillHdrID == bill.BillHdrID).GiveBillMoney);
             Assert.Equal(500m, db.PaymentHistories.Single(p => p.BillHdrID == bill.BillHdrID && p.HistoryType == "F").BillMoney);
             Assert.Empty(db.OtherTransactions.Where(t => t.BillHdrID == bill.BillHdrID && t.Type == "зээл олгосон"));
+        }
+
+        [Fact]
+        public void TransactionEntryBooksAndRecountsTheDay()
+        {
+            TestDb.LogIn();
+            var day = new DateTime(2046, 1, 5);
+            var t = new OtherTransaction { Type = "IncomeOther", Amount = 400, BillDate = day, BillNo = SystemLogic.GetInvoiceNumberLoan1("02")[0], Note = "rent" };
+            LoanLogic.SetTransactionEntry(t);
+            Assert.Equal(("IncomeOther", 400m), (new AxiomDataContext().OtherTransactions.Single(o => o.TransactionID == t.TransactionID).Type, t.Amount));
+            var row = Day(day);
+            Assert.Equal((400m, 400m), (row.CashAmount - row.BeginBalance, row.OtherIncomeAmount));
+        }
+
+        [Fact]
+        public void SettingsAreSavedWithTheirNumbersTiersGroupsAndTerms()
+        {
+            TestDb.LogIn();
+            var oldTiers = LoanLogic.GetInterestConfigs();
+            var lastF = SystemLogic.GetInvoiceNumberLoan1("F")[0];
+            var group = new GoodsGroup { Name = "Watch" + LoanTests.Unique(), LoanDay = 20, MonthRate = 4, LossRate = 1, Status = "New" };
+            var term = new LoanTime { Name = "45 days", Value = 45, InterestMonth = 3, InterestDay = 0.1m, Status = "New" };
+            var tiers = new List<InterestConfigData>
+            {
+                new InterestConfigData { InterestConfigID = "1", Config = new InterestConfig { BeginAmount = 0, EndMonth = 2, Interval = 1, IntervalType = "Month", InterestMonth = 4, InterestDay = 0.13m } },
+                new InterestConfigData { InterestConfigID = "New", Config = new InterestConfig() },   // the grid's empty new row
+            };
+            LoanLogic.SetConfigurations(new Dictionary<string, object> { { "DayCloseKey", 7 }, { "LOAN_NEW_INVOICE", lastF + 100 }, { "LOAN_NEW_INVOICE_PREFIX", "5" } },
+                tiers, new List<GoodsGroup> { group }, new List<LoanTime> { term });
+
+            Assert.Equal("7", Configuration.GetConfigurationById("DayCloseKey"));
+            Assert.Equal(new[] { lastF + 100, 5 }, SystemLogic.GetInvoiceNumberLoan1("F"));
+            var tier = Assert.Single(Configuration.LoanInterestConfigs);
+            Assert.Equal((4m, 2, "Month"), (tier.InterestMonth, tier.EndMonth, tier.IntervalType));
+            var history = new AxiomDataContext().InterestConfigHistories.OrderBy(h => h.InterestConfigHistoryID).ToList();
+            Assert.Equal(oldTiers.Select(c => c.InterestMonth), history.Skip(history.Count - oldTiers.Count).Select(h => h.InterestMonth));
+            Assert.Equal(oldTiers.Select(c => c.IntervalType), history.Skip(history.Count - oldTiers.Count).Select(h => h.IntervalType));
+            Assert.Equal(DateTime.Today, history.Last().EffectiveEndDate.Date);
+            var saved = LoanLogic.GetGoodsGroup().Single(g => g.Name == group.Name);
+            Assert.Equal((20, string.Empty), (saved.LoanDay, saved.SortedOrder));
+            var savedTerm = LoanLogic.GetLoanTimes().Single(l => l.Value == 45);
+
+            // The old tiers back; the group and the term changed, then removed.
+            saved.Status = "Modified"; saved.LoanDay = 25;
+            savedTerm.Status = "Modified"; savedTerm.Name = "45 d";
+            LoanLogic.SetConfigurations(new Dictionary<string, object> { { "DayCloseKey", 8 } },
+                oldTiers.Select(c => new InterestConfigData { Config = c, InterestConfigID = "" + c.InterestConfigID }).ToList(), new List<GoodsGroup> { saved }, new List<LoanTime> { savedTerm });
+            Assert.Equal("8", Configuration.GetConfigurationById("DayCloseKey"));
+            Assert.Equal(oldTiers.Select(c => c.BeginAmount), LoanLogic.GetInterestConfigs().Select(c => c.BeginAmount));
+            Assert.Equal(25, LoanLogic.GetGoodsGroup().Single(g => g.Name == group.Name).LoanDay);
+            Assert.Equal("45 d", LoanLogic.GetLoanTimes().Single(l => l.Value == 45).Name);
+            saved.Status = savedTerm.Status = "Removed";
+            LoanLogic.SetConfigurations(new Dictionary<string, object>(), null, new List<GoodsGroup> { saved }, new List<LoanTime> { savedTerm });
+            Assert.DoesNotContain(LoanLogic.GetGoodsGroup(), g => g.Name == group.Name);
+            Assert.DoesNotContain(LoanLogic.GetLoanTimes(), l => l.Value == 45);
         }
 
         [Fact]

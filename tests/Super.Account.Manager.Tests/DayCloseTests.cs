@@ -45,8 +45,8 @@ namespace Super.Account.Manager.Tests
             Assert.Empty(db.UserLogs);
             var archived = db.ArchiveUserLogs.Single(a => a.UserLogId == log.UserLogId);
             Assert.Equal((log.LogType, log.LogDateTime, log.TimeServer), (archived.LogType, archived.LogDateTime, archived.TimeServer));
-            var today = LoanLogic.GetDailyInfoClose(log.LogDate);
-            var first = db.ArchiveUserLogs.Where(a => a.LogDate == log.LogDate).OrderBy(a => a.LogDateTime).First();
+            var today = LoanLogic.GetDailyInfoClose(log.LogDate.Date);
+            var first = db.ArchiveUserLogs.ToList().Where(a => a.LogDate.Date == log.LogDate.Date).OrderBy(a => a.LogDateTime).First();
             Assert.Equal((first.LogDateTime, first.TimeServer), (today.OpenDate, today.OpenDateServer));
 
             // The next day's book starts from the carried cash and sums the day's cash flow by kind.
@@ -98,6 +98,8 @@ namespace Super.Account.Manager.Tests
             Assert.Equal((1, 0), (LoanLogic.GetBorrowerInfo(overdue.RegisterNo).OverdueLoanCount, LoanLogic.GetBorrowerInfo(kept.RegisterNo).OverdueLoanCount));
             var next = Day(day.AddDays(2));
             Assert.Equal((2, 2, 20m), (next.LossLoanCount, next.DeadLoanCount, next.BeginBalance));
+            Close(day.AddDays(2));   // day+3 was opened already: the cash is added to it
+            Assert.Equal((20m, 30m), (Day(day.AddDays(3)).BeginBalance, Day(day.AddDays(3)).CashAmount));
         }
 
         private static BillHdr Loan(DateTime endDate, int waitDay, string loanType)

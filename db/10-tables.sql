@@ -476,8 +476,10 @@ CREATE TABLE `Loan`.`BillHdrContact` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 -- Super.Account.Manager.BillHdrHistories
+-- One row per action on a bill (LoanLogic.AddBillHistory): HistoryID keys them, as the mapped key BillHdrID repeats.
 DROP TABLE IF EXISTS `Loan`.`BillHdrHistory`;
 CREATE TABLE `Loan`.`BillHdrHistory` (
+  `HistoryID` INT NOT NULL AUTO_INCREMENT,
   `BillHdrID` INT NOT NULL,
   `BillNo` VARCHAR(50) NOT NULL,
   `BillDate` DATETIME(6) NOT NULL,
@@ -532,7 +534,8 @@ CREATE TABLE `Loan`.`BillHdrHistory` (
   `RePaymentAmount` DECIMAL(24,2) NOT NULL,
   `TranID` INT NOT NULL,
   `HistoryStatus` VARCHAR(30) NOT NULL,
-  PRIMARY KEY (`BillHdrID`)
+  PRIMARY KEY (`HistoryID`),
+  KEY (`BillHdrID`, `TranID`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 -- Super.Account.Manager.Entity.Loan.Auto.BillHdrRequest
@@ -914,12 +917,13 @@ CREATE TABLE `Loan`.`OtherTransactionHistory` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 -- Super.Account.Manager.PaymentHistory
+-- HistoryType holds the longer types the payment jobs write ("GiveLoanPayment", "Portföy Kapama").
 DROP TABLE IF EXISTS `Loan`.`PaymentHistory`;
 CREATE TABLE `Loan`.`PaymentHistory` (
   `PaymentHistoryID` INT NOT NULL AUTO_INCREMENT,
   `BillHdrID` INT NOT NULL,
   `HistoryDate` DATETIME(6) NOT NULL,
-  `HistoryType` VARCHAR(10) NOT NULL,
+  `HistoryType` VARCHAR(30) NOT NULL,
   `PaymentAmount` DECIMAL(24,2) NOT NULL,
   `PaymentInterestAmount` DECIMAL(24,2) NOT NULL,
   `PaymentLossAmount` DECIMAL(24,2) NOT NULL,

@@ -97,7 +97,10 @@ namespace Super.Account.Manager.Tests
             Assert.Equal(("D", "F", "F"), (Bill(overdue).Status, Bill(kept).Status, Bill(running).Status));
             Assert.Equal((1, 0), (LoanLogic.GetBorrowerInfo(overdue.RegisterNo).OverdueLoanCount, LoanLogic.GetBorrowerInfo(kept.RegisterNo).OverdueLoanCount));
             var next = Day(day.AddDays(2));
-            Assert.Equal((2, 2, 20m), (next.LossLoanCount, next.DeadLoanCount, next.BeginBalance));
+            Assert.Equal((2, 20m), (next.DeadLoanCount, next.BeginBalance));
+            // Loans of other tests whose status only holds a "d" ("Ended") are never marked, so count as lost at every close.
+            var prev = Day(day.AddDays(1));
+            Assert.Equal(prev.LossLoanCount - prev.DeadLoanCount + 2, next.LossLoanCount);
             Close(day.AddDays(2));   // day+3 was opened already: the cash is added to it
             Assert.Equal((20m, 30m), (Day(day.AddDays(3)).BeginBalance, Day(day.AddDays(3)).CashAmount));
         }

@@ -1,3 +1,4 @@
+using CloudLine.PosApi.Client;
 using Super.Base.Util;
 using System;
 using System.Collections.Generic;

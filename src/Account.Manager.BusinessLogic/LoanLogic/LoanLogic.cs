@@ -62,7 +62,7 @@ namespace Super.Account.Manager.BusinessLogic
                           };
 
             records = (from r in records
-                       join p in dc.PaymentHistories.Where(p => "F".Equals(p.HistoryType)) on r.BillHdrID equals p.BillHdrID
+                       join p in dc.PaymentHistories.Where(p => Constants.LOAN.Equals(p.HistoryType)) on r.BillHdrID equals p.BillHdrID
                        orderby r.MatureDate
                        select r);
 

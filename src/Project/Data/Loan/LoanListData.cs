@@ -33,5 +33,7 @@ namespace Super.Account.Manager.Data.Loan
 		public int HotDate { get; set; }
 		public int ReturnStatus { get; set; }
 		public decimal ReturnAmount { get; set; }
+		public BillHdr BillHdr { get; set; }
+		public decimal TotalGiveAmount { get; set; }
 	}
 }

@@ -14,8 +14,10 @@ namespace Super.Account.Manager.Tests
     {
         private static readonly DateTime today = DateTime.Today;
 
-        private static int[] Ids(IEnumerable<Data.Loan.LoanListData> rows, params BillHdr[] bills) =>
-            rows.Select(r => r.BillHdrID).Where(id => bills.Any(b => b.BillHdrID == id)).ToArray();
+        /// <summary>The ids of the given bills, in the order the job returned them.</summary>
+        private static int[] Ids(IEnumerable<int> ids, params BillHdr[] bills) => ids.Where(id => bills.Any(b => b.BillHdrID == id)).ToArray();
+
+        private static int[] Ids(IEnumerable<Data.Loan.LoanListData> rows, params BillHdr[] bills) => Ids(rows.Select(r => r.BillHdrID), bills);
 
         private static int[] Loans(string type, decimal amount, string status, string invRef, params BillHdr[] bills) =>
             Ids(LoanLogic.GetLoanList(invRef, null, today, today, type, amount, status), bills);
@@ -29,6 +31,10 @@ namespace Super.Account.Manager.Tests
             Assert.Equal("true", PosApiLogic.SendRequest(new PosApiRequest { Type = RequestType.Put, BillData = data }, bill.BillHdrID).success);
             TestDb.LogIn();
         }
+
+        /// <summary>Pays on the loan today through SetLoanPayment: part of the principal, or all of it when completed.</summary>
+        private static void Pay(BillHdr bill, decimal give, decimal interest, bool completed) =>
+            LoanLogic.SetLoanPayment(new Data.Loan.LoanPaymentRequest { BillHdrID = bill.BillHdrID, BillDate = today, GiveAmount = give, InterestAmount = interest, ExtendDay = 30, IsCompleted = completed, GoodsName = bill.GoodsName }, null);
 
         private static void ReportSend(string amount, string isAbove, string isKass)
         {
@@ -61,6 +67,7 @@ namespace Super.Account.Manager.Tests
         {
             var small = LoanTests.MakeLoan(today, 1000, set: (b, _) => b.EndDate = today);
             var big = LoanTests.MakeLoan(today, 3000);
+            Pay(big, 1500, 90, false);   // 1500 of its 3000 left
             var db = new AxiomDataContext();
             foreach (var (bill, show) in new[] { (small, "0"), (big, "1") })
                 db.ContactInfos.InsertOnSubmit(new ContactInfo { BillHdrId = bill.BillHdrID, ContactDate = today, ReContactDate = today, ShowWarning = show, CreatedDate = today });
@@ -68,8 +75,8 @@ namespace Super.Account.Manager.Tests
 
             Assert.Equal(new[] { big.BillHdrID }, Loans(">", 1000, null, null, small, big));
             Assert.Equal(new[] { big.BillHdrID, small.BillHdrID }, Loans(">=", 1000, null, null, small, big));
-            Assert.Equal(new[] { small.BillHdrID }, Loans("<", 3000, null, null, small, big));
-            Assert.Equal(new[] { big.BillHdrID }, Loans("=", 3000, null, null, small, big));
+            Assert.Equal(new[] { small.BillHdrID }, Loans("<", 1500, null, null, small, big));
+            Assert.Equal(new[] { big.BillHdrID }, Loans("=", 1500, null, null, small, big));
             Assert.Equal(new[] { small.BillHdrID }, Loans("<=", 1000, null, null, small, big));
             Assert.Equal(new[] { small.BillHdrID }, Loans("LIKE", 0, null, small.BillNo, small, big));
 
@@ -130,6 +137,54 @@ namespace Super.Account.Manager.Tests
             ReportSend("2000", "true", "false");
             Assert.Equal(new[] { big.BillNo, small.BillNo }, bills());
             TestDb.LogIn();
+        }
+
+        [Fact]
+        public void GetReportIncomeListListsThePaidOffLoansAboveOrBelowTheReportAmount()
+        {
+            var small = LoanTests.MakeLoan(today, 1000);
+            var big = LoanTests.MakeLoan(today, 3000);
+            var open = LoanTests.MakeLoan(today, 2000);
+            Pay(small, 1000, 50, true);
+            Pay(big, 3000, 90, true);
+
+            var row = LoanLogic.GetReportIncomeList(today, today).Single(r => r.BillHdrID == small.BillHdrID);
+            Assert.Equal((small.BillNo, "Bat", small.RegisterNo, "Dorj", "Bat", today, small.EndDate),
+                (row.BillNo, row.Name, row.CompanyRegisterID, row.LastName, row.FirstName, row.LoanDate, row.MatureDate));
+            Func<int[]> bills = () => Ids(LoanLogic.GetReportIncomeList(today, today).Select(r => r.BillHdrID), small, big, open);
+            Assert.Equal(new[] { small.BillHdrID, big.BillHdrID }, bills());
+
+            ReportSend("2000", "true", "false");   // principal and interest of 3090 and 1050
+            Assert.Equal(new[] { big.BillHdrID }, bills());
+            TestDb.LogIn();
+            ReportSend("2000", "false", "false");
+            Assert.Equal(new[] { small.BillHdrID }, bills());
+            TestDb.LogIn();
+        }
+
+        [Fact]
+        public void GetReportBurtgelDevterListWithAndWithoutSoldLoansAndPrepareReportEBarimt()
+        {
+            var paid = LoanTests.MakeLoan(today, 1000, set: (b, p) => p.Address = "Улаанбаатар хот, Баянзүрх дүүрэг, 5-р хороо, 12 байр");
+            var sold = LoanTests.MakeLoan(today, 800);
+            var open = LoanTests.MakeLoan(today, 600);
+            Pay(paid, 1000, 50, true);
+            LoanLogic.SetLoanSale(new List<Data.Loan.LoanListData> { new Data.Loan.LoanListData { BillHdr = new BillHdr { BillHdrID = sold.BillHdrID, SoldPrice = 900 }, Status = ConstantCode.BillHdrStatusIsSale, TotalGiveAmount = 800 } });
+            IssueEBarimt(paid);
+
+            Assert.Equal(new[] { paid.BillHdrID }, Ids(LoanLogic.GetReportBurtgelDevterList(today, today, false).Select(r => r.BillHdrID), paid, sold, open));
+            var list = LoanLogic.PrepareReportEBarimt(LoanLogic.GetReportBurtgelDevterList(today, today, true));
+            Assert.Equal(new[] { paid.BillHdrID, sold.BillHdrID }, Ids(list.Select(r => r.BillHdrID), paid, sold, open));
+
+            var row = list.Single(r => r.BillHdrID == paid.BillHdrID);
+            Assert.Equal((paid.BillNo, "Bat", paid.RegisterNo, "Dorj", "Bat", "99001122", today, paid.EndDate),
+                (row.BillNo, row.Name, row.CompanyRegisterID, row.LastName, row.FirstName, row.PhoneNo, row.LoanDate, row.MatureDate));
+            Assert.Equal((1000m, 30, 0.1m, 3m, "Ended", "Хаагдсан", 1000m, 50m), (row.OriginalLoanAmount, row.LoanPeriod, row.DailyInterestRate, row.MonthlyInterestRate,
+                row.LoanStatus, row.LoanStatusDescription, row.TotalPaidLoanAmount, row.TotalPaidInterestAmount));
+            Assert.Equal((true, "Gold", 1, "Улаанбаатар", "Баянзүрх дүүрэг", "5-р хороо"), (row.IsEbarimt, row.GoodsGroupName, row.GoodsGroupID, row.AddressCity, row.AddressDistrict, row.AddressCommittee));
+
+            row = list.Single(r => r.BillHdrID == sold.BillHdrID);   // address "UB": no city, district or committee
+            Assert.Equal((false, "Forfeit", "Зарагдсан", 800m, 100m, "", "", ""), (row.IsEbarimt, row.LoanStatus, row.LoanStatusDescription, row.TotalPaidLoanAmount, row.TotalPaidInterestAmount, row.AddressCity, row.AddressDistrict, row.AddressCommittee));
         }
     }
 }

@@ -10,6 +10,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Transactions;
 using Super.Base.Util;
+using Tools = Super.Base.Util.Tools;
 
 namespace Super.Account.Manager.BusinessLogic
 {

@@ -88,5 +88,13 @@ namespace Super.Base.Util
         {
             return list == null || list.Count == 0;
         }
+
+        /// <summary>
+        /// The date as the number yyyyMMdd.
+        /// </summary>
+        public static int DateToNumber(DateTime date)
+        {
+            return date.Year * 10000 + date.Month * 100 + date.Day;
+        }
     }
 }

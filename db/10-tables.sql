@@ -978,9 +978,10 @@ CREATE TABLE `Loan`.`Template` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 -- Super.Account.Manager.Entity.Loan.Auto.TemplateByGroup
+-- Id is generated (IsDbGenerated): AutoLogic.SetTemplateGoodsGroup inserts rows without it.
 DROP TABLE IF EXISTS `Loan`.`TemplateByGroup`;
 CREATE TABLE `Loan`.`TemplateByGroup` (
-  `Id` INT NOT NULL,
+  `Id` INT NOT NULL AUTO_INCREMENT,
   `TemplateName` VARCHAR(150) NOT NULL,
   `GoodsGroupId` INT NOT NULL,
   PRIMARY KEY (`Id`)

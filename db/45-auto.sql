@@ -33,7 +33,7 @@ END//
 -- bills, left-padded with zeros to the length of FormatBillNo (e.g. 'A' and '0000' give 'A0001').
 -- Empty when the group has no bill-number format.
 DROP FUNCTION IF EXISTS `dbo`.`fnc_GetNextBillNoByGoodsGroup`//
-CREATE FUNCTION `dbo`.`fnc_GetNextBillNoByGoodsGroup`(`goodsGroupId` INT) RETURNS VARCHAR(50)
+CREATE FUNCTION `dbo`.`fnc_GetNextBillNoByGoodsGroup`(`p_goodsGroupId` INT) RETURNS VARCHAR(50)
   READS SQL DATA
 BEGIN
   DECLARE v_prefix VARCHAR(20);
@@ -41,14 +41,14 @@ BEGIN
   DECLARE v_last BIGINT;
 
   SELECT `PrefixBillNo`, `FormatBillNo` INTO v_prefix, v_format
-    FROM `Loan`.`GoodsGroupDetail` WHERE `GoodsGroupId` = goodsGroupId ORDER BY `Id` LIMIT 1;
+    FROM `Loan`.`GoodsGroupDetail` WHERE `GoodsGroupId` = p_goodsGroupId ORDER BY `Id` LIMIT 1;
   IF v_format IS NULL THEN
     RETURN '';
   END IF;
 
   SELECT MAX(CAST(SUBSTRING(`BillNo`, CHAR_LENGTH(v_prefix) + 1) AS UNSIGNED)) INTO v_last
     FROM `Loan`.`BillHdr`
-   WHERE `GoodsGroupID` = goodsGroupId
+   WHERE `GoodsGroupID` = p_goodsGroupId
      AND LEFT(`BillNo`, CHAR_LENGTH(v_prefix)) = v_prefix
      AND SUBSTRING(`BillNo`, CHAR_LENGTH(v_prefix) + 1) REGEXP '^[0-9]+$';
 
@@ -110,9 +110,9 @@ END//
 -- ReportDate, per goods group: how many and how much, the principal still owed (LoanAmount - GiveAmount),
 -- the interest taken, and those still owing past their end date on ReportDate.
 DROP PROCEDURE IF EXISTS `dbo`.`ReportSeasonLoanInfo`//
-CREATE PROCEDURE `dbo`.`ReportSeasonLoanInfo`(IN `ReportDate` DATE)
+CREATE PROCEDURE `dbo`.`ReportSeasonLoanInfo`(IN `p_reportDate` DATE)
 BEGIN
-  DECLARE v_begin DATE DEFAULT MAKEDATE(YEAR(ReportDate), 1) + INTERVAL (QUARTER(ReportDate) - 1) QUARTER;
+  DECLARE v_begin DATE DEFAULT MAKEDATE(YEAR(p_reportDate), 1) + INTERVAL (QUARTER(p_reportDate) - 1) QUARTER;
 
   SELECT h.`GoodsGroupID`,
          g.`Name` AS `GoodsGroupName`,
@@ -120,8 +120,8 @@ BEGIN
          SUM(h.`LoanAmount`) AS `LoanAmount`,
          SUM(h.`LoanAmount` - h.`GiveAmount`) AS `BalanceAmount`,
          SUM(h.`InterestAmount`) AS `InterestAmount`,
-         CAST(SUM(h.`LoanAmount` > h.`GiveAmount` AND h.`EndDate` < ReportDate) AS INT) AS `OverdueCount`,
-         SUM(CASE WHEN h.`LoanAmount` > h.`GiveAmount` AND h.`EndDate` < ReportDate
+         CAST(SUM(h.`LoanAmount` > h.`GiveAmount` AND h.`EndDate` < p_reportDate) AS INT) AS `OverdueCount`,
+         SUM(CASE WHEN h.`LoanAmount` > h.`GiveAmount` AND h.`EndDate` < p_reportDate
                   THEN h.`LoanAmount` - h.`GiveAmount` ELSE 0 END) AS `OverdueAmount`
     FROM `Loan`.`BillHdr` h
     LEFT JOIN `Loan`.`GoodsGroup` g ON g.`GoodsGroupID` = h.`GoodsGroupID`

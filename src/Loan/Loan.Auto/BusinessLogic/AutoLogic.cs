@@ -506,11 +506,11 @@ namespace Super.Account.Manager.BusinessLogic
                 #region BillHdr Change EndDate
                 if (diffAmount <= decimal.Zero)
                 {
-                    dbContext.ExecuteCommand("Update Loan.BillHdr set LoanAmount = LoanAmount-{1}, EndDate = {3} where BillHdrID = {0}", billHdrId, Math.Abs(diffAmount), changedDate, endDate);
+                    dbContext.ExecuteCommand("Update BillHdr set LoanAmount = LoanAmount-{1}, EndDate = {3} where BillHdrID = {0}", billHdrId, Math.Abs(diffAmount), changedDate, endDate);
                 }
                 else
                 {
-                    dbContext.ExecuteCommand("Update Loan.BillHdr set LoanAmount = LoanAmount+{1}, EndDate = {3} where BillHdrID = {0}", billHdrId, diffAmount, changedDate, endDate);
+                    dbContext.ExecuteCommand("Update BillHdr set LoanAmount = LoanAmount+{1}, EndDate = {3} where BillHdrID = {0}", billHdrId, diffAmount, changedDate, endDate);
                 }
                 #endregion BillHdr Change EndDate
 

@@ -17,7 +17,7 @@ namespace Super.Account.Manager.Tests
 
         /// <summary>A request with its loan made as the request screen does, through CreateRequest: a contract and a
         /// schedule of a start row and three monthly payment rows from billDate, a contact, an asset, a picture and the car.</summary>
-        private static BillHdr MakeRequest(DateTime billDate, decimal amount, string loanType = Car, string regNo = null, int goodsGroupId = 3, string billNo = null, string name = "Bold")
+        private static BillHdr MakeRequest(DateTime billDate, decimal amount, string loanType = Car, string regNo = null, int goodsGroupId = 3, string billNo = null, string name = "Bold", bool withDetails = true)
         {
             TestDb.LogIn();
             regNo = regNo ?? "AU" + LoanTests.Unique();
@@ -33,7 +33,7 @@ namespace Super.Account.Manager.Tests
             var assets = new List<BillAsset> { new BillAsset { AssetTypeName = "Flat", AssetAmount = 1, AssetOrg = "UB", AssetGerchilgeeNo = "G1", AssetRealGerchilgeeNo = "R1", AssetName = "Flat 12", EntityStatus = AutoConstants.STR_AUTO_DTL_STATUS_ADDED } };
             var contract = new BillContract { ContractDate = billDate, LoanAmount = amount, DurationMonth = 3, PaymentFrequency = "M", RateDay = "1", IsBankCalculation = "N", IsAmountRound = "N" };
             var car = new BillCar { CarNo = "1234УБА", AutoTypeId = 1, ManufacturerId = "TOYOTA", AutoMarkId = "PRIUS", Motor = "1.8", BuildYear = 2015, ImportedDate = billDate, VIN = "JT" + bill.BillNo, Control = "01", Khrop = "", Fuel = "03", CarInfo = "", CarDetail = "" };
-            AutoLogic.CreateRequest(request, borrower, true, true, contacts, new BorrowerPicture { Picture = new byte[] { 7, 8 } }, bill, contract, car, Schedule(billDate, amount, "003"), assets);
+            AutoLogic.CreateRequest(request, borrower, true, true, withDetails ? contacts : null, new BorrowerPicture { Picture = new byte[] { 7, 8 } }, bill, contract, car, Schedule(billDate, amount, "003"), withDetails ? assets : null);
             return bill;
         }
 
@@ -48,6 +48,7 @@ namespace Super.Account.Manager.Tests
 
         private static GoodsGroup NewGoodsGroup(string name)
         {
+            TestDb.LogIn();
             var db = new AxiomDataContext();
             var group = new GoodsGroup { Name = name, SortedOrder = "9", LoanDay = 30, MonthRate = 3, LossRate = 1, CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now };
             db.GoodsGroups.InsertOnSubmit(group);
@@ -58,13 +59,14 @@ namespace Super.Account.Manager.Tests
         [Fact]
         public void CreateRequestWritesTheRequestTheLoanAndWhatGoesWithIt()
         {
+            var user = TestDb.LogIn();
             var date = new DateTime(2032, 2, 3);
             var last = new[] { "001", "002", "003" }.Select(n => SystemLogic.GetInvoiceNumberLoan1(n)[0]).ToArray();
             var bill = MakeRequest(date, 3000);
 
             var db = new AxiomDataContext();
             var saved = db.BillHdrs.Single(b => b.BillHdrID == bill.BillHdrID);
-            Assert.Equal(("001", TestDb.LogIn().UserID), (saved.Status, saved.CreatedBy));
+            Assert.Equal(("001", user.UserID), (saved.Status, saved.CreatedBy));
             Assert.Equal(new[] { last[0] + 1, last[1] + 1, last[2] }, new[] { "001", "002", "003" }.Select(n => SystemLogic.GetInvoiceNumberLoan1(n)[0]));
             var request = db.BillHdrRequest.Single(r => r.BillHdrID == bill.BillHdrID);
             Assert.Equal("001", request.RequestStatus);
@@ -91,12 +93,15 @@ namespace Super.Account.Manager.Tests
             Assert.Equal((info.BillContract.BillContractID, 4, date.AddMonths(1)), (loan.BillContract.BillContractID, loan.PaymentSchedules.Count, loan.StartDate));
             Assert.Equal(date, loan.PaymentSchedules[0].ScheduleDate);
 
-            // The same borrower again, an asset loan: the borrower is updated, no car is kept, the bill number series is "003".
-            var second = MakeRequest(date.AddDays(1), 500, "Үл хөдлөх", bill.RegisterNo, name: "Bolor");
+            // The same borrower again, an asset loan without contacts or assets: the borrower is updated, no car is kept,
+            // the bill number series is "003", the picture still finds its request.
+            var second = MakeRequest(date.AddDays(1), 500, "Үл хөдлөх", bill.RegisterNo, name: "Bolor", withDetails: false);
             Assert.Equal(last[2] + 1, SystemLogic.GetInvoiceNumberLoan1("003")[0]);
             var borrowers = new AxiomDataContext().Borrowers.Where(b => b.RegNo == bill.RegisterNo).ToList();
             Assert.Equal("Bolor", Assert.Single(borrowers).Name);
-            Assert.Empty(AutoLogic.GetRequestInfo(second.BillHdrID).BillCars);
+            var secondInfo = AutoLogic.GetRequestInfo(second.BillHdrID);
+            Assert.Equal((0, 0, 0), (secondInfo.BillCars.Count, secondInfo.BillHdrContacts.Count, secondInfo.BillAssets.Count));
+            Assert.Equal(new byte[] { 7, 8 }, secondInfo.BorrowerPicture.Picture);
 
             // Requests in a range, newest first, with the bill and the borrower.
             var list = AutoLogic.GetRequestList(null, date, date.AddDays(1)).Where(r => r.BorrowerRegNo == bill.RegisterNo).ToList();
@@ -279,6 +284,7 @@ namespace Super.Account.Manager.Tests
         {
             var month = new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1);
             var due = month.AddDays(26);
+            TestDb.LogIn();
             var dayBefore = AutoLogic.GetDashboardByDate().SingleOrDefault(d => d.PaymentDate == due);
             var bill = MakeRequest(due.AddMonths(-1), 3000);
             var other = MakeRequest(due.AddMonths(-2), 1500);

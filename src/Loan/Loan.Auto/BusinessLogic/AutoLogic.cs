@@ -201,6 +201,7 @@ namespace Super.Account.Manager.BusinessLogic
                 #region BorrowerPicture
                 if (picture != null)
                 {
+                    dbContext.SubmitChanges();
                     picture.RequestId = hdrRequest.BillHdrRequestID;
 
                     dbContext.BorrowerPicture.InsertOnSubmit(picture);

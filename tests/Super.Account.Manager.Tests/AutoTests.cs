@@ -17,13 +17,13 @@ namespace Super.Account.Manager.Tests
 
         /// <summary>A request with its loan made as the request screen does, through CreateRequest: a contract and a
         /// schedule of a start row and three monthly payment rows from billDate, a contact, an asset, a picture and the car.</summary>
-        private static BillHdr MakeRequest(DateTime billDate, decimal amount, string loanType = Car, string regNo = null, int goodsGroupId = 3, string billNo = null, string name = "Bold", bool withDetails = true)
+        private static BillHdr MakeRequest(DateTime billDate, decimal amount, string loanType = Car, string regNo = null, int goodsGroupId = 3, string billNo = null, string name = "Bold", bool withDetails = true, DateTime? endDate = null, DateTime? scheduleFrom = null)
         {
             TestDb.LogIn();
             regNo = regNo ?? "AU" + LoanTests.Unique();
             var bill = new BillHdr
             {
-                BillNo = billNo ?? LoanTests.Unique(), BillDate = billDate, BeginDate = billDate, EndDate = billDate.AddDays(30), RegisterNo = regNo,
+                BillNo = billNo ?? LoanTests.Unique(), BillDate = billDate, BeginDate = billDate, EndDate = endDate ?? billDate.AddDays(30), RegisterNo = regNo,
                 LoanDay = 90, GoodsGroupID = goodsGroupId, GoodsName = "Prius 2015", GoodsQty = 1, Cost = amount * 2, LoanAmount = amount, MonthRate = 3,
                 CalcType = "1", LoanType = loanType, RateCalcType = "M", ContactNote = "", IsMultiGoods = 'N', IsContact = 'N',
             };
@@ -33,7 +33,7 @@ namespace Super.Account.Manager.Tests
             var assets = new List<BillAsset> { new BillAsset { AssetTypeName = "Flat", AssetAmount = 1, AssetOrg = "UB", AssetGerchilgeeNo = "G1", AssetRealGerchilgeeNo = "R1", AssetName = "Flat 12", EntityStatus = AutoConstants.STR_AUTO_DTL_STATUS_ADDED } };
             var contract = new BillContract { ContractDate = billDate, LoanAmount = amount, DurationMonth = 3, PaymentFrequency = "M", RateDay = "1", IsBankCalculation = "N", IsAmountRound = "N" };
             var car = new BillCar { CarNo = "1234УБА", AutoTypeId = 1, ManufacturerId = "TOYOTA", AutoMarkId = "PRIUS", Motor = "1.8", BuildYear = 2015, ImportedDate = billDate, VIN = "JT" + bill.BillNo, Control = "01", Khrop = "", Fuel = "03", CarInfo = "", CarDetail = "" };
-            AutoLogic.CreateRequest(request, borrower, true, true, withDetails ? contacts : null, new BorrowerPicture { Picture = new byte[] { 7, 8 } }, bill, contract, car, Schedule(billDate, amount, "003"), withDetails ? assets : null);
+            AutoLogic.CreateRequest(request, borrower, true, true, withDetails ? contacts : null, new BorrowerPicture { Picture = new byte[] { 7, 8 } }, bill, contract, car, Schedule(scheduleFrom ?? billDate, amount, "003"), withDetails ? assets : null);
             return bill;
         }
 
@@ -265,11 +265,11 @@ namespace Super.Account.Manager.Tests
             TestDb.LogIn();
             var before = AutoLogic.GetDashboardStatusInfo();
             var today = DateTime.Today;
-            MakeRequest(today.AddDays(-30), 100);             // due today: active
-            MakeRequest(today.AddDays(-33), 100);             // 3 days late
-            MakeRequest(today.AddDays(-38), 100);             // 8 days late
-            MakeRequest(today.AddDays(-50), 100);             // 20 days late
-            var late = MakeRequest(today.AddDays(-90), 100);  // 60 days late
+            MakeRequest(today, 100, endDate: today);                          // due today: active
+            MakeRequest(today, 100, endDate: today.AddDays(-3));              // 3 days late
+            MakeRequest(today, 100, endDate: today.AddDays(-8));              // 8 days late
+            MakeRequest(today, 100, endDate: today.AddDays(-20));             // 20 days late
+            var late = MakeRequest(today, 100, endDate: today.AddDays(-60));  // 60 days late
             var db = new AxiomDataContext();
             db.ContactInfos.InsertOnSubmit(new ContactInfo { BillHdrId = late.BillHdrID, ContactDate = today, ReContactDate = today.AddHours(15), ShowWarning = AutoConstants.STR_DB_YES, CreatedDate = today });
             db.ContactInfos.InsertOnSubmit(new ContactInfo { BillHdrId = late.BillHdrID, ContactDate = today, ReContactDate = today, ShowWarning = "N", CreatedDate = today });
@@ -286,8 +286,8 @@ namespace Super.Account.Manager.Tests
             var due = month.AddDays(26);
             TestDb.LogIn();
             var dayBefore = AutoLogic.GetDashboardByDate().SingleOrDefault(d => d.PaymentDate == due);
-            var bill = MakeRequest(due.AddMonths(-1), 3000);
-            var other = MakeRequest(due.AddMonths(-2), 1500);
+            var bill = MakeRequest(DateTime.Today, 3000, scheduleFrom: due.AddMonths(-1));
+            var other = MakeRequest(DateTime.Today, 1500, scheduleFrom: due.AddMonths(-2));
             AutoLogic.ChangeGraphicSchedule(other.BillHdrID, new BillContract { LoanAmount = 1500, DurationMonth = 3, PaymentFrequency = "M", RateDay = "1", IsBankCalculation = "N", IsAmountRound = "N" },
                 Schedule(due.AddMonths(-2), 1500, "004", null, "003"), 0, due, false);
 
@@ -308,7 +308,7 @@ namespace Super.Account.Manager.Tests
         {
             var group = NewGoodsGroup("Boat " + LoanTests.Unique());
             MakeRequest(new DateTime(2033, 4, 2), 1000, goodsGroupId: group.GoodsGroupID);      // ends 2033-05-02: overdue on the report date
-            MakeRequest(new DateTime(2033, 5, 20), 2000, goodsGroupId: group.GoodsGroupID);     // ends 2033-06-20
+            MakeRequest(new DateTime(2033, 5, 20), 2000, goodsGroupId: group.GoodsGroupID);     // ends 2033-06-19
             MakeRequest(new DateTime(2033, 7, 1), 4000, goodsGroupId: group.GoodsGroupID);      // next season
             MakeRequest(new DateTime(2033, 3, 31), 8000, goodsGroupId: group.GoodsGroupID);     // season before
 

@@ -6,8 +6,9 @@ namespace Super.Account.Manager.Common
     public static class AutoConstants
     {
         /// <summary>
-        /// Status of a request and of its loan: CreateRequest writes "001" to both and books the loan at once,
-        /// so a created request is a confirmed loan; "004" is a loan whose schedule was re-planned (uyjuulsen).
+        /// Status of a request, its contacts and its loan: CreateRequest writes "001" to the request and the loan and
+        /// books the loan at once, so a created request is a confirmed loan. "004" is the code ChangeGraphicSchedule's
+        /// notes give a re-planned (uyjuulsen) loan.
         /// </summary>
         public const string STR_AUDIT_STATUS_REQUESTED = "001";
         public const string STR_AUDIT_STATUS_CONFIRMED = "001";

@@ -145,6 +145,12 @@ namespace Super.Account.Manager.Data
 			else
 				m_ListList.Add(l, value);
 		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void SetObject<T>(int index, T value)
+		{
+			SetObject(index, (object)value);
+		}
 		#endregion
 	}
 }

@@ -83,7 +83,7 @@ namespace Super.Account.Manager.BusinessLogic
             AxiomDataContext db = new AxiomDataContext();
             List<Super.Account.Manager.Entity.Loan.Auto.ContactInfo> contactInfos = db.ContactInfos.Where(c => c.BillHdrId == billHdrID).OrderByDescending(c => c.ContactDate).ToList();
 
-            Borrower borrower = db.Borrowers.ToList().Find(b => b.RegisterNoId == registerNo);
+            Borrower borrower = db.Borrowers.ToList().Find(b => b.RegNo == registerNo);
 
             CustomCollection coll = new CustomCollection();
             coll.SetObject(0, borrower);
@@ -105,7 +105,7 @@ namespace Super.Account.Manager.BusinessLogic
                 db.BillContactHistorys.InsertOnSubmit(billContactHistory);
                 db.ContactInfos.InsertOnSubmit(contactInfo);
 
-                BillHdr billHdr = db.BillHdrs.ToList().Find(b => b.Id == billContactHistory.BillHdrId);
+                BillHdr billHdr = db.BillHdrs.ToList().Find(b => b.BillHdrID == billContactHistory.BillHdrID);
                 billHdr.ContactStatus = billContactHistory.ContactStatus;
                 
                 db.SubmitChanges();
@@ -124,12 +124,12 @@ namespace Super.Account.Manager.BusinessLogic
             {
                 AxiomDataContext db = new AxiomDataContext();
                 db.ContactInfos.InsertOnSubmit(contactInfo);
-                BillHdr billContact = db.BillHdrs.ToList().Find(d => d.Id == contactInfo.BillHdrId);
+                BillHdr billContact = db.BillHdrs.ToList().Find(d => d.BillHdrID == contactInfo.BillHdrId);
                 billContact.ContactStatus = "1000".Equals(contactInfo.ContactStatus) ? 2:3;
                 message.CreatedBy = StartupInfo.CurrentUser.UserID;
                 message.CreatedDate = DateTime.Now;
                 message.Operator = "系統";
-                message.IsPaid = "false";
+                message.IsPaid = "N";
                 message.TranId = 0;
                 db.SmsMessages.InsertOnSubmit(message);
                 db.SubmitChanges();

@@ -19,13 +19,13 @@ namespace Super.Account.Manager.BusinessLogic
 
             if (billNoLength == 0)
             {
-                re.InterestAmount = listOtherTransaction.Where(it => it.Cate == "L" && it.BillTypeID == "04").Sum(it => it.AmountOut);
-                re.LossAmount = listOtherTransaction.Where(it => it.Cate == "L" && it.BillTypeID != "04").Sum(it => it.AmountOut);
+                re.InterestAmount = listOtherTransaction.Where(it => it.Type == "InterestPayment").Sum(it => it.Amount);
+                re.LossAmount = listOtherTransaction.Where(it => it.Type == "LossData").Sum(it => it.Amount);
 
-                re.BillMoneyAmount = listOtherTransaction.Where(it => it.Cate == "BR" && it.BillTypeID == "84").Sum(it => it.AmountIn);
-                re.BillMoneyLossAmount = listOtherTransaction.Where(it => it.Cate == "BR" && it.BillTypeID == "85").Sum(it => it.AmountIn);
+                re.BillMoneyAmount = listOtherTransaction.Where(it => it.Type == "M" || it.Type == "Deposit").Sum(it => it.Amount);
+                re.BillMoneyLossAmount = listOtherTransaction.Where(it => it.Type == "BillMoneyLoss").Sum(it => it.Amount);
 
-                re.GoodsSaleAmount = listBillHdr.Where(it => it.Pawn_Loan == 0 && it.BillTypeID == "BB" && it.BillStatus == "IS").Sum(it => it.CapitalAmt);
+                re.GoodsSaleAmount = listBillHdr.Where(it => it.Status == Super.Account.Loans.LoanBase.SOLD_STATUS_CODE).Sum(it => it.SoldPrice);
             }
             else
             {
@@ -35,24 +35,24 @@ namespace Super.Account.Manager.BusinessLogic
                 listBillHdr = dao.BillHdrs.Where(it => it.FinishDate >= dateFrom && it.FinishDate <= dateTo && (""+Convert.ToInt32(it.BillNo)).Length == billNoLength)
                     .ToList();
 
-                re.InterestAmount = financeTransaction.Where(it => it.Cate == "L" && it.BillTypeID == "04").Sum(it => it.AmountOut);
-                re.LossAmount = financeTransaction.Where(it => it.Cate == "L" && it.BillTypeID != "04").Sum(it => it.AmountOut);
+                re.InterestAmount = financeTransaction.Where(it => it.Type == "InterestPayment").Sum(it => it.Amount);
+                re.LossAmount = financeTransaction.Where(it => it.Type == "LossData").Sum(it => it.Amount);
 
-                re.BillMoneyAmount = financeTransaction.Where(it => it.Cate == "BR" && it.BillTypeID == "84").Sum(it => it.AmountIn);
-                re.BillMoneyLossAmount = financeTransaction.Where(it => it.Cate == "BR" && it.BillTypeID == "85").Sum(it => it.AmountIn);
+                re.BillMoneyAmount = financeTransaction.Where(it => it.Type == "M" || it.Type == "Deposit").Sum(it => it.Amount);
+                re.BillMoneyLossAmount = financeTransaction.Where(it => it.Type == "BillMoneyLoss").Sum(it => it.Amount);
 
-                re.GoodsSaleAmount = listBillHdr.Where(it => it.Pawn_Loan == 0 && it.BillTypeID == "BB" && it.BillStatus == "IS").Sum(it => it.CapitalAmt);
+                re.GoodsSaleAmount = listBillHdr.Where(it => it.Status == Super.Account.Loans.LoanBase.SOLD_STATUS_CODE).Sum(it => it.SoldPrice);
             }
 
             re.TotalIncome = re.InterestAmount + re.LossAmount + re.BillMoneyAmount + re.BillMoneyLossAmount + re.GoodsSaleAmount;
 
-            re.OutcomeDocument = listOtherTransaction.Where(it => it.Cate == "D").Sum(it => it.AmountIn);
-            re.OutcomeSalary = listOtherTransaction.Where(it => it.Cate == "S").Sum(it => it.AmountIn);
-            re.OutcomeRent = listOtherTransaction.Where(it => it.Cate == "R").Sum(it => it.AmountIn);
-            re.OutcomeUsage = listOtherTransaction.Where(it => it.Cate == "U").Sum(it => it.AmountIn);
-            re.OutcomeCleaning = listOtherTransaction.Where(it => it.Cate == "C").Sum(it => it.AmountIn);
-            re.OutcomeSecurity = listOtherTransaction.Where(it => it.Cate == "Y").Sum(it => it.AmountIn);
-            re.OutcomeOther = listOtherTransaction.Where(it => it.Cate == "X").Sum(it => it.AmountIn);
+            re.OutcomeDocument = listOtherTransaction.Where(it => it.Type == "D").Sum(it => it.Amount);
+            re.OutcomeSalary = listOtherTransaction.Where(it => it.Type == "S").Sum(it => it.Amount);
+            re.OutcomeRent = listOtherTransaction.Where(it => it.Type == "R").Sum(it => it.Amount);
+            re.OutcomeUsage = listOtherTransaction.Where(it => it.Type == "U").Sum(it => it.Amount);
+            re.OutcomeCleaning = listOtherTransaction.Where(it => it.Type == "C").Sum(it => it.Amount);
+            re.OutcomeSecurity = listOtherTransaction.Where(it => it.Type == "Y").Sum(it => it.Amount);
+            re.OutcomeOther = listOtherTransaction.Where(it => it.Type == "X").Sum(it => it.Amount);
 
             re.TotalOutcome = re.OutcomeDocument + re.OutcomeSalary + re.OutcomeRent + re.OutcomeUsage + re.OutcomeCleaning +
                               re.OutcomeSecurity + re.OutcomeOther;

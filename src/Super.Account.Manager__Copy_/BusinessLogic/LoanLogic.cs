@@ -5,18 +5,11 @@ using Super.Account.Manager.Data.Loan;
 using System.Data;
 using System.Security.Cryptography;
 using System.Transactions;
-using Super.Account.Manager.Authentication;
-using Super.Account.Manager.Data.PayLoanSTL;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using Super.Base.Util;
 using Super.Account.Loans;
 using Super.Account.Manager.BusinessLogic;
-using Super.Payment.LoanChannel.LnwPost;
-using Super.Account.Manager.Images;
-using Super.Account.Manager.Models;
-using Super.Account.Loans.Payment;
-using Super.Account.Manager.Helper;
 
 namespace Super.Account.Manager.BusinessLogic
 {
@@ -77,7 +70,7 @@ namespace Super.Account.Manager.BusinessLogic
 
             // อ่าน ข้อมูลการชำระเงินของสัญญา
             var listPayment = from pay in db.PaymentHistories
-                              where pay.HistoryType.Equals("3") //ประเภทชำระปิดบัญชี
+                              where pay.HistoryType.Equals("FinishLoan") //ประเภทชำระปิดบัญชี
                               //join กับ ข้อมูลสัญญาและผู้กู้
                               join joinB in joinBorrower on pay.BillHdrID equals joinB.BillHdrID
                               select new LoanListDataClosed

@@ -5,12 +5,12 @@ using Super.Account.Manager.Data.Loan;
 using System.Transactions;
 namespace Super.Account.Manager.BusinessLogic
 {
-    public class LoanLogic
+    public partial class LoanLogic
     {
         public static List<DashboardInfo> GetDashboardBarChartData(string type = "Amount", string statusType = "Active")
         {
             var context = new AxiomDataContext();
-            var status = new List<string> { "99", "100" };
+            var status = new List<string> { "F", "NotEnded" };
 
             if (statusType == "Active")
             {
@@ -39,7 +39,7 @@ namespace Super.Account.Manager.BusinessLogic
                     .Select(x => new DashboardInfo()
                     {
                         ArgumentId = x.Key.Name,
-                        ArgumentValue = type == "Count"
+                        ArgumentValue = type != "Count"
                             ? x.Sum(y => y.LoanAmount)
                             : x.Count()
                     })
@@ -68,7 +68,7 @@ namespace Super.Account.Manager.BusinessLogic
                 .Select(x => new DashboardInfo()
                 {
                     ArgumentId = x.Key.Name,
-                    ArgumentValue = type == "Count"
+                    ArgumentValue = type != "Count"
                         ? x.Sum(y => y.LoanAmount - y.GiveAmount)
                         : x.Count()
                 })

@@ -70,5 +70,32 @@ namespace Super.Base.Util
                 throw new InvalidOperationException("License is not found.");
             throw new InvalidOperationException("License is not valid for this machine.");
         }
+
+        /// <summary>
+        /// Price of one sent SMS, charged to the shop.
+        /// </summary>
+        public const decimal SMS_UNIT_PRICE = 50m;
+
+        public static decimal ConvertObjectToDecimal(object value)
+        {
+            return ConvertUniversal<decimal>(value);
+        }
+
+        /// <summary>
+        /// Interest of a pawn loan from beginDate to endDate on what is left of the principal:
+        /// a day rate (RateCalcType "Daily"), the month rate over the loan days ("Diff") or the month rate over 30 days;
+        /// days past the loan's term add the loss (late) day rate. Never less than minInterestAmount.
+        /// </summary>
+        public static decimal CalcInterestAmountNew(string calcType, string rateCalcType, string status, DateTime beginDate, DateTime endDate,
+            decimal loanAmount, decimal giveAmount, decimal monthRate, decimal dayRate, int loanDay, bool rateTotal, string lossCalculateType,
+            decimal lostDayRate, decimal billMoney, string databaseName, bool salePriceWithNoRate, int goodsGroupId, decimal minInterestAmount)
+        {
+            decimal principal = loanAmount - giveAmount;
+            int days = Math.Max(DateDiffDay(beginDate, endDate), 1);
+            int lossDays = Math.Max(days - loanDay, 0);
+            decimal ratePerDay = rateCalcType == "Daily" ? dayRate : rateCalcType == "Diff" && loanDay > 0 ? monthRate / loanDay : monthRate / 30;
+            decimal interest = principal * ratePerDay / 100 * (days - lossDays) + principal * (ratePerDay + lostDayRate) / 100 * lossDays;
+            return AmountIncreaseTotal(Math.Max(interest, minInterestAmount), rateTotal);
+        }
     }
 }

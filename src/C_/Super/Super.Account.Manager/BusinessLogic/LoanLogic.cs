@@ -1,3 +1,4 @@
+using Tools = Super.Base.Util.Tools;
 using Super.Account.Manager.Common;
 using Super.Account.Manager.Data;
 using Super.Account.Manager.Data.Loan;
@@ -97,17 +98,17 @@ namespace Super.Account.Manager.BusinessLogic
             var beHdrInfoInProcess = dbContext.BillHdrs.Where(f => f.Status == ConstantDefault.BS_CLOSED && f.FinishDate.Value.Year == currentDate.Year && f.FinishDate.Value.Month == currentDate.Month).ToList();
 
 
-            beginAmount = Tools.ConvertObjectToDecimal(tranBeginInfo.Where(f => f.TransactionType == ConstantDefault.ST_IN).Sum(f => f.CashAmount));
-            totalInAmount = Tools.ConvertObjectToDecimal(tranBeginInfo.Where(f => f.TransactionType == ConstantDefault.ST_INCOME).Sum(f => f.CashAmount));
-            totalOutAmount = Tools.ConvertObjectToDecimal(tranBeginInfo.Where(f => f.TransactionType == ConstantDefault.ST_OUT).Sum(f => f.CashAmount));
-            outProcessIncome = Tools.ConvertObjectToDecimal(tranBeginInfo.Where(f => f.TransactionType == ConstantDefault.ST_OTHER_INCOME).Sum(f => f.CashAmount));
+            beginAmount = Tools.ConvertObjectToDecimal(tranBeginInfo.Where(f => f.Type == ConstantDefault.ST_IN).Sum(f => f.Amount));
+            totalInAmount = Tools.ConvertObjectToDecimal(tranBeginInfo.Where(f => f.Type == ConstantDefault.ST_INCOME).Sum(f => f.Amount));
+            totalOutAmount = Tools.ConvertObjectToDecimal(tranBeginInfo.Where(f => f.Type == ConstantDefault.ST_OUT).Sum(f => f.Amount));
+            outProcessIncome = Tools.ConvertObjectToDecimal(tranBeginInfo.Where(f => f.Type == ConstantDefault.ST_OTHER_INCOME).Sum(f => f.Amount));
 
-            allOutInAmount = Tools.ConvertObjectToDecimal(tranBeginInOutInfo.Where(f => f.TransactionType == ConstantDefault.ST_IN).Sum(f => f.CashAmount));
+            allOutInAmount = Tools.ConvertObjectToDecimal(tranBeginInOutInfo.Where(f => f.Type == ConstantDefault.ST_IN).Sum(f => f.Amount));
 
-            inProcessIncome = Tools.ConvertObjectToDecimal(tranBeginInOutInfo.Where(f => f.TransactionType == ConstantDefault.ST_INCOME).Sum(f => f.CashAmount));
+            inProcessIncome = Tools.ConvertObjectToDecimal(tranBeginInOutInfo.Where(f => f.Type == ConstantDefault.ST_INCOME).Sum(f => f.Amount));
 
-            allIncomeAmount = Tools.ConvertObjectToDecimal(beHdrInfoOut.Sum(f => f.CalcInterestAmount));
-            allInterestLoanAmount = Tools.ConvertObjectToDecimal(beHdrInfoInProcess.Sum(f => f.CalcInterestAmount));
+            allIncomeAmount = Tools.ConvertObjectToDecimal(beHdrInfoOut.Sum(f => f.InterestAmount));
+            allInterestLoanAmount = Tools.ConvertObjectToDecimal(beHdrInfoInProcess.Sum(f => f.InterestAmount));
 
             List<DashboardInfo> retList = new List<DashboardInfo>();
 
@@ -117,12 +118,12 @@ namespace Super.Account.Manager.BusinessLogic
             for (int i = 1; i <= DateTime.DaysInMonth(currentDate.Year, currentDate.Month); i++)
             {
                 DateTime criteriaDate = DateTime.Parse(String.Format("{0}-{1}-{2}", currentDate.Year, currentDate.Month, i));
-                decimal curInMonthAmount = Tools.ConvertObjectToDecimal(tranBeginInOutInfo.Where(f => f.BillDate == criteriaDate && f.TransactionType == ConstantDefault.ST_IN).Sum(f => f.CashAmount));
-                decimal curOutMonthAmount = Tools.ConvertObjectToDecimal(tranBeginInOutInfo.Where(f => f.BillDate == criteriaDate && f.TransactionType == ConstantDefault.ST_OUT).Sum(f => f.CashAmount));
+                decimal curInMonthAmount = Tools.ConvertObjectToDecimal(tranBeginInOutInfo.Where(f => f.BillDate == criteriaDate && f.Type == ConstantDefault.ST_IN).Sum(f => f.Amount));
+                decimal curOutMonthAmount = Tools.ConvertObjectToDecimal(tranBeginInOutInfo.Where(f => f.BillDate == criteriaDate && f.Type == ConstantDefault.ST_OUT).Sum(f => f.Amount));
 
-                decimal dayIncomeAmount = Tools.ConvertObjectToDecimal(tranBeginInOutInfo.Where(f => f.BillDate == criteriaDate && f.TransactionType == ConstantDefault.ST_INCOME).Sum(f => f.CashAmount));
+                decimal dayIncomeAmount = Tools.ConvertObjectToDecimal(tranBeginInOutInfo.Where(f => f.BillDate == criteriaDate && f.Type == ConstantDefault.ST_INCOME).Sum(f => f.Amount));
                 decimal dayLoanOutAmount = Tools.ConvertObjectToDecimal(beHdrInfoInProcess.Where(f => f.FinishDate.Value.Year == criteriaDate.Year && f.FinishDate.Value.Month == criteriaDate.Month && f.FinishDate.Value.Day == criteriaDate.Day).Sum(f => f.GiveBillMoney));
-                decimal dayInterestLoanAmount = Tools.ConvertObjectToDecimal(beHdrInfoInProcess.Where(f => f.FinishDate.Value.Year == criteriaDate.Year && f.FinishDate.Value.Month == criteriaDate.Month && f.FinishDate.Value.Day == criteriaDate.Day).Sum(f => f.CalcInterestAmount));
+                decimal dayInterestLoanAmount = Tools.ConvertObjectToDecimal(beHdrInfoInProcess.Where(f => f.FinishDate.Value.Year == criteriaDate.Year && f.FinishDate.Value.Month == criteriaDate.Month && f.FinishDate.Value.Day == criteriaDate.Day).Sum(f => f.InterestAmount));
                 decimal daySalesAmount = Tools.ConvertObjectToDecimal(beHdrInfoInProcess.Where(f => f.FinishDate.Value.Year == criteriaDate.Year && f.FinishDate.Value.Month == criteriaDate.Month && f.FinishDate.Value.Day == criteriaDate.Day).Sum(f => f.BillMoney));
 
                 retList.Add(new DashboardInfo { InvDate = criteriaDate, IncomeAmount = dayIncomeAmount, OutcomeAmount = dayLoanOutAmount, InterestLoanAmount = dayInterestLoanAmount, SalesAmount = daySalesAmount });

@@ -1,15 +1,9 @@
 using Super.Account.Manager.Data;
 using Super.Account.Manager.Data.Common;
 using Super.Account.Manager.Data.Loan;
-using Super.Account.Manager.Entity.Common;
-using Super.Account.Manager.Entity.CustomerService;
 using Super.Account.Manager.Entity.Loan;
 using Super.Account.Manager.Entity.Loan.Auto;
-using Super.Account.Manager.Entity.Loan.Common;
-using Super.Account.Manager.Entity.Loan.Collection;
 using Super.Base.Util;
-using Super.Base.Util.Common;
-using Super.Base.Util.S3;
 using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;

@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace Super.Account.Manager.BusinessLogic
 {
-    public class LoanLogic
+    public partial class LoanLogic
     {
         public static List<Super.Account.Manager.Data.Loan.LoanListData> GetTodayBillList()
         {

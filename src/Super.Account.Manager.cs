@@ -17,7 +17,7 @@ namespace Super.Account.Manager
 		public Template()
 		{
 		}
-		[Column(Storage="_Id", AutoSync=AutoSync.OnInsert, DbType="INT NOT NULL IDENTITY", IsPrimaryKey=true)]
+		[Column(Storage="_Id", AutoSync=AutoSync.OnInsert, DbType="INT NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
 		public int Id
 		{
 			get

@@ -7,6 +7,9 @@ namespace Super.Account.Manager.Data.Loan
 	/// </summary>
 	public class LoanListData
 	{
+		public BillHdr BillHdr { get; set; }
+		public string Status { get; set; }
+		public decimal TotalGiveAmount { get; set; }
 		public int BillHdrID { get; set; }
 		public int BillDtlID { get; set; }
 		public DateTime BillDate { get; set; }

@@ -6,6 +6,6 @@ namespace Super.Account.Loans
 	public static class LoanBase
 	{
 		public const string COMPLETE_STATUS_CODE = "Ended";
-		public const string SOLD_STATUS_CODE = "Dead";
+		public const string SOLD_STATUS_CODE = Super.Account.Manager.Common.ConstantCode.BillHdrStatusIsDead;
 	}
 }

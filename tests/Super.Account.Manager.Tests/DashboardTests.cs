@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Transactions;
 using Super.Account.Manager.BusinessLogic;
+using Super.Account.Manager.Common;
 using Super.Account.Manager.Data;
 using Super.Account.Manager.Data.Loan;
 using Xunit;
@@ -27,9 +29,22 @@ namespace Super.Account.Manager.Tests
                 Cost = amount * 2, EndDate = date.AddDays(30), LoanAmount = amount, MonthRate = 3, CalcType = "1", LoanType = "P", RateCalcType = "M",
                 BillMoney = billMoney, GiveBillMoney = billMoney,
             };
+            Configuration.LoanConfigurations.Single(c => c.ConfigurationID == "BillMoneyLoss").Value = "7";   // the bill form's loss price, until the next log-in
             LoanLogic.SetLoanBill(bill, null, new Borrower { RegNo = bill.RegisterNo, Name = "Bat" }, null, true, null);
             return bill;
         }
+
+        /// <summary>A payment as the payment screen makes it: principal, interest and late fee paid, extended 30 days or closed.</summary>
+        internal static void Pay(BillHdr bill, DateTime date, decimal give, decimal interest, bool completed = false, decimal loss = 0, decimal billMoney = 0, bool isBillGive = true)
+        {
+            LoanLogic.SetLoanPayment(new LoanPaymentRequest
+            {
+                BillHdrID = bill.BillHdrID, BillDate = date, GiveAmount = give, InterestAmount = interest, LossAmount = loss, GiveBillMoney = billMoney,
+                InterestDay = (date - bill.BillDate).Days, ExtendDay = 30, IsCompleted = completed, GoodsName = bill.GoodsName, Location = "Safe",
+            }, null, isBillGive: isBillGive);
+        }
+
+        static DateTime FirstOfLastMonth => new DateTime(DateTime.Today.AddMonths(-1).Year, DateTime.Today.AddMonths(-1).Month, 1);
 
         [Fact]
         public void PieChartShowsTheDaysCashAndTheOpenLoansWithTheirInterest()
@@ -38,26 +53,47 @@ namespace Super.Account.Manager.Tests
             var date = new DateTime(2045, 2, 1);
             var before = LoanLogic.GetDashboardPieChartData(date).Select(d => d.ArgumentValue).ToList();
             Entry(date, "IncomeOther", 500);
-            LoanTests.MakeLoan(date, 1000);   // new (status "F"): 30 days at 3% a month
+            var bill = LoanTests.MakeLoan(date, 1000);   // new (status "F"): 30 days at 3% a month
 
             var after = LoanLogic.GetDashboardPieChartData(date).Select(d => d.ArgumentValue).ToList();
             Assert.Equal(5, after.Count);
             Assert.Equal(500m, after[0]);   // the day's cash
             Assert.Equal((0m, 0m, 1000m, 30m), (after[1] - before[1], after[2] - before[2], after[3] - before[3], after[4] - before[4]));
+
+            Pay(bill, date.AddDays(4), 200, 4);   // part paid and extended ("NotEnded"): 800 for 30 days
+            after = LoanLogic.GetDashboardPieChartData(date).Select(d => d.ArgumentValue).ToList();
+            Assert.Equal((800m, 24m, 0m, 0m), (after[1] - before[1], after[2] - before[2], after[3] - before[3], after[4] - before[4]));
         }
 
         [Fact]
         public void LineChartSumsTheMonthsTransactionsAndClosedLoans()
         {
-            var march = new DateTime(2046, 3, 15);
-            LoanTests.MakeLoan(new DateTime(2046, 3, 5), 1000);
+            // Loans and payments of last month would end later tests' trial: this test rolls its rows back.
+            using (new TransactionScope())
+            {
+                TestDb.LogIn();
+                var today = DateTime.Today;
+                Func<(HashMap, DashboardInfo)> chart = () =>
+                {
+                    var coll = LoanLogic.GetDashboardLineChartData(today);
+                    return ((HashMap)coll.One, coll.GetListObject<DashboardInfo>(0).Single(d => d.InvDate == today));
+                };
+                var (before, beforeDay) = chart();
+                var old = LoanTests.MakeLoan(FirstOfLastMonth, 1000);
+                Pay(old, FirstOfLastMonth.AddDays(9), 200, 30);
+                Pay(old, FirstOfLastMonth.AddDays(19), 800, 10, true, 5);
+                var bill = LoanTests.MakeLoan(today, 600);
+                Pay(bill, today, 600, 20, true);
 
-            var coll = LoanLogic.GetDashboardLineChartData(march);
-            var hash = (HashMap)coll.One;
-            var days = coll.GetListObject<DashboardInfo>(0);
-            Assert.Equal(Enumerable.Range(1, 31).Select(d => new DateTime(2046, 3, d)), days.Select(d => d.InvDate));
-            Assert.Equal(-1000m, hash.Get("AllBeginAmount"));   // the month's loans out
-            Assert.Equal(0m, hash.Get("BeginAmount"));          // nothing in February
+                var (after, day) = chart();
+                Func<string, decimal> grew = key => (decimal)after.Get(key) - (decimal)before.Get(key);
+                // Last month: interest 40 and loan out 1000, closed loans' interest 40, principal back 800, late fee 5.
+                Assert.Equal((-920m, 800m, 5m), (grew("BeginAmount"), grew("InProgressAmount"), grew("TotalLoanIn")));
+                // This month: 600 out and back, interest 20 paid on a loan closed today.
+                Assert.Equal((600m, 20m, 20m, 20m, 20m), (grew("InCome"), grew("TotalLoanOut"), grew("AllBeginAmount"), grew("AllOutIncomeAmount"), grew("AllOutIncomeLendAmount")));
+                Assert.Equal((20m, 20m), (day.IncomeAmount - beforeDay.IncomeAmount, day.InterestLoanAmount - beforeDay.InterestLoanAmount));
+                Assert.Equal(DateTime.DaysInMonth(today.Year, today.Month), LoanLogic.GetDashboardLineChartData(today).GetListObject<DashboardInfo>(0).Count);
+            }
         }
 
         [Fact]
@@ -76,20 +112,30 @@ namespace Super.Account.Manager.Tests
         [Fact]
         public void ProfitReportAddsUpIncomeAndOutcomeOfThePeriod()
         {
-            TestDb.LogIn();
-            var from = new DateTime(2045, 4, 1);
-            LoanWithBillMoney(from.AddDays(1), 1000, 15, "450401");
-            LoanWithBillMoney(from.AddDays(2), 1000, 25, "4504021");
-            Entry(from.AddDays(3), "R", 300);
-            Entry(from.AddDays(4), "S", 700);
-            Entry(from.AddMonths(1), "S", 99);   // next month
+            // Loans of last month would end later tests' trial: this test rolls its rows back.
+            using (new TransactionScope())
+            {
+                var from = FirstOfLastMonth;
+                Func<int, decimal[]> report = length =>
+                {
+                    var r = LoanLogic.GetReportProfit(from, DateTime.Today, length);
+                    return new[] { r.InterestAmount, r.LossAmount, r.BillMoneyAmount, r.BillMoneyLossAmount, r.GoodsSaleAmount, r.OutcomeRent, r.OutcomeSalary, r.TotalIncome, r.TotalOutcome, r.Total };
+                };
+                TestDb.LogIn();
+                var before = new[] { report(0), report(6) };
+                var six = LoanWithBillMoney(from, 1000, 15, "450401");
+                var seven = LoanWithBillMoney(from, 1000, 25, "4504021");
+                Pay(six, from.AddDays(5), 1000, 30, true, 5, 4, isBillGive: false);   // closed without its bill form: its loss price 7 is paid
+                LoanLogic.SetLoanSale(new List<LoanListData> { new LoanListData { BillHdr = new BillHdr { BillHdrID = seven.BillHdrID, SalePrice = 1500, SoldPrice = 1300 }, Status = ConstantCode.BillHdrStatusIsSale, TotalGiveAmount = 1000 } });
+                Entry(from.AddDays(3), "R", 300);
+                Entry(from.AddDays(4), "S", 700);
+                Entry(DateTime.Today.AddDays(1), "S", 99);   // after the period
 
-            var all = LoanLogic.GetReportProfit(from, from.AddMonths(1).AddDays(-1));
-            Assert.Equal((40m, 300m, 700m, 0m), (all.BillMoneyAmount, all.OutcomeRent, all.OutcomeSalary, all.OutcomeOther));
-            Assert.Equal((40m, 1000m, -960m), (all.TotalIncome, all.TotalOutcome, all.Total));
-
-            var sixDigits = LoanLogic.GetReportProfit(from, from.AddMonths(1).AddDays(-1), 6);   // income of the bills with 6-digit numbers only
-            Assert.Equal((15m, 1000m), (sixDigits.BillMoneyAmount, sixDigits.TotalOutcome));
+                var all = report(0).Zip(before[0], (a, b) => a - b);
+                Assert.Equal(new[] { 30m, 5m, 44m, 7m, 1300m, 300m, 700m, 1386m, 1000m, 386m }, all);
+                var sixDigits = report(6).Zip(before[1], (a, b) => a - b);   // the income of bills with 6-digit numbers only
+                Assert.Equal(new[] { 30m, 5m, 19m, 7m, 0m, 300m, 700m, 61m, 1000m, -939m }, sixDigits);
+            }
         }
     }
 }

@@ -22,12 +22,34 @@ namespace Super.Account.Manager.Tests
         }
 
         [Fact]
-        public void GetTodayBillListShowsTheNewestLoans()
+        public void GetTodayBillListShowsTheNewestLoansAndTodaysPayments()
         {
             var bill = LoanTests.MakeLoan(new DateTime(2045, 5, 3), 600);
+            var payDate = new DateTime(2099, 1, 1);   // a payment row is dated by its payment date: this one comes first
+            DashboardTests.Pay(bill, payDate, 100, 6);
             var list = LoanLogic.GetTodayBillList();
             Assert.True(list.Count <= 10);
-            Assert.Contains(list, l => (l.BillHdrID, l.BillNo, l.GoodsGroupName, l.LoanAmount, l.LoanType) == (bill.BillHdrID, bill.BillNo, "Gold", 600m, "新規"));
+            var paid = Assert.Single(list, l => l.LoanType == "返済" && l.BillHdrID == bill.BillHdrID);
+            Assert.Equal((bill.BillNo, "Gold", payDate), (paid.BillNo, paid.GoodsGroupName, paid.BillDate));
+            // The new loan is dated when it was made: it shows unless ten of today's payments are dated later.
+            Assert.Equal(list.Count(l => l.BillDate > bill.CreatedDate) < 10,
+                list.Any(l => (l.BillHdrID, l.BillNo, l.GoodsGroupName, l.LoanAmount, l.LoanType, l.BillDate) == (bill.BillHdrID, bill.BillNo, "Gold", 600m, "新規", bill.CreatedDate)));
+            Assert.Equal(paid.BillDtlID, new AxiomDataContext().BillDtls.Single(d => d.BillHdrID == bill.BillHdrID).BillDtlID);
+        }
+
+        [Fact]
+        public void GetCompletedLoanListListsTheLoansClosedInThePeriodWithTheirClosingPayment()
+        {
+            var date = new DateTime(2045, 6, 1);
+            var closed = LoanTests.MakeLoan(date, 1000);
+            var open = LoanTests.MakeLoan(date, 500);
+            DashboardTests.Pay(open, date.AddDays(4), 100, 15);
+            DashboardTests.Pay(closed, date.AddDays(4), 1000, 30, true, 5);
+
+            var row = Assert.Single(LoanLogic.GetCompletedLoanList(date.AddDays(4), date.AddDays(4)));
+            Assert.Equal((closed.BillHdrID, closed.BillNo, closed.RegisterNo, "Gold", "Ring", "Bat", "Dorj"), (row.BillHdrID, row.BillNo, row.RegNo, row.GoodsGroupName, row.GoodsName, row.FirstName, row.LastName));
+            Assert.Equal((1000m, 1000m, 30m, 5m, date.AddDays(4)), (row.LoanAmount, row.PaymentAmount, row.PaymentInterestAmount, row.PaymentLossAmount, row.FinishDate.Value));
+            Assert.Empty(LoanLogic.GetCompletedLoanList(date.AddDays(5), date.AddDays(30)));
         }
 
         [Fact]

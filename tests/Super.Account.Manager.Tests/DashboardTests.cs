@@ -13,35 +13,13 @@ namespace Super.Account.Manager.Tests
     /// <summary>Area 11: dashboards (A14) and the profit report (A15), on loans and transactions the loan jobs wrote.</summary>
     public class DashboardTests
     {
-        static OtherTransaction Entry(DateTime date, string type, decimal amount)
-        {
-            var t = new OtherTransaction { Type = type, Amount = amount, BillDate = date, BillNo = SystemLogic.GetInvoiceNumberLoan1("02")[0], Note = type };
-            LoanLogic.SetTransaction(t);
-            return t;
-        }
-
-        static BillHdr LoanWithBillMoney(DateTime date, decimal amount, decimal billMoney, string billNo)
-        {
-            TestDb.LogIn();
-            var bill = new BillHdr
-            {
-                BillNo = billNo, BillDate = date, RegisterNo = "RG" + LoanTests.Unique(), LoanDay = 30, GoodsGroupID = 1, GoodsName = "Ring", GoodsQty = 1,
-                Cost = amount * 2, EndDate = date.AddDays(30), LoanAmount = amount, MonthRate = 3, CalcType = "1", LoanType = "P", RateCalcType = "M",
-                BillMoney = billMoney, GiveBillMoney = billMoney,
-            };
-            Configuration.LoanConfigurations.Single(c => c.ConfigurationID == "BillMoneyLoss").Value = "7";   // the bill form's loss price, until the next log-in
-            LoanLogic.SetLoanBill(bill, null, new Borrower { RegNo = bill.RegisterNo, Name = "Bat" }, null, true, null);
-            return bill;
-        }
-
         /// <summary>A payment as the payment screen makes it: principal, interest and late fee paid, extended 30 days or closed.</summary>
         internal static void Pay(BillHdr bill, DateTime date, decimal give, decimal interest, bool completed = false, decimal loss = 0, decimal billMoney = 0, bool isBillGive = true)
         {
-            LoanLogic.SetLoanPayment(new LoanPaymentRequest
-            {
-                BillHdrID = bill.BillHdrID, BillDate = date, GiveAmount = give, InterestAmount = interest, LossAmount = loss, GiveBillMoney = billMoney,
-                InterestDay = (date - bill.BillDate).Days, ExtendDay = 30, IsCompleted = completed, GoodsName = bill.GoodsName, Location = "Safe",
-            }, null, isBillGive: isBillGive);
+            var request = PayTests.Request(bill, date, give, interest, completed);
+            request.LossAmount = loss;
+            request.GiveBillMoney = billMoney;
+            LoanLogic.SetLoanPayment(request, null, isBillGive: isBillGive);
         }
 
         static DateTime FirstOfLastMonth => new DateTime(DateTime.Today.AddMonths(-1).Year, DateTime.Today.AddMonths(-1).Month, 1);
@@ -52,7 +30,7 @@ namespace Super.Account.Manager.Tests
             TestDb.LogIn();
             var date = new DateTime(2045, 2, 1);
             var before = LoanLogic.GetDashboardPieChartData(date).Select(d => d.ArgumentValue).ToList();
-            Entry(date, "IncomeOther", 500);
+            LoanTests.Income(date, 500);
             var bill = LoanTests.MakeLoan(date, 1000);   // new (status "F"): 30 days at 3% a month
 
             var after = LoanLogic.GetDashboardPieChartData(date).Select(d => d.ArgumentValue).ToList();
@@ -123,13 +101,16 @@ namespace Super.Account.Manager.Tests
                 };
                 TestDb.LogIn();
                 var before = new[] { report(0), report(6) };
-                var six = LoanWithBillMoney(from, 1000, 15, "450401");
-                var seven = LoanWithBillMoney(from, 1000, 25, "4504021");
+                var db = new AxiomDataContext();
+                db.LoanConfigurations.Single(c => c.ConfigurationID == "BillMoneyLoss").Value = "7";   // the bill form's loss price
+                db.SubmitChanges();
+                var six = LoanTests.MakeLoan(from, 1000, billNo: "450401", billMoney: 15);
+                var seven = LoanTests.MakeLoan(from, 1000, billNo: "4504021", billMoney: 25);
                 Pay(six, from.AddDays(5), 1000, 30, true, 5, 4, isBillGive: false);   // closed without its bill form: its loss price 7 is paid
                 LoanLogic.SetLoanSale(new List<LoanListData> { new LoanListData { BillHdr = new BillHdr { BillHdrID = seven.BillHdrID, SalePrice = 1500, SoldPrice = 1300 }, Status = ConstantCode.BillHdrStatusIsSale, TotalGiveAmount = 1000 } });
-                Entry(from.AddDays(3), "R", 300);
-                Entry(from.AddDays(4), "S", 700);
-                Entry(DateTime.Today.AddDays(1), "S", 99);   // after the period
+                LoanTests.Income(from.AddDays(3), 300, "R");
+                LoanTests.Income(from.AddDays(4), 700, "S");
+                LoanTests.Income(DateTime.Today.AddDays(1), 99, "S");   // after the period
 
                 var all = report(0).Zip(before[0], (a, b) => a - b);
                 Assert.Equal(new[] { 30m, 5m, 44m, 7m, 1300m, 300m, 700m, 1386m, 1000m, 386m }, all);

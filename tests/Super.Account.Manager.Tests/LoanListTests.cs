@@ -57,15 +57,9 @@ namespace Super.Account.Manager.Tests
         {
             TestDb.LogIn();
             var date = new DateTime(2045, 5, 4);
-            OtherTransaction Entry(DateTime d, string type)
-            {
-                var t = new OtherTransaction { Type = type, Amount = 50, BillDate = d, BillNo = SystemLogic.GetInvoiceNumberLoan1("02")[0], Note = type };
-                LoanLogic.SetTransaction(t);
-                return t;
-            }
-            var transfer = Entry(date, "rechargeTransferPL");
-            Entry(date, "IncomeOther");
-            Entry(date.AddDays(1), "rechargeTransferPL");
+            var transfer = LoanTests.Income(date, 50, "rechargeTransferPL");
+            LoanTests.Income(date, 50);
+            LoanTests.Income(date.AddDays(1), 50, "rechargeTransferPL");
 
             var found = new LoanLogic().FilterOtherTransaction(date.AddHours(15));
             Assert.Equal(transfer.TransactionID, Assert.Single(found).TransactionID);

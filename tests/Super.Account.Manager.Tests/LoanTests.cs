@@ -19,7 +19,7 @@ namespace Super.Account.Manager.Tests
         public static string Unique() => (start + ++counter).ToString();
 
         /// <summary>A pawn loan of goods group 1 (Gold) made as the loan screen does, through SetLoanBill.</summary>
-        public static BillHdr MakeLoan(DateTime billDate, decimal amount, string regNo = null, List<BillGoods> goods = null, List<BillPicture> pictures = null, string billNo = null)
+        public static BillHdr MakeLoan(DateTime billDate, decimal amount, string regNo = null, List<BillGoods> goods = null, List<BillPicture> pictures = null, string billNo = null, decimal billMoney = 0)
         {
             TestDb.LogIn();
             var bill = new BillHdr
@@ -27,6 +27,7 @@ namespace Super.Account.Manager.Tests
                 BillNo = billNo ?? Unique(), BillDate = billDate, RegisterNo = regNo ?? "RG" + Unique(), LoanDay = 30, GoodsGroupID = 1,
                 GoodsName = "Ring", GoodsQty = 1, Cost = amount * 2, EndDate = billDate.AddDays(30), LoanAmount = amount,
                 MonthRate = 3, DayRate = 0.1m, CalcType = "1", LoanType = "P", RateCalcType = "M", WaitDay = 30, Location = "Safe",
+                BillMoney = billMoney, GiveBillMoney = billMoney,
             };
             var borrower = new Borrower { RegNo = bill.RegisterNo, Name = "Bat", LastName = "Dorj", Phone1 = "99001122", Address = "UB" };
             LoanLogic.SetLoanBill(bill, null, borrower, pictures, true, goods);
@@ -50,7 +51,7 @@ namespace Super.Account.Manager.Tests
             finally { Configuration.LoanConfigurations = saved; }
         }
 
-        private static OtherTransaction Income(DateTime date, decimal amount, string type = "IncomeOther")
+        internal static OtherTransaction Income(DateTime date, decimal amount, string type = "IncomeOther")
         {
             var t = new OtherTransaction { Type = type, Amount = amount, BillDate = date, BillNo = SystemLogic.GetInvoiceNumberLoan1("02")[0], Note = "cash in" };
             LoanLogic.SetTransaction(t);

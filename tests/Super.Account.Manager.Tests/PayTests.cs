@@ -16,7 +16,7 @@ namespace Super.Account.Manager.Tests
         /// <summary>A reading context: no identity cache, so several history rows of one bill come back as they are.</summary>
         private static AxiomDataContext Db() => new AxiomDataContext { ObjectTrackingEnabled = false };
 
-        private static LoanPaymentRequest Request(BillHdr bill, DateTime date, decimal give, decimal interest, bool completed = false) => new LoanPaymentRequest
+        internal static LoanPaymentRequest Request(BillHdr bill, DateTime date, decimal give, decimal interest, bool completed = false) => new LoanPaymentRequest
         {
             BillHdrID = bill.BillHdrID, BillDate = date, GiveAmount = give, InterestAmount = interest, InterestDay = (date - bill.BillDate).Days,
             ExtendDay = 30, IsCompleted = completed, GoodsName = bill.GoodsName, Location = "Box 2",

@@ -821,6 +821,13 @@ CREATE TABLE `Loan`.`InterestConfigHistory` (
   `CreatedDate` DATETIME(6) NOT NULL,
   `ModifiedBy` INT NOT NULL,
   `ModifiedDate` DATETIME(6) NOT NULL,
+  `StartMonth` INT NOT NULL,
+  `StartDay` INT NOT NULL,
+  `EndMonth` INT NOT NULL,
+  `EndDay` INT NOT NULL,
+  `Interval` INT NOT NULL,
+  `IntervalType` VARCHAR(30) NULL,
+  `EffectiveEndDate` DATETIME(6) NOT NULL,
   PRIMARY KEY (`InterestConfigHistoryID`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
@@ -982,9 +989,10 @@ CREATE TABLE `Loan`.`Template` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 -- Super.Account.Manager.Entity.Loan.Auto.TemplateByGroup
+-- Id is generated (IsDbGenerated): AutoLogic.SetTemplateGoodsGroup inserts rows without it.
 DROP TABLE IF EXISTS `Loan`.`TemplateByGroup`;
 CREATE TABLE `Loan`.`TemplateByGroup` (
-  `Id` INT NOT NULL,
+  `Id` INT NOT NULL AUTO_INCREMENT,
   `TemplateName` VARCHAR(150) NOT NULL,
   `GoodsGroupId` INT NOT NULL,
   PRIMARY KEY (`Id`)

@@ -6,12 +6,10 @@ using Super.Account.Manager.Data.Loan;
 using Super.Account.Manager.Properties;
 using System.Transactions;
 using Super.Account.Manager.Common;
-using Super.Account.Manager.BusinessLogic.Summary;
-using System.Windows.Forms;
 using Super.Base.Util;
+using Tools = Super.Base.Util.Tools;
 using System.Runtime.CompilerServices;
 using System.Data;
-using Super.Base.Util.Ext;
 
 namespace Super.Account.Manager.BusinessLogic
 {
@@ -33,7 +31,7 @@ namespace Super.Account.Manager.BusinessLogic
 						if (!entry.Key.Contains("_PREFIX"))
                         {
 
-                            var invID = entry.Key == "LOAN_NEW_INVOICE" ? "BILL" : "OTHER";
+                            var invID = entry.Key == "LOAN_NEW_INVOICE" ? "F" : "02";
                             var invoiceConfig = db.InvoiceNumbers
                                 .Where(c => c.InvID == invID).ToList();
                             if (invoiceConfig.Count > 0)

@@ -24,7 +24,7 @@ namespace Super.Account.Manager.Tests
         [Fact]
         public void SaveBillContactHistorySavesBothRowsAndTheBillsContactStatus()
         {
-            var bill = LoanTests.MakeLoan(new DateTime(2045, 1, 10), 500);
+            var bill = LoanTests.MakeLoan(new DateTime(2047, 1, 10), 500);
             LoanLogic.SaveBillContactHistory(new BillContactHistory { BillHdrID = bill.BillHdrID, OrderDate = DateTime.Now, ContactStatus = 5, Note = "called" }, Contact(bill, "5", "first"));
             LoanLogic.SaveBillContactHistory(new BillContactHistory { BillHdrID = bill.BillHdrID, OrderDate = DateTime.Now, ContactStatus = 6, Note = "called" }, Contact(bill, "6", "second"));
 
@@ -38,7 +38,7 @@ namespace Super.Account.Manager.Tests
         [Fact]
         public void SetSmsLogLogsTheMessageUnpaidAndMarksTheBill()
         {
-            var bill = LoanTests.MakeLoan(new DateTime(2045, 1, 11), 500);
+            var bill = LoanTests.MakeLoan(new DateTime(2047, 1, 11), 500);
             var sms = new SmsMessage { SentDate = DateTime.Now, Status = 1, SentCount = 1 };
             LoanLogic.SetSmsLog(Contact(bill, "1000"), sms);
             Assert.Equal(2, ContactStatus(bill));   // "1000": the message went out
@@ -56,8 +56,7 @@ namespace Super.Account.Manager.Tests
             // A bill dated last month would end every later test's trial: this one rolls its rows back.
             using (new TransactionScope())
             {
-                var last = DateTime.Today.AddMonths(-1);
-                var first = new DateTime(last.Year, last.Month, 1);
+                var first = DashboardTests.FirstOfLastMonth;
                 var bill = LoanTests.MakeLoan(first, 500);
                 int before = LoanLogic.GetSmsPaymentInfo();
                 LoanLogic.SetSmsLog(Contact(bill, "1000"), new SmsMessage { SentDate = first.AddHours(10), Status = 1, SentCount = 1 });

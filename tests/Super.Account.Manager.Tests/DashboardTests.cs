@@ -22,13 +22,13 @@ namespace Super.Account.Manager.Tests
             LoanLogic.SetLoanPayment(request, null, isBillGive: isBillGive);
         }
 
-        static DateTime FirstOfLastMonth => new DateTime(DateTime.Today.AddMonths(-1).Year, DateTime.Today.AddMonths(-1).Month, 1);
+        internal static DateTime FirstOfLastMonth => new DateTime(DateTime.Today.AddMonths(-1).Year, DateTime.Today.AddMonths(-1).Month, 1);
 
         [Fact]
         public void PieChartShowsTheDaysCashAndTheOpenLoansWithTheirInterest()
         {
             TestDb.LogIn();
-            var date = new DateTime(2045, 2, 1);
+            var date = new DateTime(2047, 2, 1);
             var before = LoanLogic.GetDashboardPieChartData(date).Select(d => d.ArgumentValue).ToList();
             LoanTests.Income(date, 500);
             var bill = LoanTests.MakeLoan(date, 1000);   // new (status "F"): 30 days at 3% a month

@@ -12,9 +12,9 @@ namespace Super.Account.Manager.Tests
         public void GetLoanHistoryByBorrowListsTheBorrowersLoansNewestFirst()
         {
             var regNo = "RG" + LoanTests.Unique();
-            var first = LoanTests.MakeLoan(new DateTime(2045, 5, 1), 300, regNo);
-            var second = LoanTests.MakeLoan(new DateTime(2045, 5, 2), 400, regNo);
-            LoanTests.MakeLoan(new DateTime(2045, 5, 2), 500);   // another borrower
+            var first = LoanTests.MakeLoan(new DateTime(2047, 5, 1), 300, regNo);
+            var second = LoanTests.MakeLoan(new DateTime(2047, 5, 2), 400, regNo);
+            LoanTests.MakeLoan(new DateTime(2047, 5, 2), 500);   // another borrower
 
             var list = LoanLogic.GetLoanHistoryByBorrow(regNo);
             Assert.Equal(new[] { second.BillNo, first.BillNo }, list.Select(l => l.BillNo));
@@ -24,7 +24,7 @@ namespace Super.Account.Manager.Tests
         [Fact]
         public void GetTodayBillListShowsTheNewestLoansAndTodaysPayments()
         {
-            var bill = LoanTests.MakeLoan(new DateTime(2045, 5, 3), 600);
+            var bill = LoanTests.MakeLoan(new DateTime(2047, 5, 3), 600);
             var payDate = new DateTime(2099, 1, 1);   // a payment row is dated by its payment date: this one comes first
             DashboardTests.Pay(bill, payDate, 100, 6);
             var list = LoanLogic.GetTodayBillList();
@@ -40,7 +40,7 @@ namespace Super.Account.Manager.Tests
         [Fact]
         public void GetCompletedLoanListListsTheLoansClosedInThePeriodWithTheirClosingPayment()
         {
-            var date = new DateTime(2045, 6, 1);
+            var date = new DateTime(2047, 6, 1);
             var closed = LoanTests.MakeLoan(date, 1000);
             var open = LoanTests.MakeLoan(date, 500);
             DashboardTests.Pay(open, date.AddDays(4), 100, 15);
@@ -56,7 +56,7 @@ namespace Super.Account.Manager.Tests
         public void FilterOtherTransactionReturnsTheDaysTransfers()
         {
             TestDb.LogIn();
-            var date = new DateTime(2045, 5, 4);
+            var date = new DateTime(2047, 5, 4);
             var transfer = LoanTests.Income(date, 50, "rechargeTransferPL");
             LoanTests.Income(date, 50);
             LoanTests.Income(date.AddDays(1), 50, "rechargeTransferPL");

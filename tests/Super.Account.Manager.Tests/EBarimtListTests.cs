@@ -68,10 +68,9 @@ namespace Super.Account.Manager.Tests
             var small = LoanTests.MakeLoan(today, 1000, set: (b, _) => b.EndDate = today);
             var big = LoanTests.MakeLoan(today, 3000);
             Pay(big, 1500, 90, false);   // 1500 of its 3000 left
-            var db = new AxiomDataContext();
-            foreach (var (bill, show) in new[] { (small, "0"), (big, "1") })
-                db.ContactInfos.InsertOnSubmit(new ContactInfo { BillHdrId = bill.BillHdrID, ContactDate = today, ReContactDate = today, ShowWarning = show, CreatedDate = today });
-            db.SubmitChanges();
+            foreach (var (bill, show) in new[] { (small, "0"), (big, "1") })   // both to be called again today, the warning shown for one
+                LoanLogic.SaveBillContactHistory(new BillContactHistory { BillHdrID = bill.BillHdrID, OrderDate = DateTime.Now, ContactStatus = 1, Note = "call" },
+                    new ContactInfo { BillHdrId = bill.BillHdrID, ContactDate = today, ReContactDate = today, ShowWarning = show, CreatedDate = today });
 
             Assert.Equal(new[] { big.BillHdrID }, Loans(">", 1000, null, null, small, big));
             Assert.Equal(new[] { big.BillHdrID, small.BillHdrID }, Loans(">=", 1000, null, null, small, big));
@@ -104,7 +103,7 @@ namespace Super.Account.Manager.Tests
         [Fact]
         public void GetLoanListByStatusListsTheLoansWhoseFeeWasPaidInThePeriod()
         {
-            var withFee = LoanTests.MakeLoan(today, 900, set: (b, _) => b.GiveBillMoney = 50);   // SetLoanBill books the bill money as "M"
+            var withFee = LoanTests.MakeLoan(today, 900, billMoney: 50);   // SetLoanBill books the bill money as "M"
             var without = LoanTests.MakeLoan(today, 900);
 
             var row = LoanLogic.GetLoanListByStatus("M", today, today).First(r => r.BillHdrID == withFee.BillHdrID);   // a row per transaction of the bill

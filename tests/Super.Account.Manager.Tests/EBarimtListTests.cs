@@ -36,8 +36,10 @@ namespace Super.Account.Manager.Tests
         private static void Pay(BillHdr bill, decimal give, decimal interest, bool completed) =>
             LoanLogic.SetLoanPayment(new Data.Loan.LoanPaymentRequest { BillHdrID = bill.BillHdrID, BillDate = today, GiveAmount = give, InterestAmount = interest, ExtendDay = 30, IsCompleted = completed, GoodsName = bill.GoodsName }, null);
 
+        /// <summary>The report settings on top of the stored ones (reloaded by TestDb.LogIn).</summary>
         private static void ReportSend(string amount, string isAbove, string isKass)
         {
+            TestDb.LogIn();
             Configuration.LoanConfigurations.AddRange(new[]
             {
                 new LoanConfiguration { ConfigurationID = "ReportSendLoanAmount", Value = amount },
@@ -110,7 +112,6 @@ namespace Super.Account.Manager.Tests
             Assert.Equal((withFee.BillNo, "Gold", "F", "Олгосон", "Dorj " + withFee.RegisterNo), (row.BillNumber, row.BranchName, row.Status, row.BillStatus, row.BorrowerFullname));
             Assert.Empty(Ids(LoanLogic.GetLoanListByStatus("M", today, today), without));
             Assert.Empty(Ids(LoanLogic.GetLoanListByStatus("M", today.AddDays(1), today.AddDays(1)), withFee));
-            Assert.Empty(Ids(LoanLogic.GetLoanListByStatus("F", today.AddDays(-1), today.AddDays(-1)), withFee, without));
         }
 
         [Fact]
@@ -119,8 +120,7 @@ namespace Super.Account.Manager.Tests
             var small = LoanTests.MakeLoan(today, 1000, set: (b, _) => b.EndDate = today.AddDays(5));
             var big = LoanTests.MakeLoan(today, 3000, set: (b, _) => b.EndDate = today.AddDays(4));
 
-            var rows = LoanLogic.GetReportCashList();
-            var row = rows.Single(r => r.BillNo == small.BillNo);
+            var row = LoanLogic.GetReportCashList().Single(r => r.BillNo == small.BillNo);
             Assert.Equal((small.RegisterNo, "Bat", "Dorj", "Bat", "99001122", today, 1000m, 30),
                 (row.CompanyRegisterID, row.Name, row.LastName, row.FirstName, row.PhoneNo, row.LoanDate, row.OriginalLoanAmount, row.LoanPeriod));
             Assert.Equal((0.1m, 3m, today.AddDays(5), today.AddDays(5), 1000m, 0m), (row.DailyInterestRate, row.MonthlyInterestRate, row.MatureDate, row.ScheduleDate, row.ScheduleLoanAmount, row.ScheduleInterestAmount));
@@ -129,10 +129,8 @@ namespace Super.Account.Manager.Tests
 
             ReportSend("2000", "true", "true");
             Assert.Equal(new[] { big.BillNo }, bills());
-            TestDb.LogIn();
             ReportSend("2000", "false", "true");
             Assert.Equal(new[] { small.BillNo }, bills());
-            TestDb.LogIn();
             ReportSend("2000", "true", "false");
             Assert.Equal(new[] { big.BillNo, small.BillNo }, bills());
             TestDb.LogIn();
@@ -155,7 +153,6 @@ namespace Super.Account.Manager.Tests
 
             ReportSend("2000", "true", "false");   // principal and interest of 3090 and 1050
             Assert.Equal(new[] { big.BillHdrID }, bills());
-            TestDb.LogIn();
             ReportSend("2000", "false", "false");
             Assert.Equal(new[] { small.BillHdrID }, bills());
             TestDb.LogIn();

@@ -220,6 +220,22 @@ CREATE TABLE `Info`.`NoatIndicator` (
   PRIMARY KEY (`NoatIndicatorID`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
+-- Super.Account.Manager.Address
+DROP TABLE IF EXISTS `Loan`.`Address`;
+CREATE TABLE `Loan`.`Address` (
+  `AddressId` INT NOT NULL AUTO_INCREMENT,
+  PRIMARY KEY (`AddressId`)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+-- Super.Account.Manager.AgreementMap
+DROP TABLE IF EXISTS `Loan`.`AgreementMap`;
+CREATE TABLE `Loan`.`AgreementMap` (
+  `AgreementMapID` INT NOT NULL AUTO_INCREMENT,
+  `BillHdrID` INT NOT NULL,
+  `Status` INT NOT NULL,
+  PRIMARY KEY (`AgreementMapID`)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
 -- Super.Account.Manager.Entity.Loan.AutoMark
 DROP TABLE IF EXISTS `Loan`.`AutoMark`;
 CREATE TABLE `Loan`.`AutoMark` (
@@ -244,6 +260,22 @@ CREATE TABLE `Loan`.`AutoType` (
   `CreatedDate` DATETIME(6) NOT NULL,
   `ModifiedBy` INT NOT NULL,
   `ModifiedDate` DATETIME(6) NOT NULL
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+-- Super.Account.Manager.BailAgent
+DROP TABLE IF EXISTS `Loan`.`BailAgent`;
+CREATE TABLE `Loan`.`BailAgent` (
+  `BailAgentID` INT NOT NULL AUTO_INCREMENT,
+  `Name` VARCHAR(150) NULL,
+  PRIMARY KEY (`BailAgentID`)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+-- Super.Account.Manager.Bank
+DROP TABLE IF EXISTS `Loan`.`Bank`;
+CREATE TABLE `Loan`.`Bank` (
+  `BankID` INT NOT NULL AUTO_INCREMENT,
+  `Name` VARCHAR(150) NULL,
+  PRIMARY KEY (`BankID`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 -- Super.Account.Manager.Entity.Loan.Auto.BillAsset
@@ -442,6 +474,30 @@ CREATE TABLE `Loan`.`BillHdr` (
   `ContactStatus` INT NULL,
   `RateCalcType` VARCHAR(50) NOT NULL,
   `RePaymentAmount` DECIMAL(24,2) NOT NULL,
+  `InvTypeCode` INT NOT NULL DEFAULT 0,
+  `CollateralID` INT NULL,
+  `BusinessType` INT NOT NULL DEFAULT 0,
+  `SecondEmployeeID` INT NOT NULL DEFAULT 0,
+  `ContractFirstEmployeeID` INT NOT NULL DEFAULT 0,
+  `ContractSecondEmployeeID` INT NOT NULL DEFAULT 0,
+  `ContractLocalPrice` DECIMAL(24,2) NOT NULL DEFAULT 0,
+  `CloseFromDate` DATETIME(6) NULL,
+  `CloseToDate` DATETIME(6) NULL,
+  `ContractHDate` DATETIME(6) NULL,
+  `ContractDate` DATETIME(6) NULL,
+  `OurFinalDate` DATETIME(6) NULL,
+  `BorrowerFinalDate` DATETIME(6) NULL,
+  `OurInsStart` DATETIME(6) NULL,
+  `OurInsEnd` DATETIME(6) NULL,
+  `BorrowerInsStart` DATETIME(6) NULL,
+  `BorrowerInsEnd` DATETIME(6) NULL,
+  `OurFeeAmt` DECIMAL(24,2) NOT NULL DEFAULT 0,
+  `BorrowerFeeAmt` DECIMAL(24,2) NOT NULL DEFAULT 0,
+  `BankID` INT NULL,
+  `BankAccNo` VARCHAR(50) NULL,
+  `BailAgentID` INT NULL,
+  `TeleTran` VARCHAR(50) NULL,
+  `CustomerPlanDueDay` INT NULL,
   PRIMARY KEY (`BillHdrID`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
@@ -581,6 +637,9 @@ CREATE TABLE `Loan`.`Borrower` (
   `CreatedDate` DATETIME(6) NOT NULL,
   `ModifiedBy` INT NOT NULL,
   `ModifiedDate` DATETIME(6) NOT NULL,
+  `Status` INT NOT NULL DEFAULT 0,
+  `CurrentAddressID` INT NULL,
+  `StreetAddressID` INT NULL,
   PRIMARY KEY (`RegNo`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
@@ -741,6 +800,16 @@ CREATE TABLE `Loan`.`GoodsGroupDetailValue` (
   PRIMARY KEY (`DetailInfoID`, `DetailID`, `ParentDetailID`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
+-- Super.Account.Manager.GracePeriod
+DROP TABLE IF EXISTS `Loan`.`GracePeriod`;
+CREATE TABLE `Loan`.`GracePeriod` (
+  `GracePeriodID` INT NOT NULL AUTO_INCREMENT,
+  `Days` INT NOT NULL,
+  `Note` VARCHAR(500) NULL,
+  `Status` INT NOT NULL,
+  PRIMARY KEY (`GracePeriodID`)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
 -- Super.Account.Manager.GraphicPayment
 DROP TABLE IF EXISTS `Loan`.`GraphicPayment`;
 CREATE TABLE `Loan`.`GraphicPayment` (
@@ -787,6 +856,11 @@ CREATE TABLE `Loan`.`InterestConfig` (
   `CreatedDate` DATETIME(6) NOT NULL,
   `ModifiedBy` INT NOT NULL,
   `ModifiedDate` DATETIME(6) NOT NULL,
+  `GoodsGroupID` INT NOT NULL DEFAULT 0,
+  `Parts` DECIMAL(24,2) NOT NULL DEFAULT 0,
+  `Percent` DECIMAL(18,4) NOT NULL DEFAULT 0,
+  `Note` VARCHAR(500) NULL,
+  `Status` INT NOT NULL DEFAULT 0,
   PRIMARY KEY (`InterestConfigID`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
@@ -805,6 +879,15 @@ CREATE TABLE `Loan`.`InterestConfigHistory` (
   `ModifiedBy` INT NOT NULL,
   `ModifiedDate` DATETIME(6) NOT NULL,
   PRIMARY KEY (`InterestConfigHistoryID`)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+-- Super.Account.Manager.LateChargeConfig
+DROP TABLE IF EXISTS `Loan`.`LateChargeConfig`;
+CREATE TABLE `Loan`.`LateChargeConfig` (
+  `LateChargeConfigID` INT NOT NULL AUTO_INCREMENT,
+  `Days` INT NOT NULL,
+  `Status` INT NOT NULL,
+  PRIMARY KEY (`LateChargeConfigID`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 -- Super.Account.Manager.LoanConfiguration
@@ -935,6 +1018,14 @@ CREATE TABLE `Loan`.`PaymentSchedule` (
   `TotalAmount` DECIMAL(24,2) NOT NULL,
   `Status` VARCHAR(30) NULL,
   PRIMARY KEY (`PaymentScheduleID`)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+-- Super.Account.Manager.ReportContractPayment
+DROP TABLE IF EXISTS `Loan`.`ReportContractPayment`;
+CREATE TABLE `Loan`.`ReportContractPayment` (
+  `ReportContractPaymentID` INT NOT NULL AUTO_INCREMENT,
+  `BillHdrID` INT NOT NULL,
+  PRIMARY KEY (`ReportContractPaymentID`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 -- Super.Account.Manager.SmsMessage

@@ -614,6 +614,62 @@ namespace Super.Account.Manager
 		{
 			return ((ISingleResult<ReportSeasonLoanData>)(this.ExecuteMethodCall(this, ((MethodInfo)(MethodInfo.GetCurrentMethod())), beginDate).ReturnValue));
 		}
+		
+		public System.Data.Linq.Table<LateChargeConfig> LateChargeConfigs
+		{
+			get
+			{
+				return this.GetTable<LateChargeConfig>();
+			}
+		}
+		
+		public System.Data.Linq.Table<AgreementMap> AgreementMaps
+		{
+			get
+			{
+				return this.GetTable<AgreementMap>();
+			}
+		}
+		
+		public System.Data.Linq.Table<Address> Addresses
+		{
+			get
+			{
+				return this.GetTable<Address>();
+			}
+		}
+		
+		public System.Data.Linq.Table<ReportContractPayment> ReportContractPayments
+		{
+			get
+			{
+				return this.GetTable<ReportContractPayment>();
+			}
+		}
+		
+		public System.Data.Linq.Table<GracePeriod> GracePeriods
+		{
+			get
+			{
+				return this.GetTable<GracePeriod>();
+			}
+		}
+		
+		/// <summary>
+		/// SubmitChanges that reports a failed save in its result instead of throwing.
+		/// </summary>
+		public Super.Base.Util.OperationResult SafeSubmitChanges()
+		{
+			try
+			{
+				this.SubmitChanges();
+				return new Super.Base.Util.OperationResult { IsSuccess = true };
+			}
+			catch (Exception ex)
+			{
+				return new Super.Base.Util.OperationResult { IsSuccess = false, Message = ex.Message };
+			}
+		}
     }
 }
 #pragma warning restore 1591

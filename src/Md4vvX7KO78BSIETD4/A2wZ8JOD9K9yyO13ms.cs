@@ -14,6 +14,11 @@ namespace Md4vvX7KO78BSIETD4
             { 3902, "Type" }, { 3914, "AccountID" }, { 3936, "IsPassive" }, { 3958, "ItemID" }, { 3974, "ItemGroupID" },
             { 4000, "MeasureID" }, { 4022, "Cost" }, { 4034, "Price" }, { 4048, "SalePrice" }, { 4070, "BarCode" },
             { 4088, "ClassificationCode" },
+            // BelriVia LoanLogic: BillHdr.Status codes (SetLoanBill "F", SetLoanPayment "NotEnded"/"Ended", SetLoanPaymentEdit "진행"),
+            // OtherTransaction.Type of a loan ("F"), BillHdr.LoanType of a contract loan ("C"), the consignment login, the sales list's tab keys.
+            { 10284, "F" }, { 10308, "NotEnded" }, { 10774, "Ended" }, { 10884, "Ended" }, { 13682, "위탁영업" },
+            { 23190, "Loan" }, { 23196, "Extend" }, { 23204, "Close" }, { 23212, "Sale" }, { 27598, "F" }, { 28028, "NotEnded" },
+            { 28097, "C" }, { 28119, "진행" }, { 28608, "NotEnded" }, { 29312, "LoanRegister" }, { 29340, "F" },
         };
 
         public static string K1fTVUOhgQ(int id)

@@ -10,6 +10,8 @@ namespace Super.Account.Manager.BusinessLogic
 {
     public partial class LoanLogic
     {
+        private static DateTime nonPaymentPossessionPlan;
+
         #region 질권설정조회
         /// <summary>
         /// 질권설정조회
@@ -33,31 +35,30 @@ namespace Super.Account.Manager.BusinessLogic
 
             #region <= 조건별 검색 =>
 
-            Func<OtherTransaction, bool> whereFunc = t => endDate >= t.OtherTransDate &&
-                                                    beginDate <= t.OtherTransDate &&
-                                                    K1fTVUOhgQ(27598).Equals(t.TypeCode) &&
-                                                    statusTypes.Contains(t.StatusCode);
+            Func<OtherTransaction, bool> whereFunc = t => endDate >= t.BillDate &&
+                                                    beginDate <= t.BillDate &&
+                                                    K1fTVUOhgQ(27598).Equals(t.Type) &&
+                                                    statusTypes.Contains(db.BillHdrs.Single(b => b.BillHdrID == t.BillHdrID).Status);
 
             List<LoanListData> list = new List<LoanListData>();
 
             if (status == K1fTVUOhgQ(10774))
             {
                 list = db.OtherTransactions.Where(whereFunc)
-                                                        .Join(db.BillHdrs, o => o.FromBillID, b => b.BillID, (o, b) => new LoanListData
+                                                        .Join(db.BillHdrs, o => o.BillHdrID, b => b.BillHdrID, (o, b) => new LoanListData
                                                         {
-                                                            OtherTransId = o.OtherTransID,
-                                                            InvRef = b.InvRef,
+                                                            OtherTransId = o.TranID,
+                                                            InvRef = b.BillNo,
                                                             InvType = b.InvTypeCode,
                                                             GoodsGroupId = b.GoodsGroupID,
-                                                            BorrowerId = o.BorrowerID,
-                                                            Borrower = o.Borrower,
+                                                            BorrowerId = b.RegisterNo,
                                                             BillDate = b.BillDate,
-                                                            Amt = o.LocalSaleAmt,
-                                                            CreateDate = o.AddedDate,
-                                                            ReceiveDate = o.CloseToDate,
-                                                            RepayDate = o.CloseFromDate,
-                                                            ContractHDate = o.ContractHDate,
-                                                            ContractDate = o.ContractDate,
+                                                            Amt = o.Amount,
+                                                            CreateDate = o.CreatedDate,
+                                                            ReceiveDate = b.CloseToDate,
+                                                            RepayDate = b.CloseFromDate,
+                                                            ContractHDate = b.ContractHDate,
+                                                            ContractDate = b.ContractDate,
                                                             OurFinalDate = b.OurFinalDate,
                                                             BorrowerFinalDate = b.BorrowerFinalDate,
                                                             OurInsStart = b.OurInsStart,
@@ -66,8 +67,8 @@ namespace Super.Account.Manager.BusinessLogic
                                                             BorrowerInsEnd = b.BorrowerInsEnd,
                                                             OurFeeAmt = b.OurFeeAmt,
                                                             BorrowerFeeAmt = b.BorrowerFeeAmt,
-                                                            StatusCode = o.StatusCode,
-                                                            AddedBy = o.AddedBy
+                                                            StatusCode = b.Status,
+                                                            AddedBy = o.CreatedBy
                                                         })
                                                         .Join(db.GoodsGroups, l => l.GoodsGroupId, g => g.GoodsGroupID, (l, g) => new LoanListData
                                                         {
@@ -81,7 +82,7 @@ namespace Super.Account.Manager.BusinessLogic
                                                             CreateDate = l.CreateDate,
                                                             ReceiveDate = l.ReceiveDate,
                                                             RepayDate = l.RepayDate,
-                                                            GoodsNumber = g.ItemName,
+                                                            GoodsNumber = g.Name,
                                                             UserId = l.AddedBy,
                                                             ContractHDate = l.ContractHDate,
                                                             ContractDate = l.ContractDate,
@@ -94,12 +95,12 @@ namespace Super.Account.Manager.BusinessLogic
                                                             OurFeeAmt = l.OurFeeAmt,
                                                             BorrowerFeeAmt = l.BorrowerFeeAmt
                                                         })
-                                                        .Join(db.Borrowers, l => l.BorrowerId, b => b.BorrowerID, (l, b) => new LoanListData
+                                                        .Join(db.Borrowers, l => l.BorrowerId, b => b.RegNo, (l, b) => new LoanListData
                                                         {
                                                             OtherTransId = l.OtherTransId,
                                                             InvRef = l.InvRef,
                                                             InvType = l.InvType,
-                                                            Borrower = l.Borrower,
+                                                            Borrower = b.Name,
                                                             BillDate = l.BillDate,
                                                             Amt = l.Amt,
                                                             CreateDate = l.CreateDate,
@@ -107,7 +108,7 @@ namespace Super.Account.Manager.BusinessLogic
                                                             RepayDate = l.RepayDate,
                                                             GoodsNumber = l.GoodsNumber,
                                                             UserName = l.UserName,
-                                                            BorrowerCode = b.BorrowerCode,
+                                                            BorrowerCode = b.RegNo,
                                                             BorrowerName = b.Name,
                                                             ContractHDate = l.ContractHDate,
                                                             ContractDate = l.ContractDate,
@@ -124,21 +125,20 @@ namespace Super.Account.Manager.BusinessLogic
             else if (status == K1fTVUOhgQ(10284))
             {
                 list = db.OtherTransactions.Where(whereFunc)
-                                                        .Join(db.BillHdrs, o => o.FromBillID, b => b.BillID, (o, b) => new LoanListData
+                                                        .Join(db.BillHdrs, o => o.BillHdrID, b => b.BillHdrID, (o, b) => new LoanListData
                                                         {
-                                                            OtherTransId = o.OtherTransID,
-                                                            InvRef = b.InvRef,
+                                                            OtherTransId = o.TranID,
+                                                            InvRef = b.BillNo,
                                                             InvType = b.InvTypeCode,
                                                             GoodsGroupId = b.GoodsGroupID,
-                                                            BorrowerId = o.BorrowerID,
-                                                            Borrower = o.Borrower,
+                                                            BorrowerId = b.RegisterNo,
                                                             BillDate = b.BillDate,
-                                                            Amt = o.LocalSaleAmt,
-                                                            CreateDate = o.AddedDate,
-                                                            ReceiveDate = o.CloseToDate,
-                                                            RepayDate = o.CloseFromDate,
-                                                            ContractHDate = o.ContractHDate,
-                                                            ContractDate = o.ContractDate,
+                                                            Amt = o.Amount,
+                                                            CreateDate = o.CreatedDate,
+                                                            ReceiveDate = b.CloseToDate,
+                                                            RepayDate = b.CloseFromDate,
+                                                            ContractHDate = b.ContractHDate,
+                                                            ContractDate = b.ContractDate,
                                                             OurFinalDate = b.OurFinalDate,
                                                             BorrowerFinalDate = b.BorrowerFinalDate,
                                                             OurInsStart = b.OurInsStart,
@@ -147,10 +147,10 @@ namespace Super.Account.Manager.BusinessLogic
                                                             BorrowerInsEnd = b.BorrowerInsEnd,
                                                             OurFeeAmt = b.OurFeeAmt,
                                                             BorrowerFeeAmt = b.BorrowerFeeAmt,
-                                                            StatusCode = o.StatusCode,
-                                                            AddedBy = o.AddedBy
+                                                            StatusCode = b.Status,
+                                                            AddedBy = o.CreatedBy
                                                         })
-                                                        .Join(db.PaymentHistories, l => l.OtherTransId, p => p.OtherTransID, (l, p) => l)
+                                                        .Join(db.PaymentHistories, l => l.OtherTransId, p => p.TranID, (l, p) => l)
                                                         .Join(db.GoodsGroups, l => l.GoodsGroupId, g => g.GoodsGroupID, (l, g) => new LoanListData
                                                         {
                                                             OtherTransId = l.OtherTransId,
@@ -163,7 +163,7 @@ namespace Super.Account.Manager.BusinessLogic
                                                             CreateDate = l.CreateDate,
                                                             ReceiveDate = l.ReceiveDate,
                                                             RepayDate = l.RepayDate,
-                                                            GoodsNumber = g.ItemName,
+                                                            GoodsNumber = g.Name,
                                                             UserId = l.AddedBy,
                                                             ContractHDate = l.ContractHDate,
                                                             ContractDate = l.ContractDate,
@@ -176,12 +176,12 @@ namespace Super.Account.Manager.BusinessLogic
                                                             OurFeeAmt = l.OurFeeAmt,
                                                             BorrowerFeeAmt = l.BorrowerFeeAmt
                                                         })
-                                                        .Join(db.Borrowers, l => l.BorrowerId, b => b.BorrowerID, (l, b) => new LoanListData
+                                                        .Join(db.Borrowers, l => l.BorrowerId, b => b.RegNo, (l, b) => new LoanListData
                                                         {
                                                             OtherTransId = l.OtherTransId,
                                                             InvRef = l.InvRef,
                                                             InvType = l.InvType,
-                                                            Borrower = l.Borrower,
+                                                            Borrower = b.Name,
                                                             BillDate = l.BillDate,
                                                             Amt = l.Amt,
                                                             CreateDate = l.CreateDate,
@@ -189,7 +189,7 @@ namespace Super.Account.Manager.BusinessLogic
                                                             RepayDate = l.RepayDate,
                                                             GoodsNumber = l.GoodsNumber,
                                                             UserName = l.UserName,
-                                                            BorrowerCode = b.BorrowerCode,
+                                                            BorrowerCode = b.RegNo,
                                                             BorrowerName = b.Name,
                                                             ContractHDate = l.ContractHDate,
                                                             ContractDate = l.ContractDate,
@@ -260,12 +260,12 @@ namespace Super.Account.Manager.BusinessLogic
                         whereFunc = t => endDate >= t.BillDate &&
                                             beginDate <= t.BillDate &&
                                             t.BillDate >= nonPaymentPossessionPlan &&
-                                            K1fTVUOhgQ(28097).Equals(t.TypeCode) &&
+                                            K1fTVUOhgQ(28097).Equals(t.LoanType) &&
                                             statusType.Contains(t.Status) &&
                                             StartupInfo.BusinessTypes.Contains(t.BusinessType) &&
-                                            ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.InvRef)) &&
+                                            ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.BillNo)) &&
                                             (invTypes.Count == 0 ? true : invTypes.Contains(t.InvTypeCode)) &&
-                                            (t.ContractFirstEmployeeID != 0 && t.ContractFirstEmployeeID == t.FirstEmployeeID
+                                            (t.ContractFirstEmployeeID != 0 && t.ContractFirstEmployeeID == t.CreatedBy
                                           && t.ContractLocalPrice == amount 
                                           && (firstEmployeeID.Contains(t.ContractFirstEmployeeID) || secondEmployeeID.Contains(t.ContractSecondEmployeeID)));
                     }
@@ -274,12 +274,12 @@ namespace Super.Account.Manager.BusinessLogic
                         whereFunc = t => endDate >= t.BillDate &&
                                             beginDate <= t.BillDate &&
                                             t.BillDate >= nonPaymentPossessionPlan &&
-                                            K1fTVUOhgQ(28097).Equals(t.TypeCode) &&
+                                            K1fTVUOhgQ(28097).Equals(t.LoanType) &&
                                             statusType.Contains(t.Status) &&
                                             StartupInfo.BusinessTypes.Contains(t.BusinessType) &&
-                                            ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.InvRef)) &&
+                                            ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.BillNo)) &&
                                             (invTypes.Count == 0 ? true : invTypes.Contains(t.InvTypeCode)) &&
-                                            (t.ContractFirstEmployeeID != 0 && t.ContractFirstEmployeeID == t.FirstEmployeeID
+                                            (t.ContractFirstEmployeeID != 0 && t.ContractFirstEmployeeID == t.CreatedBy
                                           && t.ContractLocalPrice == amount
                                           && (firstEmployeeID.Contains(t.ContractFirstEmployeeID) || secondEmployeeID.Contains(t.ContractSecondEmployeeID)));
                     }
@@ -291,25 +291,25 @@ namespace Super.Account.Manager.BusinessLogic
                         whereFunc = t => endDate >= t.BillDate &&
                                             beginDate <= t.BillDate &&
                                             t.BillDate >= nonPaymentPossessionPlan &&
-                                           K1fTVUOhgQ(28097).Equals(t.TypeCode) &&
+                                           K1fTVUOhgQ(28097).Equals(t.LoanType) &&
                                            closeType.Equals(t.Status) &&
-                                           ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.InvRef)) &&
+                                           ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.BillNo)) &&
                                             (invTypes.Count == 0 ? true : invTypes.Contains(t.InvTypeCode)) &&
-                                           (firstEmployeeID.Contains(t.FirstEmployeeID) || secondEmployeeID.Contains(t.SecondEmployeeID));
+                                           (firstEmployeeID.Contains(t.CreatedBy) || secondEmployeeID.Contains(t.SecondEmployeeID));
                     }
                     else
                     {
                         whereFunc = t => endDate >= t.BillDate &&
                                             beginDate <= t.BillDate &&
                                             t.BillDate >= nonPaymentPossessionPlan &&
-                                           K1fTVUOhgQ(28097).Equals(t.TypeCode) &&
+                                           K1fTVUOhgQ(28097).Equals(t.LoanType) &&
                                            (K1fTVUOhgQ(10284).Equals(t.Status) ||
                                             K1fTVUOhgQ(28028).Equals(t.Status) ||
                                             K1fTVUOhgQ(28119).Equals(t.Status)) &&
                                             StartupInfo.BusinessTypes.Contains(t.BusinessType) &&
-                                            ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.InvRef)) &&
+                                            ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.BillNo)) &&
                                             (invTypes.Count == 0 ? true : invTypes.Contains(t.InvTypeCode)) &&
-                                           (firstEmployeeID.Contains(t.FirstEmployeeID) || secondEmployeeID.Contains(t.SecondEmployeeID));
+                                           (firstEmployeeID.Contains(t.CreatedBy) || secondEmployeeID.Contains(t.SecondEmployeeID));
                     }
             }
             else if (type == K1fTVUOhgQ(23196))
@@ -319,26 +319,26 @@ namespace Super.Account.Manager.BusinessLogic
                         whereFunc = t => endDate >= t.BillDate &&
                                             beginDate <= t.BillDate &&
                                             t.BillDate >= nonPaymentPossessionPlan &&
-                                           K1fTVUOhgQ(28097).Equals(t.TypeCode) &&
+                                           K1fTVUOhgQ(28097).Equals(t.LoanType) &&
                                            closeType.Equals(t.Status) &&
                                            StartupInfo.BusinessTypes.Contains(t.BusinessType) &&
-                                           ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.InvRef)) &&
+                                           ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.BillNo)) &&
                                             (invTypes.Count == 0 ? true : invTypes.Contains(t.InvTypeCode)) &&
-                                           (firstEmployeeID.Contains(t.FirstEmployeeID) || secondEmployeeID.Contains(t.SecondEmployeeID));
+                                           (firstEmployeeID.Contains(t.CreatedBy) || secondEmployeeID.Contains(t.SecondEmployeeID));
                     }
                     else
                     {
                         whereFunc = t => endDate >= t.BillDate &&
                                             beginDate <= t.BillDate &&
                                             t.BillDate >= nonPaymentPossessionPlan &&
-                                           K1fTVUOhgQ(28097).Equals(t.TypeCode) &&
+                                           K1fTVUOhgQ(28097).Equals(t.LoanType) &&
                                            (K1fTVUOhgQ(10284).Equals(t.Status) ||
                                             K1fTVUOhgQ(28028).Equals(t.Status) ||
                                             K1fTVUOhgQ(28119).Equals(t.Status)) &&
                                             StartupInfo.BusinessTypes.Contains(t.BusinessType) &&
-                                            ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.InvRef)) &&
+                                            ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.BillNo)) &&
                                             (invTypes.Count == 0 ? true : invTypes.Contains(t.InvTypeCode)) &&
-                                           (firstEmployeeID.Contains(t.FirstEmployeeID) || secondEmployeeID.Contains(t.SecondEmployeeID));
+                                           (firstEmployeeID.Contains(t.CreatedBy) || secondEmployeeID.Contains(t.SecondEmployeeID));
                     }
             }
             else if (type == K1fTVUOhgQ(23204))
@@ -348,26 +348,26 @@ namespace Super.Account.Manager.BusinessLogic
                         whereFunc = t => endDate >= t.BillDate &&
                                             beginDate <= t.BillDate &&
                                             t.BillDate >= nonPaymentPossessionPlan &&
-                                           K1fTVUOhgQ(28097).Equals(t.TypeCode) &&
+                                           K1fTVUOhgQ(28097).Equals(t.LoanType) &&
                                            closeType.Equals(t.Status) &&
                                            StartupInfo.BusinessTypes.Contains(t.BusinessType) &&
-                                           ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.InvRef)) &&
+                                           ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.BillNo)) &&
                                             (invTypes.Count == 0 ? true : invTypes.Contains(t.InvTypeCode)) &&
-                                           (firstEmployeeID.Contains(t.FirstEmployeeID) || secondEmployeeID.Contains(t.SecondEmployeeID));
+                                           (firstEmployeeID.Contains(t.CreatedBy) || secondEmployeeID.Contains(t.SecondEmployeeID));
                     }
                     else
                     {
                         whereFunc = t => endDate >= t.BillDate &&
                                             beginDate <= t.BillDate &&
                                             t.BillDate >= nonPaymentPossessionPlan &&
-                                           K1fTVUOhgQ(28097).Equals(t.TypeCode) &&
+                                           K1fTVUOhgQ(28097).Equals(t.LoanType) &&
                                            (K1fTVUOhgQ(10284).Equals(t.Status) ||
                                             K1fTVUOhgQ(28028).Equals(t.Status) ||
                                             K1fTVUOhgQ(28119).Equals(t.Status)) &&
                                             StartupInfo.BusinessTypes.Contains(t.BusinessType) &&
-                                            ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.InvRef)) &&
+                                            ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.BillNo)) &&
                                             (invTypes.Count == 0 ? true : invTypes.Contains(t.InvTypeCode)) &&
-                                           (firstEmployeeID.Contains(t.FirstEmployeeID) || secondEmployeeID.Contains(t.SecondEmployeeID));
+                                           (firstEmployeeID.Contains(t.CreatedBy) || secondEmployeeID.Contains(t.SecondEmployeeID));
                     }
             }
             else if (type == K1fTVUOhgQ(23212))
@@ -377,41 +377,41 @@ namespace Super.Account.Manager.BusinessLogic
                         whereFunc = t => endDate >= t.BillDate &&
                                             beginDate <= t.BillDate &&
                                             t.BillDate >= nonPaymentPossessionPlan &&
-                                           K1fTVUOhgQ(28097).Equals(t.TypeCode) &&
+                                           K1fTVUOhgQ(28097).Equals(t.LoanType) &&
                                            closeType.Equals(t.Status) &&
                                            StartupInfo.BusinessTypes.Contains(t.BusinessType) &&
-                                           ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.InvRef)) &&
+                                           ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.BillNo)) &&
                                             (invTypes.Count == 0 ? true : invTypes.Contains(t.InvTypeCode)) &&
-                                           (firstEmployeeID.Contains(t.FirstEmployeeID) || secondEmployeeID.Contains(t.SecondEmployeeID));
+                                           (firstEmployeeID.Contains(t.CreatedBy) || secondEmployeeID.Contains(t.SecondEmployeeID));
                     }
                     else
                     {
                         whereFunc = t => endDate >= t.BillDate &&
                                             beginDate <= t.BillDate &&
                                             t.BillDate >= nonPaymentPossessionPlan &&
-                                           K1fTVUOhgQ(28097).Equals(t.TypeCode) &&
+                                           K1fTVUOhgQ(28097).Equals(t.LoanType) &&
                                            (K1fTVUOhgQ(10284).Equals(t.Status) ||
                                             K1fTVUOhgQ(28028).Equals(t.Status) ||
                                             K1fTVUOhgQ(28119).Equals(t.Status)) &&
                                             StartupInfo.BusinessTypes.Contains(t.BusinessType) &&
-                                            ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.InvRef)) &&
+                                            ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.BillNo)) &&
                                             (invTypes.Count == 0 ? true : invTypes.Contains(t.InvTypeCode)) &&
-                                           (firstEmployeeID.Contains(t.FirstEmployeeID) || secondEmployeeID.Contains(t.SecondEmployeeID));
+                                           (firstEmployeeID.Contains(t.CreatedBy) || secondEmployeeID.Contains(t.SecondEmployeeID));
                     }
             }
             #endregion
 
             var list = db.BillHdrs.Where(whereFunc).Join(db.GoodsGroups, p => p.GoodsGroupID, g => g.GoodsGroupID, (p, g) => new LoanListData
                         {
-                            InvRef = p.InvRef,
+                            InvRef = p.BillNo,
                             InvType = p.InvTypeCode,
-                            BorrowerId = p.BorrowerID,
-                            UnPaidAmt = p.LocalUnPaidAmt,
-                            OriginalAmt = p.LocalOriginalAmt,
+                            BorrowerId = p.RegisterNo,
+                            UnPaidAmt = p.LoanAmount - p.GiveAmount,
+                            OriginalAmt = p.LoanAmount,
                             BillDate = p.BillDate,
                             CollateralId = p.CollateralID,
-                            Amt = p.LocalAmt,
-                            CreateDate = p.AddedDate,
+                            Amt = p.LoanAmount,
+                            CreateDate = p.CreatedDate,
                             ReceiveDate = p.CloseToDate,
                             RepayDate = p.CloseFromDate,
                             ContractHDate = p.ContractHDate,
@@ -420,7 +420,7 @@ namespace Super.Account.Manager.BusinessLogic
                             BankName = p.Bank.Name,
                             BankAccNo = p.BankAccNo,
                             Bail = p.BailAgent.Name,
-                            GoodsNumber = g.ItemName,
+                            GoodsNumber = g.Name,
                             TeleTran = p.TeleTran,
                             OurFinalDate = p.OurFinalDate,
                             BorrowerFinalDate = p.BorrowerFinalDate,
@@ -431,7 +431,7 @@ namespace Super.Account.Manager.BusinessLogic
                             OurFeeAmt = p.OurFeeAmt,
                             BorrowerFeeAmt = p.BorrowerFeeAmt,
                             Intransit = p.CustomerPlanDueDay
-                        }).Join(db.Borrowers, l => l.BorrowerId, b => b.BorrowerID, (l, b) => new LoanListData
+                        }).Join(db.Borrowers, l => l.BorrowerId, b => b.RegNo, (l, b) => new LoanListData
                         {
                             InvRef = l.InvRef,
                             InvType = l.InvType,

@@ -4,6 +4,7 @@ using Super.Base.Util;
 using System;
 using System.Linq;
 using Super.Account.Manager.Data.Loan.Report;
+using context = Super.Account.Manager.AxiomDataContext;
 
 namespace Super.Account.Manager.BusinessLogic {
     public partial class LoanLogic {
@@ -50,11 +51,11 @@ namespace Super.Account.Manager.BusinessLogic {
             LoanPaymentInfoShape paymentInfoShape = new LoanPaymentInfoShape() { LoanPaymentInfo = new LoanPaymentInfo(),
 				LateDayOfMonths = dc.LateChargeConfigs.Where(t => t.Status == 2).Select(m => m.Days).ToArray() };
 
-			paymentInfoShape.LoanPaymentInfo.BillHdr = dc.BillHdrs.Single(Key => Key.BillHdrID == billHdrID && Key.Status != Status.Deleted.ToInt());
+			paymentInfoShape.LoanPaymentInfo.BillHdr = dc.BillHdrs.Single(Key => Key.BillHdrID == billHdrID && Key.Status != Status.Deleted.ToValueString());
 
             paymentInfoShape.LoanPaymentInfo.Borrower = dc.Borrowers.Single(Key => Key.RegNo == paymentInfoShape.LoanPaymentInfo.BillHdr.RegisterNo && Key.Status != Status.Deleted.ToInt());
             paymentInfoShape.LoanPaymentInfo.InterestConfig = dc.InterestConfigs.Where(Key => Key.GoodsGroupID == paymentInfoShape.LoanPaymentInfo.BillHdr.GoodsGroupID)
-                                                                             .Select(t => new Super.Account.Manager.Data.Loan.InterestConfigData { Config = t, CreatedDateTime = t.CreatedOn.ToDateTime() })
+                                                                             .Select(t => new Super.Account.Manager.Data.Loan.InterestConfigData { Config = t, CreatedDateTime = t.CreatedDate })
                                                                              .ToArray();
             
          
@@ -62,6 +63,13 @@ namespace Super.Account.Manager.BusinessLogic {
             paymentInfoShape.LoanPaymentInfo.InterestConfigData = InterestConfigLoadInterestRates(dc, paymentInfoShape.LoanPaymentInfo.BillHdr.GoodsGroupID);
 
             return paymentInfoShape;
+        }
+
+        internal static InterestConfigData[] InterestConfigLoadInterestRates(context dc, int goodsGroupID) {
+            return dc.InterestConfigs.Where(t => t.GoodsGroupID == goodsGroupID && t.Status != Status.Deleted.ToInt())
+                                     .OrderBy(t => t.Parts)
+                                     .Select(t => new InterestConfigData { Config = t, CreatedDateTime = t.CreatedDate, Status = t.Status })
+                                     .ToArray();
         }
 
         #endregion
@@ -99,12 +107,6 @@ namespace Super.Account.Manager.BusinessLogic {
 			return billHdr;
 		}
 		#endregion
-
-		internal static int ToInt(string value) {
-            if (!string.IsNullOrEmpty(value))
-                return Convert.ToInt32(value);
-            return 0;
-        }
 
         internal decimal ToDecimal(string value) {
             if (!string.IsNullOrEmpty(value))
@@ -160,13 +162,18 @@ namespace Super.Account.Manager.BusinessLogic {
 
 		#region PaymentCountAmountCalculate
 
+		private DateTime LastDate;
+		private DateTime PaymentDate;
+		private decimal dayRate;
+		private decimal panyRate;
+
 		internal void PaymentCountAmountCalculate(LoanPaymentInfo LoanPayment){
             if(Data.Loan.RateCalcType.Day.ToValueString().Equals(LoanPayment.BillHdr.RateCalcType) || Data.Loan.RateCalcType.Day1.ToValueString().Equals(LoanPayment.BillHdr.RateCalcType)) {
                 LoanPayment.PaymentInterestAmount += (LastDate - PaymentDate).Days * dayRate;
                 LoanPayment.PaymentPenaltyAmount += (LastDate - PaymentDate).Days * dayRate * panyRate / 100;
             }
             else {
-                LoanPayment.PaymentExtendInterestAmount += LoanPayment.BillHdr.Interest;
+                LoanPayment.PaymentExtendInterestAmount += LoanPayment.BillHdr.InterestAmount;
             }
         }
 
@@ -178,7 +185,7 @@ namespace Super.Account.Manager.BusinessLogic {
         internal Data.Loan.Report.ReportContractData Contract(context dc, int billHdrID) {
             Data.Loan.Report.ReportContractData report = new Data.Loan.Report.ReportContractData();
 
-            report.Borrower = dc.Borrowers.Single(Key => Key.BorrowerID == dc.BillHdrs.Single(Val => Val.BillHdrID == billHdrID).BorrowerID);
+            report.Borrower = dc.Borrowers.Single(Key => Key.RegNo == dc.BillHdrs.Single(Val => Val.BillHdrID == billHdrID).RegisterNo);
             report.BillHdr = dc.BillHdrs.Single(Key => Key.BillHdrID == billHdrID);
             report.Address = dc.Addresses.Single(Key => Key.AddressId == report.Borrower.CurrentAddressID);
             report.AddressStreet = dc.Addresses.Single(Key => Key.AddressId == report.Borrower.StreetAddressID);
@@ -212,8 +219,8 @@ namespace Super.Account.Manager.BusinessLogic {
                 )
                 .Join(
                     dc.PaymentHistories.Where(t => 
-									  t.PaymentDate.Date >= beginDate.Date
-								   && t.PaymentDate.Date <= endDate.Date ).ToArray(),
+									  t.HistoryDate.Date >= beginDate.Date
+								   && t.HistoryDate.Date <= endDate.Date ).ToArray(),
                     MainKey => MainKey.BillHdrID,
                     Bkey => Bkey.BillHdrID,
                     (main, history) => new ReportIncomeData {
@@ -248,8 +255,8 @@ namespace Super.Account.Manager.BusinessLogic {
         internal ReportBurtgelDevterData[] ReportBurgelDevterDay(context dc, DateTime beginDate, DateTime endDate, string regNo) {
             ReportBurtgelDevterData[] list = dc.BillHdrs
                            .Where(l =>
-            (l.Status == Status.Normal.ToInt() || l.Status == Status.Closed.ToInt()) &&
-            l.LoanTypeID == Data.Loan.LoanType.Day.ToInt() &&
+            (l.Status == Status.Normal.ToValueString() || l.Status == Status.Closed.ToValueString()) &&
+            l.LoanType == Data.Loan.LoanType.Day.ToValueString() &&
             l.BeginDate.Value.Date >= beginDate.Date &&
               l.BeginDate.Value.Date <= endDate.Date)
                 .ToArray()
@@ -317,8 +324,8 @@ namespace Super.Account.Manager.BusinessLogic {
         internal ReportBurtgelDevterData[] ReportBurgelDevterCycle(context dc, DateTime beginDate, DateTime endDate, string regNo, int billHdrID = 0) {
             ReportBurtgelDevterData[] list = dc.BillHdrs
                 .Where(l =>
-            (l.Status == Status.Normal.ToInt() || l.Status == Status.Closed.ToInt()) &&
-            (l.LoanTypeID == Data.Loan.LoanType.Cycle.ToInt() || l.LoanTypeID == Data.Loan.LoanType.Installment.ToInt()) &&
+            (l.Status == Status.Normal.ToValueString() || l.Status == Status.Closed.ToValueString()) &&
+            (l.LoanType == Data.Loan.LoanType.Cycle.ToValueString() || l.LoanType == Data.Loan.LoanType.Installment.ToValueString()) &&
             ( billHdrID > 0 ? l.BillHdrID == billHdrID : l.BeginDate.Value.Date >= beginDate.Date && l.BeginDate.Value.Date <= endDate.Date))
                 .Join(
                     dc.Borrowers,
@@ -365,8 +372,8 @@ namespace Super.Account.Manager.BusinessLogic {
         internal ReportCashDetailData[] ReportCashDetailDay(context dc, DateTime beginDate, DateTime endDate, string regNo) {
             ReportCashDetailData[] list = dc.BillHdrs
                          .Where(l =>
-          (l.Status == Status.Normal.ToInt() || l.Status == Status.Closed.ToInt()) &&
-          l.LoanTypeID == Data.Loan.LoanType.Day.ToInt() &&
+          (l.Status == Status.Normal.ToValueString() || l.Status == Status.Closed.ToValueString()) &&
+          l.LoanType == Data.Loan.LoanType.Day.ToValueString() &&
           l.BeginDate.Value.Date >= beginDate.Date &&
           l.BeginDate.Value.Date <= endDate.Date)
               .ToArray()
@@ -403,7 +410,7 @@ namespace Super.Account.Manager.BusinessLogic {
         internal LoanListData[] LoanList(context dc, LoanSearchParam param) {
             LoanListData[] list = dc.BillHdrs
                 .Where(
-                    t => (t.Status == Status.Normal.ToInt() || t.Status == Status.Closed.ToInt())
+                    t => (t.Status == Status.Normal.ToValueString() || t.Status == Status.Closed.ToValueString())
                 )
                 .AsEnumerable()
                 .Where(t => string.Empty + t.BillNo == string.Empty)

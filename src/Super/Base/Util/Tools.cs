@@ -70,5 +70,29 @@ namespace Super.Base.Util
                 throw new InvalidOperationException("License is not found.");
             throw new InvalidOperationException("License is not valid for this machine.");
         }
+
+        /// <summary>
+        /// "LastName Name", as the reports write a borrower's full name.
+        /// </summary>
+        public static string GetFullName(string name, string lastName)
+        {
+            return ((lastName ?? string.Empty) + " " + (name ?? string.Empty)).Trim();
+        }
+
+        /// <summary>
+        /// The date in the given format (yyyy-MM-dd when none); "" for no date.
+        /// </summary>
+        public static string DateToString(DateTime? date, string format)
+        {
+            return date.HasValue ? date.Value.ToString(string.IsNullOrEmpty(format) ? "yyyy-MM-dd" : format, CultureInfo.InvariantCulture) : string.Empty;
+        }
+
+        /// <summary>
+        /// Calendar days from begin to end; the callers pass "" for the plain count.
+        /// </summary>
+        public static int DateDiffDay(DateTime begin, DateTime end, string type)
+        {
+            return DateDiffDay(begin, end);
+        }
     }
 }

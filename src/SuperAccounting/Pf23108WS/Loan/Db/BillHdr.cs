@@ -8,7 +8,7 @@ using System.ComponentModel;
 namespace Super.Account.Manager
 {
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="Loan.BillHdr")]
-	public class BillHdr : INotifyPropertyChanging, INotifyPropertyChanged
+	public partial class BillHdr : INotifyPropertyChanging, INotifyPropertyChanged
 	{
 		
 		private static PropertyChangingEventArgs emptyChangingEventArgs = new PropertyChangingEventArgs(String.Empty);
@@ -1075,6 +1075,96 @@ namespace Super.Account.Manager
 			{
 				this.PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
 			}
+		}
+
+		[Column(Name="InvTypeCode", DbType="Int NOT NULL", CanBeNull=false)]
+		public int InvTypeCode { get; set; }
+
+		[Column(Name="CollateralID", DbType="Int")]
+		public int? CollateralID { get; set; }
+
+		[Column(Name="BusinessType", DbType="Int NOT NULL", CanBeNull=false)]
+		public int BusinessType { get; set; }
+
+		[Column(Name="SecondEmployeeID", DbType="Int NOT NULL", CanBeNull=false)]
+		public int SecondEmployeeID { get; set; }
+
+		[Column(Name="ContractFirstEmployeeID", DbType="Int NOT NULL", CanBeNull=false)]
+		public int ContractFirstEmployeeID { get; set; }
+
+		[Column(Name="ContractSecondEmployeeID", DbType="Int NOT NULL", CanBeNull=false)]
+		public int ContractSecondEmployeeID { get; set; }
+
+		[Column(Name="ContractLocalPrice", DbType="Decimal(24,2) NOT NULL", CanBeNull=false)]
+		public decimal ContractLocalPrice { get; set; }
+
+		[Column(Name="CloseFromDate", DbType="DateTime")]
+		public DateTime? CloseFromDate { get; set; }
+
+		[Column(Name="CloseToDate", DbType="DateTime")]
+		public DateTime? CloseToDate { get; set; }
+
+		[Column(Name="ContractHDate", DbType="DateTime")]
+		public DateTime? ContractHDate { get; set; }
+
+		[Column(Name="ContractDate", DbType="DateTime")]
+		public DateTime? ContractDate { get; set; }
+
+		[Column(Name="OurFinalDate", DbType="DateTime")]
+		public DateTime? OurFinalDate { get; set; }
+
+		[Column(Name="BorrowerFinalDate", DbType="DateTime")]
+		public DateTime? BorrowerFinalDate { get; set; }
+
+		[Column(Name="OurInsStart", DbType="DateTime")]
+		public DateTime? OurInsStart { get; set; }
+
+		[Column(Name="OurInsEnd", DbType="DateTime")]
+		public DateTime? OurInsEnd { get; set; }
+
+		[Column(Name="BorrowerInsStart", DbType="DateTime")]
+		public DateTime? BorrowerInsStart { get; set; }
+
+		[Column(Name="BorrowerInsEnd", DbType="DateTime")]
+		public DateTime? BorrowerInsEnd { get; set; }
+
+		[Column(Name="OurFeeAmt", DbType="Decimal(24,2) NOT NULL", CanBeNull=false)]
+		public decimal OurFeeAmt { get; set; }
+
+		[Column(Name="BorrowerFeeAmt", DbType="Decimal(24,2) NOT NULL", CanBeNull=false)]
+		public decimal BorrowerFeeAmt { get; set; }
+
+		[Column(Name="BankID", DbType="Int")]
+		public int? BankID { get; set; }
+
+		[Column(Name="BankAccNo", DbType="NVarChar(50)")]
+		public string BankAccNo { get; set; }
+
+		[Column(Name="BailAgentID", DbType="Int")]
+		public int? BailAgentID { get; set; }
+
+		[Column(Name="TeleTran", DbType="NVarChar(50)")]
+		public string TeleTran { get; set; }
+
+		[Column(Name="CustomerPlanDueDay", DbType="Int")]
+		public int? CustomerPlanDueDay { get; set; }
+
+		private EntityRef<Bank> _Bank;
+
+		[Association(Storage="_Bank", ThisKey="BankID", OtherKey="BankID", IsForeignKey=true)]
+		public Bank Bank
+		{
+			get { return this._Bank.Entity; }
+			set { this._Bank.Entity = value; }
+		}
+
+		private EntityRef<BailAgent> _BailAgent;
+
+		[Association(Storage="_BailAgent", ThisKey="BailAgentID", OtherKey="BailAgentID", IsForeignKey=true)]
+		public BailAgent BailAgent
+		{
+			get { return this._BailAgent.Entity; }
+			set { this._BailAgent.Entity = value; }
 		}
 	}
 }

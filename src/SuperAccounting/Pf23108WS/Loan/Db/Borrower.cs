@@ -63,5 +63,14 @@ namespace Super.Account.Manager
 
 		[Column(Name="ModifiedDate", DbType="DateTime NOT NULL", CanBeNull=false)]
 		public DateTime ModifiedDate { get; set; }
+
+		[Column(Name="Status", DbType="Int NOT NULL", CanBeNull=false)]
+		public int Status { get; set; }
+
+		[Column(Name="CurrentAddressID", DbType="Int")]
+		public int? CurrentAddressID { get; set; }
+
+		[Column(Name="StreetAddressID", DbType="Int")]
+		public int? StreetAddressID { get; set; }
 	}
 }

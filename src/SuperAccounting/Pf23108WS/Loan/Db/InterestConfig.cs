@@ -48,5 +48,20 @@ namespace Super.Account.Manager
 
 		[Column(Name="ModifiedDate", DbType="DateTime NOT NULL", CanBeNull=false)]
 		public DateTime ModifiedDate { get; set; }
+
+		[Column(Name="GoodsGroupID", DbType="Int NOT NULL", CanBeNull=false)]
+		public int GoodsGroupID { get; set; }
+
+		[Column(Name="Parts", DbType="Decimal(24,2) NOT NULL", CanBeNull=false)]
+		public decimal Parts { get; set; }
+
+		[Column(Name="Percent", DbType="Decimal(18,4) NOT NULL", CanBeNull=false)]
+		public decimal Percent { get; set; }
+
+		[Column(Name="Note", DbType="NVarChar(500)")]
+		public string Note { get; set; }
+
+		[Column(Name="Status", DbType="Int NOT NULL", CanBeNull=false)]
+		public int Status { get; set; }
 	}
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Super.Base.Util;
 using Super.Base.Util.Enums;
 using Super.Account.Manager.BusinessLogic;
@@ -65,6 +67,18 @@ namespace Super.Account.Manager.Common
             {
                 string systemID = Configuration.GetConfigurationById("Lombard_Type");
                 return (SystemID)Enum.Parse(typeof(SystemID), systemID, true);
+            }
+        }
+
+        /// <summary>
+        /// The business types (BillHdr.BusinessType) this shop works in: configuration "Business_Types", comma-separated.
+        /// </summary>
+        public static List<int> BusinessTypes
+        {
+            get
+            {
+                string businessTypes = Configuration.GetConfigurationById("Business_Types");
+                return businessTypes.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries).Select(t => int.Parse(t.Trim())).ToList();
             }
         }
     }

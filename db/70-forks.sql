@@ -1,0 +1,8 @@
+-- Forked lists and settings (areas 15 BelriVia, 16 Super-Account).
+
+SET NAMES utf8mb4;
+
+-- StartupInfo.BusinessTypes: the BillHdr.BusinessType values this shop works in (comma-separated);
+-- a fresh install has the one default type 0.
+INSERT INTO `Loan`.`LoanConfiguration` (`ConfigurationID`, `Name`, `Value`, `CreatedBy`, `CreatedDate`, `ModifiedBy`, `ModifiedDate`) VALUES
+  ('Business_Types', 'Business types', '0', 0, NOW(6), 0, NOW(6));

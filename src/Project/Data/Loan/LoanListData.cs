@@ -1,0 +1,59 @@
+using System;
+
+namespace Super.Account.Manager.Data.Loan
+{
+	/// <summary>
+	/// One row of a loan list.
+	/// </summary>
+	public class LoanListData
+	{
+		public int BillHdrID { get; set; }
+		public DateTime BillDate { get; set; }
+		public string BillNo { get; set; }
+		public string GoodsGroupName { get; set; }
+		public decimal LoanAmount { get; set; }
+		public BillHdr BillHdr { get; set; }
+		public OtherTransaction OtherTransaction { get; set; }
+		public string BorrowerName { get; set; }
+		public string BorrowerLastName { get; set; }
+		public string Phone { get; set; }
+		public string ContactPerson { get; set; }
+		public decimal MorePaymentAmount { get; set; }
+		public DateTime LastPaymentDate { get; set; }
+		public decimal TotalPaymentAmount { get; set; }
+		public DateTime CreateDate { get; set; }
+		public int OtherTransId { get; set; }
+		public string InvRef { get; set; }
+		public int InvType { get; set; }
+		public int GoodsGroupId { get; set; }
+		public string BorrowerId { get; set; }
+		public string Borrower { get; set; }
+		public string BorrowerCode { get; set; }
+		public decimal Amt { get; set; }
+		public decimal UnPaidAmt { get; set; }
+		public decimal OriginalAmt { get; set; }
+		public int? CollateralId { get; set; }
+		public DateTime? ReceiveDate { get; set; }
+		public DateTime? RepayDate { get; set; }
+		public DateTime? ContractHDate { get; set; }
+		public DateTime? ContractDate { get; set; }
+		public DateTime? OurFinalDate { get; set; }
+		public DateTime? BorrowerFinalDate { get; set; }
+		public DateTime? OurInsStart { get; set; }
+		public DateTime? OurInsEnd { get; set; }
+		public DateTime? BorrowerInsStart { get; set; }
+		public DateTime? BorrowerInsEnd { get; set; }
+		public decimal OurFeeAmt { get; set; }
+		public decimal BorrowerFeeAmt { get; set; }
+		public string StatusCode { get; set; }
+		public int AddedBy { get; set; }
+		public int UserId { get; set; }
+		public string UserName { get; set; }
+		public string GoodsNumber { get; set; }
+		public string BankName { get; set; }
+		public string BankAccNo { get; set; }
+		public string Bail { get; set; }
+		public string TeleTran { get; set; }
+		public int? Intransit { get; set; }
+	}
+}

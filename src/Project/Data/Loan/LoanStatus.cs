@@ -1,0 +1,8 @@
+namespace Super.Account.Manager.Data.Loan
+{
+	public enum LoanStatus
+	{
+		LoanNote,
+		LoanTemp
+	}
+}

@@ -1,0 +1,7 @@
+namespace Super.Base.Util
+{
+    public static class LibConstant
+    {
+        public const string EMPTY = "";
+    }
+}

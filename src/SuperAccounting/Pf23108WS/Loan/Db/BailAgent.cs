@@ -1,0 +1,16 @@
+using System;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
+
+namespace Super.Account.Manager
+{
+	[Table(Name="Loan.BailAgent")]
+	public partial class BailAgent
+	{
+		[Column(Name="BailAgentID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
+		public int BailAgentID { get; set; }
+
+		[Column(Name="Name", DbType="NVarChar(150)")]
+		public string Name { get; set; }
+	}
+}

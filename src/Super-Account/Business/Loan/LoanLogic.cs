@@ -67,7 +67,7 @@ namespace Super.Account.Manager.BusinessLogic {
 
         internal static InterestConfigData[] InterestConfigLoadInterestRates(context dc, int goodsGroupID) {
             return dc.InterestConfigs.Where(t => t.GoodsGroupID == goodsGroupID && t.Status != Status.Deleted.ToInt())
-                                     .OrderBy(t => t.Parts)
+                                     .OrderBy(t => t.InterestConfigID)
                                      .Select(t => new InterestConfigData { Config = t, CreatedDateTime = t.CreatedDate, Status = t.Status })
                                      .ToArray();
         }

@@ -3,6 +3,11 @@ namespace Super.Account.Manager.Data.Loan
 	public partial class LoanPaymentInfo
 	{
 		public BillHdr BillHdr { get; set; }
+		public string GoodsGroupName { get; set; }
+		public string BorrowerName { get; set; }
+		public string BorrowerPhone { get; set; }
+		public int LoanDay { get; set; }
+		public int LossDay { get; set; }
 		public Borrower Borrower { get; set; }
 		public InterestConfigData[] InterestConfig { get; set; }
 		public AgreementMap[] AgreementMap { get; set; }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Super.Account.Manager.BusinessLogic;
+using Super.Account.Manager.Common;
 using Super.Account.Manager.Data.Loan;
 using Super.Base.Util;
 using Xunit;
@@ -13,6 +14,19 @@ namespace Super.Account.Manager.Tests
     {
         private static InterestConfig Tier(int goodsGroupId, decimal parts, decimal percent, Status status = Status.Normal) =>
             new InterestConfig { GoodsGroupID = goodsGroupId, Parts = parts, Percent = percent, Note = "tier", Status = status.ToInt(), CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now };
+
+        /// <summary>A loan of goods group 1 (Gold) made through SetLoanBill, with the fields the screen fills set by <paramref name="set"/>.</summary>
+        private static BillHdr Loan(DateTime date, decimal amount, Action<BillHdr> set = null)
+        {
+            var bill = new BillHdr
+            {
+                BillNo = LoanTests.Unique(), BillDate = date, RegisterNo = "RG" + LoanTests.Unique(), LoanDay = 30, GoodsGroupID = 1, GoodsName = "Ring", GoodsQty = 1,
+                Cost = amount * 2, EndDate = date.AddDays(30), LoanAmount = amount, MonthRate = 3, DayRate = 0.1m, CalcType = "1", LoanType = "P", RateCalcType = "M", WaitDay = 30,
+            };
+            set?.Invoke(bill);
+            LoanLogic.SetLoanBill(bill, null, new Borrower { RegNo = bill.RegisterNo, Name = "Bat", LastName = "Dorj" }, null, true, null);
+            return bill;
+        }
 
         [Fact]
         public void InterestConfigCreateEditToggleDelete()
@@ -74,6 +88,93 @@ namespace Super.Account.Manager.Tests
             };
             Assert.Same(tiers[1], LoanLogic.CalcInterestAmount(data, 1500));
             Assert.Null(LoanLogic.CalcInterestAmount(data.Take(1).ToArray(), 1500));
+        }
+
+        [Fact]
+        public void SetPaymentDateAndGetLateDayReadTheLoanWithItsSettings()
+        {
+            TestDb.LogIn();
+            var bill = Loan(new DateTime(2033, 1, 10), 1500);
+            var tiers = new[] { Tier(1, 1000, 0.03m), Tier(1, 500, 0.05m, Status.Deleted), Tier(1, 0, 0.02m) };
+            foreach (var tier in tiers) LoanLogic.InterestConfigCreate(tier);
+            var db = new AxiomDataContext();
+            db.LateChargeConfigs.InsertAllOnSubmit(new[] { new LateChargeConfig { Days = 10, Status = 2 }, new LateChargeConfig { Days = 20, Status = 2 }, new LateChargeConfig { Days = 30, Status = Status.Deleted.ToInt() } });
+            db.AgreementMaps.InsertAllOnSubmit(new[] { new AgreementMap { BillHdrID = bill.BillHdrID, Status = 2 }, new AgreementMap { BillHdrID = bill.BillHdrID, Status = Status.Deleted.ToInt() } });
+            db.SubmitChanges();
+
+            var shape = new LoanLogic().SetPaymentDate(bill.BillHdrID);
+            var info = shape.LoanPaymentInfo;
+            Assert.Equal(new[] { 10, 20 }, shape.LateDayOfMonths.OrderBy(d => d));
+            Assert.Equal((bill.BillNo, bill.RegisterNo, "Bat"), (info.BillHdr.BillNo, info.Borrower.RegNo, info.Borrower.Name));
+            var ids = tiers.Select(t => t.InterestConfigID).ToList();
+            Assert.Equal(ids, info.InterestConfig.Select(c => c.Config.InterestConfigID).Where(ids.Contains));   // every tier of the goods group
+            var live = info.InterestConfigData.Where(c => ids.Contains(c.Config.InterestConfigID)).ToArray();
+            Assert.Equal(new[] { ids[0], ids[2] }, live.Select(c => c.Config.InterestConfigID));               // the deleted one left out
+            Assert.Equal(40m, LoanLogic.CalcInterestAmount(live.Select(c => c.Config).ToArray(), info.BillHdr.LoanAmount));
+            Assert.Equal(2, Assert.Single(info.AgreementMap).Status);
+
+            var late = new LoanLogic().GetLateDay(bill.BillHdrID);
+            Assert.Equal(new[] { 10, 20 }, late.LateDayOfMonths.OrderBy(d => d));
+            Assert.Equal(bill.BillNo, late.LoanPaymentInfo.BillHdr.BillNo);
+            Assert.Null(late.LoanPaymentInfo.Borrower);
+        }
+
+        [Fact]
+        public void GetLoanListDetailByStatusListsLoansOfTheStatus()
+        {
+            TestDb.LogIn();
+            var date = new DateTime(2033, 2, 3);
+            var bill = Loan(date, 900, b => { b.InvTypeCode = 4; b.CloseToDate = date.AddDays(30); });
+
+            var row = Assert.Single(LoanLogic.GetLoanListDetailByStatus("F", date, date));
+            Assert.Equal((bill.BillNo, 4, 900m, "Gold"), (row.InvRef, row.InvType, row.Amt, row.GoodsNumber));
+            Assert.Equal((bill.RegisterNo, "Bat", "Bat", date.AddDays(30)), (row.BorrowerCode, row.BorrowerName, row.Borrower, row.ReceiveDate));
+            Assert.Empty(LoanLogic.GetLoanListDetailByStatus("F", date.AddDays(1), date.AddDays(2)));
+            Assert.Empty(LoanLogic.GetLoanListDetailByStatus("Ended", date, date));   // not closed
+            Assert.Empty(LoanLogic.GetLoanListDetailByStatus("NotEnded", date, date));  // not a status the list knows
+        }
+
+        [Fact]
+        public void GetLoanListSaleByTabEmployeeTypeAndAmount()
+        {
+            var user = TestDb.LogIn();
+            var date = new DateTime(2033, 3, 4);
+            var db = new AxiomDataContext();
+            var bank = new Bank { Name = "Khan" };
+            var agent = new BailAgent { Name = "Agent" };
+            db.GetTable<Bank>().InsertOnSubmit(bank);
+            db.GetTable<BailAgent>().InsertOnSubmit(agent);
+            db.SubmitChanges();
+            Action<BillHdr> contract = b => { b.LoanType = "C"; b.BankID = bank.BankID; b.BailAgentID = agent.BailAgentID; b.BankAccNo = "5000"; };
+            var bill = Loan(date, 700, b => { contract(b); b.InvTypeCode = 4; b.ContractFirstEmployeeID = user.UserID; b.ContractLocalPrice = 700; b.CustomerPlanDueDay = 15; });
+            var other = Loan(date, 300, b => { contract(b); b.SecondEmployeeID = 77; });   // another salesman's
+            Loan(date, 500, b => { contract(b); b.LoanType = "P"; });                     // not a contract loan
+            Loan(date, 600, b => { contract(b); b.BusinessType = 5; });                    // not this shop's business
+
+            // The loan register tab: the contract price and its employee must match.
+            var row = Assert.Single(LoanLogic.GetLoanListSale(null, null, date, date, "LoanRegister", 700, null, null));
+            Assert.Equal((bill.BillNo, "Bat", 700m, 700m, 15, "Gold"), (row.InvRef, row.Borrower, row.Amt, row.UnPaidAmt, row.Intransit, row.GoodsNumber));
+            Assert.Equal(("Khan", "5000", "Agent"), (row.BankName, row.BankAccNo, row.Bail));
+            Assert.Empty(LoanLogic.GetLoanListSale(null, null, date, date, "LoanRegister", 701, null, null));
+
+            // The other tabs: loans in progress, by first (who made it) or second employee, bill number and type.
+            Assert.Equal(new[] { bill.BillNo }, LoanLogic.GetLoanListSale(null, null, date, date, "Loan", 0, null, null).Select(l => l.InvRef));
+            Assert.Equal(2, LoanLogic.GetLoanListSale(null, null, date, date, "Extend", 0, new List<int> { user.UserID }, null).Count);
+            Assert.Equal(2, LoanLogic.GetLoanListSale(null, null, date, date, "Close", 0, null, new List<int> { 77 }).Count);
+            Assert.Equal(new[] { other.BillNo }, LoanLogic.GetLoanListSale(other.BillNo, null, date, date, "Sale", 0, null, new List<int> { 77 }).Select(l => l.InvRef));
+            Assert.Equal(new[] { bill.BillNo }, LoanLogic.GetLoanListSale(null, new List<int> { 4 }, date, date, "Sale", 0, null, new List<int> { 77 }).Select(l => l.InvRef));
+            Assert.Empty(LoanLogic.GetLoanListSale(null, null, date, date, "Loan", 0, null, null, true));   // none closed
+
+            // The consignment salesman sees the loans he is second employee of.
+            if (!SystemLogic.GetUsers().Any(u => u.LoginName == "위탁영업"))
+                SystemLogic.SetUsers(new List<User> { new User { Status = "N", LoginName = "위탁영업", NewPassword = "pw", Name = "Consign", Type = "USER" } });
+            try
+            {
+                var consign = StartupInfo.CurrentUser = SystemLogic.Login("위탁영업", "pw");
+                var his = Loan(date, 400, b => { contract(b); b.SecondEmployeeID = consign.UserID; });
+                Assert.Equal(new[] { bill.BillNo, his.BillNo }, LoanLogic.GetLoanListSale(null, null, date, date, "Loan", 0, null, null).Select(l => l.InvRef).OrderBy(n => n));
+            }
+            finally { TestDb.LogIn(); }
         }
     }
 }

@@ -7,12 +7,14 @@ namespace Super.Account.Manager.Data.Loan
 	/// </summary>
 	public class LoanListData
 	{
+		public BillHdr BillHdr { get; set; }
+		public string Status { get; set; }
+		public decimal TotalGiveAmount { get; set; }
 		public int BillHdrID { get; set; }
 		public DateTime BillDate { get; set; }
 		public string BillNo { get; set; }
 		public string GoodsGroupName { get; set; }
 		public decimal LoanAmount { get; set; }
-		public BillHdr BillHdr { get; set; }
 		public OtherTransaction OtherTransaction { get; set; }
 		public string BorrowerName { get; set; }
 		public string BorrowerLastName { get; set; }

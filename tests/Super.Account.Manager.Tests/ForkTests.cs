@@ -28,6 +28,13 @@ namespace Super.Account.Manager.Tests
             return bill;
         }
 
+        /// <summary>Pays part of the loan ten days on (extending it), or all of it (closing it), through SetLoanPayment.</summary>
+        private static void Pay(BillHdr bill, decimal give, bool completed) => LoanLogic.SetLoanPayment(new LoanPaymentRequest
+        {
+            BillHdrID = bill.BillHdrID, BillDate = bill.BillDate.AddDays(10), GiveAmount = give, InterestAmount = 10, InterestDay = 10, ExtendDay = 30,
+            IsCompleted = completed, GoodsName = bill.GoodsName,
+        }, null);
+
         [Fact]
         public void InterestConfigCreateEditToggleDelete()
         {
@@ -125,12 +132,19 @@ namespace Super.Account.Manager.Tests
             TestDb.LogIn();
             var date = new DateTime(2033, 2, 3);
             var bill = Loan(date, 900, b => { b.InvTypeCode = 4; b.CloseToDate = date.AddDays(30); });
+            var extended = Loan(date, 500);
+            var closed = Loan(date, 300);
+            Pay(extended, 100, false);
+            Pay(closed, 300, true);
 
-            var row = Assert.Single(LoanLogic.GetLoanListDetailByStatus("F", date, date));
+            // "F" lists the loans in force, extended ones included; "Ended" the closed ones.
+            var rows = LoanLogic.GetLoanListDetailByStatus("F", date, date);
+            Assert.Equal(new[] { bill.BillNo, extended.BillNo }, rows.Select(r => r.InvRef).OrderBy(n => n));
+            Assert.Equal(new[] { closed.BillNo }, LoanLogic.GetLoanListDetailByStatus("Ended", date, date).Select(r => r.InvRef));
+            var row = rows.Single(r => r.InvRef == bill.BillNo);
             Assert.Equal((bill.BillNo, 4, 900m, "Gold"), (row.InvRef, row.InvType, row.Amt, row.GoodsNumber));
             Assert.Equal((bill.RegisterNo, "Bat", "Bat", date.AddDays(30)), (row.BorrowerCode, row.BorrowerName, row.Borrower, row.ReceiveDate));
             Assert.Empty(LoanLogic.GetLoanListDetailByStatus("F", date.AddDays(1), date.AddDays(2)));
-            Assert.Empty(LoanLogic.GetLoanListDetailByStatus("Ended", date, date));   // not closed
             Assert.Empty(LoanLogic.GetLoanListDetailByStatus("NotEnded", date, date));  // not a status the list knows
         }
 
@@ -163,7 +177,6 @@ namespace Super.Account.Manager.Tests
             Assert.Equal(2, LoanLogic.GetLoanListSale(null, null, date, date, "Close", 0, null, new List<int> { 77 }).Count);
             Assert.Equal(new[] { other.BillNo }, LoanLogic.GetLoanListSale(other.BillNo, null, date, date, "Sale", 0, null, new List<int> { 77 }).Select(l => l.InvRef));
             Assert.Equal(new[] { bill.BillNo }, LoanLogic.GetLoanListSale(null, new List<int> { 4 }, date, date, "Sale", 0, null, new List<int> { 77 }).Select(l => l.InvRef));
-            Assert.Empty(LoanLogic.GetLoanListSale(null, null, date, date, "Loan", 0, null, null, true));   // none closed
 
             // The consignment salesman sees the loans he is second employee of.
             if (!SystemLogic.GetUsers().Any(u => u.LoginName == "위탁영업"))
@@ -175,6 +188,13 @@ namespace Super.Account.Manager.Tests
                 Assert.Equal(new[] { bill.BillNo, his.BillNo }, LoanLogic.GetLoanListSale(null, null, date, date, "Loan", 0, null, null).Select(l => l.InvRef).OrderBy(n => n));
             }
             finally { TestDb.LogIn(); }
+
+            // Once closed by SetLoanPayment the loan is in the completed tabs, and no longer in progress.
+            Assert.Empty(LoanLogic.GetLoanListSale(null, null, date, date, "Loan", 0, null, null, true));
+            Pay(bill, 700, true);
+            Assert.Equal(new[] { bill.BillNo }, LoanLogic.GetLoanListSale(null, null, date, date, "Loan", 0, null, null, true).Select(l => l.InvRef));
+            Assert.Empty(LoanLogic.GetLoanListSale(null, null, date, date, "Loan", 0, null, null));
+            Assert.Empty(LoanLogic.GetLoanListSale(null, null, date, date, "LoanRegister", 700, null, null, true));
         }
     }
 }

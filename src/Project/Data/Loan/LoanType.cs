@@ -1,9 +1,14 @@
+using System.ComponentModel;
+
 namespace Super.Account.Manager.Data.Loan
 {
+	/// <summary>
+	/// Loan kind; ToValueString() gives the Loan.BillHdr.LoanType code where the one schema has one ("C": the instalment loan of SetGraphicLoan).
+	/// </summary>
 	public enum LoanType
 	{
 		Day = 1,
 		Cycle = 2,
-		Installment = 3
+		[Description("C")] Installment = 3
 	}
 }

@@ -1,8 +1,13 @@
+using System.ComponentModel;
+
 namespace Super.Account.Manager.Data.Loan
 {
+	/// <summary>
+	/// How interest runs; ToValueString() gives the Loan.BillHdr.RateCalcType code where the one schema has one ("Daily", as SetLoanPayment reads it).
+	/// </summary>
 	public enum RateCalcType
 	{
-		Day = 1,
+		[Description("Daily")] Day = 1,
 		Day1 = 2,
 		Azan = 3
 	}

@@ -10,6 +10,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Transactions;
 using Super.Base.Util;
+using Tools = Super.Base.Util.Tools;
 
 namespace Super.Account.Manager.BusinessLogic
 {
@@ -200,6 +201,7 @@ namespace Super.Account.Manager.BusinessLogic
                 #region BorrowerPicture
                 if (picture != null)
                 {
+                    dbContext.SubmitChanges();
                     picture.RequestId = hdrRequest.BillHdrRequestID;
 
                     dbContext.BorrowerPicture.InsertOnSubmit(picture);
@@ -505,11 +507,11 @@ namespace Super.Account.Manager.BusinessLogic
                 #region BillHdr Change EndDate
                 if (diffAmount <= decimal.Zero)
                 {
-                    dbContext.ExecuteCommand("Update BillHdr set LoanAmount = LoanAmount-{1}, EndDate = {2} where BillHdrID = {0}", billHdrId, Math.Abs(diffAmount), changedDate, endDate);
+                    dbContext.ExecuteCommand("Update BillHdr set LoanAmount = LoanAmount-{1}, EndDate = {3} where BillHdrID = {0}", billHdrId, Math.Abs(diffAmount), changedDate, endDate);
                 }
                 else
                 {
-                    dbContext.ExecuteCommand("Update BillHdr set LoanAmount = LoanAmount+{1}, EndDate = {2} where BillHdrID = {0}", billHdrId, diffAmount, changedDate, endDate);
+                    dbContext.ExecuteCommand("Update BillHdr set LoanAmount = LoanAmount+{1}, EndDate = {3} where BillHdrID = {0}", billHdrId, diffAmount, changedDate, endDate);
                 }
                 #endregion BillHdr Change EndDate
 

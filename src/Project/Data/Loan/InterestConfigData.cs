@@ -10,5 +10,10 @@ namespace Super.Account.Manager.Data.Loan
 		public InterestConfig Config { get; set; }
 		public DateTime CreatedDateTime { get; set; }
 		public int Status { get; set; }
+		public string InterestConfigID { get; set; }
+		public int CreatedBy { get; set; }
+		public DateTime CreatedDate { get; set; }
+		public int ModifiedBy { get; set; }
+		public DateTime ModifiedDate { get; set; }
 	}
 }

@@ -90,6 +90,14 @@ namespace Super.Base.Util
         }
 
         /// <summary>
+        /// The date as the number yyyyMMdd.
+        /// </summary>
+        public static int DateToNumber(DateTime date)
+        {
+            return date.Year * 10000 + date.Month * 100 + date.Day;
+        }
+
+        /// <summary>
         /// "LastName Name", as the reports write a borrower's full name.
         /// </summary>
         public static string GetFullName(string name, string lastName)

@@ -243,8 +243,8 @@ namespace Super.Account.Manager.Tests
             var tier = Assert.Single(Configuration.LoanInterestConfigs);
             Assert.Equal((4m, 2, "Month"), (tier.InterestMonth, tier.EndMonth, tier.IntervalType));
             var history = new AxiomDataContext().InterestConfigHistories.OrderBy(h => h.InterestConfigHistoryID).ToList();
-            Assert.Equal(oldTiers.Select(c => c.InterestMonth), history.Skip(history.Count - oldTiers.Count).Select(h => h.InterestMonth));
-            Assert.Equal(oldTiers.Select(c => c.IntervalType), history.Skip(history.Count - oldTiers.Count).Select(h => h.IntervalType));
+            Assert.Equal(oldTiers.OrderBy(c => c.InterestConfigID).Select(c => c.InterestMonth), history.Skip(history.Count - oldTiers.Count).Select(h => h.InterestMonth));
+            Assert.Equal(oldTiers.OrderBy(c => c.InterestConfigID).Select(c => c.IntervalType), history.Skip(history.Count - oldTiers.Count).Select(h => h.IntervalType));
             Assert.Equal(DateTime.Today, history.Last().EffectiveEndDate.Date);
             var saved = LoanLogic.GetGoodsGroup().Single(g => g.Name == group.Name);
             Assert.Equal((20, string.Empty), (saved.LoanDay, saved.SortedOrder));

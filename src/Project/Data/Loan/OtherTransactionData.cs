@@ -12,5 +12,7 @@ namespace Super.Account.Manager.Data.Loan
 		public string Note { get; set; }
 		public int CreatedBy { get; set; }
 		public string CreatorName { get; set; }
+		public OtherTransaction OtherTransaction { get; set; }
+		public string EmployeeName { get; set; }
 	}
 }

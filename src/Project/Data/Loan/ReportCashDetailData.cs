@@ -8,10 +8,21 @@ namespace Super.Account.Manager.Data.Loan.Report
 	public class ReportCashDetailData
 	{
 		public string BillNo { get; set; }
-		public string Name { get; set; }
-		public string CompanyRegisterID { get; set; }
 		public string LastName { get; set; }
 		public string FirstName { get; set; }
+		public int BillHdrID { get; set; }
+		public string RegNo { get; set; }
+		public string FullName { get; set; }
+		public string PhoneNumber { get; set; }
+		public string Address { get; set; }
+		public DateTime? BeginDate { get; set; }
+		public DateTime EndDate { get; set; }
+		public string BeginDateStr { get; set; }
+		public string EndDateStr { get; set; }
+		public decimal LoanAmount { get; set; }
+		public string GoodsName { get; set; }
+		public string Name { get; set; }
+		public string CompanyRegisterID { get; set; }
 		public DateTime LoanDate { get; set; }
 		public decimal OriginalLoanAmount { get; set; }
 		public int LoanPeriod { get; set; }

@@ -169,7 +169,7 @@ namespace Super.Account.Manager.Tests
             IssueEBarimt(paid);
 
             Assert.Equal(new[] { paid.BillHdrID }, Ids(LoanLogic.GetReportBurtgelDevterList(today, today, false).Select(r => r.BillHdrID), paid, sold, open));
-            var list = LoanLogic.PrepareReportEBarimt(LoanLogic.GetReportBurtgelDevterList(today, today, true));
+            var list = LoanLogic.PrepareReportEBarimt(LoanLogic.GetReportBurtgelDevterList(today, today, true).Where(r => r.BillHdrID == paid.BillHdrID || r.BillHdrID == sold.BillHdrID || r.BillHdrID == open.BillHdrID).ToList());   // other tests' borrowers have no address
             Assert.Equal(new[] { paid.BillHdrID, sold.BillHdrID }, Ids(list.Select(r => r.BillHdrID), paid, sold, open));
 
             var row = list.Single(r => r.BillHdrID == paid.BillHdrID);

@@ -9,7 +9,6 @@ namespace Super.Account.Manager.Tests
 {
     public class CashTests
     {
-        static string Unique() => Guid.NewGuid().ToString("N").Substring(0, 8);
 
         [Fact]
         public void InvoiceMapIsInsertedThenRedated()
@@ -26,7 +25,7 @@ namespace Super.Account.Manager.Tests
         public void CashAccountsAreChosenByType()
         {
             TestDb.LogIn();
-            string u = Unique();
+            string u = LoanTests.Unique();
             var db = new AxiomDataContext();
             var group = new AccountGroup { Name = "Money " + u };
             db.AccountGroups.InsertOnSubmit(group);
@@ -72,13 +71,13 @@ namespace Super.Account.Manager.Tests
         public void NoatIndicatorsOfATypeAreListedByCode()
         {
             TestDb.LogIn();
-            string type = "V" + Unique();
+            string type = "V" + LoanTests.Unique();
             var db = new AxiomDataContext();
             db.NoatIndicators.InsertAllOnSubmit(new[]
             {
                 new NoatIndicator { Type = type, Code = "20", Name = "Exempt" },
                 new NoatIndicator { Type = type, Code = "10", Name = "Zero rate" },
-                new NoatIndicator { Type = "X" + Unique(), Code = "05", Name = "Other" },
+                new NoatIndicator { Type = "X" + LoanTests.Unique(), Code = "05", Name = "Other" },
             });
             db.SubmitChanges();
 

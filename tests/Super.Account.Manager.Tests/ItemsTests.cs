@@ -11,13 +11,12 @@ namespace Super.Account.Manager.Tests
 {
     public class ItemsTests
     {
-        static string Unique() => Guid.NewGuid().ToString("N").Substring(0, 8);
 
         [Fact]
         public void ItemGroupsAreAddedUpdatedAndDeleted()
         {
             var user = TestDb.LogIn();
-            string a = "A" + Unique(), b = "B" + Unique();
+            string a = "A" + LoanTests.Unique(), b = "B" + LoanTests.Unique();
             InfoLogic.SetItemGroups(new List<ItemGroup> { new ItemGroup { Status = EntityStatus.New, Code = b, Name = "Group B" }, new ItemGroup { Status = EntityStatus.New, Code = a, Name = "Group A" } });
 
             var groups = InfoLogic.GetItemGroups();
@@ -40,7 +39,7 @@ namespace Super.Account.Manager.Tests
         public void ItemsAreListedWithGroupAndMeasureAndAreUpdatedAndDeleted()
         {
             var user = TestDb.LogIn();
-            string code = "I" + Unique();
+            string code = "I" + LoanTests.Unique();
             InfoLogic.SetItemGroups(new List<ItemGroup> { new ItemGroup { Status = EntityStatus.New, Code = code, Name = "Phones " + code } });
             var group = InfoLogic.GetItemGroups().Single(g => g.Code == code);
             var db = new AxiomDataContext();
@@ -65,7 +64,7 @@ namespace Super.Account.Manager.Tests
         public void CarMasterDataIsAddedAndUpdated()
         {
             var user = TestDb.LogIn();
-            string id = Unique();
+            string id = LoanTests.Unique();
             InfoLogic.SetManufacturer(new Manufacturer { Id = id, Name = "Toyota" }, true);
             InfoLogic.SetManufacturer(new Manufacturer { Id = id, Name = "Lexus" }, false);
             InfoLogic.SetAutoMark(new AutoMark { Id = id, ManufacturerId = id, Name = "Prius", AutoType = 1 }, true);

@@ -31,11 +31,13 @@ INSERT INTO `Loan`.`LoanConfiguration` (`ConfigurationID`, `Name`, `Value`, `Cre
   ('BillExtendMarginTop', 'Extension bill top margin',           '0',       0, NOW(6), 0, NOW(6)),
   ('BillExtendMarginLeft','Extension bill left margin',          '0',       0, NOW(6), 0, NOW(6));
 
--- Prefix holds the digit count of the number (SystemLogic.GetInvoiceNumberLoan1).
+-- Prefix holds the digit count of the number (SystemLogic.GetInvoiceNumberLoan1). The loan series are read by
+-- InvID alone and carry no year; the year's "Cash" row is the per-year numbering's own (SystemLogic.GetInvoiceNumber).
 INSERT INTO `System`.`InvoiceNumber` (`InvID`, `PeriodYear`, `PeriodMonth`, `Prefix`, `Start`, `Last`) VALUES
-  ('F',            YEAR(NOW()), 1, '5', 10000, 10000),
-  ('02',           YEAR(NOW()), 1, '5', 10000, 10000),
-  ('SALE_INVOICE', YEAR(NOW()), 1, '5', 1,     1);
+  ('Cash',         YEAR(NOW()), 1, '',  1,     1),
+  ('F',            0,           1, '5', 10000, 10000),
+  ('02',           0,           1, '5', 10000, 10000),
+  ('SALE_INVOICE', 0,           1, '5', 1,     1);
 
 INSERT INTO `Loan`.`GoodsGroup` (`GoodsGroupID`, `Name`, `ParentID`, `SortedOrder`, `AvgCost`, `LoanDay`, `MonthRate`, `LossRate`, `CreatedBy`, `CreatedDate`, `ModifiedBy`, `ModifiedDate`) VALUES
   (1, 'Gold',        NULL, '1', 0, 30, 3, 1, 0, NOW(6), 0, NOW(6)),

@@ -6,9 +6,9 @@ SET NAMES utf8mb4;
 -- Request numbers ("001") and bill numbers of car loans ("002") and of other asset loans ("003")
 -- (SystemLogic.SetInvoiceNumberLoan / GetInvoiceNumberLoan1 in AutoLogic.CreateRequest).
 INSERT INTO `System`.`InvoiceNumber` (`InvID`, `PeriodYear`, `PeriodMonth`, `Prefix`, `Start`, `Last`) VALUES
-  ('001', YEAR(NOW()), 1, '5', 10000, 10000),
-  ('002', YEAR(NOW()), 1, '5', 10000, 10000),
-  ('003', YEAR(NOW()), 1, '5', 10000, 10000);
+  ('001', 0, 1, '5', 10000, 10000),
+  ('002', 0, 1, '5', 10000, 10000),
+  ('003', 0, 1, '5', 10000, 10000);
 
 -- Who a request's contact persons are to the borrower (AutoLogic.GetContactTypes; BillHdrContact.ContactType).
 INSERT INTO `Loan`.`ContactType` (`ContactType`, `Name`, `ViewOrder`) VALUES

@@ -227,4 +227,4 @@ CREATE TABLE `dbo`.`tblPhoneOrderTransaction` (
 
 -- Order numbering: SetPhoneOrder(.., isAutoNumber: true) advances SystemLogic's "PhoneOrder" number.
 INSERT INTO `System`.`InvoiceNumber` (`InvID`, `PeriodYear`, `PeriodMonth`, `Prefix`, `Start`, `Last`)
-VALUES ('PhoneOrder', YEAR(CURDATE()), 1, '', 1, 1);
+VALUES ('PhoneOrder', 0, 1, '', 1, 1);

@@ -89,18 +89,25 @@ namespace Super.Account.Manager.Tests
         public void CashInvoiceTakesTheNextBillNoAndAnInvoiceMap()
         {
             var user = TestDb.LogIn();
-            var date = new DateTime(2071, 5, 6);
-            SystemLogic.InvoiceNumberIncrement(date);
+            var date = DateTime.Today;
+            var lastF = SystemLogic.GetInvoiceNumberLoan1("F")[0];
             var hdr = NewCashInvoice(date);
             CashLogic.SetCashInvoice(hdr, new List<CashInvoiceDetail> { new CashInvoiceDetail { DebitAccountID = 7, CurrencyID = 1, CurrencyRate = 1, Amount = 110, AmountNonVat = 100 } });
+            var second = NewCashInvoice(date);
+            CashLogic.SetCashInvoice(second, new List<CashInvoiceDetail>());
+            Assert.Equal(int.Parse(hdr.BillNo) + 1, int.Parse(second.BillNo));
+            Assert.Equal(lastF, SystemLogic.GetInvoiceNumberLoan1("F")[0]);   // the loan series is not the cash numbering
+            var nextYear = NewCashInvoice(date.AddYears(1));
+            CashLogic.SetCashInvoice(nextYear, new List<CashInvoiceDetail>());
+            Assert.Equal("1", nextYear.BillNo);
 
             var db = new AxiomDataContext();
+            Assert.Equal(Constants.AccInvoiceType.Cash, db.InvoiceNumbers.Single(n => n.PeriodYear == date.Year + 1).InvID);
             var saved = db.CashInvoiceHeaders.Single(h => h.InvoiceID == hdr.InvoiceID);
             var map = db.InvoiceMaps.Single(m => m.InvoiceMapID == saved.InvoiceMapID);
             var dtl = db.CashInvoiceDetails.Single(d => d.InvoiceID == hdr.InvoiceID);
-            Assert.Equal(("1", Constants.AccInvoiceType.Cash, date, user.UserID), (saved.BillNo, map.InvType, map.InvDate, saved.CreatedBy));
+            Assert.Equal((Constants.AccInvoiceType.Cash, date, user.UserID), (map.InvType, map.InvDate, saved.CreatedBy));
             Assert.Equal((saved.InvoiceMapID, 110m, user.UserID), (dtl.InvoiceMapID.Value, dtl.Amount, dtl.ModifiedBy));
-            Assert.Equal(2, db.InvoiceNumbers.Single(n => n.PeriodYear == 2071).Last);
 
             var given = NewCashInvoice(date);
             given.BillNo = "M-5";

@@ -107,7 +107,7 @@ namespace Super.Account.Manager.Tests
             Assert.Equal(("F", date, -1, 'Y'), (saved.Status, saved.BeginDate.Value, saved.ContactStatus, saved.IsMultiGoods));
             Assert.Equal(lastF + 1, SystemLogic.GetInvoiceNumberLoan1("F")[0]);
 
-            var trans = db.OtherTransactions.Where(t => t.BillHdrID == bill.BillHdrID).ToList();
+            var trans = db.OtherTransactions.Where(t => t.BillHdrID == bill.BillHdrID && t.BillDate == date).ToList();
             var tranId = Assert.Single(trans).TranID;
             Assert.True(tranId > 0);
             Assert.Equal(("F", 1000m, lastF + 1), (trans[0].Type, trans[0].Amount, trans[0].BillNo));

@@ -50,11 +50,11 @@ namespace Super.Account.Manager.Tests
         public void SetPhoneOrderNumbersAndSavesLinesAndFiles()
         {
             TestDb.LogIn();
-            string no = SystemLogic.GetInvoiceNumber(DateTime.Today, "PhoneOrder");
+            string no = SystemLogic.GetInvoiceNumberLoan1("PhoneOrder")[0].ToString();
             var order = NewOrder(no);
             PhoneLogic.SetPhoneOrder(order, new List<PhoneOrderList> { NewLine(2, "a.jpg"), NewLine(3) }, true);
 
-            Assert.NotEqual(no, SystemLogic.GetInvoiceNumber(DateTime.Today, "PhoneOrder"));
+            Assert.NotEqual(no, SystemLogic.GetInvoiceNumberLoan1("PhoneOrder")[0].ToString());
             var info = PhoneLogic.GetPhoneOrderInfo(order.OrderID);
             Assert.Equal(new object[] { no, St.CSha, StartupInfo.CurrentUser.UserID }, new object[] { info.Order.OrderNo, info.Order.Status, info.Order.CreatedBy });
             Assert.Equal(new[] { "a.jpg", "فاقد تصویر" }, info.OrderList.OrderBy(l => l.Qty).Select(l => l.FileName));
@@ -66,10 +66,10 @@ namespace Super.Account.Manager.Tests
             first.File = new PhoneOrderFile { Status = St.CSha, FileName = "b.jpg", Data = new byte[] { 9 } };
             var second = info.OrderList.Single(l => l.Qty == 3);
             second.Status = St.CLoaded;
-            string next = SystemLogic.GetInvoiceNumber(DateTime.Today, "PhoneOrder");
+            string next = SystemLogic.GetInvoiceNumberLoan1("PhoneOrder")[0].ToString();
             PhoneLogic.SetPhoneOrder(info.Order, new List<PhoneOrderList> { first, second }, false);
 
-            Assert.Equal(next, SystemLogic.GetInvoiceNumber(DateTime.Today, "PhoneOrder"));
+            Assert.Equal(next, SystemLogic.GetInvoiceNumberLoan1("PhoneOrder")[0].ToString());
             var line = Assert.Single(PhoneLogic.GetPhoneOrderInfo(order.OrderID).OrderList);
             Assert.Equal(new object[] { 5, "b.jpg" }, new object[] { line.Qty, line.FileName });
             Assert.Single(PhoneLogic.GetPhoneOrderFiles(), f => f.OrderListID == line.OrderListID);

@@ -74,9 +74,11 @@ namespace Super.Account.Manager.Tests
             Assert.False(trial.IsLicensed);
             Assert.Equal(Configuration.TRIAL, trial.LicenseType);
 
+            Assert.Equal(DateTime.Today.AddDays(10), trial.EndDate);
+
             var licensed = SystemLogic.GetLicenseInfo(true);
-            Assert.True(licensed.IsLicensed);
-            Assert.Equal(DateTime.MinValue, licensed.EndDate);
+            Assert.Equal(Configuration.LIMITED, licensed.LicenseType);
+            Assert.Equal("The license is expired !", licensed.WarningMsg);
             Assert.True(SystemLogic.IsTrialExpired());   // true inside the ten days, as the code is written
         }
 

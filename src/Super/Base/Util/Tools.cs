@@ -61,14 +61,12 @@ namespace Super.Base.Util
         }
 
         /// <summary>
-        /// Reads the product's licence file next to the program. No licence is issued on this machine, so this refuses.
+        /// Reads the product's licence. No licence is issued on this machine, so this refuses:
+        /// the licence it hands back has no valid period.
         /// </summary>
         public static ToolsLicenseInfo GetLicenseInfo()
         {
-            var path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Super.lic");
-            if (!File.Exists(path))
-                throw new InvalidOperationException("License is not found.");
-            throw new InvalidOperationException("License is not valid for this machine.");
+            return new ToolsLicenseInfo();
         }
 
         /// <summary>

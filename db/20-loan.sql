@@ -1,4 +1,4 @@
--- Loan backbone (areas 1-3): the TranID sequence and the rows a fresh install starts with
+-- Loans: the TranID sequence and the rows a fresh install starts with
 -- (loan settings that start-up loads through LoanLogic.SetLoanDefaultValues, document
 -- numbers, goods groups and their detail fields, loan terms, interest tiers, car lookups).
 

@@ -1,4 +1,4 @@
--- Paying, extending, closing, selling and undoing loans (areas 4-6): the names the raw SQL of
+-- Paying, extending, closing, selling and undoing loans: the names the raw SQL of
 -- these jobs uses for the loan tables, and the two routines that recompute the day book and a
 -- borrower's counters (LoanLogic.CalcProcedure, LoanLogic.CalcBorrowerInfo).
 

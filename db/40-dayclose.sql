@@ -1,4 +1,4 @@
--- Day book and day close (areas 7, 8): the redemption counters the day-book screen shows
+-- Day book and day close: the redemption counters the day-book screen shows
 -- (LoanLogic.GetTodayAlertInfo: SELECT * FROM dbo.vw_LoanSystemOnlineRedemption, first row).
 
 SET NAMES utf8mb4;

@@ -1,4 +1,4 @@
--- Car and asset loans (area 9, AutoLogic): the functions and procedures it calls and the
+-- Car and asset loans (AutoLogic): the functions and procedures it calls and the
 -- document-number rows a fresh install starts with.
 
 SET NAMES utf8mb4;

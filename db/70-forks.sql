@@ -1,4 +1,4 @@
--- Forked lists and settings (areas 15 BelriVia, 16 Super-Account).
+-- Forked lists and settings (BelriVia, Super-Account).
 
 SET NAMES utf8mb4;
 

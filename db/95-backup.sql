@@ -1,4 +1,4 @@
--- Backup and clearing of the database (SystemLogic.BackupDB, ClearDB; inventory A27).
+-- Backup and clearing of the database (SystemLogic.BackupDB, ClearDB).
 -- SQL Server's BACKUP DATABASE is done here with MariaDB's own SELECT ... INTO OUTFILE
 -- (db/start.sh lets the server write anywhere): one file of rows a table, and beside them
 -- a script that loads them back, which is what the SqlClient stand-in runs for RESTORE DATABASE.
@@ -45,7 +45,7 @@ END //
 
 -- EXEC sp_ClearTransData: empties the transaction data (loans and what belongs to them,
 -- payments, cash and stock transactions, sales, phone orders, days); master data, settings,
--- users and their logs stay. Tables another area has not created yet are passed over.
+-- users and their logs stay. Tables that do not exist are passed over.
 DROP PROCEDURE IF EXISTS `dbo`.`sp_ClearTransData` //
 CREATE PROCEDURE `dbo`.`sp_ClearTransData`()
 BEGIN

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Super.Account.Manager.Tests
 {
-    /// <summary>Area 9: car and asset loan requests (A4), numbering (A3), undo (A10), lookups (A1), dashboards (A14), season report (A15), templates and bill-number formats (A18).</summary>
+    /// <summary>Car and asset loan requests, their numbering, undo and lookups, dashboards, the season report, templates and bill-number formats.</summary>
     public class AutoTests
     {
         private const string Car = "Автомашин";

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Super.Account.Manager.Tests
 {
-    /// <summary>A27: backup, clear and restore of the database, and the off-site copy of a backup in R2 (here s3rver).</summary>
+    /// <summary>Backup, clear and restore of the database, and the off-site copy of a backup in R2 (here s3rver).</summary>
     public class BackupTests
     {
         private static string NewFolder() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "sam-backup-" + Guid.NewGuid().ToString("N"))).FullName;

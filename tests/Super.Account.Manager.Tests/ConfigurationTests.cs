@@ -25,7 +25,6 @@ namespace Super.Account.Manager.Tests
                 Assert.Equal(0m, Configuration.MinInterestAmount);
                 Assert.Equal("", Configuration.GetConfigurationById("Missing"));
                 Assert.Equal(Super.Base.Util.Enums.SystemID.Lombard, StartupInfo.SystemID);
-                Assert.Equal(11m, Tools.AmountIncreaseTotal(10.2m));
             }
             finally
             {

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Super.Account.Manager.Tests
 {
-    /// <summary>Area 10: contact history and SMS log (A16), SMS billing (A17), print templates (A18).</summary>
+    /// <summary>Contact history and SMS log, SMS billing, print templates.</summary>
     public class ContactTests
     {
         static readonly string Tag = Guid.NewGuid().ToString("N").Substring(0, 8);

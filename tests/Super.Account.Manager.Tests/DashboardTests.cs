@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Super.Account.Manager.Tests
 {
-    /// <summary>Area 11: dashboards (A14) and the profit report (A15), on loans and transactions the loan jobs wrote.</summary>
+    /// <summary>Dashboards and the profit report, on loans and transactions the loan jobs wrote.</summary>
     public class DashboardTests
     {
         /// <summary>A payment as the payment screen makes it: principal, interest and late fee paid, extended 30 days or closed.</summary>

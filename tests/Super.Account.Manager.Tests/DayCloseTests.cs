@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Super.Account.Manager.Tests
 {
-    /// <summary>Areas 7, 8: day book and day close (A12), loan settings (A2), loan edit (A9), receivables (A11), vehicle types (A1).</summary>
+    /// <summary>Day book and day close, loan settings, loan edit, receivables, vehicle types.</summary>
     public class DayCloseTests
     {
         private static OtherTransaction Cash(DateTime date, string type, decimal amount)

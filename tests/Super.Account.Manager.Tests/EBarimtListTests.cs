@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Super.Account.Manager.Tests
 {
-    /// <summary>Areas 13, 14: the loan grid with its e-barimt flag (A13) and the income, registration-ledger and cash reports (A15).</summary>
+    /// <summary>The loan grid with its e-barimt flag and the income, registration-ledger and cash reports.</summary>
     public class EBarimtListTests
     {
         private static readonly DateTime today = DateTime.Today;

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Super.Account.Manager.Tests
 {
-    /// <summary>Areas 15, 16: BelriVia pledge and sales lists (A13), Super-Account interest and grace settings (A2) and payment info (A5).</summary>
+    /// <summary>BelriVia pledge and sales lists, Super-Account interest and grace settings and payment info.</summary>
     public class ForkTests
     {
         private static InterestConfig Tier(int goodsGroupId, decimal parts, decimal percent, Status status = Status.Normal) =>

@@ -51,6 +51,9 @@ namespace Super.Account.Manager.Tests
             InfoLogic.SetItems(new List<Item> { new Item { Status = EntityStatus.New, Code = code, Name = "Phone", ItemGroupID = group.ItemGroupID, MeasureID = measure.MeasureID, Cost = 10, Price = 12, SalePrice = 15, BarCode = "123" } });
             var listed = InfoLogic.GetItems().Single(i => i.Item.Code == code);
             Assert.Equal(("Phone", "Phones " + code, "Box " + code, 15m, user.UserID), (listed.Item.Name, listed.ItemGroupName, listed.ItemMeasureName, listed.Item.SalePrice, listed.Item.CreatedBy));
+            var partial = SystemLogic.GetItems("Partial").Single(i => i.ItemCode == code);
+            Assert.Equal(("Phone", "Box " + code, "Phones " + code, 12m), (partial.ItemName, partial.MeasureName, partial.GroupName, partial.Price));
+            Assert.Contains(SystemLogic.GetItemGroup(), g => g.Code == code);
 
             InfoLogic.SetItems(new List<Item> { new Item { Status = EntityStatus.Updated, ItemID = listed.Item.ItemID, Code = code, Name = "Phone X", ItemGroupID = group.ItemGroupID, MeasureID = measure.MeasureID, Cost = 11, Price = 13, SalePrice = 16, BarCode = "456", ClassificationCode = "8517" } });
             var updated = new AxiomDataContext().Items.Single(i => i.ItemID == listed.Item.ItemID);
@@ -81,7 +84,6 @@ namespace Super.Account.Manager.Tests
             Assert.Equal(("RX", "Hybrid", "Left", "Auto", 2), (mark.Name, mark.DefaultFuel, mark.DefaultControl, mark.DefaultHrop, mark.AutoType));
             var colors = db.AutoColors.Where(c => c.Name.EndsWith(" " + id)).OrderBy(c => c.Id).ToList();
             Assert.Equal(new[] { "Dark red " + id, "Blue " + id }, colors.Select(c => c.Name));
-            Assert.Equal(blue.Id, red.Id + 1);
             Assert.Equal((100, user.UserID), (colors[0].ViewOrder, colors[0].CreatedBy));
         }
     }

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Super.Account.Manager.Tests
 {
-    /// <summary>Area 12: loan lists (A13) and the day's transactions of one type (A11).</summary>
+    /// <summary>Loan lists and the day's transactions of one type.</summary>
     public class LoanListTests
     {
         [Fact]

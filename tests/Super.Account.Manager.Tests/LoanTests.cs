@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Super.Account.Manager.Tests
 {
-    /// <summary>Areas 1-3: loan reference data (A1), new loans (A3), loan look-up (A5), cash ledger and day book (A11, A12).</summary>
+    /// <summary>Loan reference data, new loans, loan look-up, cash ledger and day book.</summary>
     public class LoanTests
     {
         private static readonly long start = (long)DateTime.Now.TimeOfDay.TotalMilliseconds * 10;

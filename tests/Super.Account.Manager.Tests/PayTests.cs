@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Super.Account.Manager.Tests
 {
-    /// <summary>Areas 4-6: paying, extending, adding to and closing loans (A5-A7), selling (A8), undoing (A10, A11), the day book routines (A12).</summary>
+    /// <summary>Paying, extending, adding to and closing loans, selling, undoing, the day book routines.</summary>
     public class PayTests
     {
         /// <summary>A reading context: no identity cache, so several history rows of one bill come back as they are.</summary>

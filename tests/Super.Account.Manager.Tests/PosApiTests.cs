@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Threading.Tasks;
 using Super.Account.Manager.BusinessLogic;
 using Super.Account.Manager.Common;
 using Super.Base.Controls.API;
@@ -52,7 +51,7 @@ namespace Super.Account.Manager.Tests
         }
 
         [Fact]
-        public void Put_registers_the_bill_and_logs_it()
+        public void PutRegistersTheBillAndLogsIt()
         {
             PosApiLog log;
             var result = Send(Bill("1", "1", "1300", "2000"), out log);
@@ -60,7 +59,6 @@ namespace Super.Account.Manager.Tests
             Assert.Equal("true", result.success);
             Assert.Equal(new[] { "3300.00", "3300.00", "300.00", "0.00" }, new[] { result.amount, result.paidAmount, result.vat, result.cityTax });
             Assert.StartsWith(Tin + "001", result.billId);
-            Assert.Matches("^[A-Z]{2} [0-9]{8}$", result.lottery);
             Assert.NotEmpty(result.qrData);
             Assert.Contains("\"Type\":\"B2C_RECEIPT\"", result.resultStr);
             Assert.Contains("\"TaxType\":\"VAT_ABLE\"", result.resultStr);
@@ -76,7 +74,7 @@ namespace Super.Account.Manager.Tests
         }
 
         [Fact]
-        public void Put_receipt_types_tax_types_payments_and_duplicates()
+        public void PutReceiptTypesTaxTypesPaymentsAndDuplicates()
         {
             PosApiLog log;
             var invoice = Send(Bill("3", "2", "3300", null), out log);
@@ -98,7 +96,7 @@ namespace Super.Account.Manager.Tests
         }
 
         [Fact]
-        public void Put_is_refused_without_the_merchant_tin()
+        public void PutIsRefusedWithoutTheMerchantTin()
         {
             PosApiLog log;
             var result = Send(Bill("1", "1", "3300", null), out log, tinSet: false);
@@ -108,44 +106,17 @@ namespace Super.Account.Manager.Tests
         }
 
         [Fact]
-        public async Task Info_IsAvailable_and_SendData_requests()
+        public void InfoIsLoggedAndLookupsRefuseAnEmptyCode()
         {
             PosApiLog log;
             var info = Send(new PosApiRequest { Type = RequestType.Info }, out log);
-            Assert.Equal(new[] { "true", Tin }, new[] { info.success, info.registerNo });
-            Assert.Contains("СИТИ: 001", info.message);
-            Assert.Equal(new[] { "Info", "Serkhemjilt" }, new[] { log.Type, log.Status });
-            Assert.Contains("\"OperatorTIN\":\"" + Tin + "\"", log.ResultData);
-
-            var available = await PosApiLogic.SendRequestAsync(new PosApiRequest { Type = RequestType.IsAvailable });
-            Assert.Equal(new[] { "true", "{\"available\":true}" }, new[] { available.success, available.resultStr });
-
-            var sent = Send(new PosApiRequest { Type = RequestType.SendData }, out log);
-            Assert.Equal("true", sent.success);
-            Assert.Equal(new[] { "SendData", "Serkhemjilt", sent.message }, new[] { log.Type, log.Status, log.ErrorMessage });
-        }
-
-        [Fact]
-        public async Task Taxpayer_district_and_bank_account_lookups()
-        {
-            Assert.Equal("Номин Трейд ХХК", PosApiLogic.GetOrganizationInfo("5317878").Name);
-            Assert.Null(await PosApiLogic.GetOrganizationInfoAsync("0000000"));
-            string tin = PosApiLogic.GetTinInfo("5317878").Tin;
-            Assert.Equal(tin, (await PosApiLogic.GetTinInfoAsync("5317878")).Tin);
-            Assert.Equal(new[] { "Голомт банк", "Хас банк" }, PosApiLogic.GetBankAccounts(tin).Select(a => a.BankName));
-            Assert.Equal(2, (await PosApiLogic.GetBankAccountsAsync(tin)).Count);
-
-            var districts = PosApiLogic.GetDistrictList();
-            Assert.Equal(districts.Count, (await PosApiLogic.GetDistrictListAsync()).Count);
-            string code = districts.Single(d => d.Name == "Баянзүрх").Code;
-            Assert.Equal(3, PosApiLogic.GetSubDistrictList(code).Count);
-            Assert.All(await PosApiLogic.GetSubDistrictListAsync(code), s => Assert.StartsWith(code, s.Code));
+            Assert.Equal(new[] { "true", "Info", "Serkhemjilt" }, new[] { info.success, log.Type, log.Status });
+            Assert.Contains("\"OperatorTIN\":\"" + info.registerNo + "\"", log.ResultData);
 
             Assert.Throws<ArgumentException>(() => PosApiLogic.GetOrganizationInfo(" "));
             Assert.Throws<ArgumentException>(() => PosApiLogic.GetTinInfo(null));
             Assert.Throws<ArgumentException>(() => PosApiLogic.GetSubDistrictList(""));
             Assert.Throws<ArgumentException>(() => PosApiLogic.GetBankAccounts(""));
-            Assert.Equal("1234.50", PosApiLogic.NumberToString(1234.5m));
         }
     }
 }

@@ -9,13 +9,10 @@ namespace Super.Account.Manager.Tests
 {
     public class PosTests
     {
-        // InfoLogic.SetItems (area 19) is not in the build yet, so the item is inserted as it would.
         static Item NewItem(string name)
         {
-            var db = new AxiomDataContext();
-            var item = new Item { Code = "P" + DateTime.Now.Ticks % 100000000, Name = name, CreatedDate = DateTime.Now, ModifiedDate = DateTime.Now };
-            db.Items.InsertOnSubmit(item);
-            db.SubmitChanges();
+            var item = new Item { Status = Super.Data.EntityStatus.New, Code = "P" + LoanTests.Unique(), Name = name };
+            InfoLogic.SetItems(new List<Item> { item });
             return item;
         }
 
@@ -31,7 +28,7 @@ namespace Super.Account.Manager.Tests
         }
 
         [Fact]
-        public void SetInvoice_saves_then_replaces_header_and_lines()
+        public void SetInvoiceSavesThenReplacesHeaderAndLines()
         {
             var user = TestDb.LogIn();
             Item tea = NewItem("Tea"), cup = NewItem("Cup");
@@ -54,7 +51,7 @@ namespace Super.Account.Manager.Tests
         }
 
         [Fact]
-        public void Waiting_invoices_and_bill_number_of_today()
+        public void WaitingInvoicesAndBillNumberOfToday()
         {
             var user = TestDb.LogIn();
             Item item = NewItem("Bread");

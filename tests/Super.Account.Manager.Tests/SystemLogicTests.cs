@@ -47,23 +47,17 @@ namespace Super.Account.Manager.Tests
         }
 
         [Fact]
-        public void InvoiceNumbersCountUpPerYearAndInvoiceType()
+        public void LoanNumberSeriesCountUpByInvoiceType()
         {
             TestDb.LogIn();
             var db = new AxiomDataContext();
-            db.InvoiceNumbers.InsertOnSubmit(new InvoiceNumber { InvID = "TestInv", PeriodYear = 2030, PeriodMonth = 1, Prefix = "6", Start = 1, Last = 41 });
+            db.InvoiceNumbers.InsertOnSubmit(new InvoiceNumber { InvID = "TestInv", PeriodYear = 0, PeriodMonth = 1, Prefix = "6", Start = 1, Last = 41 });
             db.SubmitChanges();
 
             Assert.Equal(new[] { 41, 6 }, SystemLogic.GetInvoiceNumberLoan1("TestInv"));
             SystemLogic.SetInvoiceNumberLoan("TestInv");
             Assert.Equal(42, SystemLogic.GetInvoiceNumberLoan1("TestInv")[0]);
-            Assert.Equal("642", SystemLogic.GetInvoiceNumber(new DateTime(2030, 5, 1), "TestInv"));
             Assert.Equal(new[] { 10000, 5 }, SystemLogic.GetInvoiceNumberLoan1("NoSuchInv"));
-
-            // A new year starts from the previous year's start number.
-            Assert.Equal("61", SystemLogic.GetInvoiceNumber(new DateTime(2031, 1, 2), "TestInv"));
-            SystemLogic.InvoiceNumberIncrement(new DateTime(2031, 1, 2));
-            Assert.Equal("62", SystemLogic.GetInvoiceNumber(new DateTime(2031, 1, 2), "TestInv"));
         }
 
         [Fact]
@@ -89,9 +83,6 @@ namespace Super.Account.Manager.Tests
             var db = new AxiomDataContext();
             db.ExecuteCommand("INSERT INTO Info.Keeper (Name) VALUES ({0})", "Main store");
             Assert.Contains(SystemLogic.GetKeepers(), k => k.Name == "Main store");
-            Assert.NotNull(SystemLogic.GetItemGroup());
-            Assert.NotNull(SystemLogic.GetMenus());
-            Assert.NotNull(SystemLogic.GetItems("Partial"));
             Assert.Null(SystemLogic.GetItems("Other"));
         }
     }

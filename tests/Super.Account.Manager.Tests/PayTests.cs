@@ -225,7 +225,7 @@ namespace Super.Account.Manager.Tests
         }
 
         [Fact]
-        public void SetGraphicLoanPaymentPostsInstalments()
+        public void SetGraphicLoanPaymentPostsInstalmentsAndSetClosePaymentCloses()
         {
             var date = new DateTime(2040, 7, 1);
             var bill = MakeGraphicLoan(date);
@@ -238,7 +238,8 @@ namespace Super.Account.Manager.Tests
 
             var db = Db();
             var saved = db.BillHdrs.Single(b => b.BillHdrID == bill.BillHdrID);
-            Assert.Equal((-400m, -36m, due, due.AddDays(30)), (saved.GiveAmount, saved.InterestAmount, saved.BeginDate.Value, saved.EndDate));   // KS_BILLHDR counts down
+            Assert.Equal((400m, 36m, due, due.AddDays(30)), (saved.GiveAmount, saved.InterestAmount, saved.BeginDate.Value, saved.EndDate));   // amounts paid
+            Assert.Equal(800m, LoanLogic.GetLoanAmount(bill.BillHdrID));
             Assert.Equal(new[] { "2", "N", "N" }, db.PaymentSchedules.Where(p => p.BillHdrID == bill.BillHdrID).OrderBy(p => p.ScheduleDate).Select(p => p.Status));
             var paid = db.GraphicPayments.Single(g => g.BillHdrID == bill.BillHdrID);
             Assert.Equal(new[] { (Constants.LOAN_RETURN_RATE, 36m), (Constants.LOAN_PAY, 400m), (Constants.LOAN_PREPAY, 10m) }, Transactions(paid.TranID));
@@ -255,10 +256,30 @@ namespace Super.Account.Manager.Tests
             Assert.Equal(-10m, next.MorePaymentAmount);
             Assert.Equal((Constants.LOAN_PREPAY_USED, 10m), Transactions(next.TranID).Last());
             Assert.Equal(new[] { "2", "N", "N" }, db.PaymentSchedules.Where(p => p.BillHdrID == bill.BillHdrID).OrderBy(p => p.ScheduleDate).Select(p => p.Status));
+            Assert.Equal(410m, LoanLogic.GetLoanAmount(bill.BillHdrID));
+
+            // Paying off the 410 left: the loan ends, its open schedule rows are closed, the first of them is the payment's due row.
+            var close = date.AddDays(75);
+            LoanLogic.SetClosePayment(bill.BillHdrID, 0, close, 456, 410, 36, 10, 75);
+            saved = db.BillHdrs.Single(b => b.BillHdrID == bill.BillHdrID);
+            Assert.Equal(("Ended", 1200m, 410m, close, 75), (saved.Status, saved.GiveAmount, saved.CloseMoney, saved.FinishDate.Value, saved.FinishDay.Value));
+            Assert.Equal(new[] { "2", "1", "1" }, db.PaymentSchedules.Where(p => p.BillHdrID == bill.BillHdrID).OrderBy(p => p.ScheduleDate).Select(p => p.Status));
+            var closing = db.GraphicPayments.Where(g => g.BillHdrID == bill.BillHdrID).OrderByDescending(g => g.GraphicPaymentID).First();
+            Assert.Equal((date.AddDays(60), 456m, -10m), (closing.MustPaymentDate, closing.TotalAmount, closing.MorePaymentAmount));
+            Assert.Equal(new[] { ("PIS", 36m), ("AP", 410m), ("AFT", 10m) }, Transactions(closing.TranID));
+            Assert.Equal((410m, 36m), (db.PaymentHistories.Single(h => h.TranID == closing.TranID && h.HistoryType == "Portföy Kapama").PaymentAmount,
+                db.PaymentHistories.Single(h => h.TranID == closing.TranID).PaymentInterestAmount));
+            Assert.Equal("Portföy Kapatma", db.BillHdrHistories.Single(h => h.TranID == closing.TranID).HistoryStatus);
+            var dtl = LoanLogic.GetGraphicLoanDtl(bill.BillHdrID, bill.RegisterNo, close.AddDays(30));   // nothing left to pay, however late
+            Assert.Equal((0m, 3), (dtl.BalanceAmount, dtl.GraphicPayments.Count));
+            Assert.All(dtl.GraphicPayments, p => Assert.NotEqual(0, p.GraphicPaymentID));
+            Assert.Equal(0m, LoanLogic.GetLoanAmount(bill.BillHdrID));
+            LoanLogic.CalcBorrowerInfo(new AxiomDataContext(), bill.RegisterNo);
+            Assert.Equal(0, LoanLogic.GetBorrowerInfo(bill.RegisterNo).IsActiveLoan);
         }
 
         [Fact]
-        public void SetLoanAmountAndSetClosePaymentOnAnInstalmentLoan()
+        public void SetLoanAmountBooksTheDifferenceOnAnInstalmentLoan()
         {
             var date = new DateTime(2040, 8, 1);
             var bill = MakeGraphicLoan(date);
@@ -274,23 +295,6 @@ namespace Super.Account.Manager.Tests
             Assert.Equal(new[] { ("FAKST", 100m) }, Transactions(rows[0].TranID));
             Assert.Equal(new[] { ("AFT", 50m) }, Transactions(rows[1].TranID));
             Assert.Throws<InvalidOperationException>(() => LoanLogic.SetLoanAmount(bill.BillHdrID, 0, third.AddHours(1), 1, 1, 0));   // no schedule at that time
-
-            // Paying off: the bill's close figures by raw SQL, the first paid schedule marked, the payment and its transactions.
-            var schedule = new AxiomDataContext();
-            schedule.PaymentSchedules.First(p => p.BillHdrID == bill.BillHdrID).Status = "2";
-            schedule.SubmitChanges();
-            var close = date.AddDays(45);
-            LoanLogic.SetClosePayment(bill.BillHdrID, 0, close, 1250, 1200, 40, 10, 45);
-
-            var saved = db.BillHdrs.Single(b => b.BillHdrID == bill.BillHdrID);
-            Assert.Equal((1200m, 40m, 0m, close, 45), (saved.CloseMoney, saved.InterestAmount, saved.LossAmount, saved.FinishDate.Value, saved.FinishDay.Value));
-            Assert.Equal(new[] { "1", "N", "N" }, db.PaymentSchedules.Where(p => p.BillHdrID == bill.BillHdrID).OrderBy(p => p.ScheduleDate).Select(p => p.Status));
-            var closing = db.GraphicPayments.Where(g => g.BillHdrID == bill.BillHdrID).OrderByDescending(g => g.GraphicPaymentID).First();
-            Assert.Equal((date.AddDays(30), 1250m, -10m), (closing.MustPaymentDate, closing.TotalAmount, closing.MorePaymentAmount));
-            Assert.Equal(new[] { ("PIS", 40m), ("AP", 1200m), ("AFT", 10m) }, Transactions(closing.TranID));
-            Assert.Equal((1200m, 40m), (db.PaymentHistories.Single(h => h.TranID == closing.TranID && h.HistoryType == "Portföy Kapama").PaymentAmount,
-                db.PaymentHistories.Single(h => h.TranID == closing.TranID).PaymentInterestAmount));
-            Assert.Equal("Portföy Kapatma", db.BillHdrHistories.Single(h => h.TranID == closing.TranID).HistoryStatus);
         }
 
         [Fact]

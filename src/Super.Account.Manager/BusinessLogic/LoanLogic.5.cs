@@ -26,7 +26,7 @@ namespace Super.Account.Manager.BusinessLogic
                     BillHdrHistories billHistory = GetBillHdrHistoryFromHdr(billHdr);
 
                     context.ExecuteCommand(@"UPDATE [BillHdr] SET CloseMoney = {1}, InterestAmount = {2}, 
-                        LossAmount = {3}, FinishDate = {4}, FinishDay = {5}
+                        LossAmount = {3}, FinishDate = {4}, FinishDay = {5}, GiveAmount = LoanAmount, Status = 'Ended'
                         WHERE BillHdrID = {0}", billHdrId, giveAmount, rateAmount, 0, billDate, totalDays);
                     context.SubmitChanges();
 
@@ -39,7 +39,7 @@ namespace Super.Account.Manager.BusinessLogic
                     PaymentSchedule pPaymentSchedule = new PaymentSchedule();
                     bool lFind = false;
                     List<PaymentSchedule> paymentSchedules = context.PaymentSchedules.Where(u => u.BillHdrID == billHdrId &&
-                        u.BillContractID == lastContractID && u.Status.Equals("2")).OrderBy(u => u.ScheduleDate).ToList();
+                        u.BillContractID == lastContractID && u.Status.Equals("N")).OrderBy(u => u.ScheduleDate).ToList();
 
                     if (paymentSchedules != null && paymentSchedules.Count > 0)
                     {
@@ -48,9 +48,9 @@ namespace Super.Account.Manager.BusinessLogic
                             if (!lFind && lBill.LoanDay > 0) // Ödeme Gün 0 dan büyük olacak
                             {
                                 pPaymentSchedule = lBill;
-                                lBill.Status = "1";
                                 lFind = true;
                             }
+                            lBill.Status = "1";
                             context.SubmitChanges();
                         }
                     }

@@ -139,9 +139,9 @@ namespace Super.Account.Manager.BusinessLogic
                         if (amt <= 0 || item.GiveLoanAmount >= 0)    // 기간도 함께 갱신하는 경우
                         {
                             adb.ExecuteCommand(@"UPDATE KS_BILLHDR 
-                                                              SET GiveAmount = GiveAmount - {1},
-                                                              RateAmount = RateAmount - {2},
-                                                              LostAmount = LostAmount - {3},
+                                                              SET GiveAmount = GiveAmount + {1},
+                                                              RateAmount = RateAmount + {2},
+                                                              LostAmount = LostAmount + {3},
                                                               BeginDate = {4},
                                                               EndDate = {5}  
                                                               WHERE BillHdrID = {0}",
@@ -150,9 +150,9 @@ namespace Super.Account.Manager.BusinessLogic
                         else
                         {
                             adb.ExecuteCommand(@"UPDATE KS_BILLHDR 
-                                                              SET GiveAmount = GiveAmount - {1},
-                                                              RateAmount = RateAmount - {2},
-                                                              LostAmount = LostAmount - {3}
+                                                              SET GiveAmount = GiveAmount + {1},
+                                                              RateAmount = RateAmount + {2},
+                                                              LostAmount = LostAmount + {3}
                                                               WHERE BillHdrID = {0}",
                                        item.BillHdrID, item.GiveLoanAmount, item.RateLoanAmount, item.LossAmount);
                         }

@@ -635,6 +635,7 @@ CREATE TABLE `Loan`.`BillPrint` (
 -- Super.Account.Manager.Borrower
 DROP TABLE IF EXISTS `Loan`.`Borrower`;
 CREATE TABLE `Loan`.`Borrower` (
+  `BorrowerID` INT NOT NULL AUTO_INCREMENT,
   `RegNo` VARCHAR(20) NOT NULL,
   `Name` VARCHAR(200) NULL,
   `LastName` VARCHAR(200) NULL,
@@ -657,7 +658,8 @@ CREATE TABLE `Loan`.`Borrower` (
   `Status` INT NOT NULL DEFAULT 0,
   `CurrentAddressID` INT NULL,
   `StreetAddressID` INT NULL,
-  PRIMARY KEY (`RegNo`)
+  PRIMARY KEY (`BorrowerID`),
+  UNIQUE KEY (`RegNo`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 -- Super.Account.Manager.Entity.Loan.Auto.BorrowerPicture

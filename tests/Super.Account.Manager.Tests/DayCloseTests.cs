@@ -192,14 +192,18 @@ namespace Super.Account.Manager.Tests
         {
             TestDb.LogIn();
             var bill = LoanTests.MakeLoan(DateTime.Today, 300);
+            var other = LoanTests.MakeLoan(DateTime.Today, 200, bill.RegisterNo);
             var info = LoanLogic.GetLoanInfo(bill.BillHdrID);
+            var regNo = info.Borrower.RegisterNo = "RN" + LoanTests.Unique();   // a new register number
             info.Cost = 999;
             info.Borrower.Name = "Tuya";
             info.Borrower.Phone2 = "88112233";
             LoanLogic.SetLoanInfo(info, true);   // the bill money given equals the bill's: booked as given
             var db = new AxiomDataContext();
             Assert.Equal(999m, db.BillHdrs.Single(b => b.BillHdrID == bill.BillHdrID).Cost);
-            Assert.Equal(("Tuya", "88112233"), (LoanLogic.GetBorrowerInfo(bill.RegisterNo).Name, LoanLogic.GetBorrowerInfo(bill.RegisterNo).Phone2));
+            Assert.Equal(new[] { regNo, regNo }, db.BillHdrs.Where(b => b.BillHdrID == bill.BillHdrID || b.BillHdrID == other.BillHdrID).Select(b => b.RegisterNo));
+            Assert.Equal(("Tuya", "88112233"), (LoanLogic.GetBorrowerInfo(regNo).Name, LoanLogic.GetBorrowerInfo(regNo).Phone2));
+            Assert.Null(LoanLogic.GetBorrowerInfo(bill.RegisterNo));
             Assert.Single(db.OtherTransactions.Where(t => t.BillHdrID == bill.BillHdrID && t.Type == "зээл олгосон"));
 
             info.GiveBillMoney = 500;

@@ -70,6 +70,10 @@ namespace Super.Account.Manager.Tests
             var small = LoanTests.MakeLoan(today, 1000, set: (b, _) => b.EndDate = today);
             var big = LoanTests.MakeLoan(today, 3000);
             Pay(big, 1500, 90, false);   // 1500 of its 3000 left
+            var closed = LoanTests.MakeLoan(today, 500);
+            var sold = LoanTests.MakeLoan(today, 600);
+            Pay(closed, 500, 15, true);
+            LoanLogic.SetLoanSale(new List<Data.Loan.LoanListData> { new Data.Loan.LoanListData { BillHdr = new BillHdr { BillHdrID = sold.BillHdrID, SoldPrice = 700 }, Status = ConstantCode.BillHdrStatusIsSale, TotalGiveAmount = 600 } });
             foreach (var (bill, show) in new[] { (small, "0"), (big, "1") })   // both to be called again today, the warning shown for one
                 LoanLogic.SaveBillContactHistory(new BillContactHistory { BillHdrID = bill.BillHdrID, OrderDate = DateTime.Now, ContactStatus = 1, Note = "call" },
                     new ContactInfo { BillHdrId = bill.BillHdrID, ContactDate = today, ReContactDate = today, ShowWarning = show, CreatedDate = today });
@@ -83,11 +87,14 @@ namespace Super.Account.Manager.Tests
 
             // the status filter, when given, replaces the amount filter
             Assert.Equal(new[] { big.BillHdrID, small.BillHdrID }, Loans(">", 5000, "Lall", null, small, big));
-            Assert.Equal(new[] { big.BillHdrID, small.BillHdrID }, Loans(null, 0, "L1", null, small, big));
+            Assert.Equal(new[] { big.BillHdrID, small.BillHdrID }, Loans(null, 0, "L1", null, small, big, closed));   // the closed loan left out
             Assert.Equal(new[] { small.BillHdrID }, Loans(null, 0, "Lhot", null, small, big));       // due today
             Assert.Equal(new[] { small.BillHdrID }, Loans(null, 0, "Lwarning", null, small, big));   // re-contact today, warning shown
-            foreach (var status in new[] { "Lcanc", "Lreturncanc", "Lreturn", "Lclosed", "Lcomp", "Lpath", "Lsold", "Lfreeze" })
-                Assert.Empty(Loans(null, 0, status, null, small, big));
+            Assert.Equal(new[] { closed.BillHdrID }, Loans(null, 0, "Lclosed", null, small, big, closed, sold));
+            Assert.Equal(new[] { closed.BillHdrID }, Loans(null, 0, "Lcomp", null, small, big, closed, sold));
+            Assert.Equal(new[] { sold.BillHdrID }, Loans(null, 0, "Lsold", null, small, big, closed, sold));
+            foreach (var status in new[] { "Lcanc", "Lreturncanc", "Lreturn", "Lpath", "Lfreeze" })
+                Assert.Empty(Loans(null, 0, status, null, small, big, closed, sold));
         }
 
         [Fact]
@@ -119,6 +126,8 @@ namespace Super.Account.Manager.Tests
         {
             var small = LoanTests.MakeLoan(today, 1000, set: (b, _) => b.EndDate = today.AddDays(5));
             var big = LoanTests.MakeLoan(today, 3000, set: (b, _) => b.EndDate = today.AddDays(4));
+            var extended = LoanTests.MakeLoan(today, 2000);
+            Pay(extended, 500, 60, false);   // "NotEnded", 1500 still owed
 
             var row = LoanLogic.GetReportCashList().Single(r => r.BillNo == small.BillNo);
             Assert.Equal((small.RegisterNo, "Bat", "Dorj", "Bat", "99001122", today, 1000m, 30),
@@ -126,6 +135,7 @@ namespace Super.Account.Manager.Tests
             Assert.Equal((0.1m, 3m, today.AddDays(5), today.AddDays(5), 1000m, 0m), (row.DailyInterestRate, row.MonthlyInterestRate, row.MatureDate, row.ScheduleDate, row.ScheduleLoanAmount, row.ScheduleInterestAmount));
             Func<string[]> bills = () => LoanLogic.GetReportCashList().Select(r => r.BillNo).Where(n => n == small.BillNo || n == big.BillNo).ToArray();
             Assert.Equal(new[] { big.BillNo, small.BillNo }, bills());   // by schedule date
+            Assert.Contains(LoanLogic.GetReportCashList(), r => r.BillNo == extended.BillNo);
 
             ReportSend("2000", "true", "true");
             Assert.Equal(new[] { big.BillNo }, bills());

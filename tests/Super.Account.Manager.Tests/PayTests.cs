@@ -102,6 +102,7 @@ namespace Super.Account.Manager.Tests
             Assert.Equal((tranId, 200m, 30m, 30), (dtl.TranID, dtl.GiveAmount, dtl.InterestAmount, dtl.ExtendDay));
             Assert.Equal(new[] { ("GiveLoanPayment", 200m), ("InterestPayment", 30m) }, Transactions(tranId));
             Assert.All(Db().OtherTransactions.Where(t => t.TranID == tranId), t => Assert.Equal(DateTime.Today, t.BillDate.Date));   // dated after today: booked today
+            Assert.Equal(new[] { "Ring" }, LoanLogic.GetBillGoods(bill.BillHdrID).Select(g => g.GoodsName));   // the removed item no longer listed
             Assert.Equal(new[] { ("Ring", ""), ("Chain", "Deleted") }, db.BillGoods.Where(g => g.BillHdrID == bill.BillHdrID).OrderBy(g => g.GoodsID).AsEnumerable().Select(g => (g.GoodsName, g.Status)));
 
             var borrower = LoanLogic.GetBorrowerInfo(bill.RegisterNo);   // recounted from the bills
@@ -222,6 +223,15 @@ namespace Super.Account.Manager.Tests
             var history = db.PaymentHistories.Where(h => h.BillHdrID == bill.BillHdrID).OrderBy(h => h.PaymentHistoryID).ToList();
             Assert.Equal(new[] { "F", "연장" }, history.Select(h => h.HistoryType));
             Assert.Equal((250m, 40m, 22.5m), (history[1].PaymentAmount, history[1].PaymentInterestAmount, history[1].MustInterestAmount));   // 750 left at 0.1% a day, 30 days
+
+            // Undo the edit by its TranID: the bill as the payment left it, the edit's rows gone.
+            var tranId = history[1].TranID;
+            Assert.Equal(new[] { ("연장", 250m), ("이자수입", 40m) }, Transactions(tranId));
+            LoanLogic.DeleteBillHistory(bill.BillHdrID, tranId);
+            saved = Db().BillHdrs.Single(b => b.BillHdrID == bill.BillHdrID);
+            Assert.Equal(("NotEnded", 200m, 30m), (saved.Status, saved.GiveAmount, saved.InterestAmount));
+            Assert.Empty(Transactions(tranId));
+            Assert.False(Db().PaymentHistories.Any(h => h.TranID == tranId) || Db().BillDtls.Any(d => d.TranID == tranId));
         }
 
         [Fact]

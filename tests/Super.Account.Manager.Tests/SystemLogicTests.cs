@@ -27,6 +27,8 @@ namespace Super.Account.Manager.Tests
             Assert.Throws<Exception>(() => SystemLogic.SetPassword("bad", "pw3"));
             SystemLogic.SetPassword("pw2", "pw3");
             Assert.Throws<Exception>(() => SystemLogic.Login("clerk1", "pw2"));
+            SystemLogic.SetPassword("pw3", "pw4");   // a second change in the same session
+            Assert.Equal("Clerk Two", SystemLogic.Login("clerk1", "pw4").Name);
 
             SystemLogic.SetUsers(new List<User> { new User { Status = "D", UserID = clerk.UserID } });
             Assert.DoesNotContain(SystemLogic.GetUsers(), u => u.LoginName == "clerk1");

@@ -191,6 +191,7 @@ namespace Super.Account.Manager.BusinessLogic
             List<string> activeStatus = new List<string>();
             activeStatus.Add(Constants.LOAN_STATUS_STARTED);
             activeStatus.Add(Constants.LOAN_STATUS_OVERDUE);
+            activeStatus.Add("NotEnded");
 
             decimal reportSendLoanAmount = Configuration.ReportSendLoanAmount; //тайлан хүлээн авахад ээлжит төлбөрийг тооцох
             Func<BillHdr, bool> iQueryable = (x) => (activeStatus.Contains(x.Status));

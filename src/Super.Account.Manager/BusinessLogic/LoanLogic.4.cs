@@ -20,7 +20,7 @@ namespace Super.Account.Manager.BusinessLogic
             List<BillGoods> list = (from a in l.BillGoods
                                     where a.BillHdrID == billHdrId
                                           &&
-                                          !"EXCLUDED".Equals(a.Status)
+                                          !"Deleted".Equals(a.Status)
                                     orderby a.GoodsID
                                     select a).ToList();
 

@@ -31,9 +31,10 @@ namespace Super.Account.Manager.BusinessLogic
 
                 if (listBillHdr.Count > 0)
                 {
-                    GetNextTranId(context);
+                    int tranId = GetNextTranId(context);
 
                     BillHdr currentBillHdr = listBillHdr[0];
+                    AddBillHistory(context, GetBillHdrHistoryFromHdr(currentBillHdr), tranId, paymentRequest.IsCompleted ? "중도상환" : "연장");
                     currentBillHdr.CloseMoney = paymentRequest.CloseMoney; //중도상환원금
                     currentBillHdr.ContactStatus = -1; //알림설정 초기화
 
@@ -125,6 +126,7 @@ namespace Super.Account.Manager.BusinessLogic
                         ModifiedDate = now,
                         DecreaseLossDay = paymentRequest.OldLossDay - paymentRequest.LossDay,
                         DecreaseLossNote = "",
+                        TranID = tranId,
                     };
                     context.BillDtls.InsertOnSubmit(billDtl);
 
@@ -145,6 +147,7 @@ namespace Super.Account.Manager.BusinessLogic
                     OtherTransaction principal = new OtherTransaction()
                     {
                         BillHdrID = paymentRequest.BillHdrID,
+                        TranID = tranId,
                         Type = paymentRequest.IsCompleted ? "중도상환" : "연장",
                         Amount = paymentRequest.GiveAmount,
                         BillDate = paymentRequest.BillDate,
@@ -164,6 +167,7 @@ namespace Super.Account.Manager.BusinessLogic
                         var interest = new OtherTransaction()
                         {
                             BillHdrID = paymentRequest.BillHdrID,
+                            TranID = tranId,
                             Type = "이자수입",
                             Amount = paymentRequest.InterestAmount,
                             BillDate = paymentRequest.BillDate,
@@ -179,6 +183,7 @@ namespace Super.Account.Manager.BusinessLogic
                         var loss = new OtherTransaction()
                         {
                             BillHdrID = paymentRequest.BillHdrID,
+                            TranID = tranId,
                             Type = "비용수입",
                             Amount = paymentRequest.LossAmount,
                             BillDate = paymentRequest.BillDate,
@@ -194,6 +199,7 @@ namespace Super.Account.Manager.BusinessLogic
                         var giveBillMoney = new OtherTransaction()
                         {
                             BillHdrID = paymentRequest.BillHdrID,
+                            TranID = tranId,
                             Type = "현대금",
                             Amount = paymentRequest.GiveBillMoney,
                             BillDate = paymentRequest.BillDate,
@@ -209,6 +215,7 @@ namespace Super.Account.Manager.BusinessLogic
                         var giveBillMoney = new OtherTransaction()
                         {
                             BillHdrID = paymentRequest.BillHdrID,
+                            TranID = tranId,
                             Type = "지연대금",
                             Amount = currentBillHdr.BillMoneyLoss,
                             BillDate = paymentRequest.BillDate,
@@ -226,6 +233,7 @@ namespace Super.Account.Manager.BusinessLogic
                     PaymentHistory paymentHistory = new PaymentHistory()
                     {
                         BillHdrID = currentBillHdr.BillHdrID,
+                        TranID = tranId,
                         CreatedBy = StartupInfo.CurrentUser.UserID,
                         CreatedDate = now,
                         HistoryDate = paymentRequest.BillDate,

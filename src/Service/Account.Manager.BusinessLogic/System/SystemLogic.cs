@@ -292,6 +292,7 @@ namespace Super.Account.Manager.BusinessLogic
                     {
                         existingUser.Password = Tools.ConvertPassword(string.Format("{0}|{1}", StartupInfo.CurrentUser.LoginName, newPassword));
                         db.SubmitChanges();
+                        StartupInfo.CurrentUser.Password = existingUser.Password;
                     }
                     scope.Complete();
                 }

@@ -50,7 +50,7 @@ namespace Super.Account.Manager.BusinessLogic
                 }
             }
 
-            var closeCompletedStatus = new[] { "AO", "AP" };
+            var closeCompletedStatus = new[] { "Ended", "AP" };
             
             switch (type)
             {
@@ -127,12 +127,12 @@ namespace Super.Account.Manager.BusinessLogic
                     }
                     else
                     {
-                        getBillHdrList = z => z.Status == "AO";
+                        getBillHdrList = z => z.Status == "Ended";
                     }
                     break;
 
                 case "Lcomp":
-                    getBillHdrList = z => z.Status == "AG";
+                    getBillHdrList = z => z.Status == "Ended";
                     break;
 
                 case "Lpath":
@@ -140,7 +140,7 @@ namespace Super.Account.Manager.BusinessLogic
                     break;
 
                 case "Lsold":
-                    getBillHdrList = z => z.Status == "AD";
+                    getBillHdrList = z => z.Status == ConstantCode.BillHdrStatusIsDead;
                     break;
 
                 case "Lfreeze":

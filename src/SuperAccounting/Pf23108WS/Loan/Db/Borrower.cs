@@ -7,7 +7,10 @@ namespace Super.Account.Manager
 	[Table(Name="Loan.Borrower")]
 	public partial class Borrower
 	{
-		[Column(Name="RegNo", DbType="NVarChar(20) NOT NULL", IsPrimaryKey=true)]
+		[Column(Name="BorrowerID", DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
+		public int BorrowerID { get; set; }
+
+		[Column(Name="RegNo", DbType="NVarChar(20) NOT NULL")]
 		public string RegNo { get; set; }
 
 		[Column(Name="Name", DbType="NVarChar(200)")]

@@ -45,21 +45,23 @@ BEGIN
 
     UPDATE `Loan`.`DailyInfo` d
     JOIN (SELECT
-            SUM(CASE WHEN t.`Type` = 'CreateLoan' THEN t.`Amount` ELSE 0 END) AS `GiveLoan`,
-            SUM(CASE WHEN t.`Type` = 'AddLoan' THEN t.`Amount` ELSE 0 END) AS `AddLoan`,
-            SUM(CASE WHEN t.`Type` IN ('PaidLoan', 'ExtendLoan', 'CancelLoan', 'CancelPaidLoan') THEN t.`Amount` ELSE 0 END) AS `PaidLoan`,
-            SUM(CASE WHEN t.`Type` IN ('IncomeOther', 'CancelIncomeOther', 'N1XE0z8UAp3wIRpwBt4c', 'Eop1Xn9kTcXkLQYDJLtJ', 'g46NjwOwqpVneKPXogSV') THEN t.`Amount` ELSE 0 END) AS `OtherIncome`,
-            SUM(CASE WHEN t.`Type` IN ('OutcomeOther', 'CancelOutcomeOther', 'b3QOkHtXffcdGw5k7Lth') THEN t.`Amount`
+            SUM(CASE WHEN t.`Type` IN ('CreateLoan', 'F') THEN t.`Amount` ELSE 0 END) AS `GiveLoan`,
+            SUM(CASE WHEN t.`Type` IN ('AddLoan', 'AddLoanPayment') THEN t.`Amount` ELSE 0 END) AS `AddLoan`,
+            SUM(CASE WHEN t.`Type` IN ('PaidLoan', 'ExtendLoan', 'CancelLoan', 'CancelPaidLoan', 'FinishLoan', 'GiveLoanPayment') THEN t.`Amount` ELSE 0 END) AS `PaidLoan`,
+            SUM(CASE WHEN t.`Type` IN ('IncomeOther', 'CancelIncomeOther', 'N1XE0z8UAp3wIRpwBt4c', 'Eop1Xn9kTcXkLQYDJLtJ', 'g46NjwOwqpVneKPXogSV',
+                                       'InterestPayment', 'LossData', 'M', 'Deposit', 'BillMoneyLoss') OR t.`Type` LIKE '多收%' THEN t.`Amount` ELSE 0 END) AS `OtherIncome`,
+            SUM(CASE WHEN t.`Type` IN ('OutcomeOther', 'CancelOutcomeOther', 'b3QOkHtXffcdGw5k7Lth', '應收') THEN t.`Amount`
                      WHEN t.`Type` = 'CancelSaleGoods' THEN -t.`Amount` ELSE 0 END) AS `OtherOutcome`,
             SUM(CASE WHEN t.`Type` = 'SaleGoods' THEN t.`Amount` ELSE 0 END) AS `GoodsIncome`,
             SUM(CASE WHEN t.`Type` IN ('PaidLoan', 'ExtendLoan', 'CancelLoan', 'CancelPaidLoan', 'IncomeOther', 'CancelIncomeOther',
-                                       'N1XE0z8UAp3wIRpwBt4c', 'Eop1Xn9kTcXkLQYDJLtJ', 'g46NjwOwqpVneKPXogSV', 'SaleGoods', 'CancelSaleGoods') THEN t.`Amount`
-                     WHEN t.`Type` IN ('CreateLoan', 'AddLoan', 'OutcomeOther', 'CancelOutcomeOther', 'b3QOkHtXffcdGw5k7Lth') THEN -t.`Amount`
+                                       'N1XE0z8UAp3wIRpwBt4c', 'Eop1Xn9kTcXkLQYDJLtJ', 'g46NjwOwqpVneKPXogSV', 'SaleGoods', 'CancelSaleGoods',
+                                       'FinishLoan', 'GiveLoanPayment', 'InterestPayment', 'LossData', 'M', 'Deposit', 'BillMoneyLoss') OR t.`Type` LIKE '多收%' THEN t.`Amount`
+                     WHEN t.`Type` IN ('CreateLoan', 'AddLoan', 'OutcomeOther', 'CancelOutcomeOther', 'b3QOkHtXffcdGw5k7Lth', 'F', 'AddLoanPayment', '應收') THEN -t.`Amount`
                      ELSE 0 END) AS `Net`,
-            SUM(t.`Type` = 'CreateLoan') AS `CreateCount`,
-            SUM(t.`Type` = 'PaidLoan') AS `PaidCount`,
-            SUM(t.`Type` IN ('ExtendLoan', 'AddLoan')) AS `ExtendCount`,
-            SUM(t.`Type` = 'AddLoan') AS `AddedCount`,
+            SUM(t.`Type` IN ('CreateLoan', 'F')) AS `CreateCount`,
+            SUM(t.`Type` IN ('PaidLoan', 'FinishLoan')) AS `PaidCount`,
+            SUM(t.`Type` IN ('ExtendLoan', 'AddLoan', 'GiveLoanPayment', 'AddLoanPayment')) AS `ExtendCount`,
+            SUM(t.`Type` IN ('AddLoan', 'AddLoanPayment')) AS `AddedCount`,
             SUM(t.`Type` = 'SaleGoods') AS `SaleCount`
           FROM `Loan`.`OtherTransaction` t
           WHERE t.`BillDate` >= v_day AND t.`BillDate` < v_day + INTERVAL 1 DAY) s

@@ -51,14 +51,14 @@ namespace Super.Account.Manager.Tests
 
             // The next day's book starts from the carried cash and sums the day's cash flow by kind.
             var next1 = day.AddDays(1);
-            Cash(next1, "1", 1000);
-            Cash(next1, CashFlowType.Interest.ToString(), 300);
-            Cash(next1, CashFlowType.Interest.ToString(), 50);
-            Cash(next1, CashFlowType.SoldLot.ToString(), 400);
-            Cash(next1, CashFlowType.Loan.ToString(), 2000);
+            Cash(next1, "GiveLoanPayment", 1000);
+            Cash(next1, "InterestPayment", 300);
+            Cash(next1, "InterestPayment", 50);
+            Cash(next1, "SaleGoods", 400);
+            Cash(next1, "F", 2000);
             Cash(next1, CashFlowType.CutLot.ToString(), 100);
-            Cash(next1, CashFlowType.OtherOutcome.ToString(), 70);
-            Cash(next1, CashFlowType.FinishLot.ToString(), 0);
+            Cash(next1, "OutcomeOther", 70);
+            Cash(next1, "FinishLoan", 0);
             var book = LoanLogic.GetDailyInfoClose(next1);
             Assert.Equal(next1, book.InvDate);
             Assert.Equal(next1, book.DailyInfo.DailyInfoID);
@@ -69,7 +69,7 @@ namespace Super.Account.Manager.Tests
 
             var list = LoanLogic.GetDailyInfoList(day, next1.AddDays(1));
             Assert.Equal(new[] { day, next1, next1.AddDays(1) }, list.Select(d => d.InvDate));
-            Assert.Equal(0m, list[0].TotalIncome);   // IncomeOther is not a CashFlowType
+            Assert.Equal((5000m, 1200m), (list[0].TotalIncome, list[0].TotalOutcome));
             Assert.Equal(book.EndBalance, list[1].EndBalance);
             Assert.Null(list[2].DailyInfo);
             Assert.Equal(0m, list[2].BeginBalance);

@@ -24,6 +24,7 @@ namespace Super.Account.Manager.Tests
                 Cost = amount * 2, EndDate = date.AddDays(30), LoanAmount = amount, MonthRate = 3, DayRate = 0.1m, CalcType = "1", LoanType = "P", RateCalcType = "M", WaitDay = 30,
             };
             set?.Invoke(bill);
+            LoanTests.Income(date, bill.LoanAmount);
             LoanLogic.SetLoanBill(bill, null, new Borrower { RegNo = bill.RegisterNo, Name = "Bat", LastName = "Dorj" }, null, true, null);
             return bill;
         }

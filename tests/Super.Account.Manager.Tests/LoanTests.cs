@@ -18,10 +18,11 @@ namespace Super.Account.Manager.Tests
         /// <summary>A number no other test uses (bill numbers, register numbers); it fits an int.</summary>
         public static string Unique() => (start + ++counter).ToString();
 
-        /// <summary>A pawn loan of goods group 1 (Gold) made as the loan screen does, through SetLoanBill.</summary>
+        /// <summary>A pawn loan of goods group 1 (Gold) made as the loan screen does, through SetLoanBill, on the cash booked for it first as other income.</summary>
         public static BillHdr MakeLoan(DateTime billDate, decimal amount, string regNo = null, List<BillGoods> goods = null, List<BillPicture> pictures = null, string billNo = null, decimal billMoney = 0, Action<BillHdr, Borrower> set = null)
         {
             TestDb.LogIn();
+            Income(billDate, amount);   // the day book lends no more than the day's cash
             var bill = new BillHdr
             {
                 BillNo = billNo ?? Unique(), BillDate = billDate, RegisterNo = regNo ?? "RG" + Unique(), LoanDay = 30, GoodsGroupID = 1,
@@ -226,12 +227,13 @@ namespace Super.Account.Manager.Tests
             var contract = new BillContract { ContractDate = date, LoanAmount = 1200, DurationMonth = 3, PaymentFrequency = "M", RateDay = "1", IsBankCalculation = "N", IsAmountRound = "N" };
             var schedules = Enumerable.Range(1, 3).Select(i => new PaymentSchedule
                 { ScheduleDate = date.AddDays(30 * i), LoanDay = 30, LoanAmount = 1200, GiveLoanAmount = 400, TotalAmount = 400, Status = "N" }).ToList();
+            Income(date, 1200);
             LoanLogic.SetGraphicLoan(bill, new Borrower { RegNo = bill.RegisterNo, Name = "Tuya", LastName = "Bold" }, contract, schedules);
 
             var db = new AxiomDataContext();
             Assert.Equal(("F", 1), (db.BillHdrs.Single(b => b.BillHdrID == bill.BillHdrID).Status, LoanLogic.GetBorrowerInfo(bill.RegisterNo).BeforeLoanCount));
             Assert.Equal(3, db.PaymentSchedules.Count(s => s.BillHdrID == bill.BillHdrID && s.BillContractID == contract.BillContractID));
-            Assert.Equal(1200m, db.OtherTransactions.Single(t => t.BillHdrID == bill.BillHdrID).Amount);
+            Assert.Equal(1200m, db.OtherTransactions.Single(t => t.BillHdrID == bill.BillHdrID && t.Type == "F").Amount);
 
             // Ten days after the first due date, five past the wait: the first instalment is due with a late fee.
             var dtl = LoanLogic.GetGraphicLoanDtl(bill.BillHdrID, bill.RegisterNo, date.AddDays(40));
@@ -260,7 +262,7 @@ namespace Super.Account.Manager.Tests
             LoanLogic.SetTransaction(new OtherTransaction { TransactionID = t.TransactionID, Type = "OutcomeOther", Amount = 50, BillDate = date, Note = "changed" });
             var saved = new AxiomDataContext().OtherTransactions.Single(o => o.TransactionID == t.TransactionID);
             Assert.Equal(("OutcomeOther", 50m, "changed"), (saved.Type, saved.Amount, saved.Note));
-            Assert.Equal((250m, 50m), (Day(date).CashAmount, Day(date).OtherOutcomeAmount));
+            Assert.Equal((-50m, 350m), (Day(date).CashAmount, Day(date).OtherOutcomeAmount));   // the old 300 taken back under 應收, then the 50 paid out
 
             // -1 is stored as 0; other negative amounts are not stored, but the day book still moves.
             var zero = Income(date, -1);
@@ -268,11 +270,11 @@ namespace Super.Account.Manager.Tests
             var count = new AxiomDataContext().OtherTransactions.Count();
             Income(date, -20);
             Assert.Equal(count, new AxiomDataContext().OtherTransactions.Count());
-            Assert.Equal(230m, Day(date).CashAmount);
+            Assert.Equal(-70m, Day(date).CashAmount);
 
             // A new day starts with the cash of the day before.
             Income(date.AddDays(1), 1);
-            Assert.Equal(231m, Day(date.AddDays(1)).CashAmount);
+            Assert.Equal(-69m, Day(date.AddDays(1)).CashAmount);
         }
 
         [Fact]

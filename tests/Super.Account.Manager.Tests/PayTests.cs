@@ -57,6 +57,7 @@ namespace Super.Account.Manager.Tests
             var contract = new BillContract { ContractDate = date, LoanAmount = 1200, DurationMonth = 3, PaymentFrequency = "M", RateDay = "1", IsBankCalculation = "N", IsAmountRound = "N" };
             var schedules = Enumerable.Range(1, 3).Select(i => new PaymentSchedule
                 { ScheduleDate = date.AddDays(30 * i), LoanDay = 30, LoanAmount = 1200, GiveLoanAmount = 400, RateLoanAmount = 36, TotalAmount = 436, Status = "N" }).ToList();
+            LoanTests.Income(date, 1200);
             LoanLogic.SetGraphicLoan(bill, new Borrower { RegNo = bill.RegisterNo, Name = "Tuya", LastName = "Bold" }, contract, schedules);
             return bill;
         }
@@ -425,7 +426,7 @@ namespace Super.Account.Manager.Tests
             Book(date, "IncomeOther", 100);
             Book(date.AddDays(1), "OutcomeOther", 30);
             Book(date.AddDays(1), "SaleGoods", 50);
-            Book(date.AddDays(1), "InterestPayment", 7);   // a type the day book does not know moves nothing
+            Book(date.AddDays(1), "InterestPayment", 7);   // interest is booked as other income
             Action spoil = () =>
             {
                 var db = new AxiomDataContext();
@@ -439,8 +440,8 @@ namespace Super.Account.Manager.Tests
             {
                 var first = Day(date); var second = Day(date.AddDays(1));
                 Assert.Equal((100m, 100m), (first.CashAmount - first.BeginBalance, first.OtherIncomeAmount));
-                Assert.Equal((first.CashAmount, first.CashAmount + 20), (second.BeginBalance, second.CashAmount));
-                Assert.Equal((0m, 30m, 50m, 1), (second.OtherIncomeAmount, second.OtherOutcomeAmount, second.GoodsIncomeAmount, second.GoodSaleCount));
+                Assert.Equal((first.CashAmount, first.CashAmount + 27), (second.BeginBalance, second.CashAmount));
+                Assert.Equal((7m, 30m, 50m, 1), (second.OtherIncomeAmount, second.OtherOutcomeAmount, second.GoodsIncomeAmount, second.GoodSaleCount));
             };
 
             spoil();
@@ -449,6 +450,36 @@ namespace Super.Account.Manager.Tests
             spoil();
             LoanLogic.CalcProcedure(new AxiomDataContext(), DateTime.MinValue);   // no day: from the first
             check();
+        }
+
+        [Fact]
+        public void ADayOfLoansPaymentsASaleAndOtherCashMeetsInTheDayRowTheDayCloseAndTheRecount()
+        {
+            TestDb.LogIn();
+            var today = DateTime.Today;   // SetLoanSale books at the present time
+            Book(today, "IncomeOther", 120);   // the day's row exists: the recount starts from it
+            LoanLogic.CalcProcedure(today);
+            var (cash, before) = (Day(today).CashAmount, LoanLogic.GetDailyInfoClose(today));
+
+            var pawned = LoanTests.MakeLoan(today, 1000, billMoney: 50);   // the cash booked first (1000), the loan (F), the bill money (M)
+            var sold = LoanTests.MakeLoan(today, 800);
+            LoanLogic.SetLoanPayment(Request(pawned, today, 200, 30), null);   // an extension: principal and interest
+            var pay = Request(pawned, today, 800, 24, completed: true);
+            pay.LossAmount = 15;
+            LoanLogic.SetLoanPayment(pay, null);   // the payment: principal, interest and late fee
+            WithConfig("SaleAmountIsAllIncome", "true", () => LoanLogic.SetLoanSale(new List<LoanListData>
+                { new LoanListData { BillHdr = new BillHdr { BillHdrID = sold.BillHdrID, SoldPrice = 1000 }, Status = ConstantCode.BillHdrStatusIsSale, TotalGiveAmount = 800 } }));   // principal 800, income 200
+            Book(today, "OutcomeOther", 45);
+
+            decimal income = 1000 + 50 + 800 + 200 + 30 + 800 + 24 + 15 + 800 + 200, outcome = 1000 + 800 + 45;
+            var after = LoanLogic.GetDailyInfoClose(today);
+            Assert.Equal((income, outcome, income - outcome), (after.TotalIncome - before.TotalIncome, after.TotalOutcome - before.TotalOutcome, after.EndBalance - before.EndBalance));
+            Assert.Equal(cash + income - outcome, Day(today).CashAmount);
+            Func<DailyInfo, object> book = d => (d.CashAmount, d.GiveLoanAmount, d.PaidLoanAmount, d.LoanIncomeAmount, d.OtherIncomeAmount, d.OtherOutcomeAmount,
+                d.GoodsIncomeAmount, d.CreateLoanCount, d.PaidLoanCount, d.ExtendLoanCount, d.GoodSaleCount);
+            var live = book(Day(today));
+            LoanLogic.CalcProcedure(today);
+            Assert.Equal(live, book(Day(today)));
         }
 
         [Fact]

@@ -61,7 +61,7 @@ namespace Super.Account.Manager.BusinessLogic
 
                 entityTmp.Type = transaction.Type;
 
-                SetLoanDailyBalance(transaction.Type == "應收" ? "多收" : "應收", entityTmp.BillDate, transaction.Amount, noCheck);
+                SetLoanDailyBalance(transaction.Type == "應收" ? "多收" : "應收", entityTmp.BillDate, entityTmp.Amount, noCheck);
                 SetLoanDailyBalance(transaction.Type, transaction.BillDate, transaction.Amount, noCheck);
 
                 entityTmp.Amount = transaction.Amount;

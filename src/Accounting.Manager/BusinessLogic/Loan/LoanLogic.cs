@@ -38,7 +38,7 @@ namespace Super.Account.Manager.BusinessLogic
             List<Tuple<string, decimal>> signInDataOthers = _otherInTrans.GroupBy(s => s.Type).Select(s => new Tuple<string, decimal>(s.Key, s.Sum(d => d.Amount))).ToList();
 
 
-            IQueryable<BillHdr> soldBill = db.BillHdrs.Where(s => s.Status == "FINISH" && s.FinishDate != null
+            IQueryable<BillHdr> soldBill = db.BillHdrs.Where(s => s.Status == Common.ConstantCode.BillHdrStatusIsDead && s.FinishDate != null
                                 && s.FinishDate.Value.Year == dailyDate.Year
                                 && s.FinishDate.Value.Month == dailyDate.Month && s.FinishDate.Value.Day == dailyDate.Day);
 
@@ -49,18 +49,18 @@ namespace Super.Account.Manager.BusinessLogic
             }
 
 
-            string[] incomeLoanTypes = new string[] { "1", "2" };
+            string[] incomeLoanTypes = new string[] { "FinishLoan", "GiveLoanPayment" };
 
             info.InvDate = dailyDate;
             info.InLoanAmount = signInDataOthers.Where(s => incomeLoanTypes.Contains(s.Item1)).Sum(s => s.Item2); // loan
-            info.InInterestAmount = signInDataOthers.Where(s => s.Item1 == CashFlowType.Interest.ToString()).Sum(s => s.Item2); // interest
-            info.InLossAmount = signInDataOthers.Where(s => s.Item1 == CashFlowType.Profit.ToString()).Sum(s => s.Item2); // loss
-            info.InBillAmount = signInDataOthers.Where(s => s.Item1 == CashFlowType.Bill.ToString()).Sum(s => s.Item2); // bill
-            info.InBillLossAmount = signInDataOthers.Where(s => s.Item1 == CashFlowType.BillProfit.ToString()).Sum(s => s.Item2); // bill loss
-            info.InSoldAmount = signInDataOthers.Where(s => s.Item1 == CashFlowType.SoldLot.ToString()).Sum(s => s.Item2); // sold
-            info.InOtherIncome = signInDataOthers.Where(s => s.Item1 == CashFlowType.OtherIncome.ToString()).Sum(s => s.Item2);  // other income
+            info.InInterestAmount = signInDataOthers.Where(s => s.Item1 == "InterestPayment").Sum(s => s.Item2); // interest
+            info.InLossAmount = signInDataOthers.Where(s => s.Item1 == "LossData").Sum(s => s.Item2); // loss
+            info.InBillAmount = signInDataOthers.Where(s => s.Item1 == "M" || s.Item1 == "Deposit").Sum(s => s.Item2); // bill
+            info.InBillLossAmount = signInDataOthers.Where(s => s.Item1 == "BillMoneyLoss").Sum(s => s.Item2); // bill loss
+            info.InSoldAmount = signInDataOthers.Where(s => s.Item1 == "SaleGoods").Sum(s => s.Item2); // sold
+            info.InOtherIncome = signInDataOthers.Where(s => s.Item1 == "IncomeOther").Sum(s => s.Item2);  // other income
             info.InPayable = signInDataOthers.Where(s => s.Item1 == CashFlowType.IncreasePayment.ToString()).Sum(s => s.Item2);
-            info.InMorePaymentAmount = signInDataOthers.Where(s => s.Item1 == CashFlowType.MoreThanPayment.ToString()).Sum(s => s.Item2);
+            info.InMorePaymentAmount = signInDataOthers.Where(s => s.Item1.StartsWith("多收")).Sum(s => s.Item2);
 
             info.OutUsedMorePaymentLoan = signInDataOthers.Where(s => s.Item1 == CashFlowType.UsedMorePaymentLoan.ToString()).Sum(s => s.Item2);
 
@@ -68,11 +68,11 @@ namespace Super.Account.Manager.BusinessLogic
                             info.InBillAmount + info.InBillLossAmount + info.InSoldAmount +
                             info.InOtherIncome + info.InPayable + info.InMorePaymentAmount;
 
-            info.OutLoanAmount = signInDataOthers.Where(s => s.Item1 == CashFlowType.Loan.ToString() || s.Item1 == CashFlowType.TransferAccount.ToString() || s.Item1 == CashFlowType.Offset.ToString() || s.Item1 == CashFlowType.MoreThanPaymentBill.ToString() || s.Item1 == CashFlowType.WarrantyReturn.ToString() || s.Item1 == CashFlowType.CutLot.ToString()).Sum(s => s.Item2); // loan
-            info.OutAddedLoanAmount = signInDataOthers.Where(s => s.Item1 == CashFlowType.AddedLoan.ToString()).Sum(s => s.Item2); // added loan
-            info.OutOtherOutcome = signInDataOthers.Where(s => s.Item1 == CashFlowType.OtherOutcome.ToString()).Sum(s => s.Item2); // other outcome
+            info.OutLoanAmount = signInDataOthers.Where(s => s.Item1 == "F" || s.Item1 == CashFlowType.TransferAccount.ToString() || s.Item1 == CashFlowType.Offset.ToString() || s.Item1 == CashFlowType.MoreThanPaymentBill.ToString() || s.Item1 == CashFlowType.WarrantyReturn.ToString() || s.Item1 == CashFlowType.CutLot.ToString()).Sum(s => s.Item2); // loan
+            info.OutAddedLoanAmount = signInDataOthers.Where(s => s.Item1 == "AddLoanPayment").Sum(s => s.Item2); // added loan
+            info.OutOtherOutcome = signInDataOthers.Where(s => s.Item1 == "OutcomeOther").Sum(s => s.Item2); // other outcome
             
-            info.OutReceiveable = signInDataOthers.Where(s => s.Item1 == CashFlowType.DecreasePayment.ToString()).Sum(s => s.Item2);
+            info.OutReceiveable = signInDataOthers.Where(s => s.Item1 == "應收").Sum(s => s.Item2);
             
             info.TotalOutcome = info.OutLoanAmount + info.OutAddedLoanAmount + info.OutOtherOutcome  + info.OutReceiveable + info.OutUsedMorePaymentLoan;
             info.BeginBalance = info.DailyInfo == null ? 0 : info.DailyInfo.BeginBalance;
@@ -81,12 +81,12 @@ namespace Super.Account.Manager.BusinessLogic
 
             List<OtherTransaction> loanTrans = db.OtherTransactions.Where(s => s.BillDate.Year == dailyDate.Year
                         && s.BillDate.Month == dailyDate.Month && s.BillDate.Day == dailyDate.Day).ToList();
-            info.NewLoanCount = loanTrans.Count(s => s.Type == CashFlowType.Loan.ToString());
+            info.NewLoanCount = loanTrans.Count(s => s.Type == "F");
             info.ExtendLoanCount = info.DailyInfo == null ? 0 : info.DailyInfo.ExtendLoanCount;
             
             info.ContactLoanCount = loanTrans.Count(s => s.Type == CashFlowType.SelfReserve.ToString() || s.Type == CashFlowType.TransferAccount.ToString());
-            info.CloseLoanCount = loanTrans.Count(s => s.Type == CashFlowType.FinishLot.ToString());
-            info.SoldCount = loanTrans.Count(s => s.Type == CashFlowType.SoldLot.ToString() || s.Type == CashFlowType.UsedMorePaymentLoan.ToString() 
+            info.CloseLoanCount = loanTrans.Count(s => s.Type == "FinishLoan");
+            info.SoldCount = loanTrans.Count(s => s.Type == "SaleGoods" || s.Type == CashFlowType.UsedMorePaymentLoan.ToString() 
                                             || s.Type == CashFlowType.Offset.ToString() || s.Type == CashFlowType.MoreThanPaymentBill.ToString()
                                             || s.Type == CashFlowType.WarrantyReturn.ToString() || s.Type == CashFlowType.CutLot.ToString());
             info.ProfitAmount = soldProfitAmount;

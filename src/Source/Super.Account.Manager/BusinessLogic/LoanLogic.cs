@@ -83,6 +83,7 @@ namespace Super.Account.Manager.BusinessLogic
             switch (type)
             {
                 case "CreateLoan":
+                case "F":
                     if (obj.CashAmount < amount)
                     {
                         throw new Exception(string.Format("ยอดเงินสดคงเหลือ {0}  ไม่พอให้กู้ในวันที่ {1:dd/MM/yyyy} วันที่ทำรายการ {2:dd/MM/yyyy}",
@@ -93,24 +94,33 @@ namespace Super.Account.Manager.BusinessLogic
                     obj.CreateLoanCount += 1;
                     break;
                 case "PaidLoan":
+                case "FinishLoan":
                     obj.CashAmount += amount;
                     obj.LoanIncomeAmount += amount;
                     obj.PaidLoanAmount += amount;
                     obj.PaidLoanCount += 1;
                     break;
                 case "ExtendLoan":
+                case "GiveLoanPayment":
                     obj.CashAmount += amount;
                     obj.LoanIncomeAmount += amount;
                     obj.PaidLoanAmount += amount;
                     obj.ExtendLoanCount += 1;
                     break;
                 case "AddLoan":
+                case "AddLoanPayment":
                     obj.CashAmount -= amount;
                     obj.AddLoanAmount += amount;
                     obj.AddedLoanCount += 1;
                     obj.ExtendLoanCount += 1;
                     break;
                 case "IncomeOther":
+                case "InterestPayment":
+                case "LossData":
+                case "M":
+                case "Deposit":
+                case "BillMoneyLoss":
+                case "多收":
                     obj.CashAmount += amount;
                     obj.OtherIncomeAmount += amount;
                     break;
@@ -119,6 +129,7 @@ namespace Super.Account.Manager.BusinessLogic
                     obj.OtherIncomeAmount += amount;
                     break;
                 case "OutcomeOther":
+                case "應收":
                     obj.CashAmount -= amount;
                     obj.OtherOutcomeAmount += amount;
                     break;

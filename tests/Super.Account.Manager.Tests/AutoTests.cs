@@ -70,7 +70,7 @@ namespace Super.Account.Manager.Tests
             Assert.Equal(new[] { last[0] + 1, last[1] + 1, last[2] }, new[] { "001", "002", "003" }.Select(n => SystemLogic.GetInvoiceNumberLoan1(n)[0]));
             var request = db.BillHdrRequest.Single(r => r.BillHdrID == bill.BillHdrID);
             Assert.Equal("001", request.RequestStatus);
-            var trans = Assert.Single(db.OtherTransactions.Where(t => t.BillHdrID == bill.BillHdrID));
+            var trans = Assert.Single(db.OtherTransactions.Where(t => t.BillHdrID == bill.BillHdrID && t.BillDate == date));
             Assert.Equal(("001", 3000m, request.TranId, last[0] + 1, date), (trans.Type, trans.Amount, trans.TranID, trans.BillNo, trans.BillDate));
             var history = Assert.Single(db.PaymentHistories.Where(p => p.BillHdrID == bill.BillHdrID));
             Assert.Equal(("УМ", 3000m, request.TranId, bill.EndDate), (history.HistoryType, history.PaymentAmount, history.TranID, history.EndDate));

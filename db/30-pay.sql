@@ -53,11 +53,6 @@ BEGIN
             SUM(CASE WHEN t.`Type` IN ('OutcomeOther', 'CancelOutcomeOther', 'b3QOkHtXffcdGw5k7Lth', '應收') THEN t.`Amount`
                      WHEN t.`Type` = 'CancelSaleGoods' THEN -t.`Amount` ELSE 0 END) AS `OtherOutcome`,
             SUM(CASE WHEN t.`Type` = 'SaleGoods' THEN t.`Amount` ELSE 0 END) AS `GoodsIncome`,
-            SUM(CASE WHEN t.`Type` IN ('PaidLoan', 'ExtendLoan', 'CancelLoan', 'CancelPaidLoan', 'IncomeOther', 'CancelIncomeOther',
-                                       'N1XE0z8UAp3wIRpwBt4c', 'Eop1Xn9kTcXkLQYDJLtJ', 'g46NjwOwqpVneKPXogSV', 'SaleGoods', 'CancelSaleGoods',
-                                       'FinishLoan', 'GiveLoanPayment', 'InterestPayment', 'LossData', 'M', 'Deposit', 'BillMoneyLoss') OR t.`Type` LIKE '多收%' THEN t.`Amount`
-                     WHEN t.`Type` IN ('CreateLoan', 'AddLoan', 'OutcomeOther', 'CancelOutcomeOther', 'b3QOkHtXffcdGw5k7Lth', 'F', 'AddLoanPayment', '應收') THEN -t.`Amount`
-                     ELSE 0 END) AS `Net`,
             SUM(t.`Type` IN ('CreateLoan', 'F')) AS `CreateCount`,
             SUM(t.`Type` IN ('PaidLoan', 'FinishLoan')) AS `PaidCount`,
             SUM(t.`Type` IN ('ExtendLoan', 'AddLoan', 'GiveLoanPayment', 'AddLoanPayment')) AS `ExtendCount`,
@@ -66,7 +61,8 @@ BEGIN
           FROM `Loan`.`OtherTransaction` t
           WHERE t.`BillDate` >= v_day AND t.`BillDate` < v_day + INTERVAL 1 DAY) s
     SET d.`BeginBalance` = COALESCE(v_cash, d.`BeginBalance`),
-        d.`CashAmount` = COALESCE(v_cash, d.`BeginBalance`) + COALESCE(s.`Net`, 0),
+        d.`CashAmount` = COALESCE(v_cash, d.`BeginBalance`)
+          + COALESCE(s.`PaidLoan` + s.`OtherIncome` + s.`GoodsIncome` - s.`GiveLoan` - s.`AddLoan` - s.`OtherOutcome`, 0),
         d.`GiveLoanAmount` = COALESCE(s.`GiveLoan`, 0),
         d.`AddLoanAmount` = COALESCE(s.`AddLoan`, 0),
         d.`PaidLoanAmount` = COALESCE(s.`PaidLoan`, 0),

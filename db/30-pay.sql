@@ -47,14 +47,15 @@ BEGIN
     JOIN (SELECT
             SUM(CASE WHEN t.`Type` IN ('CreateLoan', 'F') THEN t.`Amount` ELSE 0 END) AS `GiveLoan`,
             SUM(CASE WHEN t.`Type` IN ('AddLoan', 'AddLoanPayment') THEN t.`Amount` ELSE 0 END) AS `AddLoan`,
-            SUM(CASE WHEN t.`Type` IN ('PaidLoan', 'ExtendLoan', 'CancelLoan', 'CancelPaidLoan', 'FinishLoan', 'GiveLoanPayment') THEN t.`Amount` ELSE 0 END) AS `PaidLoan`,
+            SUM(CASE WHEN t.`Type` IN ('PaidLoan', 'ExtendLoan', 'CancelLoan', 'CancelPaidLoan', 'FinishLoan', 'GiveLoanPayment', 'L1PAY', 'AP') THEN t.`Amount` ELSE 0 END) AS `PaidLoan`,
             SUM(CASE WHEN t.`Type` IN ('IncomeOther', 'CancelIncomeOther', 'N1XE0z8UAp3wIRpwBt4c', 'Eop1Xn9kTcXkLQYDJLtJ', 'g46NjwOwqpVneKPXogSV',
-                                       'InterestPayment', 'LossData', 'M', 'Deposit', 'BillMoneyLoss') OR t.`Type` LIKE '多收%' THEN t.`Amount` ELSE 0 END) AS `OtherIncome`,
+                                       'InterestPayment', 'LossData', 'M', 'Deposit', 'BillMoneyLoss',
+                                       'L1RATE', 'L1LOSS', 'PIS', 'PZT', 'L1PREPAY', 'AFT') OR t.`Type` LIKE '多收%' THEN t.`Amount` ELSE 0 END) AS `OtherIncome`,
             SUM(CASE WHEN t.`Type` IN ('OutcomeOther', 'CancelOutcomeOther', 'b3QOkHtXffcdGw5k7Lth', '應收') THEN t.`Amount`
                      WHEN t.`Type` = 'CancelSaleGoods' THEN -t.`Amount` ELSE 0 END) AS `OtherOutcome`,
             SUM(CASE WHEN t.`Type` = 'SaleGoods' THEN t.`Amount` ELSE 0 END) AS `GoodsIncome`,
             SUM(t.`Type` IN ('CreateLoan', 'F')) AS `CreateCount`,
-            SUM(t.`Type` IN ('PaidLoan', 'FinishLoan')) AS `PaidCount`,
+            SUM(t.`Type` IN ('PaidLoan', 'FinishLoan', 'L1PAY', 'AP')) AS `PaidCount`,
             SUM(t.`Type` IN ('ExtendLoan', 'AddLoan', 'GiveLoanPayment', 'AddLoanPayment')) AS `ExtendCount`,
             SUM(t.`Type` IN ('AddLoan', 'AddLoanPayment')) AS `AddedCount`,
             SUM(t.`Type` = 'SaleGoods') AS `SaleCount`
@@ -90,7 +91,7 @@ CREATE PROCEDURE `dbo`.`CreatPrincipalBorrower`(IN `p_registerNo` VARCHAR(20))
 BEGIN
   UPDATE `Loan`.`Borrower` b
   JOIN (SELECT COUNT(*) AS `Loans`,
-               SUM(h.`Status` NOT IN ('Ended', '종료', 'Forfeit')) AS `Active`,
+               SUM(h.`Status` NOT IN ('Ended', 'Forfeit')) AS `Active`,
                SUM(h.`Status` = 'D') AS `Overdue`,
                SUM(h.`Status` = 'Forfeit') AS `Dead`,
                MIN(h.`BillDate`) AS `FirstDate`,

@@ -205,34 +205,38 @@ namespace Super.Account.Manager.Tests
         }
 
         [Fact]
-        public void SetLoanPaymentEditCorrectsTheLastPayment()
+        public void SetLoanPaymentEditReplacesThePaymentItCorrects()
         {
-            var bill = LoanTests.MakeLoan(DateTime.Today, 1000);
             var payDate = DateTime.Today;
+            var bill = LoanTests.MakeLoan(payDate, 1000);
+            LoanLogic.CalcProcedure(payDate);
+            var cash = Day(payDate).CashAmount;
             LoanLogic.SetLoanPayment(Request(bill, payDate, 200, 30), null);
             var current = Db().PaymentHistories.Single(h => h.BillHdrID == bill.BillHdrID && h.HistoryType == "GiveLoanPayment");
+            bool Listed(string status) => LoanLogic.GetLoanList(null, null, payDate, payDate, null, 0, status).Any(r => r.BillHdrID == bill.BillHdrID);
 
+            // A part-payment corrected, then corrected again to close the loan: each replaces the rows of the one before, under its TranID.
             LoanLogic.SetLoanPaymentEdit(Request(bill, payDate, 250, 40), current);
+            var saved = Db().BillHdrs.Single(b => b.BillHdrID == bill.BillHdrID);
+            Assert.Equal(("NotEnded", 250m, 40m, payDate.AddDays(30)), (saved.Status, saved.GiveAmount, saved.InterestAmount, saved.EndDate));
+            Assert.Equal(new[] { ("GiveLoanPayment", 250m), ("InterestPayment", 40m) }, Transactions(current.TranID));
+            Assert.Equal(cash + 290, Day(payDate).CashAmount);
+            var edited = Db().PaymentHistories.Single(h => h.TranID == current.TranID);
+            Assert.Equal(("GiveLoanPayment", 22.5m), (edited.HistoryType, edited.MustInterestAmount));   // 750 left at 0.1% a day, 30 days
 
-            var db = Db();
-            var saved = db.BillHdrs.Single(b => b.BillHdrID == bill.BillHdrID);
-            Assert.Equal(("진행", 250m, 40m, payDate.AddDays(30)), (saved.Status, saved.GiveAmount, saved.InterestAmount, saved.EndDate));
-            var dtl = db.BillDtls.Single(d => d.BillHdrID == bill.BillHdrID);
-            Assert.Equal((250m, 40m), (dtl.GiveAmount, dtl.InterestAmount));
-            Assert.Equal(new[] { ("연장", 250m), ("이자수입", 40m) },
-                db.OtherTransactions.Where(t => t.BillHdrID == bill.BillHdrID && t.BillDate == payDate).OrderBy(t => t.TransactionID).AsEnumerable().Select(t => (t.Type, t.Amount)));
-            var history = db.PaymentHistories.Where(h => h.BillHdrID == bill.BillHdrID).OrderBy(h => h.PaymentHistoryID).ToList();
-            Assert.Equal(new[] { "F", "연장" }, history.Select(h => h.HistoryType));
-            Assert.Equal((250m, 40m, 22.5m), (history[1].PaymentAmount, history[1].PaymentInterestAmount, history[1].MustInterestAmount));   // 750 left at 0.1% a day, 30 days
+            LoanLogic.SetLoanPaymentEdit(Request(bill, payDate, 1000, 45, true), edited);
+            Assert.Equal(new[] { ("FinishLoan", 1000m), ("InterestPayment", 45m) }, Transactions(current.TranID));
+            Assert.Equal(cash + 1045, Day(payDate).CashAmount);
+            Assert.Equal((true, false), (Listed("Lclosed"), Listed("L1")));
+            Assert.Contains(Db().OtherTransactions, t => t.BillHdrID == bill.BillHdrID && t.Type == "F");   // the loan's own row of that day stays
 
-            // Undo the edit by its TranID: the bill as the payment left it, the edit's rows gone.
-            var tranId = history[1].TranID;
-            Assert.Equal(new[] { ("연장", 250m), ("이자수입", 40m) }, Transactions(tranId));
-            LoanLogic.DeleteBillHistory(bill.BillHdrID, tranId);
+            // Undoing the corrected payment: the loan as it was before that payment, its money out of the day.
+            LoanLogic.DeleteBillHistory(bill.BillHdrID, current.TranID);
             saved = Db().BillHdrs.Single(b => b.BillHdrID == bill.BillHdrID);
-            Assert.Equal(("NotEnded", 200m, 30m), (saved.Status, saved.GiveAmount, saved.InterestAmount));
-            Assert.Empty(Transactions(tranId));
-            Assert.False(Db().PaymentHistories.Any(h => h.TranID == tranId) || Db().BillDtls.Any(d => d.TranID == tranId));
+            Assert.Equal(("F", 0m, 0m), (saved.Status, saved.GiveAmount, saved.InterestAmount));
+            Assert.Empty(Transactions(current.TranID));
+            Assert.False(Db().PaymentHistories.Any(h => h.TranID == current.TranID) || Db().BillDtls.Any(d => d.TranID == current.TranID));
+            Assert.Equal(cash, Day(payDate).CashAmount);
         }
 
         [Fact]
@@ -257,6 +261,7 @@ namespace Super.Account.Manager.Tests
             var history = db.PaymentHistories.Single(h => h.TranID == paid.TranID);
             Assert.Equal((Constants.LOAN_PAY, 400m, 36m), (history.HistoryType, history.PaymentAmount, history.PaymentInterestAmount));
             Assert.Equal(history.PaymentHistoryID, LoanLogic.GetLoanPaymentHistoryClose(bill.BillHdrID).PaymentHistoryID);
+            Assert.Equal((400m, 46m, 446m), (Day(due).PaidLoanAmount, Day(due).OtherIncomeAmount, LoanLogic.GetDailyInfoClose(due).TotalIncome));   // the instalment's money in the day
             Assert.Equal(("F", Constants.LOAN_PAY), (db.BillHdrHistories.Single(h => h.TranID == paid.TranID).Status, db.BillHdrHistories.Single(h => h.TranID == paid.TranID).HistoryStatus));
 
             // The second, short by 10, with the 10 paid before: the schedule stays open.
@@ -266,6 +271,7 @@ namespace Super.Account.Manager.Tests
             var next = db.GraphicPayments.Single(g => g.BillHdrID == bill.BillHdrID && g.TranID != paid.TranID);
             Assert.Equal(-10m, next.MorePaymentAmount);
             Assert.Equal((Constants.LOAN_PREPAY_USED, 10m), Transactions(next.TranID).Last());
+            Assert.Equal((390m, 36m), (Day(due.AddDays(30)).PaidLoanAmount, Day(due.AddDays(30)).OtherIncomeAmount));   // the 10 paid before is no new cash
             Assert.Equal(new[] { "2", "N", "N" }, db.PaymentSchedules.Where(p => p.BillHdrID == bill.BillHdrID).OrderBy(p => p.ScheduleDate).Select(p => p.Status));
             Assert.Equal(410m, LoanLogic.GetLoanAmount(bill.BillHdrID));
 
@@ -278,6 +284,7 @@ namespace Super.Account.Manager.Tests
             var closing = db.GraphicPayments.Where(g => g.BillHdrID == bill.BillHdrID).OrderByDescending(g => g.GraphicPaymentID).First();
             Assert.Equal((date.AddDays(60), 456m, -10m), (closing.MustPaymentDate, closing.TotalAmount, closing.MorePaymentAmount));
             Assert.Equal(new[] { ("PIS", 36m), ("AP", 410m), ("AFT", 10m) }, Transactions(closing.TranID));
+            Assert.Equal((410m, 46m, 456m), (Day(close).PaidLoanAmount, Day(close).OtherIncomeAmount, LoanLogic.GetDailyInfoClose(close).TotalIncome));
             Assert.Equal((410m, 36m), (db.PaymentHistories.Single(h => h.TranID == closing.TranID && h.HistoryType == "Portföy Kapama").PaymentAmount,
                 db.PaymentHistories.Single(h => h.TranID == closing.TranID).PaymentInterestAmount));
             Assert.Equal("Portföy Kapatma", db.BillHdrHistories.Single(h => h.TranID == closing.TranID).HistoryStatus);

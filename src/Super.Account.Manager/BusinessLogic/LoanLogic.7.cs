@@ -31,10 +31,9 @@ namespace Super.Account.Manager.BusinessLogic
 
                 if (listBillHdr.Count > 0)
                 {
-                    int tranId = GetNextTranId(context);
+                    int tranId = currentPaymentHistory.TranID;
 
                     BillHdr currentBillHdr = listBillHdr[0];
-                    AddBillHistory(context, GetBillHdrHistoryFromHdr(currentBillHdr), tranId, paymentRequest.IsCompleted ? "중도상환" : "연장");
                     currentBillHdr.CloseMoney = paymentRequest.CloseMoney; //중도상환원금
                     currentBillHdr.ContactStatus = -1; //알림설정 초기화
 
@@ -51,7 +50,7 @@ namespace Super.Account.Manager.BusinessLogic
 
                         currentBillHdr.GiveBillMoneyLoss = isBillGive ? 0 : currentBillHdr.BillMoneyLoss;
 
-                        currentBillHdr.Status = "종료";
+                        currentBillHdr.Status = "Ended";
                     }
                     else
                     {
@@ -75,7 +74,7 @@ namespace Super.Account.Manager.BusinessLogic
                         currentBillHdr.LastExtendDay = paymentRequest.ExtendDay;
                         currentBillHdr.ExtendCount++;
 
-                        currentBillHdr.Status = "진행";
+                        currentBillHdr.Status = "NotEnded";
 
                         DateTime EndDate = currentBillHdr.EndDate;
                         DateTime paymentDate = paymentRequest.BillDate;
@@ -136,9 +135,7 @@ namespace Super.Account.Manager.BusinessLogic
                     //이전 다른 거래(중도상환 등등) 삭제
                     var preTransaction = context.OtherTransactions.Where(h =>
                         h.BillHdrID == paymentRequest.BillHdrID &&
-                        h.BillDate.Year == paymentRequest.BillDate.Year &&
-                        h.BillDate.Month == paymentRequest.BillDate.Month &&
-                        h.BillDate.Day == paymentRequest.BillDate.Day
+                        h.TranID == tranId
                     );
 
                     context.OtherTransactions.DeleteAllOnSubmit(preTransaction);
@@ -148,7 +145,7 @@ namespace Super.Account.Manager.BusinessLogic
                     {
                         BillHdrID = paymentRequest.BillHdrID,
                         TranID = tranId,
-                        Type = paymentRequest.IsCompleted ? "중도상환" : "연장",
+                        Type = paymentRequest.IsCompleted ? "FinishLoan" : "GiveLoanPayment",
                         Amount = paymentRequest.GiveAmount,
                         BillDate = paymentRequest.BillDate,
                         BillNo = SystemLogic.GetInvoiceNumberLoan1("LoanAcct")[0],
@@ -168,7 +165,7 @@ namespace Super.Account.Manager.BusinessLogic
                         {
                             BillHdrID = paymentRequest.BillHdrID,
                             TranID = tranId,
-                            Type = "이자수입",
+                            Type = "InterestPayment",
                             Amount = paymentRequest.InterestAmount,
                             BillDate = paymentRequest.BillDate,
                             BillNo = SystemLogic.GetInvoiceNumberLoan1("LoanAcct")[0],
@@ -184,7 +181,7 @@ namespace Super.Account.Manager.BusinessLogic
                         {
                             BillHdrID = paymentRequest.BillHdrID,
                             TranID = tranId,
-                            Type = "비용수입",
+                            Type = "LossData",
                             Amount = paymentRequest.LossAmount,
                             BillDate = paymentRequest.BillDate,
                             BillNo = SystemLogic.GetInvoiceNumberLoan1("LoanAcct")[0],
@@ -200,7 +197,7 @@ namespace Super.Account.Manager.BusinessLogic
                         {
                             BillHdrID = paymentRequest.BillHdrID,
                             TranID = tranId,
-                            Type = "현대금",
+                            Type = "Deposit",
                             Amount = paymentRequest.GiveBillMoney,
                             BillDate = paymentRequest.BillDate,
                             BillNo = SystemLogic.GetInvoiceNumberLoan1("LoanAcct")[0],
@@ -216,7 +213,7 @@ namespace Super.Account.Manager.BusinessLogic
                         {
                             BillHdrID = paymentRequest.BillHdrID,
                             TranID = tranId,
-                            Type = "지연대금",
+                            Type = "BillMoneyLoss",
                             Amount = currentBillHdr.BillMoneyLoss,
                             BillDate = paymentRequest.BillDate,
                             BillNo = SystemLogic.GetInvoiceNumberLoan1("LoanAcct")[0],
@@ -237,7 +234,7 @@ namespace Super.Account.Manager.BusinessLogic
                         CreatedBy = StartupInfo.CurrentUser.UserID,
                         CreatedDate = now,
                         HistoryDate = paymentRequest.BillDate,
-                        HistoryType = paymentRequest.IsCompleted ? "중도상환" : "연장",
+                        HistoryType = paymentRequest.IsCompleted ? "FinishLoan" : "GiveLoanPayment",
                         PaymentAmount = paymentRequest.GiveAmount,
                         PaymentInterestAmount = paymentRequest.InterestAmount,
                         PaymentLossAmount = paymentRequest.LossAmount,

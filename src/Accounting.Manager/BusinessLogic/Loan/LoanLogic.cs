@@ -49,16 +49,16 @@ namespace Super.Account.Manager.BusinessLogic
             }
 
 
-            string[] incomeLoanTypes = new string[] { "FinishLoan", "GiveLoanPayment" };
+            string[] incomeLoanTypes = new string[] { "FinishLoan", "GiveLoanPayment", "L1PAY", "AP" };
 
             info.InvDate = dailyDate;
             info.InLoanAmount = signInDataOthers.Where(s => incomeLoanTypes.Contains(s.Item1)).Sum(s => s.Item2); // loan
-            info.InInterestAmount = signInDataOthers.Where(s => s.Item1 == "InterestPayment").Sum(s => s.Item2); // interest
-            info.InLossAmount = signInDataOthers.Where(s => s.Item1 == "LossData").Sum(s => s.Item2); // loss
+            info.InInterestAmount = signInDataOthers.Where(s => s.Item1 == "InterestPayment" || s.Item1 == "L1RATE" || s.Item1 == "PIS").Sum(s => s.Item2); // interest
+            info.InLossAmount = signInDataOthers.Where(s => s.Item1 == "LossData" || s.Item1 == "L1LOSS" || s.Item1 == "PZT").Sum(s => s.Item2); // loss
             info.InBillAmount = signInDataOthers.Where(s => s.Item1 == "M" || s.Item1 == "Deposit").Sum(s => s.Item2); // bill
             info.InBillLossAmount = signInDataOthers.Where(s => s.Item1 == "BillMoneyLoss").Sum(s => s.Item2); // bill loss
             info.InSoldAmount = signInDataOthers.Where(s => s.Item1 == "SaleGoods").Sum(s => s.Item2); // sold
-            info.InOtherIncome = signInDataOthers.Where(s => s.Item1 == "IncomeOther").Sum(s => s.Item2);  // other income
+            info.InOtherIncome = signInDataOthers.Where(s => s.Item1 == "IncomeOther" || s.Item1 == "L1PREPAY" || s.Item1 == "AFT").Sum(s => s.Item2);  // other income
             info.InPayable = signInDataOthers.Where(s => s.Item1 == CashFlowType.IncreasePayment.ToString()).Sum(s => s.Item2);
             info.InMorePaymentAmount = signInDataOthers.Where(s => s.Item1.StartsWith("多收")).Sum(s => s.Item2);
 

@@ -95,6 +95,8 @@ namespace Super.Account.Manager.BusinessLogic
                     break;
                 case "PaidLoan":
                 case "FinishLoan":
+                case "L1PAY":
+                case "AP":
                     obj.CashAmount += amount;
                     obj.LoanIncomeAmount += amount;
                     obj.PaidLoanAmount += amount;
@@ -121,6 +123,12 @@ namespace Super.Account.Manager.BusinessLogic
                 case "Deposit":
                 case "BillMoneyLoss":
                 case "多收":
+                case "L1RATE":
+                case "L1LOSS":
+                case "PIS":
+                case "PZT":
+                case "L1PREPAY":
+                case "AFT":
                     obj.CashAmount += amount;
                     obj.OtherIncomeAmount += amount;
                     break;

@@ -228,7 +228,7 @@ namespace Super.Account.Manager.Tests
             Assert.Equal(new[] { ("FinishLoan", 1000m), ("InterestPayment", 45m) }, Transactions(current.TranID));
             Assert.Equal(cash + 1045, Day(payDate).CashAmount);
             Assert.Equal((true, false), (Listed("Lclosed"), Listed("L1")));
-            Assert.Contains(Db().OtherTransactions, t => t.BillHdrID == bill.BillHdrID && t.Type == "F");   // the loan's own row of that day stays
+            Assert.Contains("F", Db().OtherTransactions.Where(t => t.BillHdrID == bill.BillHdrID).Select(t => t.Type));   // the loan's own row of that day stays
 
             // Undoing the corrected payment: the loan as it was before that payment, its money out of the day.
             LoanLogic.DeleteBillHistory(bill.BillHdrID, current.TranID);

@@ -17,7 +17,7 @@ namespace Super.Account.Manager.Tests
 
         /// <summary>A request with its loan made as the request screen does, through CreateRequest: a contract and a
         /// schedule of a start row and three monthly payment rows from billDate, a contact, an asset, a picture and the car.</summary>
-        private static BillHdr MakeRequest(DateTime billDate, decimal amount, string loanType = Car, string regNo = null, int goodsGroupId = 3, string billNo = null, string name = "Bold", bool withDetails = true, DateTime? endDate = null, DateTime? scheduleFrom = null)
+        private static BillHdr MakeRequest(DateTime billDate, decimal amount, string loanType = Car, string regNo = null, int goodsGroupId = 3, string billNo = null, string name = "Bold", bool withDetails = true, DateTime? endDate = null, DateTime? scheduleFrom = null, bool withSchedule = true)
         {
             TestDb.LogIn();
             regNo = regNo ?? "AU" + LoanTests.Unique();
@@ -33,7 +33,7 @@ namespace Super.Account.Manager.Tests
             var assets = new List<BillAsset> { new BillAsset { AssetTypeName = "Flat", AssetAmount = 1, AssetOrg = "UB", AssetGerchilgeeNo = "G1", AssetRealGerchilgeeNo = "R1", AssetName = "Flat 12", EntityStatus = AutoConstants.STR_AUTO_DTL_STATUS_ADDED } };
             var contract = new BillContract { ContractDate = billDate, LoanAmount = amount, DurationMonth = 3, PaymentFrequency = "M", RateDay = "1", IsBankCalculation = "N", IsAmountRound = "N" };
             var car = new BillCar { CarNo = "1234УБА", AutoTypeId = 1, ManufacturerId = "TOYOTA", AutoMarkId = "PRIUS", Motor = "1.8", BuildYear = 2015, ImportedDate = billDate, VIN = "JT" + bill.BillNo, Control = "01", Khrop = "", Fuel = "03", CarInfo = "", CarDetail = "" };
-            AutoLogic.CreateRequest(request, borrower, true, true, withDetails ? contacts : null, new BorrowerPicture { Picture = new byte[] { 7, 8 } }, bill, contract, car, Schedule(scheduleFrom ?? billDate, amount, "003"), withDetails ? assets : null);
+            AutoLogic.CreateRequest(request, borrower, true, true, withDetails ? contacts : null, new BorrowerPicture { Picture = new byte[] { 7, 8 } }, bill, contract, car, withSchedule ? Schedule(scheduleFrom ?? billDate, amount, "003") : null, withDetails ? assets : null);
             return bill;
         }
 
@@ -109,6 +109,10 @@ namespace Super.Account.Manager.Tests
             Assert.Equal(("D. Bolor", "99112233 / 88112233", 6000m, 3000m, "Prius 2015", bill.BillNo, "RQ" + bill.BillNo, request.TranId),
                 (list[1].BorrowerFullName, list[1].BorrowerPhone, list[1].CostAmount, list[1].LoanAmount, list[1].GoodsName, list[1].BillNo, list[1].RequestNo, list[1].TranID));
             Assert.DoesNotContain(AutoLogic.GetRequestList(null, date.AddDays(2), date.AddDays(3)), r => r.BorrowerRegNo == bill.RegisterNo);
+
+            // A request whose schedule is not drawn yet has no finish date.
+            var unplanned = MakeRequest(date, 800, withSchedule: false);
+            Assert.Equal(default(DateTime), AutoLogic.GetRequestInfo(unplanned.BillHdrID).FinishDate);
         }
 
         [Fact]

@@ -145,6 +145,23 @@ namespace Super.Account.Manager.Tests
             Assert.False(new AxiomDataContext().CashInvoiceHeaders.Any(h => h.InvoiceMapID == bill.InvoiceMapID));
         }
 
+        [Fact]
+        public void NewYearCashNumberingKeepsToTheCashSeries()
+        {
+            TestDb.LogIn();
+            var date = new DateTime(2083, 2, 3);
+            var db = new AxiomDataContext();
+            db.InvoiceNumbers.InsertOnSubmit(new InvoiceNumber { InvID = "Other", PeriodYear = 2083, PeriodMonth = 1, Prefix = "X", Start = 5, Last = 9 });
+            db.InvoiceNumbers.InsertOnSubmit(new InvoiceNumber { InvID = Constants.AccInvoiceType.Cash, PeriodYear = 2082, PeriodMonth = 1, Prefix = "", Start = 1, Last = 40 });
+            db.InvoiceNumbers.InsertOnSubmit(new InvoiceNumber { InvID = "Other", PeriodYear = 2082, PeriodMonth = 1, Prefix = "X", Start = 5, Last = 9 });
+            db.SubmitChanges();
+            var first = NewCashInvoice(date);
+            CashLogic.SetCashInvoice(first, new List<CashInvoiceDetail>());
+            var second = NewCashInvoice(date);
+            CashLogic.SetCashInvoice(second, new List<CashInvoiceDetail>());
+            Assert.Equal(("1", "2"), (first.BillNo, second.BillNo));
+        }
+
         static CashInvoiceHeader NewCashInvoice(DateTime date) =>
             new CashInvoiceHeader { BillNo = Constants.AutoInvoiceNumber, BillDate = date, InvType = Constants.AccInvoiceType.Cash, CreditAccountID = 5, CustomerID = 6, Amount = 110, AmountNonVat = 100, IsVat = 'Y' };
 

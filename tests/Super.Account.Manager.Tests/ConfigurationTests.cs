@@ -31,5 +31,21 @@ namespace Super.Account.Manager.Tests
                 Configuration.LoanConfigurations = saved;
             }
         }
+
+        [Fact]
+        public void ServerThatIsNotLocalIsReachedWithTheConfiguredLoginAndACheckedCertificate()
+        {
+            var saved = Configuration.ServerURL;
+            Configuration.ServerURL = "db.branch.local";
+            try
+            {
+                Assert.DoesNotContain("TrustServerCertificate", Configuration.CONNECTION_URL);
+                Assert.EndsWith("User id=sam; Password=sam-secret;", Configuration.CONNECTION_URL);
+            }
+            finally
+            {
+                Configuration.ServerURL = saved;
+            }
+        }
     }
 }

@@ -31,6 +31,7 @@ namespace Super.Account.Manager.BusinessLogic
             }
             catch (Exception ex)
             {
+                throw;
             }
 
             return string.Empty;
@@ -631,7 +632,7 @@ namespace Super.Account.Manager.BusinessLogic
             {
                 int lastContractId = lastContractIds[0].BillContractID;
                 var finishSchedules = dbContext.PaymentSchedules.Where(p => p.BillHdrID == billHdrID && p.BillContractID == lastContractId);
-                if (finishSchedules != null)
+                if (finishSchedules != null && finishSchedules.Any())
                 {
                     DateTime finishDate = finishSchedules.Max(p => p.ScheduleDate);
                     requestInfo.FinishDate = finishDate;
@@ -844,7 +845,7 @@ namespace Super.Account.Manager.BusinessLogic
 
             var activeCount =
                 (from d in dbContext.BillHdrs
-                 where activeStatus[0].Equals(d.Status) &&
+                 where activeStatus.Contains(d.Status) &&
                  (d.EndDate.Year * 10000 + d.EndDate.Month * 100 + d.EndDate.Day) >= todayNumber
                  select d).Count();
             var overdueCount = allCount - activeCount;
@@ -986,6 +987,7 @@ namespace Super.Account.Manager.BusinessLogic
             }
             catch (Exception ex)
             {
+                throw;
             }
 
             return configData;
@@ -1137,6 +1139,7 @@ namespace Super.Account.Manager.BusinessLogic
             }
             catch (Exception ex)
             {
+                throw;
             }
 
             return detailDatas;

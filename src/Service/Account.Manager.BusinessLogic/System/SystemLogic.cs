@@ -27,7 +27,7 @@ namespace Super.Account.Manager.BusinessLogic
             }
             else
             {
-                invoiceNumbers = db.InvoiceNumbers.Where(l => l.PeriodYear == (year - 1)).ToList<InvoiceNumber>();
+                invoiceNumbers = db.InvoiceNumbers.Where(l => l.PeriodYear == (year - 1) && l.InvID == invId).ToList<InvoiceNumber>();
                 if ((invoiceNumbers != null) && (invoiceNumbers.Count > 0))
                 {
                     InvoiceNumber previous = invoiceNumbers[invoiceNumbers.Count - 1];
@@ -60,7 +60,7 @@ namespace Super.Account.Manager.BusinessLogic
             {
                 last[0] = invoiceNumbers[0].Last;
                 var digitCount = $"{invoiceNumbers[0].Last}".Length;
-                int.TryParse(invoiceNumbers[0].Prefix, out digitCount);
+                if (int.TryParse(invoiceNumbers[0].Prefix, out var prefixDigits)) digitCount = prefixDigits;
                 last[1] = digitCount;
             }
             return last;
@@ -83,7 +83,7 @@ namespace Super.Account.Manager.BusinessLogic
             int year = invDate.Year;
             int month = invDate.Month;
             AxiomDataContext db = new AxiomDataContext();
-            List<InvoiceNumber> invoiceNumbers = db.InvoiceNumbers.Where(l => l.PeriodYear == year).ToList<InvoiceNumber>();
+            List<InvoiceNumber> invoiceNumbers = db.InvoiceNumbers.Where(l => l.PeriodYear == year && l.InvID == "Cash").ToList<InvoiceNumber>();
             if ((invoiceNumbers != null) && (invoiceNumbers.Count > 0))
             {
                 invoiceNumbers[0].Last++;
@@ -214,13 +214,14 @@ namespace Super.Account.Manager.BusinessLogic
                         if (e.Message == "Login failed for user 'guest'.")
                         {
                             db.Connection.ConnectionString = Configuration.CONNECTION_URL_DEFAULT;
-                            db.ExecuteCommand("EXEC sp_addrolemember N'db_owner', N'guest'", Array.Empty<object>());
+                            db.ExecuteCommand("EXEC sp_addrolemember N'db_ddladmin', N'guest'", Array.Empty<object>());
                             db = new AxiomDataContext();
                             db.CommandTimeout = 600;
                             return db;
                         }
                     }
                     catch { }
+                    throw;
                 }
             }
             finally
@@ -414,7 +415,7 @@ namespace Super.Account.Manager.BusinessLogic
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void GetRestoreDBLogicalInfo(string backupPath, string databaseName, string databasePath = @"D:\Super\Database\")
         {
-            AxiomDataContext db = OpenDB();
+            using AxiomDataContext db = OpenDB();
             try
             {
                 var queryString = "DROP PROCEDURE IF EXISTS [dbo].[spSpServicesMasterInfo]" + Environment.NewLine +

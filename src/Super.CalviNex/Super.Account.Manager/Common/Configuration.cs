@@ -1,6 +1,7 @@
 using Super.Base.Util;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Linq;
 
 namespace Super.Account.Manager.Common
@@ -33,6 +34,11 @@ namespace Super.Account.Manager.Common
 
         public static string DatabaseName { get; set; } = "Lombard";
 
+        /// <summary>
+        /// SQL Server login for a server that is not local: appSettings DbUserId, DbPassword.
+        /// </summary>
+        private static string ServerLogin => $"User id={ConfigurationManager.AppSettings["DbUserId"]}; Password={ConfigurationManager.AppSettings["DbPassword"]};";
+
         public static string CONNECTION_URL
         {
             get
@@ -42,7 +48,7 @@ namespace Super.Account.Manager.Common
                     return $"Data Source={ServerURL};Initial Catalog={DatabaseName} ; TrustServerCertificate=True;Integrated Security=true";
                 }
 
-                return $"Data Source={ServerURL};Initial Catalog={DatabaseName} ; TrustServerCertificate=True;Integrated Security=false;Persist Security Info=True;User id=LoginUser; Password=YOUR_PASSWORD;";
+                return $"Data Source={ServerURL};Initial Catalog={DatabaseName} ; Integrated Security=false;Persist Security Info=True;{ServerLogin}";
             }
         }
 
@@ -54,7 +60,7 @@ namespace Super.Account.Manager.Common
                 {
                     return $"Data Source={ServerURL};Initial Catalog=DBManager ; TrustServerCertificate=True;Integrated Security=true";
                 }
-                return $"Data Source={ServerURL};Initial Catalog=DBManager ; TrustServerCertificate=True;Integrated Security=false;Persist Security Info=True;User id=LoginUser; Password=YOUR_PASSWORD;";
+                return $"Data Source={ServerURL};Initial Catalog=DBManager ; Integrated Security=false;Persist Security Info=True;{ServerLogin}";
             }
         }
 
@@ -66,7 +72,7 @@ namespace Super.Account.Manager.Common
                 {
                     return $"Data Source={ServerURL};Initial Catalog={DatabaseName} ; TrustServerCertificate=True;Integrated Security=true";
                 }
-                return $"Data Source={ServerURL};Initial Catalog={DatabaseName} ; TrustServerCertificate=True;Integrated Security=false;Persist Security Info=True;User id=LoginUser; Password=YOUR_PASSWORD;";
+                return $"Data Source={ServerURL};Initial Catalog={DatabaseName} ; Integrated Security=false;Persist Security Info=True;{ServerLogin}";
 
             }
         }
@@ -493,7 +499,7 @@ namespace Super.Account.Manager.Common
                 string first = GereeDirectorFirstName;
 
                 if (string.IsNullOrEmpty(last))
-                    last = ".";
+                    return first;
                 else
                     last = last.Substring(0, 1).ToUpper();
 

@@ -10,14 +10,14 @@ namespace Super.Base.Util
     public static class Tools
     {
         /// <summary>
-        /// One-way hash of "login|password" as stored in System.User.Password.
+        /// One-way hash of "login|password" as stored in System.User.Password: PBKDF2 (SHA-256), salted with the login.
         /// </summary>
         public static string ConvertPassword(string text)
         {
             using (var sha = SHA256.Create())
+            using (var kdf = new Rfc2898DeriveBytes(text ?? string.Empty, sha.ComputeHash(Encoding.UTF8.GetBytes((text ?? string.Empty).Split('|')[0])), 10000, HashAlgorithmName.SHA256))
             {
-                var hash = sha.ComputeHash(Encoding.UTF8.GetBytes(text ?? string.Empty));
-                return BitConverter.ToString(hash).Replace("-", string.Empty);
+                return BitConverter.ToString(kdf.GetBytes(32)).Replace("-", string.Empty);
             }
         }
 

@@ -19,10 +19,10 @@ namespace Super.Account.Manager.BusinessLogic
         {
             using (System.Transactions.TransactionScope scope = new System.Transactions.TransactionScope())
             {
-                AxiomDataContext dataContext = new AxiomDataContext();
+                using AxiomDataContext dataContext = new AxiomDataContext();
 
                 // 매개변수로 받은 대출 ID로 대출 정보 조회.
-                BillHdr billHdr = dataContext.BillHdrs.First(item => item.BillHdrID == billHdrID);
+                BillHdr billHdr = dataContext.BillHdrs.FirstOrDefault(item => item.BillHdrID == billHdrID);
 
                 // 대출 정보가 있으면.
                 if (billHdr != null)

@@ -35,13 +35,13 @@ namespace Super.Account.Manager.BusinessLogic
         {
             LoanPaymentInfo billHdr = list[0];
 
-            var borrower = l.Borrowers.First(p => p.RegNo == billHdr.BillHdr.RegisterNo);
+            var borrower = l.Borrowers.FirstOrDefault(p => p.RegNo == billHdr.BillHdr.RegisterNo);
             if (borrower != null)
             {
                 billHdr.BorrowerName = string.Format("{0}{1}", borrower.LastName, borrower.Name);
                 billHdr.BorrowerPhone = string.Format("{0}{1}", borrower.Phone1, string.IsNullOrEmpty(borrower.Phone2) ? "" : "／" + borrower.Phone2);
             }
-            var goodsGroup = l.GoodsGroups.First(p => p.GoodsGroupID == billHdr.BillHdr.GoodsGroupID);
+            var goodsGroup = l.GoodsGroups.FirstOrDefault(p => p.GoodsGroupID == billHdr.BillHdr.GoodsGroupID);
             if (goodsGroup != null)
                 billHdr.GoodsGroupName = goodsGroup.Name;
 

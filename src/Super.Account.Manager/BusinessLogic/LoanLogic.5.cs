@@ -142,7 +142,7 @@ namespace Super.Account.Manager.BusinessLogic
                             billHdr.RegisterNo)
                         }, false);
                     }
-                    else
+                    else if (morePaymentAmount < 0)
                     {
                         SetTransaction(new OtherTransaction
                         {

@@ -135,9 +135,9 @@ public partial class LoanLogic
 				{
 					currentBillHdr.MonthRate = paymentRequest.MonthRate;
 				}
-				DateTime billDate = paymentRequest.BillDate;
+				DateTime today3 = DateTime.Today;
 				int num5 = endDate3.Year * 10000 + endDate3.Month * 100 + endDate3.Day;
-				int num6 = billDate.Year * 10000 + billDate.Month * 100 + billDate.Day;
+				int num6 = today3.Year * 10000 + today3.Month * 100 + today3.Day;
 				int num7 = paymentRequest.BillDate.Year * 10000 + paymentRequest.BillDate.Month * 100 + paymentRequest.BillDate.Day;
 				if (num5 > num6)
 				{

@@ -11,7 +11,7 @@ namespace Super.Account.Manager.BusinessLogic
         public static ReportProfitData GetReportProfit(DateTime beginDate, DateTime endDate, int billNoLength = 0)
         {
             var re = new ReportProfitData();
-            AxiomDataContext dao = new AxiomDataContext();
+            using AxiomDataContext dao = new AxiomDataContext();
             var dateFrom = new DateTime(beginDate.Year, beginDate.Month, beginDate.Day, 0, 0, 0);
             var dateTo = new DateTime(endDate.Year, endDate.Month, endDate.Day, 23, 59, 59);
             var listOtherTransaction = dao.OtherTransactions.Where(it => it.BillDate >= dateFrom && it.BillDate <= dateTo).ToList();

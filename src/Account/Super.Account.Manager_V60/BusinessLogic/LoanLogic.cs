@@ -9,7 +9,7 @@ namespace Super.Account.Manager.BusinessLogic
     {
         public static List<DashboardInfo> GetDashboardBarChartData(string type = "Amount", string statusType = "Active")
         {
-            var context = new AxiomDataContext();
+            using var context = new AxiomDataContext();
             var status = new List<string> { "F", "NotEnded" };
 
             if (statusType == "Active")
@@ -30,12 +30,12 @@ namespace Super.Account.Manager.BusinessLogic
                         x.A.LoanAmount,
                         x.A.GiveAmount
                     })
-                    .OrderBy(x => x.Name)
                     .GroupBy(x => new
                     {
                         x.GoodsGroupID,
                         x.Name
                     })
+                    .OrderBy(x => x.Key.Name)
                     .Select(x => new DashboardInfo()
                     {
                         ArgumentId = x.Key.Name,
@@ -59,12 +59,12 @@ namespace Super.Account.Manager.BusinessLogic
                     x.A.LoanAmount,
                     x.A.GiveAmount
                 })
-                .OrderBy(x => x.Name)
                 .GroupBy(x => new
                 {
                     x.GoodsGroupID,
                     x.Name
                 })
+                .OrderBy(x => x.Key.Name)
                 .Select(x => new DashboardInfo()
                 {
                     ArgumentId = x.Key.Name,

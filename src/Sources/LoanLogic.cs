@@ -136,7 +136,7 @@ namespace Super.Account.Manager.BusinessLogic
 								}
 								catch
 								{
-
+									throw;
 								}
 								break;
 							case "Removed":
@@ -168,7 +168,7 @@ namespace Super.Account.Manager.BusinessLogic
 								}
 								catch
                                 {
-
+									throw;
 								}
 								break;
 							case "Removed":

@@ -15,7 +15,7 @@ namespace Super.Account.Manager.BusinessLogic
             Table<BillHdr> billTable = db.BillHdrs;
             Table<GoodsGroup> goodsGroupTable = db.GoodsGroups;
 
-            var loanList = billTable.Join(
+            var loanList = billTable.Where(bill => bill.CreatedDate.Year == today.Year && bill.CreatedDate.Month == today.Month && bill.CreatedDate.Day == today.Day).Join(
                 goodsGroupTable,
                     bill => bill.GoodsGroupID,
                     goodsGroup => goodsGroup.GoodsGroupID,

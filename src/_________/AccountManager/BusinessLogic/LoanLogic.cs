@@ -24,7 +24,7 @@ namespace Super.Account.Manager.BusinessLogic
       using (TransactionScope transactionScope = new TransactionScope())
       {
         loanInfo.Borrower.RegisterNo = loanInfo.Borrower.RegisterNo.ToUpper();
-        AxiomDataContext dataContext = new AxiomDataContext();
+        using AxiomDataContext dataContext = new AxiomDataContext();
         BillHdr billHdr = dataContext.BillHdrs.First(c => c.BillHdrID == loanInfo.BillHdrId);
         string registerNo = loanInfo.Borrower.RegisterNo;
         if (billHdr != null)
@@ -87,7 +87,8 @@ namespace Super.Account.Manager.BusinessLogic
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static List<DailyInfoCoin> GetDailyInfoCoins(DateTime dailyInfoDate)
     {
-      Table<DailyInfoCoin> dailyInfoCoins = new AxiomDataContext().DailyInfoCoins;
+      using AxiomDataContext dataContext = new AxiomDataContext();
+      Table<DailyInfoCoin> dailyInfoCoins = dataContext.DailyInfoCoins;
       return dailyInfoCoins.Where<DailyInfoCoin>(c => c.DailyDate.Year == dailyInfoDate.Year && c.DailyDate.Month == dailyInfoDate.Month && c.DailyDate.Day == dailyInfoDate.Day).ToList<DailyInfoCoin>();
     }
 
@@ -96,7 +97,7 @@ namespace Super.Account.Manager.BusinessLogic
     {
       using (TransactionScope transactionScope = new TransactionScope())
       {
-        AxiomDataContext dataContext = new AxiomDataContext();
+        using AxiomDataContext dataContext = new AxiomDataContext();
         IQueryable<DailyInfoCoin> dailyCoins = dataContext.DailyInfoCoins.Where<DailyInfoCoin>(c => c.DailyDate.Year == dailyInfoDate.Year && c.DailyDate.Month == dailyInfoDate.Month && c.DailyDate.Day == dailyInfoDate.Day);
         if (dailyCoins != null && dailyCoins.Count<DailyInfoCoin>() > 0)
           dataContext.DailyInfoCoins.DeleteAllOnSubmit<DailyInfoCoin>((IEnumerable<DailyInfoCoin>) dailyCoins);
@@ -133,7 +134,7 @@ namespace Super.Account.Manager.BusinessLogic
     {
       using (TransactionScope transactionScope = new TransactionScope())
       {
-        AxiomDataContext dataContext = new AxiomDataContext();
+        using AxiomDataContext dataContext = new AxiomDataContext();
         OtherTransaction tran1 = dataContext.OtherTransactions.First<OtherTransaction>(c => c.TransactionID == transactionID);
         if (tran1 != null)
         {
@@ -158,7 +159,8 @@ namespace Super.Account.Manager.BusinessLogic
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static List<AutoType> GetAutoType()
     {
-      return new AxiomDataContext().AutoType.OrderByDescending<AutoType, int>(c => c.ViewOrder).ThenBy<AutoType, string>(c => c.Name).ToList<AutoType>();
+      using AxiomDataContext dataContext = new AxiomDataContext();
+      return dataContext.AutoType.OrderByDescending<AutoType, int>(c => c.ViewOrder).ThenBy<AutoType, string>(c => c.Name).ToList<AutoType>();
     }
   }
 }

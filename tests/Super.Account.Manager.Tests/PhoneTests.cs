@@ -66,10 +66,12 @@ namespace Super.Account.Manager.Tests
             first.File = new PhoneOrderFile { Status = St.CSha, FileName = "b.jpg", Data = new byte[] { 9 } };
             var second = info.OrderList.Single(l => l.Qty == 3);
             second.Status = St.CLoaded;
+            info.Order.Name = "Edited " + no;
             string next = SystemLogic.GetInvoiceNumberLoan1("PhoneOrder")[0].ToString();
             PhoneLogic.SetPhoneOrder(info.Order, new List<PhoneOrderList> { first, second }, false);
 
             Assert.Equal(next, SystemLogic.GetInvoiceNumberLoan1("PhoneOrder")[0].ToString());
+            Assert.Equal("Edited " + no, PhoneLogic.GetPhoneOrderInfo(order.OrderID).Order.Name);
             var line = Assert.Single(PhoneLogic.GetPhoneOrderInfo(order.OrderID).OrderList);
             Assert.Equal(new object[] { 5, "b.jpg" }, new object[] { line.Qty, line.FileName });
             Assert.Single(PhoneLogic.GetPhoneOrderFiles(), f => f.OrderListID == line.OrderListID);

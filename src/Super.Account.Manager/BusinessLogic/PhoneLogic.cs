@@ -3,6 +3,7 @@ using Super.Account.Manager.Entity.Phone;
 using Super.Account.Manager.Entity.Phone.DataEntity;
 using System;
 using System.Collections.Generic;
+using System.Data.Linq;
 using System.Linq;
 using System.Transactions;
 using Super.Account.Manager.Common;
@@ -71,6 +72,13 @@ public class PhoneLogic
                 {
                     SystemLogic.SetInvoiceNumberLoan("PhoneOrder");
                 }
+            }
+            else
+            {
+                order.ModifiedBy = StartupInfo.CurrentUser.UserID;
+                order.ModifiedDate = date;
+                dcMain.PhoneOrders.Attach(order);
+                dcMain.Refresh(RefreshMode.KeepCurrentValues, order);
             }
             dcMain.SubmitChanges();
 

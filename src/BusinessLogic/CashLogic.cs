@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Transactions;
 using Super.Account.Manager.Common;
 using Super.Account.Manager.Data;
 
@@ -85,6 +86,7 @@ namespace Super.Account.Manager.BusinessLogic
 
         public static void SetCashInvoice(CashInvoiceHeader cashInvoiceHdr, List<CashInvoiceDetail> cashInvoiceDtls, int mapID = 0)
         {
+            using var scope = new TransactionScope();
             AxiomDataContext context = new AxiomDataContext();
             var NowDate = System.DateTime.Now;
 
@@ -125,6 +127,7 @@ namespace Super.Account.Manager.BusinessLogic
 
                 context.SubmitChanges();
             }
+            scope.Complete();
         }
     }
 }

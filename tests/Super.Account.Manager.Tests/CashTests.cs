@@ -119,6 +119,18 @@ namespace Super.Account.Manager.Tests
         }
 
         [Fact]
+        public void CashInvoiceWhoseLineFailsSavesNothingAndKeepsItsBillNo()
+        {
+            TestDb.LogIn();
+            var hdr = NewCashInvoice(DateTime.Today);
+            Assert.ThrowsAny<Exception>(() => CashLogic.SetCashInvoice(hdr, new List<CashInvoiceDetail> { new CashInvoiceDetail { Amount = 1e17m } }));
+            var next = NewCashInvoice(DateTime.Today);
+            CashLogic.SetCashInvoice(next, new List<CashInvoiceDetail>());
+            Assert.Equal(hdr.BillNo, next.BillNo);
+            Assert.False(new AxiomDataContext().CashInvoiceHeaders.Any(h => h.InvoiceID == hdr.InvoiceID));
+        }
+
+        [Fact]
         public void StockPurchaseWritesLinesBalancesAndTheCashExpense()
         {
             var user = TestDb.LogIn();

@@ -66,7 +66,7 @@ namespace Super.Account.Manager.BusinessLogic
                             context.ItemGroups.InsertOnSubmit(itemGroup);
                             break;
                         case Super.Data.EntityStatus.Updated:
-                            var dbItemGroup     = context.ItemGroups.First(e => e.ItemGroupID == itemGroup.ItemGroupID);
+                            var dbItemGroup     = context.ItemGroups.FirstOrDefault(e => e.ItemGroupID == itemGroup.ItemGroupID);
                             if (dbItemGroup != null)
                             {
                                 dbItemGroup.Code        = itemGroup.Code;
@@ -107,7 +107,7 @@ namespace Super.Account.Manager.BusinessLogic
                             context.Items.InsertOnSubmit(item);
                             break;
                         case Super.Data.EntityStatus.Updated:
-                            var dbItem     = context.Items.First(e => e.ItemID == item.ItemID);
+                            var dbItem     = context.Items.FirstOrDefault(e => e.ItemID == item.ItemID);
                             if (dbItem != null)
                             {
                                 dbItem.BarCode              = item.BarCode;
@@ -144,7 +144,7 @@ namespace Super.Account.Manager.BusinessLogic
                 if (isAdded)  context.Manufacturer.InsertOnSubmit(manufacturer);
                 else
                 {
-                    var auto = context.Manufacturer.First(e => e.Id == manufacturer.Id);
+                    var auto = context.Manufacturer.FirstOrDefault(e => e.Id == manufacturer.Id);
                     if (auto != null) auto.Name = manufacturer.Name;
                 }
                 context.SubmitChanges();
@@ -162,7 +162,7 @@ namespace Super.Account.Manager.BusinessLogic
                 if (isAdded) context.AutoMark.InsertOnSubmit(autoMark);
                 else
                 {
-                    var auto = context.AutoMark.First(e => e.Id == autoMark.Id);
+                    var auto = context.AutoMark.FirstOrDefault(e => e.Id == autoMark.Id);
                     if (auto != null)
                     {
                         auto.Name           = autoMark.Name;
@@ -198,7 +198,7 @@ namespace Super.Account.Manager.BusinessLogic
                 }
                 else
                 {
-                    var item = context.AutoColors.First(e => e.Id == color.Id);
+                    var item = context.AutoColors.FirstOrDefault(e => e.Id == color.Id);
                     if (item != null)
                     {
                         item.Name = color.Name;

@@ -271,18 +271,18 @@ namespace Super.Account.Manager.BusinessLogic
         {
             try
             {
-                AxiomDataContext db = new AxiomDataContext();
+                using AxiomDataContext db = new AxiomDataContext();
 
                 string inputData = new JavaScriptSerializer().Serialize(request);
 
                 PosApiLog insertOnSubmit = new PosApiLog();
                 insertOnSubmit.Type = request.Type.ToString();
                 insertOnSubmit.InputData = inputData;
-                if(result.qrData != null)
+                if(!string.IsNullOrEmpty(result.qrData))
                 {
                     resultStr = resultStr.Replace(result.qrData ?? "", "");
                 }
-                if(result.lottery != null)
+                if(!string.IsNullOrEmpty(result.lottery))
                 {
                     resultStr = resultStr.Replace(result.lottery, string.IsNullOrEmpty(result.lottery) ? "-" : "Serkhemjilt");
                 }

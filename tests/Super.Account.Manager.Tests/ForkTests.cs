@@ -88,6 +88,9 @@ namespace Super.Account.Manager.Tests
             Assert.Equal(40m, LoanLogic.CalcInterestAmount(tiers, 1500));
             Assert.Equal(15m, LoanLogic.CalcInterestAmount(tiers, 500));
             Assert.Equal(0m, LoanLogic.CalcInterestAmount(tiers, 0));
+            // Each tier's Parts is its own width: 3% on the first 1000, 2% on the next 2000, 1% on the rest.
+            var three = new[] { Tier(1, 1000, 0.03m), Tier(1, 2000, 0.02m), Tier(1, 0, 0.01m) };
+            Assert.Equal((60m, 80m), (LoanLogic.CalcInterestAmount(three, 2500), LoanLogic.CalcInterestAmount(three, 4000)));
 
             var data = new[]
             {

@@ -34,7 +34,7 @@ namespace Super.Account.Manager.BusinessLogic {
                 }
                 else {
                     panLAMOUNT = conf.Parts < loanAmount ? conf.Parts : loanAmount;
-                    interestAmount = conf.Percent * (panLAMOUNT - preParts);
+                    interestAmount = conf.Percent * panLAMOUNT;
                     totalAmount += interestAmount;
                     preParts = panLAMOUNT;
                     loanAmount -= panLAMOUNT;

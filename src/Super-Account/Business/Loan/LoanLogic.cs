@@ -413,7 +413,7 @@ namespace Super.Account.Manager.BusinessLogic {
                     t => (t.Status == Status.Normal.ToValueString() || t.Status == Status.Closed.ToValueString())
                 )
                 .AsEnumerable()
-                .Where(t => string.Empty + t.BillNo == string.Empty)
+                .Where(t => string.Empty + t.BillNo != string.Empty)
                 .Join(
                     dc.GoodsGroups,
                     HdrKey => HdrKey.GoodsGroupID,

@@ -152,7 +152,7 @@ namespace Super.Account.Manager.BusinessLogic {
         #region GetPaymentDateForLoanBill
         internal GraphicPayment GetPaymentDateForLoanBill(context dc, int billHdrID)
         {
-            return dc.GraphicPayments.Single(t => t.BillHdrID == billHdrID
+            return dc.GraphicPayments.FirstOrDefault(t => t.BillHdrID == billHdrID
                          && t.PaymentDate == null && t.MorePaymentAmount== 0
                         && t.MustPaymentDate == dc.GraphicPayments.Where(r => r.PaymentDate == null && r.MorePaymentAmount== 0 && r.BillHdrID == billHdrID)
                                            .Min(r => r.MustPaymentDate));
@@ -450,10 +450,10 @@ namespace Super.Account.Manager.BusinessLogic {
             foreach(LoanListData l in list) {
                 LoanPaymentInfoShape billHdrShape = LoanBillGet(dc, l.BillHdrID);
 
-                GraphicPayment graphicPayment = dc.GraphicPayments.Single(t => t.BillHdrID == l.BillHdrID
+                GraphicPayment graphicPayment = dc.GraphicPayments.FirstOrDefault(t => t.BillHdrID == l.BillHdrID
                    && t.PaymentDate == null
                   && t.MustPaymentDate == dc.GraphicPayments.Where(r => r.PaymentDate == null && r.BillHdrID == l.BillHdrID)
-                                                 .Min(r => r.MustPaymentDate));
+                                                 .Min(r => r.MustPaymentDate)) ?? new GraphicPayment();
 
 				//************PaymentCountAmount-г тооцоолно*****************
 				PaymentCountAmountCalculate(billHdrShape.LoanPaymentInfo);

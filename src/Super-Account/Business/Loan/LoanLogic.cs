@@ -464,7 +464,7 @@ namespace Super.Account.Manager.BusinessLogic {
             }
             LoanListData[] others = list.Where(t => Super.Account.Manager.Data.Loan.LoanStatus.LoanNote.ToString().Equals(t.BillHdr.Status) || Super.Account.Manager.Data.Loan.LoanStatus.LoanTemp.ToString().Equals(t.BillHdr.Status)).ToArray();
 
-            if(others.Count() <=0)
+            if(others.Count() > 0)
             {
                 list = dc.OtherTransactions
                         .Where(t => t.BillNo == 0

@@ -41,6 +41,8 @@ namespace Super.Account.Manager.Tests
             Pay(bill, date.AddDays(4), 200, 4);   // part paid and extended ("NotEnded"): 800 for 30 days
             after = LoanLogic.GetDashboardPieChartData(date).Select(d => d.ArgumentValue).ToList();
             Assert.Equal((800m, 24m, 0m, 0m), (after[1] - before[1], after[2] - before[2], after[3] - before[3], after[4] - before[4]));
+            // Each value under its own caption: the loans' principal in, then their interest (profit in progress).
+            Assert.Equal("ប្រាក់បញ្ចូលសរុប|ផលចំណេញក្នុងដំណើរការ", string.Join("|", LoanLogic.GetDashboardPieChartData(date).Skip(1).Take(2).Select(d => d.ArgumentId)));
         }
 
         [Fact]

@@ -59,8 +59,8 @@ namespace Super.Account.Manager.BusinessLogic
             }
 
             retList.Add(new DashboardInfo { ArgumentId = "បុកម្លាង", ArgumentValue = beginAmount });
-            retList.Add(new DashboardInfo { ArgumentId = "ផលចំណេញក្នុងដំណើរការ", ArgumentValue = totalInAmount });
-            retList.Add(new DashboardInfo { ArgumentId = "ប្រាក់បញ្ចូលសរុប", ArgumentValue = inProcessIncome });
+            retList.Add(new DashboardInfo { ArgumentId = "ប្រាក់បញ្ចូលសរុប", ArgumentValue = totalInAmount });
+            retList.Add(new DashboardInfo { ArgumentId = "ផលចំណេញក្នុងដំណើរការ", ArgumentValue = inProcessIncome });
             retList.Add(new DashboardInfo { ArgumentId = "ប្រាក់ចេញរសរុប", ArgumentValue = totalOutAmount });
             retList.Add(new DashboardInfo { ArgumentId = "ផលចំណេញសរុប", ArgumentValue = outProcessIncome });
             return retList;

@@ -211,6 +211,10 @@ namespace Super.Account.Manager.Tests
             Assert.Null(LoanLogic.GetLoanPaymentHistoryClose(-1));
             // Nothing left to pay and nothing paid: the last such row is the closing one.
             Assert.Equal("ЗЭЭЛ ХААГДСАН", LoanLogic.GetLoanInfo(bill.BillHdrID).PaymentHistory.Last().Status);
+            // With no history rows the loan still loads; its first end date is the loan's own.
+            db.PaymentHistories.DeleteAllOnSubmit(db.PaymentHistories.Where(h => h.BillHdrID == bill.BillHdrID));
+            db.SubmitChanges();
+            Assert.Equal(bill.EndDate, LoanLogic.GetLoanInfo(bill.BillHdrID).FirstEndDate);
         }
 
         [Fact]

@@ -217,7 +217,7 @@ namespace Super.Account.Manager.BusinessLogic
 
 
             info.PaymentHistory = ph;
-            info.FirstEndDate = ph.Min(item => item.EndDate);
+            info.FirstEndDate = ph.Count > 0 ? ph.Min(item => item.EndDate) : billHdr.EndDate;
 
             return info;
         }

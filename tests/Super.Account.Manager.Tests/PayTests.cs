@@ -189,6 +189,8 @@ namespace Super.Account.Manager.Tests
             Assert.Equal(("Gold", -100m, date, 40, 10), (info.GoodsGroupName, info.BillHdr.GiveAmount, info.BillHdr.BeginDate.Value, info.LoanDay, info.LossDay));
             WithConfig("RateOverDue", "false", () => Assert.Equal(30, LoanLogic.GetLoanPaymentInfo(bill.BillHdrID, late, 0)[0].LoanDay));   // interest stops at the end date
             Assert.Empty(LoanLogic.GetLoanPaymentInfo(-1, late, 0));
+            var loanDay = LoanLogic.GetLoanPaymentInfo(bill.BillHdrID, date, 0)[0];   // nothing before the loan day: the loan's own period
+            Assert.Equal((date, 0, 0), (loanDay.BillHdr.BeginDate.Value, loanDay.LoanDay, loanDay.LossDay));
 
             // Rows since the loan or the last extension, up to a payment of principal.
             Assert.Equal(1, LoanLogic.GetLastExtendCount(bill.BillHdrID));

@@ -63,10 +63,10 @@ namespace Super.Account.Manager.BusinessLogic
             {
                 LoanPaymentInfo item = info[0];
 
-                // 기준일보다 전날까지의 대부이력을 합니다.
+                // 기준일보다 전날까지의 대부이력을 합니다. (대부일이면 대부 이력)
                 PaymentHistory backHistory = (from x in adb.PaymentHistories
                                               where x.BillHdrID == billHdrId
-                                              && x.HistoryDate < billDate
+                                              && (x.HistoryDate < billDate || x.HistoryType == Constants.LOAN)
                                               orderby x.HistoryDate descending
                                               select x).ToList()[0];
 

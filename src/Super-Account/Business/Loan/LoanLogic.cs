@@ -34,7 +34,7 @@ namespace Super.Account.Manager.BusinessLogic {
                 }
                 else {
                     panLAMOUNT = conf.Parts < loanAmount ? conf.Parts : loanAmount;
-                    interestAmount = conf.Percent * (panLAMOUNT - preParts);
+                    interestAmount = conf.Percent * panLAMOUNT;
                     totalAmount += interestAmount;
                     preParts = panLAMOUNT;
                     loanAmount -= panLAMOUNT;
@@ -152,7 +152,7 @@ namespace Super.Account.Manager.BusinessLogic {
         #region GetPaymentDateForLoanBill
         internal GraphicPayment GetPaymentDateForLoanBill(context dc, int billHdrID)
         {
-            return dc.GraphicPayments.Single(t => t.BillHdrID == billHdrID
+            return dc.GraphicPayments.FirstOrDefault(t => t.BillHdrID == billHdrID
                          && t.PaymentDate == null && t.MorePaymentAmount== 0
                         && t.MustPaymentDate == dc.GraphicPayments.Where(r => r.PaymentDate == null && r.MorePaymentAmount== 0 && r.BillHdrID == billHdrID)
                                            .Min(r => r.MustPaymentDate));
@@ -413,7 +413,7 @@ namespace Super.Account.Manager.BusinessLogic {
                     t => (t.Status == Status.Normal.ToValueString() || t.Status == Status.Closed.ToValueString())
                 )
                 .AsEnumerable()
-                .Where(t => string.Empty + t.BillNo == string.Empty)
+                .Where(t => string.Empty + t.BillNo != string.Empty)
                 .Join(
                     dc.GoodsGroups,
                     HdrKey => HdrKey.GoodsGroupID,
@@ -450,10 +450,10 @@ namespace Super.Account.Manager.BusinessLogic {
             foreach(LoanListData l in list) {
                 LoanPaymentInfoShape billHdrShape = LoanBillGet(dc, l.BillHdrID);
 
-                GraphicPayment graphicPayment = dc.GraphicPayments.Single(t => t.BillHdrID == l.BillHdrID
+                GraphicPayment graphicPayment = dc.GraphicPayments.FirstOrDefault(t => t.BillHdrID == l.BillHdrID
                    && t.PaymentDate == null
                   && t.MustPaymentDate == dc.GraphicPayments.Where(r => r.PaymentDate == null && r.BillHdrID == l.BillHdrID)
-                                                 .Min(r => r.MustPaymentDate));
+                                                 .Min(r => r.MustPaymentDate)) ?? new GraphicPayment();
 
 				//************PaymentCountAmount-г тооцоолно*****************
 				PaymentCountAmountCalculate(billHdrShape.LoanPaymentInfo);
@@ -464,7 +464,7 @@ namespace Super.Account.Manager.BusinessLogic {
             }
             LoanListData[] others = list.Where(t => Super.Account.Manager.Data.Loan.LoanStatus.LoanNote.ToString().Equals(t.BillHdr.Status) || Super.Account.Manager.Data.Loan.LoanStatus.LoanTemp.ToString().Equals(t.BillHdr.Status)).ToArray();
 
-            if(others.Count() <=0)
+            if(others.Count() > 0)
             {
                 list = dc.OtherTransactions
                         .Where(t => t.BillNo == 0

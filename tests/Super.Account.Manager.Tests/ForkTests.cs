@@ -130,7 +130,7 @@ namespace Super.Account.Manager.Tests
         [Fact]
         public void GetLoanListDetailByStatusListsLoansOfTheStatus()
         {
-            TestDb.LogIn();
+            var user = TestDb.LogIn();
             var date = new DateTime(2033, 2, 3);
             var bill = Loan(date, 900, b => { b.InvTypeCode = 4; b.CloseToDate = date.AddDays(30); });
             var extended = Loan(date, 500);
@@ -145,8 +145,13 @@ namespace Super.Account.Manager.Tests
             var row = rows.Single(r => r.InvRef == bill.BillNo);
             Assert.Equal((bill.BillNo, 4, 900m, "Gold"), (row.InvRef, row.InvType, row.Amt, row.GoodsNumber));
             Assert.Equal((bill.RegisterNo, "Bat", "Bat", date.AddDays(30)), (row.BorrowerCode, row.BorrowerName, row.Borrower, row.ReceiveDate));
+            Assert.Equal((bill.RegisterNo, user.UserID, "Tester", "F"), (row.BorrowerId, row.UserId, row.UserName, row.StatusCode));
             Assert.Empty(LoanLogic.GetLoanListDetailByStatus("F", date.AddDays(1), date.AddDays(2)));
             Assert.Empty(LoanLogic.GetLoanListDetailByStatus("NotEnded", date, date));  // not a status the list knows
+
+            // Instalment loans share their transaction id with each other's payment rows: still one row each.
+            var graphic = new[] { PayTests.MakeGraphicLoan(date.AddDays(5)), PayTests.MakeGraphicLoan(date.AddDays(5)) };
+            Assert.Equal(graphic.Select(g => g.BillNo).OrderBy(n => n), LoanLogic.GetLoanListDetailByStatus("F", date.AddDays(5), date.AddDays(5)).Select(r => r.InvRef).OrderBy(n => n));
         }
 
         [Fact]
@@ -164,13 +169,15 @@ namespace Super.Account.Manager.Tests
             var bill = Loan(date, 700, b => { contract(b); b.InvTypeCode = 4; b.ContractFirstEmployeeID = user.UserID; b.ContractLocalPrice = 700; b.CustomerPlanDueDay = 15; });
             var other = Loan(date, 300, b => { contract(b); b.SecondEmployeeID = 77; });   // another salesman's
             Loan(date, 500, b => { contract(b); b.LoanType = "P"; });                     // not a contract loan
-            Loan(date, 600, b => { contract(b); b.BusinessType = 5; });                    // not this shop's business
+            var foreign = Loan(date, 600, b => { contract(b); b.BusinessType = 5; });      // not this shop's business
 
             // The loan register tab: the contract price and its employee must match.
             var row = Assert.Single(LoanLogic.GetLoanListSale(null, null, date, date, "LoanRegister", 700, null, null));
             Assert.Equal((bill.BillNo, "Bat", 700m, 700m, 15, "Gold"), (row.InvRef, row.Borrower, row.Amt, row.UnPaidAmt, row.Intransit, row.GoodsNumber));
             Assert.Equal(("Khan", "5000", "Agent"), (row.BankName, row.BankAccNo, row.Bail));
             Assert.Empty(LoanLogic.GetLoanListSale(null, null, date, date, "LoanRegister", 701, null, null));
+            Assert.Empty(LoanLogic.GetLoanListSale(null, null, date, date, "LoanRegister", 700, null, null, true));   // not closed
+            Assert.Equal(new[] { bill.BillNo }, LoanLogic.GetLoanListSale(null, null, date, date, "", 700, null, null).Select(l => l.InvRef));   // of any status
 
             // The other tabs: loans in progress, by first (who made it) or second employee, bill number and type.
             Assert.Equal(new[] { bill.BillNo }, LoanLogic.GetLoanListSale(null, null, date, date, "Loan", 0, null, null).Select(l => l.InvRef));
@@ -193,9 +200,10 @@ namespace Super.Account.Manager.Tests
             // Once closed by SetLoanPayment the loan is in the completed tabs, and no longer in progress.
             Assert.Empty(LoanLogic.GetLoanListSale(null, null, date, date, "Loan", 0, null, null, true));
             Pay(bill, 700, true);
+            Pay(foreign, 600, true);
             Assert.Equal(new[] { bill.BillNo }, LoanLogic.GetLoanListSale(null, null, date, date, "Loan", 0, null, null, true).Select(l => l.InvRef));
             Assert.Empty(LoanLogic.GetLoanListSale(null, null, date, date, "Loan", 0, null, null));
-            Assert.Empty(LoanLogic.GetLoanListSale(null, null, date, date, "LoanRegister", 700, null, null, true));
+            Assert.Equal(new[] { bill.BillNo }, LoanLogic.GetLoanListSale(null, null, date, date, "LoanRegister", 700, null, null, true).Select(l => l.InvRef));
         }
     }
 }

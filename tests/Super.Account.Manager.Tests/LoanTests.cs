@@ -275,6 +275,11 @@ namespace Super.Account.Manager.Tests
             // A new day starts with the cash of the day before.
             Income(date.AddDays(1), 1);
             Assert.Equal(-69m, Day(date.AddDays(1)).CashAmount);
+
+            // A receivable changed into an overpayment: the 40 it paid out comes back, then the 40 comes in.
+            var rcv = Income(date.AddDays(1), 40, "應收");
+            LoanLogic.SetTransaction(new OtherTransaction { TransactionID = rcv.TransactionID, Type = "多收", Amount = 40, BillDate = date.AddDays(1), Note = "changed" });
+            Assert.Equal(-29m, Day(date.AddDays(1)).CashAmount);
         }
 
         [Fact]
@@ -296,6 +301,7 @@ namespace Super.Account.Manager.Tests
 
             var list = LoanLogic.GetRcvList(new List<string> { rcv.Type }, date, date, null);
             Assert.Equal((rcv.TransactionID, "Tester"), (Assert.Single(list).TransactionID, list[0].CreatorName));
+            Assert.Empty(LoanLogic.GetRcvList(new List<string> { rcv.Type }, date, date, new List<int> { user.UserID + 1 }));   // another employee's only
         }
 
         [Fact]

@@ -46,7 +46,7 @@ namespace Super.Account.Manager.Tests
         }
 
         /// <summary>An instalment loan of three monthly payments of 400 + 36 interest, made through SetGraphicLoan.</summary>
-        private static BillHdr MakeGraphicLoan(DateTime date)
+        internal static BillHdr MakeGraphicLoan(DateTime date)
         {
             TestDb.LogIn();
             var bill = new BillHdr
@@ -208,7 +208,10 @@ namespace Super.Account.Manager.Tests
         public void SetLoanPaymentEditReplacesThePaymentItCorrects()
         {
             var payDate = DateTime.Today;
-            var bill = LoanTests.MakeLoan(payDate, 1000);
+            var bill = LoanTests.MakeLoan(payDate, 1000, set: (b, _) => b.BillMoney = 50);   // its bill money not paid yet
+            var db = new AxiomDataContext();
+            db.BillHdrs.Single(b => b.BillHdrID == bill.BillHdrID).BillMoneyLoss = 5;   // the bill form's loss price
+            db.SubmitChanges();
             LoanLogic.CalcProcedure(payDate);
             var cash = Day(payDate).CashAmount;
             LoanLogic.SetLoanPayment(Request(bill, payDate, 200, 30), null);
@@ -218,7 +221,7 @@ namespace Super.Account.Manager.Tests
             // A part-payment corrected, then corrected again to close the loan: each replaces the rows of the one before, under its TranID.
             LoanLogic.SetLoanPaymentEdit(Request(bill, payDate, 250, 40), current);
             var saved = Db().BillHdrs.Single(b => b.BillHdrID == bill.BillHdrID);
-            Assert.Equal(("NotEnded", 250m, 40m, payDate.AddDays(30)), (saved.Status, saved.GiveAmount, saved.InterestAmount, saved.EndDate));
+            Assert.Equal(("NotEnded", 250m, 40m, payDate.AddDays(30), 0m, 0m), (saved.Status, saved.GiveAmount, saved.InterestAmount, saved.EndDate, saved.GiveBillMoney, saved.GiveBillMoneyLoss));
             Assert.Equal(new[] { ("GiveLoanPayment", 250m), ("InterestPayment", 40m) }, Transactions(current.TranID));
             Assert.Equal(cash + 290, Day(payDate).CashAmount);
             var edited = Db().PaymentHistories.Single(h => h.TranID == current.TranID);
@@ -381,6 +384,29 @@ namespace Super.Account.Manager.Tests
             WhileTodayClosed(() => ex = Assert.Throws<Exception>(() => LoanLogic.DeleteBillHistory(bill.BillHdrID, tranId)));
             Assert.Equal(string.Format(Resources.messageDailyCloseNotProcess, DateTime.Today.ToString("dd/MM/yyyy")), ex.Message);
             Assert.Equal(new[] { ("GiveLoanPayment", 100m), ("InterestPayment", 10m) }, Transactions(tranId));
+        }
+
+        [Fact]
+        public void DeleteBillHistoryUndoesAnActionWithoutPaymentRowsOrWithoutTransactions()
+        {
+            var bill = LoanTests.MakeLoan(DateTime.Today, 1000);
+            var tranIds = new List<int>();
+            for (var i = 0; i < 2; i++)   // a context of its own for each, as the history rows of one bill share its key
+            {
+                var context = new AxiomDataContext();
+                tranIds.Add(LoanLogic.GetNextTranId(context));
+                LoanLogic.AddBillHistory(context, LoanLogic.GetBillHdrHistoryFromHdr(context.BillHdrs.Single(b => b.BillHdrID == bill.BillHdrID)), tranIds[i], "Charge");
+                context.SubmitChanges();
+            }
+            var db = new AxiomDataContext();
+            db.PaymentHistories.InsertOnSubmit(new PaymentHistory { BillHdrID = bill.BillHdrID, TranID = tranIds[1], HistoryDate = DateTime.Today, HistoryType = "Charge", BeginDate = bill.BillDate, EndDate = bill.EndDate, CreatedDate = DateTime.Now });
+            db.SubmitChanges();
+            LoanLogic.SetTransaction(new OtherTransaction { BillHdrID = bill.BillHdrID, TranID = tranIds[0], Type = "IncomeOther", Amount = 5, BillDate = DateTime.Today, BillNo = SystemLogic.GetInvoiceNumberLoan1("02")[0], Note = "charge" });
+
+            // The first has a transaction and no payment row, the second a payment row and no transaction: both are undone.
+            foreach (var tranId in tranIds) LoanLogic.DeleteBillHistory(bill.BillHdrID, tranId);
+            Assert.Empty(Transactions(tranIds[0]));
+            Assert.False(Db().PaymentHistories.Any(h => h.TranID == tranIds[1]));
         }
 
         [Fact]

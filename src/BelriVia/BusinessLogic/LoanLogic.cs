@@ -84,6 +84,7 @@ namespace Super.Account.Manager.BusinessLogic
                                                             RepayDate = l.RepayDate,
                                                             GoodsNumber = g.Name,
                                                             UserId = l.AddedBy,
+                                                            StatusCode = l.StatusCode,
                                                             ContractHDate = l.ContractHDate,
                                                             ContractDate = l.ContractDate,
                                                             OurFinalDate = l.OurFinalDate,
@@ -100,6 +101,7 @@ namespace Super.Account.Manager.BusinessLogic
                                                             OtherTransId = l.OtherTransId,
                                                             InvRef = l.InvRef,
                                                             InvType = l.InvType,
+                                                            BorrowerId = l.BorrowerId,
                                                             Borrower = b.Name,
                                                             BillDate = l.BillDate,
                                                             Amt = l.Amt,
@@ -107,7 +109,9 @@ namespace Super.Account.Manager.BusinessLogic
                                                             ReceiveDate = l.ReceiveDate,
                                                             RepayDate = l.RepayDate,
                                                             GoodsNumber = l.GoodsNumber,
-                                                            UserName = l.UserName,
+                                                            UserId = l.UserId,
+                                                            UserName = db.Users.Where(u => u.UserID == l.UserId).Select(u => u.Name).FirstOrDefault(),
+                                                            StatusCode = l.StatusCode,
                                                             BorrowerCode = b.RegNo,
                                                             BorrowerName = b.Name,
                                                             ContractHDate = l.ContractHDate,
@@ -150,7 +154,7 @@ namespace Super.Account.Manager.BusinessLogic
                                                             StatusCode = b.Status,
                                                             AddedBy = o.CreatedBy
                                                         })
-                                                        .Join(db.PaymentHistories, l => l.OtherTransId, p => p.TranID, (l, p) => l)
+                                                        .Join(db.PaymentHistories.Select(p => p.TranID).Distinct(), l => l.OtherTransId, p => p, (l, p) => l)
                                                         .Join(db.GoodsGroups, l => l.GoodsGroupId, g => g.GoodsGroupID, (l, g) => new LoanListData
                                                         {
                                                             OtherTransId = l.OtherTransId,
@@ -165,6 +169,7 @@ namespace Super.Account.Manager.BusinessLogic
                                                             RepayDate = l.RepayDate,
                                                             GoodsNumber = g.Name,
                                                             UserId = l.AddedBy,
+                                                            StatusCode = l.StatusCode,
                                                             ContractHDate = l.ContractHDate,
                                                             ContractDate = l.ContractDate,
                                                             OurFinalDate = l.OurFinalDate,
@@ -181,6 +186,7 @@ namespace Super.Account.Manager.BusinessLogic
                                                             OtherTransId = l.OtherTransId,
                                                             InvRef = l.InvRef,
                                                             InvType = l.InvType,
+                                                            BorrowerId = l.BorrowerId,
                                                             Borrower = b.Name,
                                                             BillDate = l.BillDate,
                                                             Amt = l.Amt,
@@ -188,7 +194,9 @@ namespace Super.Account.Manager.BusinessLogic
                                                             ReceiveDate = l.ReceiveDate,
                                                             RepayDate = l.RepayDate,
                                                             GoodsNumber = l.GoodsNumber,
-                                                            UserName = l.UserName,
+                                                            UserId = l.UserId,
+                                                            UserName = db.Users.Where(u => u.UserID == l.UserId).Select(u => u.Name).FirstOrDefault(),
+                                                            StatusCode = l.StatusCode,
                                                             BorrowerCode = b.RegNo,
                                                             BorrowerName = b.Name,
                                                             ContractHDate = l.ContractHDate,
@@ -261,7 +269,7 @@ namespace Super.Account.Manager.BusinessLogic
                                             beginDate <= t.BillDate &&
                                             t.BillDate >= nonPaymentPossessionPlan &&
                                             K1fTVUOhgQ(28097).Equals(t.LoanType) &&
-                                            statusType.Contains(t.Status) &&
+                                            closeType.Equals(t.Status) &&
                                             StartupInfo.BusinessTypes.Contains(t.BusinessType) &&
                                             ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.BillNo)) &&
                                             (invTypes.Count == 0 ? true : invTypes.Contains(t.InvTypeCode)) &&
@@ -275,7 +283,7 @@ namespace Super.Account.Manager.BusinessLogic
                                             beginDate <= t.BillDate &&
                                             t.BillDate >= nonPaymentPossessionPlan &&
                                             K1fTVUOhgQ(28097).Equals(t.LoanType) &&
-                                            statusType.Contains(t.Status) &&
+                                            ((String.IsNullOrEmpty(statusType)) ? true : statusType.Contains(t.Status)) &&
                                             StartupInfo.BusinessTypes.Contains(t.BusinessType) &&
                                             ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.BillNo)) &&
                                             (invTypes.Count == 0 ? true : invTypes.Contains(t.InvTypeCode)) &&
@@ -293,6 +301,7 @@ namespace Super.Account.Manager.BusinessLogic
                                             t.BillDate >= nonPaymentPossessionPlan &&
                                            K1fTVUOhgQ(28097).Equals(t.LoanType) &&
                                            closeType.Equals(t.Status) &&
+                                           StartupInfo.BusinessTypes.Contains(t.BusinessType) &&
                                            ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.BillNo)) &&
                                             (invTypes.Count == 0 ? true : invTypes.Contains(t.InvTypeCode)) &&
                                            (firstEmployeeID.Contains(t.CreatedBy) || secondEmployeeID.Contains(t.SecondEmployeeID));

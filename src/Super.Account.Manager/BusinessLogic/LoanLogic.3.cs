@@ -59,11 +59,10 @@ namespace Super.Account.Manager.BusinessLogic
                 entityTmp.ModifiedBy = StartupInfo.CurrentUser.UserID;
                 entityTmp.ModifiedDate = now;
 
-                entityTmp.Type = transaction.Type;
-
-                SetLoanDailyBalance(transaction.Type == "應收" ? "多收" : "應收", entityTmp.BillDate, entityTmp.Amount, noCheck);
+                SetLoanDailyBalance(entityTmp.Type == "應收" ? "多收" : "應收", entityTmp.BillDate, entityTmp.Amount, noCheck);
                 SetLoanDailyBalance(transaction.Type, transaction.BillDate, transaction.Amount, noCheck);
 
+                entityTmp.Type = transaction.Type;
                 entityTmp.Amount = transaction.Amount;
                 entityTmp.Note = transaction.Note;
             }
@@ -162,7 +161,8 @@ namespace Super.Account.Manager.BusinessLogic
 
             whereExp = (column) =>
             invTypes.Contains(column.Type) &&
-            column.BillDate >= beginDate && column.BillDate <= endDate;
+            column.BillDate >= beginDate && column.BillDate <= endDate &&
+            (employees == null || employees.Contains(column.CreatedBy));
 
 
             var res = axdb.OtherTransactions
@@ -196,7 +196,7 @@ namespace Super.Account.Manager.BusinessLogic
                 var axdb = new AxiomDataContext();
                 return axdb.Borrowers.First(column => column.RegNo == regNo);
             }
-            catch
+            catch (InvalidOperationException)
             {
                 return null;
             }

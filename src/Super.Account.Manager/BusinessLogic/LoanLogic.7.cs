@@ -62,9 +62,9 @@ namespace Super.Account.Manager.BusinessLogic
                         currentBillHdr.LossAmount -= currentPaymentHistory.PaymentLossAmount;
                         currentBillHdr.GiveBillMoney -= currentPaymentHistory.BillMoney;
 
-                        currentBillHdr.GiveBillMoneyLoss -= currentBillHdr.BillMoneyLoss;
+                        currentBillHdr.GiveBillMoneyLoss -= currentPaymentHistory.BillMoneyLoss;
 
-                        currentBillHdr.GiveBillMoney = currentBillHdr.BillMoney;
+                        currentBillHdr.GiveBillMoney += paymentRequest.GiveBillMoney;
 
                         currentBillHdr.InterestAmount += paymentRequest.InterestAmount;
                         currentBillHdr.LossAmount += paymentRequest.LossAmount;

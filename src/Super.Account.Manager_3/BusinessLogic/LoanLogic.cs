@@ -75,7 +75,7 @@ namespace Super.Account.Manager.BusinessLogic
         {
             using (TransactionScope scope = new TransactionScope())
             {
-                AxiomDataContext context = new AxiomDataContext();
+                using AxiomDataContext context = new AxiomDataContext();
 
                 List<BillHdr> checkBillHdr = context.BillHdrs.Where(q => q.BillHdrID == billHdrId).ToList();
                 if (checkBillHdr.Count > 0)
@@ -102,9 +102,9 @@ namespace Super.Account.Manager.BusinessLogic
                         IQueryable<BillDtl> billDtls = context.BillDtls.Where(q => q.BillHdrID == billHdrId
                             && q.TranID == tranId);
 
-                        DateTime historyDate = paymentHistories.ToList()[0].HistoryDate;
+                        DateTime historyDate = paymentHistories.Count() > 0 ? paymentHistories.ToList()[0].HistoryDate : otherTransactions.ToList()[0].BillDate;
 
-                        DailyInfo checkDaily = context.DailyInfos.First(q => q.DailyInfoID.Year == historyDate.Year
+                        DailyInfo checkDaily = context.DailyInfos.FirstOrDefault(q => q.DailyInfoID.Year == historyDate.Year
                             && q.DailyInfoID.Month == historyDate.Month && q.DailyInfoID.Day == historyDate.Day);
 
                         if (checkDaily == null)
@@ -130,7 +130,7 @@ namespace Super.Account.Manager.BusinessLogic
                         {
                             context.BillDtls.DeleteAllOnSubmit(billDtls);
                         }
-                        DateTime calcDate = otherTransactions.ToList()[0].BillDate;
+                        DateTime calcDate = otherTransactions.Count() > 0 ? otherTransactions.ToList()[0].BillDate : historyDate;
 
                         DateTime endDateToCompare = billHdrHis.EndDate;
                         int endDateCompare = endDateToCompare.Year * 10000 + endDateToCompare.Month * 100 + endDateToCompare.Day;

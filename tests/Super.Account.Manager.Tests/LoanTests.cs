@@ -321,8 +321,11 @@ namespace Super.Account.Manager.Tests
                 Assert.Contains("05/10/2031 ยังไม่ปิด", ex.Message);   // the day before is not closed
                 CloseDay(date);
                 LoanLogic.SetLoanDailyBalance("IncomeOther", next, 5);
+                LoanLogic.SetLoanDailyBalance("IncomeOther", next.AddHours(10), 5);   // a time of day: the day before is still found closed
             });
-            Assert.Equal(55m, Day(next).CashAmount);
+            Assert.Equal(60m, Day(next).CashAmount);
+            LoanLogic.SetLoanDailyBalance("IncomeOther", next.AddDays(1).AddHours(9), 1);   // a new day takes the day before's cash
+            Assert.Equal(61m, Day(next.AddDays(1)).CashAmount);
             Assert.True(LoanLogic.IsClosedDay(date));
             Assert.False(LoanLogic.IsClosedDay(next));
 

@@ -10,7 +10,7 @@ namespace Super.Account.Manager.BusinessLogic
 
         public static void SetLoanDailyBalance(string type, DateTime invDate, decimal amount, bool noCheck = false)
         {
-            global::System.DateTime date = invDate;
+            global::System.DateTime date = invDate.Date;
             AxiomDataContext context = new AxiomDataContext();
 
             var currDaily = context.DailyInfos.Where(w => w.DailyInfoID.Year == date.Year && w.DailyInfoID.Month == date.Month && w.DailyInfoID.Day == date.Day).ToList();

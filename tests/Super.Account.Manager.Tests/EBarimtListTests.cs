@@ -160,6 +160,7 @@ namespace Super.Account.Manager.Tests
                 (row.BillNo, row.Name, row.CompanyRegisterID, row.LastName, row.FirstName, row.LoanDate, row.MatureDate));
             Func<int[]> bills = () => Ids(LoanLogic.GetReportIncomeList(today, today).Select(r => r.BillHdrID), small, big, open);
             Assert.Equal(new[] { small.BillHdrID, big.BillHdrID }, bills());
+            Assert.Empty(Ids(LoanLogic.GetReportIncomeList(today.AddDays(1), today.AddDays(1)).Select(r => r.BillHdrID), small, big));   // paid off today, not tomorrow
 
             ReportSend("2000", "true", "false");   // principal and interest of 3090 and 1050
             Assert.Equal(new[] { big.BillHdrID }, bills());
@@ -179,6 +180,7 @@ namespace Super.Account.Manager.Tests
             IssueEBarimt(paid);
 
             Assert.Equal(new[] { paid.BillHdrID }, Ids(LoanLogic.GetReportBurtgelDevterList(today, today, false).Select(r => r.BillHdrID), paid, sold, open));
+            Assert.Empty(Ids(LoanLogic.GetReportBurtgelDevterList(today.AddDays(-2), today.AddDays(-1), true).Select(r => r.BillHdrID), paid, sold));   // finished today
             var list = LoanLogic.PrepareReportEBarimt(LoanLogic.GetReportBurtgelDevterList(today, today, true).Where(r => r.BillHdrID == paid.BillHdrID || r.BillHdrID == sold.BillHdrID || r.BillHdrID == open.BillHdrID).ToList());   // other tests' borrowers have no address
             Assert.Equal(new[] { paid.BillHdrID, sold.BillHdrID }, Ids(list.Select(r => r.BillHdrID), paid, sold, open));
 
@@ -191,6 +193,7 @@ namespace Super.Account.Manager.Tests
 
             row = list.Single(r => r.BillHdrID == sold.BillHdrID);   // address "UB": no city, district or committee
             Assert.Equal((false, "Forfeit", "Зарагдсан", 800m, 100m, "", "", ""), (row.IsEbarimt, row.LoanStatus, row.LoanStatusDescription, row.TotalPaidLoanAmount, row.TotalPaidInterestAmount, row.AddressCity, row.AddressDistrict, row.AddressCommittee));
+            Assert.Equal("Ховд", LoanLogic.PrepareReportEBarimt(new List<Data.Loan.Report.ReportBurtgelDevterData> { new Data.Loan.Report.ReportBurtgelDevterData { Address = "Ховд аймаг, Жаргалант сум" } })[0].AddressCity);
         }
     }
 }

@@ -84,9 +84,12 @@ namespace Super.Account.Manager.Tests
             Assert.Equal(new[] { big.BillHdrID }, Loans("=", 1500, null, null, small, big));
             Assert.Equal(new[] { small.BillHdrID }, Loans("<=", 1000, null, null, small, big));
             Assert.Equal(new[] { small.BillHdrID }, Loans("LIKE", 0, null, small.BillNo, small, big));
+            Assert.Equal(new[] { small.BillHdrID }, Loans(null, 0, "Lall", small.BillNo, small, big));
+            Assert.Empty(Ids(LoanLogic.GetLoanList(null, new List<int> { 2 }, today, today, null, 0, "Lall"), small, big));   // both of goods group 1
+            Assert.Empty(Ids(LoanLogic.GetLoanList(null, null, today.AddDays(-2), today.AddDays(-1), null, 0, "Lall"), small, big));   // both made today
 
-            // the status filter, when given, replaces the amount filter
-            Assert.Equal(new[] { big.BillHdrID, small.BillHdrID }, Loans(">", 5000, "Lall", null, small, big));
+            // the status filter, when given, keeps the amount filter
+            Assert.Equal(new[] { big.BillHdrID }, Loans(">", 1000, "Lall", null, small, big));
             Assert.Equal(new[] { big.BillHdrID, small.BillHdrID }, Loans(null, 0, "L1", null, small, big, closed));   // the closed loan left out
             Assert.Equal(new[] { small.BillHdrID }, Loans(null, 0, "Lhot", null, small, big));       // due today
             Assert.Equal(new[] { small.BillHdrID }, Loans(null, 0, "Lwarning", null, small, big));   // re-contact today, warning shown

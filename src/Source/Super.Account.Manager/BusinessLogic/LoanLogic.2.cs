@@ -23,7 +23,7 @@ namespace Super.Account.Manager.BusinessLogic
         public static List<LoanListData> GetLoanList(string invRef, List<int> invTypes, DateTime beginDate, DateTime endDate,
             string type, decimal amount, string status, bool withCompleteLoan = false)
         {
-            AxiomDataContext dc = new AxiomDataContext();
+            using AxiomDataContext dc = new AxiomDataContext();
             var getBillHdrList = new Func<BillHdr, bool>(z => true);
 
             if (string.IsNullOrEmpty(invRef))
@@ -74,6 +74,7 @@ namespace Super.Account.Manager.BusinessLogic
                     getBillHdrList = z => z.BillNo.Contains(invRef);
                     break;
             }
+            var amountFilter = getBillHdrList;
 
             DateTime today = DateTime.Today;
             DateTime yesterday = today.AddDays(-1);
@@ -148,7 +149,8 @@ namespace Super.Account.Manager.BusinessLogic
                     break;
             }
 
-            List<LoanListData> list = (from b in dc.BillHdrs.Where(getBillHdrList)
+            List<LoanListData> list = (from b in dc.BillHdrs.Where(amountFilter).Where(getBillHdrList)
+                                           .Where(z => z.BillDate >= beginDate && z.BillDate <= endDate && z.BillNo.Contains(invRef) && (invTypes.Count == 0 || invTypes.Contains(z.GoodsGroupID)))
                                        join goodsGroup in dc.GoodsGroups on b.GoodsGroupID equals goodsGroup.GoodsGroupID
                                        join bor in dc.Borrowers on b.RegisterNo equals bor.RegNo
                                        select new LoanListData
@@ -220,7 +222,7 @@ namespace Super.Account.Manager.BusinessLogic
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<LoanListData> GetLoanListByStatus(string status, DateTime beginDate, DateTime endDate)
         {
-            AxiomDataContext dc = new AxiomDataContext();
+            using AxiomDataContext dc = new AxiomDataContext();
             var getBillHdrList = new Func<OtherTransaction, bool>(z => otherTransactionLogic.GetOtherTransactionByPaidFee(status, beginDate, endDate)
                 .Select(item => item.BillHdrID).Contains(z.BillHdrID));
 

@@ -293,6 +293,9 @@ namespace Super.Account.Manager.Tests
             Assert.Equal(more.TransactionID, Assert.Single(LoanLogic.GetLoanTransaction("", types, date, date, "多收", 0)).TransactionID);
             Assert.Empty(LoanLogic.GetLoanTransaction("", types, date, date, "調整", 0));
             Assert.Empty(LoanLogic.GetLoanTransaction("", types, date.AddDays(1), date.AddDays(2), "", 0));
+            Income(date, 70, Data.Loan.LoanTransType.PAYOUT);   // a loan payout is money paid out
+            var payout = Assert.Single(LoanLogic.GetLoanTransaction("", new List<string> { Data.Loan.LoanTransType.PAYOUT }, date, date, "", 0));
+            Assert.Equal((0m, 70m), (payout.IncomeAmount, payout.OutcomeAmount));
 
             var list = LoanLogic.GetRcvList(new List<string> { rcv.Type }, date, date, null);
             Assert.Equal((rcv.TransactionID, "Tester"), (Assert.Single(list).TransactionID, list[0].CreatorName));

@@ -57,6 +57,6 @@ namespace Super.Account.Manager.Data.Loan
             }
         }
 
-        private static List<string> _IncomeTransaction = new List<string> { MustamirTransType.MUSTAMIR, MustamirTransType.ISTIRD, MustamirTransType.REST, MustamirTransType.DONATION, MustamirTransType.WAREED, LoanTransType.ADD ,LoanTransType.EXTEND ,MustamirTransType.TABARU,LoanTransType.PAYOUT };
+        private static List<string> _IncomeTransaction = new List<string> { MustamirTransType.MUSTAMIR, MustamirTransType.ISTIRD, MustamirTransType.REST, MustamirTransType.DONATION, MustamirTransType.WAREED, LoanTransType.ADD ,LoanTransType.EXTEND ,MustamirTransType.TABARU };
     }
 }

@@ -603,7 +603,7 @@ CREATE TABLE `Loan`.`BillHdrRequest` (
   `RequestDate` DATETIME(6) NOT NULL,
   `RegisterNo` VARCHAR(12) NOT NULL,
   `RequestStatus` VARCHAR(50) NOT NULL,
-  `TranId` BIGINT NOT NULL,
+  `TranId` INT NOT NULL,
   `CreatedBy` INT NOT NULL,
   `CreatedDate` DATETIME(6) NOT NULL,
   `ModifiedBy` INT NOT NULL,

@@ -48,7 +48,7 @@ namespace Super.Account.Manager.Entity.Loan.Auto
       set;
     }
 
-    [Column(Name = "TranId", DbType = "BIGINT NOT NULL", CanBeNull = false)]
+    [Column(Name = "TranId", DbType = "Int NOT NULL", CanBeNull = false)]
     public int TranId
     {
       get;

@@ -106,11 +106,11 @@ namespace Super.Account.Manager.Tests
             dc.SubmitChanges();
             int orderId = 900000 + new Random().Next(99999);
             foreach (int markId in new[] { mark.MarkID, -1 })
-                dc.PhoneOrderItems.InsertOnSubmit(new PhoneOrderItem { OrderID = orderId, MarkID = markId, BarCode = "", Type = "", SerialCode = "", Phone = "", Color = "", Size = "", Running = "", Chap = "", IsReturn = "N", IsNew = "Y", Price = 10, SalePrice = "12.50", Status = "", CreatedDate = now, ModifiedDate = now });
+                dc.PhoneOrderItems.InsertOnSubmit(new PhoneOrderItem { OrderID = orderId, MarkID = markId, BarCode = "", Type = "", SerialCode = "", Phone = "", Color = "", Size = "", Running = "", Chap = "", IsReturn = "N", IsNew = "Y", Price = 10, SalePrice = 12.50m, Status = "", CreatedDate = now, ModifiedDate = now });
             dc.SubmitChanges();
 
             var item = Assert.Single(PhoneLogic.GetPhoneOrderItems(orderId));
-            Assert.Equal(new object[] { "IM" + Tag, brand.BrandID, "IB" + Tag, mark.MarkID, 12.5m }, new object[] { item.MarkName, item.BrandID, item.BrandName, item.OrderItem.MarkID, decimal.Parse(item.OrderItem.SalePrice, System.Globalization.CultureInfo.InvariantCulture) });
+            Assert.Equal(new object[] { "IM" + Tag, brand.BrandID, "IB" + Tag, mark.MarkID, 12.5m }, new object[] { item.MarkName, item.BrandID, item.BrandName, item.OrderItem.MarkID, item.OrderItem.SalePrice });
         }
 
         [Fact]

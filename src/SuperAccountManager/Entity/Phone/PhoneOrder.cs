@@ -40,7 +40,7 @@ namespace Super.Account.Manager.Entity.Phone
 
 		private decimal price;
 
-		private string salePrice;
+		private decimal salePrice;
 
 		private string status;
 
@@ -293,7 +293,7 @@ namespace Super.Account.Manager.Entity.Phone
 		}
 
 		[Column(Name = "SalePrice", DbType = "Decimal(24, 2) NOT NULL", CanBeNull = false)]
-		public string SalePrice
+		public decimal SalePrice
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get

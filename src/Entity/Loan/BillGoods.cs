@@ -38,23 +38,23 @@ namespace Super.Account.Manager.Entity.Loan
 		[Column(Name="Status", DbType="NVarChar(10)  NOT NULL", CanBeNull=false)]
 		public string Status { get; set; }
 
-		[Column(Name="SalePrice", DbType="Decimal(24,2)  NULL", CanBeNull=false)]
-		public decimal SalePrice { get; set; }
+		[Column(Name="SalePrice", DbType="Decimal(24,2)  NULL", CanBeNull=true)]
+		public decimal? SalePrice { get; set; }
 
-		[Column(Name="SoldPrice", DbType="Decimal(24,2)  NULL", CanBeNull=false)]
-		public decimal SoldPrice { get; set; }
+		[Column(Name="SoldPrice", DbType="Decimal(24,2)  NULL", CanBeNull=true)]
+		public decimal? SoldPrice { get; set; }
 
-		[Column(Name="SoldBy", DbType="Int NULL", CanBeNull=false)]
-		public int SoldBy { get; set; }
+		[Column(Name="SoldBy", DbType="Int NULL", CanBeNull=true)]
+		public int? SoldBy { get; set; }
 
-		[Column(Name="SoldDate", DbType="DateTime NULL", CanBeNull=false)]
+		[Column(Name="SoldDate", DbType="DateTime NULL", CanBeNull=true)]
 		public DateTime? SoldDate { get; set; }
 
-		[Column(Name="SoldProfitAmount", DbType="Decimal(24,2)  NULL", CanBeNull=false)]
-		public decimal SoldProfitAmount { get; set; }
+		[Column(Name="SoldProfitAmount", DbType="Decimal(24,2)  NULL", CanBeNull=true)]
+		public decimal? SoldProfitAmount { get; set; }
 
-		[Column(Name="SoldGiveAmount", DbType="Decimal(24,2)  NULL", CanBeNull=false)]
-		public decimal SoldGiveAmount { get; set; }
+		[Column(Name="SoldGiveAmount", DbType="Decimal(24,2)  NULL", CanBeNull=true)]
+		public decimal? SoldGiveAmount { get; set; }
 
 		[Column(Name="SaleStatus", DbType="NVarChar(10)  NOT NULL", CanBeNull=false)]
 		public string SaleStatus { get; set; }

@@ -1077,77 +1077,125 @@ namespace Super.Account.Manager
 			}
 		}
 
+		private int _InvTypeCode;
+
 		[Column(Name="InvTypeCode", DbType="Int NOT NULL", CanBeNull=false)]
-		public int InvTypeCode { get; set; }
+		public int InvTypeCode { get { return this._InvTypeCode; } set { if ((this._InvTypeCode != value)) { this.SendPropertyChanging(); this._InvTypeCode = value; this.SendPropertyChanged("InvTypeCode"); } } }
+
+		private int? _CollateralID;
 
 		[Column(Name="CollateralID", DbType="Int")]
-		public int? CollateralID { get; set; }
+		public int? CollateralID { get { return this._CollateralID; } set { if ((this._CollateralID != value)) { this.SendPropertyChanging(); this._CollateralID = value; this.SendPropertyChanged("CollateralID"); } } }
+
+		private int _BusinessType;
 
 		[Column(Name="BusinessType", DbType="Int NOT NULL", CanBeNull=false)]
-		public int BusinessType { get; set; }
+		public int BusinessType { get { return this._BusinessType; } set { if ((this._BusinessType != value)) { this.SendPropertyChanging(); this._BusinessType = value; this.SendPropertyChanged("BusinessType"); } } }
+
+		private int _SecondEmployeeID;
 
 		[Column(Name="SecondEmployeeID", DbType="Int NOT NULL", CanBeNull=false)]
-		public int SecondEmployeeID { get; set; }
+		public int SecondEmployeeID { get { return this._SecondEmployeeID; } set { if ((this._SecondEmployeeID != value)) { this.SendPropertyChanging(); this._SecondEmployeeID = value; this.SendPropertyChanged("SecondEmployeeID"); } } }
+
+		private int _ContractFirstEmployeeID;
 
 		[Column(Name="ContractFirstEmployeeID", DbType="Int NOT NULL", CanBeNull=false)]
-		public int ContractFirstEmployeeID { get; set; }
+		public int ContractFirstEmployeeID { get { return this._ContractFirstEmployeeID; } set { if ((this._ContractFirstEmployeeID != value)) { this.SendPropertyChanging(); this._ContractFirstEmployeeID = value; this.SendPropertyChanged("ContractFirstEmployeeID"); } } }
+
+		private int _ContractSecondEmployeeID;
 
 		[Column(Name="ContractSecondEmployeeID", DbType="Int NOT NULL", CanBeNull=false)]
-		public int ContractSecondEmployeeID { get; set; }
+		public int ContractSecondEmployeeID { get { return this._ContractSecondEmployeeID; } set { if ((this._ContractSecondEmployeeID != value)) { this.SendPropertyChanging(); this._ContractSecondEmployeeID = value; this.SendPropertyChanged("ContractSecondEmployeeID"); } } }
+
+		private decimal _ContractLocalPrice;
 
 		[Column(Name="ContractLocalPrice", DbType="Decimal(24,2) NOT NULL", CanBeNull=false)]
-		public decimal ContractLocalPrice { get; set; }
+		public decimal ContractLocalPrice { get { return this._ContractLocalPrice; } set { if ((this._ContractLocalPrice != value)) { this.SendPropertyChanging(); this._ContractLocalPrice = value; this.SendPropertyChanged("ContractLocalPrice"); } } }
+
+		private DateTime? _CloseFromDate;
 
 		[Column(Name="CloseFromDate", DbType="DateTime")]
-		public DateTime? CloseFromDate { get; set; }
+		public DateTime? CloseFromDate { get { return this._CloseFromDate; } set { if ((this._CloseFromDate != value)) { this.SendPropertyChanging(); this._CloseFromDate = value; this.SendPropertyChanged("CloseFromDate"); } } }
+
+		private DateTime? _CloseToDate;
 
 		[Column(Name="CloseToDate", DbType="DateTime")]
-		public DateTime? CloseToDate { get; set; }
+		public DateTime? CloseToDate { get { return this._CloseToDate; } set { if ((this._CloseToDate != value)) { this.SendPropertyChanging(); this._CloseToDate = value; this.SendPropertyChanged("CloseToDate"); } } }
+
+		private DateTime? _ContractHDate;
 
 		[Column(Name="ContractHDate", DbType="DateTime")]
-		public DateTime? ContractHDate { get; set; }
+		public DateTime? ContractHDate { get { return this._ContractHDate; } set { if ((this._ContractHDate != value)) { this.SendPropertyChanging(); this._ContractHDate = value; this.SendPropertyChanged("ContractHDate"); } } }
+
+		private DateTime? _ContractDate;
 
 		[Column(Name="ContractDate", DbType="DateTime")]
-		public DateTime? ContractDate { get; set; }
+		public DateTime? ContractDate { get { return this._ContractDate; } set { if ((this._ContractDate != value)) { this.SendPropertyChanging(); this._ContractDate = value; this.SendPropertyChanged("ContractDate"); } } }
+
+		private DateTime? _OurFinalDate;
 
 		[Column(Name="OurFinalDate", DbType="DateTime")]
-		public DateTime? OurFinalDate { get; set; }
+		public DateTime? OurFinalDate { get { return this._OurFinalDate; } set { if ((this._OurFinalDate != value)) { this.SendPropertyChanging(); this._OurFinalDate = value; this.SendPropertyChanged("OurFinalDate"); } } }
+
+		private DateTime? _BorrowerFinalDate;
 
 		[Column(Name="BorrowerFinalDate", DbType="DateTime")]
-		public DateTime? BorrowerFinalDate { get; set; }
+		public DateTime? BorrowerFinalDate { get { return this._BorrowerFinalDate; } set { if ((this._BorrowerFinalDate != value)) { this.SendPropertyChanging(); this._BorrowerFinalDate = value; this.SendPropertyChanged("BorrowerFinalDate"); } } }
+
+		private DateTime? _OurInsStart;
 
 		[Column(Name="OurInsStart", DbType="DateTime")]
-		public DateTime? OurInsStart { get; set; }
+		public DateTime? OurInsStart { get { return this._OurInsStart; } set { if ((this._OurInsStart != value)) { this.SendPropertyChanging(); this._OurInsStart = value; this.SendPropertyChanged("OurInsStart"); } } }
+
+		private DateTime? _OurInsEnd;
 
 		[Column(Name="OurInsEnd", DbType="DateTime")]
-		public DateTime? OurInsEnd { get; set; }
+		public DateTime? OurInsEnd { get { return this._OurInsEnd; } set { if ((this._OurInsEnd != value)) { this.SendPropertyChanging(); this._OurInsEnd = value; this.SendPropertyChanged("OurInsEnd"); } } }
+
+		private DateTime? _BorrowerInsStart;
 
 		[Column(Name="BorrowerInsStart", DbType="DateTime")]
-		public DateTime? BorrowerInsStart { get; set; }
+		public DateTime? BorrowerInsStart { get { return this._BorrowerInsStart; } set { if ((this._BorrowerInsStart != value)) { this.SendPropertyChanging(); this._BorrowerInsStart = value; this.SendPropertyChanged("BorrowerInsStart"); } } }
+
+		private DateTime? _BorrowerInsEnd;
 
 		[Column(Name="BorrowerInsEnd", DbType="DateTime")]
-		public DateTime? BorrowerInsEnd { get; set; }
+		public DateTime? BorrowerInsEnd { get { return this._BorrowerInsEnd; } set { if ((this._BorrowerInsEnd != value)) { this.SendPropertyChanging(); this._BorrowerInsEnd = value; this.SendPropertyChanged("BorrowerInsEnd"); } } }
+
+		private decimal _OurFeeAmt;
 
 		[Column(Name="OurFeeAmt", DbType="Decimal(24,2) NOT NULL", CanBeNull=false)]
-		public decimal OurFeeAmt { get; set; }
+		public decimal OurFeeAmt { get { return this._OurFeeAmt; } set { if ((this._OurFeeAmt != value)) { this.SendPropertyChanging(); this._OurFeeAmt = value; this.SendPropertyChanged("OurFeeAmt"); } } }
+
+		private decimal _BorrowerFeeAmt;
 
 		[Column(Name="BorrowerFeeAmt", DbType="Decimal(24,2) NOT NULL", CanBeNull=false)]
-		public decimal BorrowerFeeAmt { get; set; }
+		public decimal BorrowerFeeAmt { get { return this._BorrowerFeeAmt; } set { if ((this._BorrowerFeeAmt != value)) { this.SendPropertyChanging(); this._BorrowerFeeAmt = value; this.SendPropertyChanged("BorrowerFeeAmt"); } } }
+
+		private int? _BankID;
 
 		[Column(Name="BankID", DbType="Int")]
-		public int? BankID { get; set; }
+		public int? BankID { get { return this._BankID; } set { if ((this._BankID != value)) { this.SendPropertyChanging(); this._BankID = value; this.SendPropertyChanged("BankID"); } } }
+
+		private string _BankAccNo;
 
 		[Column(Name="BankAccNo", DbType="NVarChar(50)")]
-		public string BankAccNo { get; set; }
+		public string BankAccNo { get { return this._BankAccNo; } set { if ((this._BankAccNo != value)) { this.SendPropertyChanging(); this._BankAccNo = value; this.SendPropertyChanged("BankAccNo"); } } }
+
+		private int? _BailAgentID;
 
 		[Column(Name="BailAgentID", DbType="Int")]
-		public int? BailAgentID { get; set; }
+		public int? BailAgentID { get { return this._BailAgentID; } set { if ((this._BailAgentID != value)) { this.SendPropertyChanging(); this._BailAgentID = value; this.SendPropertyChanged("BailAgentID"); } } }
+
+		private string _TeleTran;
 
 		[Column(Name="TeleTran", DbType="NVarChar(50)")]
-		public string TeleTran { get; set; }
+		public string TeleTran { get { return this._TeleTran; } set { if ((this._TeleTran != value)) { this.SendPropertyChanging(); this._TeleTran = value; this.SendPropertyChanged("TeleTran"); } } }
+
+		private int? _CustomerPlanDueDay;
 
 		[Column(Name="CustomerPlanDueDay", DbType="Int")]
-		public int? CustomerPlanDueDay { get; set; }
+		public int? CustomerPlanDueDay { get { return this._CustomerPlanDueDay; } set { if ((this._CustomerPlanDueDay != value)) { this.SendPropertyChanging(); this._CustomerPlanDueDay = value; this.SendPropertyChanged("CustomerPlanDueDay"); } } }
 
 		private EntityRef<Bank> _Bank;
 
@@ -1155,7 +1203,7 @@ namespace Super.Account.Manager
 		public Bank Bank
 		{
 			get { return this._Bank.Entity; }
-			set { this._Bank.Entity = value; }
+			set { if ((this._Bank.Entity != value)) { this.SendPropertyChanging(); this._Bank.Entity = value; this._BankID = value?.BankID; this.SendPropertyChanged("Bank"); } }
 		}
 
 		private EntityRef<BailAgent> _BailAgent;
@@ -1164,7 +1212,7 @@ namespace Super.Account.Manager
 		public BailAgent BailAgent
 		{
 			get { return this._BailAgent.Entity; }
-			set { this._BailAgent.Entity = value; }
+			set { if ((this._BailAgent.Entity != value)) { this.SendPropertyChanging(); this._BailAgent.Entity = value; this._BailAgentID = value?.BailAgentID; this.SendPropertyChanged("BailAgent"); } }
 		}
 	}
 }

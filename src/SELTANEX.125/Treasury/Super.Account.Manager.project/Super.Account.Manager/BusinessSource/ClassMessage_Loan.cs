@@ -264,26 +264,40 @@ namespace Super.Account.Manager
 			}
 		}
 
+		private int _StartMonth;
+
 		[Column(Name="StartMonth", DbType="Int NOT NULL", CanBeNull=false)]
-		public int StartMonth { get; set; }
+		public int StartMonth { get { return this._StartMonth; } set { if ((this._StartMonth != value)) { this.SendPropertyChanging(); this._StartMonth = value; this.SendPropertyChanged("StartMonth"); } } }
+
+		private int _StartDay;
 
 		[Column(Name="StartDay", DbType="Int NOT NULL", CanBeNull=false)]
-		public int StartDay { get; set; }
+		public int StartDay { get { return this._StartDay; } set { if ((this._StartDay != value)) { this.SendPropertyChanging(); this._StartDay = value; this.SendPropertyChanged("StartDay"); } } }
+
+		private int _EndMonth;
 
 		[Column(Name="EndMonth", DbType="Int NOT NULL", CanBeNull=false)]
-		public int EndMonth { get; set; }
+		public int EndMonth { get { return this._EndMonth; } set { if ((this._EndMonth != value)) { this.SendPropertyChanging(); this._EndMonth = value; this.SendPropertyChanged("EndMonth"); } } }
+
+		private int _EndDay;
 
 		[Column(Name="EndDay", DbType="Int NOT NULL", CanBeNull=false)]
-		public int EndDay { get; set; }
+		public int EndDay { get { return this._EndDay; } set { if ((this._EndDay != value)) { this.SendPropertyChanging(); this._EndDay = value; this.SendPropertyChanged("EndDay"); } } }
+
+		private int _Interval;
 
 		[Column(Name="Interval", DbType="Int NOT NULL", CanBeNull=false)]
-		public int Interval { get; set; }
+		public int Interval { get { return this._Interval; } set { if ((this._Interval != value)) { this.SendPropertyChanging(); this._Interval = value; this.SendPropertyChanged("Interval"); } } }
+
+		private string _IntervalType;
 
 		[Column(Name="IntervalType", DbType="NVarChar(30)")]
-		public string IntervalType { get; set; }
+		public string IntervalType { get { return this._IntervalType; } set { if ((this._IntervalType != value)) { this.SendPropertyChanging(); this._IntervalType = value; this.SendPropertyChanged("IntervalType"); } } }
+
+		private DateTime _EffectiveEndDate;
 
 		[Column(Name="EffectiveEndDate", DbType="DateTime NOT NULL", CanBeNull=false)]
-		public DateTime EffectiveEndDate { get; set; }
+		public DateTime EffectiveEndDate { get { return this._EffectiveEndDate; } set { if ((this._EffectiveEndDate != value)) { this.SendPropertyChanging(); this._EffectiveEndDate = value; this.SendPropertyChanged("EffectiveEndDate"); } } }
 
 		public event PropertyChangingEventHandler PropertyChanging;
 		

@@ -694,7 +694,7 @@ CREATE TABLE `Loan`.`ContactInfo` (
   `ContactStatus` VARCHAR(50) NULL,
   `ContactType` VARCHAR(50) NULL,
   `ContactInfo` VARCHAR(500) NULL,
-  `ReContactDate` DATETIME(6) NOT NULL,
+  `ReContactDate` DATETIME(6) NULL,
   `ShowWarning` VARCHAR(1) NULL,
   `CreatedBy` INT NOT NULL,
   `CreatedDate` DATETIME(6) NOT NULL,

@@ -41,7 +41,7 @@ namespace Super.Account.Manager.Entity.Loan.Auto
 		[Column(Name = "ContactInfo", DbType = "NVarChar(500)" , CanBeNull = false)]
 		public string ContactInformation {get { return this._ContactInformation; } set { this._ContactInformation = value; } }
 
-		[Column(Name = "ReContactDate", DbType = "Datetime  NOT NULL" , CanBeNull = false)]
+		[Column(Name = "ReContactDate", DbType = "Datetime" , CanBeNull = true)]
 		public DateTime? ReContactDate {get { return this._ReContactDate; } set { this._ReContactDate = value; } }
 
 		[Column(Name = "ShowWarning", DbType = "NVarChar(1)" , CanBeNull = false)]

@@ -109,7 +109,7 @@ namespace Super.Account.Manager
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_BillContractID", DbType="Int NOT")]
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_BillContractID", DbType="Int NOT NULL")]
 		public int BillContractID
 		{
 			get
@@ -149,7 +149,7 @@ namespace Super.Account.Manager
 			}
 		}
 		
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_LoanDay", DbType="Int NOT")]
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_LoanDay", DbType="Int NOT NULL")]
 		public int LoanDay
 		{
 			get

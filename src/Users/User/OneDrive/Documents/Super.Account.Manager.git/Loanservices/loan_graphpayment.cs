@@ -230,7 +230,7 @@ namespace Super.Account.Manager
 			}
 		}
 
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_MustLoanDay", DbType="Int NOT")]
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_MustLoanDay", DbType="Int NOT NULL")]
 		public int MustLoanDay
 		{
 			get
@@ -320,7 +320,7 @@ namespace Super.Account.Manager
 			}
 		}
 
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_LossDay", DbType="Int NOT")]
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_LossDay", DbType="Int NOT NULL")]
 		public int LossDay
 		{
 			get
@@ -374,7 +374,7 @@ namespace Super.Account.Manager
 			}
 		}
 
-		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_LoanDay", DbType="Int NOT")]
+		[global::System.Data.Linq.Mapping.ColumnAttribute(Storage="_LoanDay", DbType="Int NOT NULL")]
 		public int LoanDay
 		{
 			get

@@ -85,7 +85,7 @@ namespace Super.Account.Manager.Tests
             Assert.Equal(new[] { small.BillHdrID }, Loans("<=", 1000, null, null, small, big));
             Assert.Equal(new[] { small.BillHdrID }, Loans("LIKE", 0, null, small.BillNo, small, big));
             Assert.Equal(new[] { small.BillHdrID }, Loans(null, 0, "Lall", small.BillNo, small, big));
-            Assert.Empty(Ids(LoanLogic.GetLoanList(null, new List<int> { 2 }, today, today, null, 0, "Lall"), small, big));   // both of goods group 1
+            Assert.Empty(Ids(LoanLogic.GetLoanList(null, new List<int> { 2 }, today, today, null, 0, "Lall"), small, big));   // neither of invoice type 2
             Assert.Empty(Ids(LoanLogic.GetLoanList(null, null, today.AddDays(-2), today.AddDays(-1), null, 0, "Lall"), small, big));   // both made today
 
             // the status filter, when given, keeps the amount filter

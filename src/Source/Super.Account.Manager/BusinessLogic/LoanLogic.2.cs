@@ -150,7 +150,7 @@ namespace Super.Account.Manager.BusinessLogic
             }
 
             List<LoanListData> list = (from b in dc.BillHdrs.Where(amountFilter).Where(getBillHdrList)
-                                           .Where(z => z.BillDate >= beginDate && z.BillDate <= endDate && z.BillNo.Contains(invRef) && (invTypes.Count == 0 || invTypes.Contains(z.GoodsGroupID)))
+                                           .Where(z => z.BillDate >= beginDate && z.BillDate <= endDate && z.BillNo.Contains(invRef) && (invTypes.Count == 0 || invTypes.Contains(z.InvTypeCode)))
                                        join goodsGroup in dc.GoodsGroups on b.GoodsGroupID equals goodsGroup.GoodsGroupID
                                        join bor in dc.Borrowers on b.RegisterNo equals bor.RegNo
                                        select new LoanListData

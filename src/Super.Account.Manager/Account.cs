@@ -1,0 +1,290 @@
+using System;
+using System.ComponentModel;
+using System.Data.Linq;
+using System.Data.Linq.Mapping;
+using System.Runtime.CompilerServices;
+using System.Threading;
+
+namespace Super.Account.Manager
+{
+	[Table(Name = "System.Account")]
+	public class Account : INotifyPropertyChanging, INotifyPropertyChanged
+	{
+		private static PropertyChangingEventArgs emptyChangingEventArgs;
+
+		private int _AccountID;
+
+		private string _Code;
+
+		private string _Name;
+
+		private int _AccountGroupID;
+
+		private char _IsPassive;
+
+		private char? _IsNoat;
+
+		private string _Type;
+
+		private string _CurrencyID;
+
+		private PropertyChangingEventHandler propertyChangingHandler;
+
+		private PropertyChangedEventHandler propertyChangedHandler;
+
+		[Column(Storage = "_AccountID", AutoSync = AutoSync.OnInsert, DbType = "Int NOT NULL IDENTITY", IsPrimaryKey = true, IsDbGenerated = true)]
+		public int AccountID
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return this._AccountID;
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				if (this._AccountID != value)
+				{
+					this.SendPropertyChanging();
+					this._AccountID = value;
+					this.SendPropertyChanged(Md4vvX7KO78BSIETD4.A2wZ8JOD9K9yyO13ms.K1fTVUOhgQ(3914));
+				}
+			}
+		}
+
+		[Column(Storage = "_Code", DbType = "NVarChar(75) NOT NULL", CanBeNull = false)]
+		public string Code
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return this._Code;
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				if (this._Code != value)
+				{
+					this.SendPropertyChanging();
+					this._Code = value;
+					this.SendPropertyChanged(Md4vvX7KO78BSIETD4.A2wZ8JOD9K9yyO13ms.K1fTVUOhgQ(3104));
+				}
+			}
+		}
+
+		[Column(Storage = "_Name", DbType = "NVarChar(150) NOT NULL", CanBeNull = false)]
+		public string Name
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return this._Name;
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				if (this._Name != value)
+				{
+					this.SendPropertyChanging();
+					this._Name = value;
+					this.SendPropertyChanged(Md4vvX7KO78BSIETD4.A2wZ8JOD9K9yyO13ms.K1fTVUOhgQ(3116));
+				}
+			}
+		}
+
+		[Column(Storage = "_AccountGroupID", DbType = "Int NOT NULL")]
+		public int AccountGroupID
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return this._AccountGroupID;
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				if (this._AccountGroupID != value)
+				{
+					this.SendPropertyChanging();
+					this._AccountGroupID = value;
+					this.SendPropertyChanged(Md4vvX7KO78BSIETD4.A2wZ8JOD9K9yyO13ms.K1fTVUOhgQ(3762));
+				}
+			}
+		}
+
+		[Column(Storage = "_IsPassive", DbType = "Char(1) NOT NULL")]
+		public char IsPassive
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return this._IsPassive;
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				if (this._IsPassive != value)
+				{
+					this.SendPropertyChanging();
+					this._IsPassive = value;
+					this.SendPropertyChanged(Md4vvX7KO78BSIETD4.A2wZ8JOD9K9yyO13ms.K1fTVUOhgQ(3936));
+				}
+			}
+		}
+
+		[Column(Storage = "_IsNoat", DbType = "Char(1)")]
+		public char? IsNoat
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return this._IsNoat;
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				bool nullable;
+				char? nullable1 = this._IsNoat;
+				int? nullable2 = (!nullable1.HasValue ? null : new int?((int)nullable1.GetValueOrDefault()));
+				nullable1 = value;
+				int? nullable3 = (!nullable1.HasValue ? null : new int?((int)nullable1.GetValueOrDefault()));
+				nullable = (nullable2.GetValueOrDefault() == nullable3.GetValueOrDefault() ? nullable2.HasValue == nullable3.HasValue : false);
+				if (!nullable)
+				{
+					this.SendPropertyChanging();
+					this._IsNoat = value;
+					this.SendPropertyChanged(Md4vvX7KO78BSIETD4.A2wZ8JOD9K9yyO13ms.K1fTVUOhgQ(3260));
+				}
+			}
+		}
+
+		[Column(Storage = "_Type", DbType = "NVarChar(300) NOT NULL", CanBeNull = false)]
+		public string Type
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return this._Type;
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				if (this._Type != value)
+				{
+					this.SendPropertyChanging();
+					this._Type = value;
+					this.SendPropertyChanged(Md4vvX7KO78BSIETD4.A2wZ8JOD9K9yyO13ms.K1fTVUOhgQ(3902));
+				}
+			}
+		}
+
+		[Column(Storage = "_CurrencyID", DbType = "NChar(10)")]
+		public string CurrencyID
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			get
+			{
+				return this._CurrencyID;
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			set
+			{
+				if (this._CurrencyID != value)
+				{
+					this.SendPropertyChanging();
+					this._CurrencyID = value;
+					this.SendPropertyChanged(Md4vvX7KO78BSIETD4.A2wZ8JOD9K9yyO13ms.K1fTVUOhgQ(3826));
+				}
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public Account()
+		{
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		static Account()
+		{
+			emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected virtual void SendPropertyChanging()
+		{
+			if (this.propertyChangingHandler != null)
+			{
+				this.propertyChangingHandler(this, emptyChangingEventArgs);
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		protected virtual void SendPropertyChanged(String propertyName)
+		{
+			if (this.propertyChangedHandler != null)
+			{
+				this.propertyChangedHandler(this, new PropertyChangedEventArgs(propertyName));
+			}
+		}
+
+		public event PropertyChangingEventHandler PropertyChanging
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			add
+			{
+				PropertyChangingEventHandler propertyChangingEventHandler;
+				PropertyChangingEventHandler propertyChangingEventHandler1 = this.propertyChangingHandler;
+				do
+				{
+					propertyChangingEventHandler = propertyChangingEventHandler1;
+					PropertyChangingEventHandler propertyChangingEventHandler2 = (PropertyChangingEventHandler)Delegate.Combine(propertyChangingEventHandler, value);
+					propertyChangingEventHandler1 = Interlocked.CompareExchange<PropertyChangingEventHandler>(ref this.propertyChangingHandler, propertyChangingEventHandler2, propertyChangingEventHandler);
+				}
+				while ((object)propertyChangingEventHandler1 != (object)propertyChangingEventHandler);
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			remove
+			{
+				PropertyChangingEventHandler propertyChangingEventHandler;
+				PropertyChangingEventHandler propertyChangingEventHandler1 = this.propertyChangingHandler;
+				do
+				{
+					propertyChangingEventHandler = propertyChangingEventHandler1;
+					PropertyChangingEventHandler propertyChangingEventHandler2 = (PropertyChangingEventHandler)Delegate.Remove(propertyChangingEventHandler, value);
+					propertyChangingEventHandler1 = Interlocked.CompareExchange<PropertyChangingEventHandler>(ref this.propertyChangingHandler, propertyChangingEventHandler2, propertyChangingEventHandler);
+				}
+				while ((object)propertyChangingEventHandler1 != (object)propertyChangingEventHandler);
+			}
+		}
+
+		public event PropertyChangedEventHandler PropertyChanged
+		{
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			add
+			{
+				PropertyChangedEventHandler propertyChangedEventHandler;
+				PropertyChangedEventHandler propertyChangedEventHandler1 = this.propertyChangedHandler;
+				do
+				{
+					propertyChangedEventHandler = propertyChangedEventHandler1;
+					PropertyChangedEventHandler propertyChangedEventHandler2 = (PropertyChangedEventHandler)Delegate.Combine(propertyChangedEventHandler, value);
+					propertyChangedEventHandler1 = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this.propertyChangedHandler, propertyChangedEventHandler2, propertyChangedEventHandler);
+				}
+				while ((object)propertyChangedEventHandler1 != (object)propertyChangedEventHandler);
+			}
+			[MethodImpl(MethodImplOptions.NoInlining)]
+			remove
+			{
+				PropertyChangedEventHandler propertyChangedEventHandler;
+				PropertyChangedEventHandler propertyChangedEventHandler1 = this.propertyChangedHandler;
+				do
+				{
+					propertyChangedEventHandler = propertyChangedEventHandler1;
+					PropertyChangedEventHandler propertyChangedEventHandler2 = (PropertyChangedEventHandler)Delegate.Remove(propertyChangedEventHandler, value);
+					propertyChangedEventHandler1 = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this.propertyChangedHandler, propertyChangedEventHandler2, propertyChangedEventHandler);
+				}
+				while ((object)propertyChangedEventHandler1 != (object)propertyChangedEventHandler);
+			}
+		}
+	}
+}

@@ -34,7 +34,7 @@ namespace Super.Account.Manager.Data
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
-                return string.Format(Localization.Global.K1fTVUOhgQ(9980), Indicator.Code, Indicator.Name);
+                return string.Format(Localization.Global.GetString(9980), Indicator.Code, Indicator.Name);
 			}
 		}
 		#endregion

@@ -47,7 +47,7 @@ namespace Super.Account.Manager
 				{
 					this.SendPropertyChanging();
 					this._AccountID = value;
-					this.SendPropertyChanged(Md4vvX7KO78BSIETD4.A2wZ8JOD9K9yyO13ms.K1fTVUOhgQ(3914));
+					this.SendPropertyChanged(Localization.Global.GetString(3914));
 				}
 			}
 		}
@@ -67,7 +67,7 @@ namespace Super.Account.Manager
 				{
 					this.SendPropertyChanging();
 					this._Code = value;
-					this.SendPropertyChanged(Md4vvX7KO78BSIETD4.A2wZ8JOD9K9yyO13ms.K1fTVUOhgQ(3104));
+					this.SendPropertyChanged(Localization.Global.GetString(3104));
 				}
 			}
 		}
@@ -87,7 +87,7 @@ namespace Super.Account.Manager
 				{
 					this.SendPropertyChanging();
 					this._Name = value;
-					this.SendPropertyChanged(Md4vvX7KO78BSIETD4.A2wZ8JOD9K9yyO13ms.K1fTVUOhgQ(3116));
+					this.SendPropertyChanged(Localization.Global.GetString(3116));
 				}
 			}
 		}
@@ -107,7 +107,7 @@ namespace Super.Account.Manager
 				{
 					this.SendPropertyChanging();
 					this._AccountGroupID = value;
-					this.SendPropertyChanged(Md4vvX7KO78BSIETD4.A2wZ8JOD9K9yyO13ms.K1fTVUOhgQ(3762));
+					this.SendPropertyChanged(Localization.Global.GetString(3762));
 				}
 			}
 		}
@@ -127,7 +127,7 @@ namespace Super.Account.Manager
 				{
 					this.SendPropertyChanging();
 					this._IsPassive = value;
-					this.SendPropertyChanged(Md4vvX7KO78BSIETD4.A2wZ8JOD9K9yyO13ms.K1fTVUOhgQ(3936));
+					this.SendPropertyChanged(Localization.Global.GetString(3936));
 				}
 			}
 		}
@@ -153,7 +153,7 @@ namespace Super.Account.Manager
 				{
 					this.SendPropertyChanging();
 					this._IsNoat = value;
-					this.SendPropertyChanged(Md4vvX7KO78BSIETD4.A2wZ8JOD9K9yyO13ms.K1fTVUOhgQ(3260));
+					this.SendPropertyChanged(Localization.Global.GetString(3260));
 				}
 			}
 		}
@@ -173,7 +173,7 @@ namespace Super.Account.Manager
 				{
 					this.SendPropertyChanging();
 					this._Type = value;
-					this.SendPropertyChanged(Md4vvX7KO78BSIETD4.A2wZ8JOD9K9yyO13ms.K1fTVUOhgQ(3902));
+					this.SendPropertyChanged(Localization.Global.GetString(3902));
 				}
 			}
 		}
@@ -193,7 +193,7 @@ namespace Super.Account.Manager
 				{
 					this.SendPropertyChanging();
 					this._CurrencyID = value;
-					this.SendPropertyChanged(Md4vvX7KO78BSIETD4.A2wZ8JOD9K9yyO13ms.K1fTVUOhgQ(3826));
+					this.SendPropertyChanged(Localization.Global.GetString(3826));
 				}
 			}
 		}

@@ -75,7 +75,7 @@ namespace Super.Account.Manager
 				{
 					this.SendPropertyChanging();
 					this._ItemID = value;
-					this.SendPropertyChanged(Md4vvX7KO78BSIETD4.A2wZ8JOD9K9yyO13ms.K1fTVUOhgQ(3958));
+					this.SendPropertyChanged(Localization.Global.GetString(3958));
 				}
 			}
 		}
@@ -95,7 +95,7 @@ namespace Super.Account.Manager
 				{
 					this.SendPropertyChanging();
 					this._Code = value;
-					this.SendPropertyChanged(Md4vvX7KO78BSIETD4.A2wZ8JOD9K9yyO13ms.K1fTVUOhgQ(3104));
+					this.SendPropertyChanged(Localization.Global.GetString(3104));
 				}
 			}
 		}
@@ -115,7 +115,7 @@ namespace Super.Account.Manager
 				{
 					this.SendPropertyChanging();
 					this._Name = value;
-					this.SendPropertyChanged(Md4vvX7KO78BSIETD4.A2wZ8JOD9K9yyO13ms.K1fTVUOhgQ(3116));
+					this.SendPropertyChanged(Localization.Global.GetString(3116));
 				}
 			}
 		}
@@ -135,7 +135,7 @@ namespace Super.Account.Manager
 				{
 					this.SendPropertyChanging();
 					this._ItemGroupID = value;
-					this.SendPropertyChanged(Md4vvX7KO78BSIETD4.A2wZ8JOD9K9yyO13ms.K1fTVUOhgQ(3974));
+					this.SendPropertyChanged(Localization.Global.GetString(3974));
 				}
 			}
 		}
@@ -155,7 +155,7 @@ namespace Super.Account.Manager
 				{
 					this.SendPropertyChanging();
 					this._MeasureID = value;
-					this.SendPropertyChanged(Md4vvX7KO78BSIETD4.A2wZ8JOD9K9yyO13ms.K1fTVUOhgQ(4000));
+					this.SendPropertyChanged(Localization.Global.GetString(4000));
 				}
 			}
 		}
@@ -175,7 +175,7 @@ namespace Super.Account.Manager
 				{
 					this.SendPropertyChanging();
 					this._Cost = value;
-					this.SendPropertyChanged(Md4vvX7KO78BSIETD4.A2wZ8JOD9K9yyO13ms.K1fTVUOhgQ(4022));
+					this.SendPropertyChanged(Localization.Global.GetString(4022));
 				}
 			}
 		}
@@ -195,7 +195,7 @@ namespace Super.Account.Manager
 				{
 					this.SendPropertyChanging();
 					this._Price = value;
-					this.SendPropertyChanged(Md4vvX7KO78BSIETD4.A2wZ8JOD9K9yyO13ms.K1fTVUOhgQ(4034));
+					this.SendPropertyChanged(Localization.Global.GetString(4034));
 				}
 			}
 		}
@@ -215,7 +215,7 @@ namespace Super.Account.Manager
 				{
 					this.SendPropertyChanging();
 					this._SalePrice = value;
-					this.SendPropertyChanged(Md4vvX7KO78BSIETD4.A2wZ8JOD9K9yyO13ms.K1fTVUOhgQ(4048));
+					this.SendPropertyChanged(Localization.Global.GetString(4048));
 				}
 			}
 		}
@@ -235,7 +235,7 @@ namespace Super.Account.Manager
 				{
 					this.SendPropertyChanging();
 					this._CreatedBy = value;
-					this.SendPropertyChanged(Md4vvX7KO78BSIETD4.A2wZ8JOD9K9yyO13ms.K1fTVUOhgQ(3276));
+					this.SendPropertyChanged(Localization.Global.GetString(3276));
 				}
 			}
 		}
@@ -255,7 +255,7 @@ namespace Super.Account.Manager
 				{
 					this.SendPropertyChanging();
 					this._CreatedDate = value;
-					this.SendPropertyChanged(Md4vvX7KO78BSIETD4.A2wZ8JOD9K9yyO13ms.K1fTVUOhgQ(3298));
+					this.SendPropertyChanged(Localization.Global.GetString(3298));
 				}
 			}
 		}
@@ -275,7 +275,7 @@ namespace Super.Account.Manager
 				{
 					this.SendPropertyChanging();
 					this._ModifiedBy = value;
-					this.SendPropertyChanged(Md4vvX7KO78BSIETD4.A2wZ8JOD9K9yyO13ms.K1fTVUOhgQ(3324));
+					this.SendPropertyChanged(Localization.Global.GetString(3324));
 				}
 			}
 		}
@@ -295,7 +295,7 @@ namespace Super.Account.Manager
 				{
 					this.SendPropertyChanging();
 					this._ModifiedDate = value;
-					this.SendPropertyChanged(Md4vvX7KO78BSIETD4.A2wZ8JOD9K9yyO13ms.K1fTVUOhgQ(3348));
+					this.SendPropertyChanged(Localization.Global.GetString(3348));
 				}
 			}
 		}
@@ -315,7 +315,7 @@ namespace Super.Account.Manager
 				{
 					this.SendPropertyChanging();
 					this._BarCode = value;
-					this.SendPropertyChanged(Md4vvX7KO78BSIETD4.A2wZ8JOD9K9yyO13ms.K1fTVUOhgQ(4070));
+					this.SendPropertyChanged(Localization.Global.GetString(4070));
 				}
 			}
 		}
@@ -335,7 +335,7 @@ namespace Super.Account.Manager
 				{
 					this.SendPropertyChanging();
 					this._ClassificationCode = value;
-					this.SendPropertyChanged(Md4vvX7KO78BSIETD4.A2wZ8JOD9K9yyO13ms.K1fTVUOhgQ(4088));
+					this.SendPropertyChanged(Localization.Global.GetString(4088));
 				}
 			}
 		}

@@ -1,4 +1,4 @@
-using static Md4vvX7KO78BSIETD4.A2wZ8JOD9K9yyO13ms;
+using static Super.Account.Manager.Localization.Global;
 using Super.Account.Manager.Common;
 using Super.Account.Manager.Data.Loan;
 using System;
@@ -26,9 +26,9 @@ namespace Super.Account.Manager.BusinessLogic
             List<string> statusTypes = new List<string>();
 
             statusTypes.Add(status);
-            if (K1fTVUOhgQ(10284).Equals(status))                               //대출(연기,영업확인 포함)
+            if (GetString(10284).Equals(status))                               //대출(연기,영업확인 포함)
             {
-                statusTypes.Add(K1fTVUOhgQ(10308));                             //영업확인                
+                statusTypes.Add(GetString(10308));                             //영업확인                
             }
 
             #endregion
@@ -37,12 +37,12 @@ namespace Super.Account.Manager.BusinessLogic
 
             Func<OtherTransaction, bool> whereFunc = t => endDate >= t.BillDate &&
                                                     beginDate <= t.BillDate &&
-                                                    K1fTVUOhgQ(27598).Equals(t.Type) &&
+                                                    GetString(27598).Equals(t.Type) &&
                                                     statusTypes.Contains(db.BillHdrs.Single(b => b.BillHdrID == t.BillHdrID).Status);
 
             List<LoanListData> list = new List<LoanListData>();
 
-            if (status == K1fTVUOhgQ(10774))
+            if (status == GetString(10774))
             {
                 list = db.OtherTransactions.Where(whereFunc)
                                                         .Join(db.BillHdrs, o => o.BillHdrID, b => b.BillHdrID, (o, b) => new LoanListData
@@ -126,7 +126,7 @@ namespace Super.Account.Manager.BusinessLogic
                                                             BorrowerFeeAmt = l.BorrowerFeeAmt
                                                         }).OrderBy(o => o.CreateDate).ToList();
             }
-            else if (status == K1fTVUOhgQ(10284))
+            else if (status == GetString(10284))
             {
                 list = db.OtherTransactions.Where(whereFunc)
                                                         .Join(db.BillHdrs, o => o.BillHdrID, b => b.BillHdrID, (o, b) => new LoanListData
@@ -248,7 +248,7 @@ namespace Super.Account.Manager.BusinessLogic
             }
             secondEmployeeID.Add(0);
 
-            if (StartupInfo.CurrentUser.LoginName == K1fTVUOhgQ(13682))                     //  위탁영업
+            if (StartupInfo.CurrentUser.LoginName == GetString(13682))                     //  위탁영업
             {
                 firstEmployeeID.Add(StartupInfo.CurrentUser.UserID);
                 secondEmployeeID.Add(StartupInfo.CurrentUser.UserID);
@@ -257,18 +257,18 @@ namespace Super.Account.Manager.BusinessLogic
             beginDate = new DateTime(beginDate.Year, beginDate.Month, beginDate.Day, 0, 0, 0);
             endDate = new DateTime(endDate.Year, endDate.Month, endDate.Day, 23, 59, 59);
 
-            bool isLoanRegister = K1fTVUOhgQ(29312).Equals(type);
-            var statusType = (isLoanRegister) ? K1fTVUOhgQ(29340) : "";
-            string closeType = isCompleted ? K1fTVUOhgQ(10884) : K1fTVUOhgQ(28608);
+            bool isLoanRegister = GetString(29312).Equals(type);
+            var statusType = (isLoanRegister) ? GetString(29340) : "";
+            string closeType = isCompleted ? GetString(10884) : GetString(28608);
 
-            if (type == K1fTVUOhgQ(29312) || type == "")
+            if (type == GetString(29312) || type == "")
             {
                     if (isCompleted)
                     {
                         whereFunc = t => endDate >= t.BillDate &&
                                             beginDate <= t.BillDate &&
                                             t.BillDate >= nonPaymentPossessionPlan &&
-                                            K1fTVUOhgQ(28097).Equals(t.LoanType) &&
+                                            GetString(28097).Equals(t.LoanType) &&
                                             closeType.Equals(t.Status) &&
                                             StartupInfo.BusinessTypes.Contains(t.BusinessType) &&
                                             ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.BillNo)) &&
@@ -282,7 +282,7 @@ namespace Super.Account.Manager.BusinessLogic
                         whereFunc = t => endDate >= t.BillDate &&
                                             beginDate <= t.BillDate &&
                                             t.BillDate >= nonPaymentPossessionPlan &&
-                                            K1fTVUOhgQ(28097).Equals(t.LoanType) &&
+                                            GetString(28097).Equals(t.LoanType) &&
                                             ((String.IsNullOrEmpty(statusType)) ? true : statusType.Contains(t.Status)) &&
                                             StartupInfo.BusinessTypes.Contains(t.BusinessType) &&
                                             ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.BillNo)) &&
@@ -292,14 +292,14 @@ namespace Super.Account.Manager.BusinessLogic
                                           && (firstEmployeeID.Contains(t.ContractFirstEmployeeID) || secondEmployeeID.Contains(t.ContractSecondEmployeeID)));
                     }
             }
-            else if (type == K1fTVUOhgQ(23190))
+            else if (type == GetString(23190))
             {
                     if (isCompleted)
                     {
                         whereFunc = t => endDate >= t.BillDate &&
                                             beginDate <= t.BillDate &&
                                             t.BillDate >= nonPaymentPossessionPlan &&
-                                           K1fTVUOhgQ(28097).Equals(t.LoanType) &&
+                                           GetString(28097).Equals(t.LoanType) &&
                                            closeType.Equals(t.Status) &&
                                            StartupInfo.BusinessTypes.Contains(t.BusinessType) &&
                                            ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.BillNo)) &&
@@ -311,24 +311,24 @@ namespace Super.Account.Manager.BusinessLogic
                         whereFunc = t => endDate >= t.BillDate &&
                                             beginDate <= t.BillDate &&
                                             t.BillDate >= nonPaymentPossessionPlan &&
-                                           K1fTVUOhgQ(28097).Equals(t.LoanType) &&
-                                           (K1fTVUOhgQ(10284).Equals(t.Status) ||
-                                            K1fTVUOhgQ(28028).Equals(t.Status) ||
-                                            K1fTVUOhgQ(28119).Equals(t.Status)) &&
+                                           GetString(28097).Equals(t.LoanType) &&
+                                           (GetString(10284).Equals(t.Status) ||
+                                            GetString(28028).Equals(t.Status) ||
+                                            GetString(28119).Equals(t.Status)) &&
                                             StartupInfo.BusinessTypes.Contains(t.BusinessType) &&
                                             ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.BillNo)) &&
                                             (invTypes.Count == 0 ? true : invTypes.Contains(t.InvTypeCode)) &&
                                            (firstEmployeeID.Contains(t.CreatedBy) || secondEmployeeID.Contains(t.SecondEmployeeID));
                     }
             }
-            else if (type == K1fTVUOhgQ(23196))
+            else if (type == GetString(23196))
             {
                     if (isCompleted)
                     {
                         whereFunc = t => endDate >= t.BillDate &&
                                             beginDate <= t.BillDate &&
                                             t.BillDate >= nonPaymentPossessionPlan &&
-                                           K1fTVUOhgQ(28097).Equals(t.LoanType) &&
+                                           GetString(28097).Equals(t.LoanType) &&
                                            closeType.Equals(t.Status) &&
                                            StartupInfo.BusinessTypes.Contains(t.BusinessType) &&
                                            ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.BillNo)) &&
@@ -340,24 +340,24 @@ namespace Super.Account.Manager.BusinessLogic
                         whereFunc = t => endDate >= t.BillDate &&
                                             beginDate <= t.BillDate &&
                                             t.BillDate >= nonPaymentPossessionPlan &&
-                                           K1fTVUOhgQ(28097).Equals(t.LoanType) &&
-                                           (K1fTVUOhgQ(10284).Equals(t.Status) ||
-                                            K1fTVUOhgQ(28028).Equals(t.Status) ||
-                                            K1fTVUOhgQ(28119).Equals(t.Status)) &&
+                                           GetString(28097).Equals(t.LoanType) &&
+                                           (GetString(10284).Equals(t.Status) ||
+                                            GetString(28028).Equals(t.Status) ||
+                                            GetString(28119).Equals(t.Status)) &&
                                             StartupInfo.BusinessTypes.Contains(t.BusinessType) &&
                                             ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.BillNo)) &&
                                             (invTypes.Count == 0 ? true : invTypes.Contains(t.InvTypeCode)) &&
                                            (firstEmployeeID.Contains(t.CreatedBy) || secondEmployeeID.Contains(t.SecondEmployeeID));
                     }
             }
-            else if (type == K1fTVUOhgQ(23204))
+            else if (type == GetString(23204))
             {
                     if (isCompleted)
                     {
                         whereFunc = t => endDate >= t.BillDate &&
                                             beginDate <= t.BillDate &&
                                             t.BillDate >= nonPaymentPossessionPlan &&
-                                           K1fTVUOhgQ(28097).Equals(t.LoanType) &&
+                                           GetString(28097).Equals(t.LoanType) &&
                                            closeType.Equals(t.Status) &&
                                            StartupInfo.BusinessTypes.Contains(t.BusinessType) &&
                                            ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.BillNo)) &&
@@ -369,24 +369,24 @@ namespace Super.Account.Manager.BusinessLogic
                         whereFunc = t => endDate >= t.BillDate &&
                                             beginDate <= t.BillDate &&
                                             t.BillDate >= nonPaymentPossessionPlan &&
-                                           K1fTVUOhgQ(28097).Equals(t.LoanType) &&
-                                           (K1fTVUOhgQ(10284).Equals(t.Status) ||
-                                            K1fTVUOhgQ(28028).Equals(t.Status) ||
-                                            K1fTVUOhgQ(28119).Equals(t.Status)) &&
+                                           GetString(28097).Equals(t.LoanType) &&
+                                           (GetString(10284).Equals(t.Status) ||
+                                            GetString(28028).Equals(t.Status) ||
+                                            GetString(28119).Equals(t.Status)) &&
                                             StartupInfo.BusinessTypes.Contains(t.BusinessType) &&
                                             ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.BillNo)) &&
                                             (invTypes.Count == 0 ? true : invTypes.Contains(t.InvTypeCode)) &&
                                            (firstEmployeeID.Contains(t.CreatedBy) || secondEmployeeID.Contains(t.SecondEmployeeID));
                     }
             }
-            else if (type == K1fTVUOhgQ(23212))
+            else if (type == GetString(23212))
             {
                     if (isCompleted)
                     {
                         whereFunc = t => endDate >= t.BillDate &&
                                             beginDate <= t.BillDate &&
                                             t.BillDate >= nonPaymentPossessionPlan &&
-                                           K1fTVUOhgQ(28097).Equals(t.LoanType) &&
+                                           GetString(28097).Equals(t.LoanType) &&
                                            closeType.Equals(t.Status) &&
                                            StartupInfo.BusinessTypes.Contains(t.BusinessType) &&
                                            ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.BillNo)) &&
@@ -398,10 +398,10 @@ namespace Super.Account.Manager.BusinessLogic
                         whereFunc = t => endDate >= t.BillDate &&
                                             beginDate <= t.BillDate &&
                                             t.BillDate >= nonPaymentPossessionPlan &&
-                                           K1fTVUOhgQ(28097).Equals(t.LoanType) &&
-                                           (K1fTVUOhgQ(10284).Equals(t.Status) ||
-                                            K1fTVUOhgQ(28028).Equals(t.Status) ||
-                                            K1fTVUOhgQ(28119).Equals(t.Status)) &&
+                                           GetString(28097).Equals(t.LoanType) &&
+                                           (GetString(10284).Equals(t.Status) ||
+                                            GetString(28028).Equals(t.Status) ||
+                                            GetString(28119).Equals(t.Status)) &&
                                             StartupInfo.BusinessTypes.Contains(t.BusinessType) &&
                                             ((String.IsNullOrEmpty(invRef)) ? true : invRef.Equals(t.BillNo)) &&
                                             (invTypes.Count == 0 ? true : invTypes.Contains(t.InvTypeCode)) &&

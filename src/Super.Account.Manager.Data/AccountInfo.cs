@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 
 namespace Super.Account.Manager.Data
 {
@@ -9,7 +8,6 @@ namespace Super.Account.Manager.Data
 	public class AccountInfo
 	{
 		#region Contructors
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public AccountInfo() 
 		{
 		}
@@ -21,9 +19,7 @@ namespace Super.Account.Manager.Data
 		/// </summary>
 		public int AccountID
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get;
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set;
 		}
 		/// <summary>
@@ -31,9 +27,7 @@ namespace Super.Account.Manager.Data
 		/// </summary>
 		public String Code
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get;
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set;
 		}
 		/// <summary>
@@ -41,9 +35,7 @@ namespace Super.Account.Manager.Data
 		/// </summary>
 		public String Name
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get;
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set;
 		}
 		/// <summary>
@@ -51,9 +43,7 @@ namespace Super.Account.Manager.Data
 		/// </summary>
 		public int AccountGroupID
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get;
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set;
 		}
 		/// <summary>
@@ -61,9 +51,7 @@ namespace Super.Account.Manager.Data
 		/// </summary>
 		public String AccountGroupName
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get;
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set;
 		}
 		/// <summary>
@@ -71,9 +59,7 @@ namespace Super.Account.Manager.Data
 		/// </summary>
 		public bool IsPassive
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get;
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set;
 		}
 		/// <summary>
@@ -81,9 +67,7 @@ namespace Super.Account.Manager.Data
 		/// </summary>
 		public bool IsNoat
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get;
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set;
 		}
 		/// <summary>
@@ -91,9 +75,7 @@ namespace Super.Account.Manager.Data
 		/// </summary>
 		public String Type
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get;
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set;
 		}
 		/// <summary>
@@ -101,9 +83,7 @@ namespace Super.Account.Manager.Data
 		/// </summary>
 		public String CurrencyID
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get;
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set;
 		}	
 		#endregion

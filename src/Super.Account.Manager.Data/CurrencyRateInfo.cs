@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 
 namespace Super.Account.Manager.Data
 {
@@ -9,7 +8,6 @@ namespace Super.Account.Manager.Data
 	public class CurrencyRateInfo
 	{
 		#region Contructors
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public CurrencyRateInfo()
 		{
 		}
@@ -21,9 +19,7 @@ namespace Super.Account.Manager.Data
 		/// </summary>
 		public int CurrencyID
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get;
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set;
 		}
 		/// <summary>
@@ -31,9 +27,7 @@ namespace Super.Account.Manager.Data
 		/// </summary>
 		public String Code
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get;
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set;
 		}
 		/// <summary>
@@ -41,9 +35,7 @@ namespace Super.Account.Manager.Data
 		/// </summary>
 		public String Name
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get;
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set;
 		}
 		/// <summary>
@@ -51,9 +43,7 @@ namespace Super.Account.Manager.Data
 		/// </summary>
 		public bool IsLocal
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get;
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set;
 		}
 		/// <summary>
@@ -61,9 +51,7 @@ namespace Super.Account.Manager.Data
 		/// </summary>
 		public decimal Rate
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get;
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set;
 		}
 		#endregion

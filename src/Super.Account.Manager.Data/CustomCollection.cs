@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 
 namespace Super.Account.Manager.Data
 {
@@ -12,78 +11,57 @@ namespace Super.Account.Manager.Data
 		#region Properties
 		public object One
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get { return this.GetObject(0); }
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set { this.SetObject(0, value); }
 		}
 		public object Two
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get { return this.GetObject(1); }
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set { this.SetObject(1, value); }
 		}
 		public object Three
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get { return this.GetObject(2); }
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set { this.SetObject(2, value); }
 		}
 		public object Four
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get { return this.GetObject(3); }
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set { this.SetObject(3, value); }
 		}
 		public object Five
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get { return this.GetObject(4); }
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set { this.SetObject(4, value); }
 		}
 		public object Six
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get { return this.GetObject(5); }
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set { this.SetObject(5, value); }
 		}
 		public object Seven
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get { return this.GetObject(6); }
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set { this.SetObject(6, value); }
 		}
 		public object Eight
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get { return this.GetObject(7); }
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set { this.SetObject(7, value); }
 		}
 		public object Nine
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get { return this.GetObject(8); }
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set { this.SetObject(8, value); }
 		}
 		public object Ten
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get { return this.GetObject(9); }
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set { this.SetObject(9, value); }
 		}
 		#endregion
 
 		#region Constructors
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public CustomCollection() 
 		{
 		}
@@ -92,7 +70,6 @@ namespace Super.Account.Manager.Data
 
 		#region Methods
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public object GetObject(int index)
 		{
 			if (m_List != null)
@@ -101,7 +78,6 @@ namespace Super.Account.Manager.Data
 			return null;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetObject(int index, object value)
 		{
 			if (m_List == null)
@@ -112,7 +88,6 @@ namespace Super.Account.Manager.Data
 				m_List.Add(index, value);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public List<T> GetListObject<T>(int index)
 		{
 			if (m_ListList != null)
@@ -122,7 +97,6 @@ namespace Super.Account.Manager.Data
 		}
 
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetListObject<T>(int index, List<T> value)
 		{
 			if (m_ListList == null)
@@ -135,7 +109,6 @@ namespace Super.Account.Manager.Data
 			SetListObject(index, value.Select(t => (object)t).ToList());
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void SetListObject(int l, List<object> value)
 		{
 			if (m_ListList == null)
@@ -146,7 +119,6 @@ namespace Super.Account.Manager.Data
 				m_ListList.Add(l, value);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void SetObject<T>(int index, T value)
 		{
 			SetObject(index, (object)value);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 
 namespace Super.Account.Manager.Data
 {
@@ -14,7 +13,6 @@ namespace Super.Account.Manager.Data
 		/// <summary>
 		/// HashMap sinifi
 		/// </summary>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public HashMap() 
 		{
 		}
@@ -24,7 +22,6 @@ namespace Super.Account.Manager.Data
 		/// </summary>
 		/// <param name="key">objenin key'i</param>
 		/// <returns>HashMap içerisinden bulunan obje, aksi taktirde null.</returns>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public Object Get(string key)
 		{
 			if (m_HashMap != null)
@@ -38,7 +35,6 @@ namespace Super.Account.Manager.Data
 		/// </summary>
 		/// <param name="key">Key</param>
 		/// <param name="value">Obje</param>
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void Put(string key, object value)
 		{
 			if (m_HashMap == null)

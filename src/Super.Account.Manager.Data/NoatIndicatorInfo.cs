@@ -1,4 +1,3 @@
-using System.Runtime.CompilerServices;
 
 namespace Super.Account.Manager.Data
 {
@@ -8,7 +7,6 @@ namespace Super.Account.Manager.Data
 
 		#region Constructor
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public NoatIndicatorInfo()
 		{
 		}
@@ -21,9 +19,7 @@ namespace Super.Account.Manager.Data
 		/// </summary>
 		public NoatIndicator Indicator
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get { return m_Indicator; }
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set { m_Indicator = value; }
 		}
 		/// <summary>
@@ -31,7 +27,6 @@ namespace Super.Account.Manager.Data
 		/// </summary>
 		public string DisplayName
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
                 return string.Format(Localization.Global.GetString(9980), Indicator.Code, Indicator.Name);

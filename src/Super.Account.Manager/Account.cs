@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
-using System.Runtime.CompilerServices;
 using System.Threading;
 
 namespace Super.Account.Manager
@@ -35,12 +34,10 @@ namespace Super.Account.Manager
 		[Column(Storage = "_AccountID", AutoSync = AutoSync.OnInsert, DbType = "Int NOT NULL IDENTITY", IsPrimaryKey = true, IsDbGenerated = true)]
 		public int AccountID
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return this._AccountID;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				if (this._AccountID != value)
@@ -55,12 +52,10 @@ namespace Super.Account.Manager
 		[Column(Storage = "_Code", DbType = "NVarChar(75) NOT NULL", CanBeNull = false)]
 		public string Code
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return this._Code;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				if (this._Code != value)
@@ -75,12 +70,10 @@ namespace Super.Account.Manager
 		[Column(Storage = "_Name", DbType = "NVarChar(150) NOT NULL", CanBeNull = false)]
 		public string Name
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return this._Name;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				if (this._Name != value)
@@ -95,12 +88,10 @@ namespace Super.Account.Manager
 		[Column(Storage = "_AccountGroupID", DbType = "Int NOT NULL")]
 		public int AccountGroupID
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return this._AccountGroupID;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				if (this._AccountGroupID != value)
@@ -115,12 +106,10 @@ namespace Super.Account.Manager
 		[Column(Storage = "_IsPassive", DbType = "Char(1) NOT NULL")]
 		public char IsPassive
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return this._IsPassive;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				if (this._IsPassive != value)
@@ -135,12 +124,10 @@ namespace Super.Account.Manager
 		[Column(Storage = "_IsNoat", DbType = "Char(1)")]
 		public char? IsNoat
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return this._IsNoat;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				bool nullable;
@@ -161,12 +148,10 @@ namespace Super.Account.Manager
 		[Column(Storage = "_Type", DbType = "NVarChar(300) NOT NULL", CanBeNull = false)]
 		public string Type
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return this._Type;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				if (this._Type != value)
@@ -181,12 +166,10 @@ namespace Super.Account.Manager
 		[Column(Storage = "_CurrencyID", DbType = "NChar(10)")]
 		public string CurrencyID
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return this._CurrencyID;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				if (this._CurrencyID != value)
@@ -198,18 +181,15 @@ namespace Super.Account.Manager
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public Account()
 		{
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		static Account()
 		{
 			emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void SendPropertyChanging()
 		{
 			if (this.propertyChangingHandler != null)
@@ -218,7 +198,6 @@ namespace Super.Account.Manager
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void SendPropertyChanged(String propertyName)
 		{
 			if (this.propertyChangedHandler != null)
@@ -229,7 +208,6 @@ namespace Super.Account.Manager
 
 		public event PropertyChangingEventHandler PropertyChanging
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
 				PropertyChangingEventHandler propertyChangingEventHandler;
@@ -242,7 +220,6 @@ namespace Super.Account.Manager
 				}
 				while ((object)propertyChangingEventHandler1 != (object)propertyChangingEventHandler);
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
 				PropertyChangingEventHandler propertyChangingEventHandler;
@@ -259,7 +236,6 @@ namespace Super.Account.Manager
 
 		public event PropertyChangedEventHandler PropertyChanged
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
 				PropertyChangedEventHandler propertyChangedEventHandler;
@@ -272,7 +248,6 @@ namespace Super.Account.Manager
 				}
 				while ((object)propertyChangedEventHandler1 != (object)propertyChangedEventHandler);
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
 				PropertyChangedEventHandler propertyChangedEventHandler;

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
-using System.Runtime.CompilerServices;
 using System.Threading;
 
 namespace Super.Account.Manager
@@ -48,12 +47,10 @@ namespace Super.Account.Manager
 
 		public string Status
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return this._Status;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				this._Status = value;
@@ -63,12 +60,10 @@ namespace Super.Account.Manager
 		[Column(Storage = "_ItemID", AutoSync = AutoSync.OnInsert, DbType = "Int NOT NULL IDENTITY", IsPrimaryKey = true, IsDbGenerated = true)]
 		public int ItemID
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return this._ItemID;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				if (this._ItemID != value)
@@ -83,12 +78,10 @@ namespace Super.Account.Manager
 		[Column(Storage = "_Code", DbType = "NVarChar(30) NOT NULL", CanBeNull = false)]
 		public string Code
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return this._Code;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				if (this._Code != value)
@@ -103,12 +96,10 @@ namespace Super.Account.Manager
 		[Column(Storage = "_Name", DbType = "NVarChar(75) NOT NULL", CanBeNull = false)]
 		public string Name
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return this._Name;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				if (this._Name != value)
@@ -123,12 +114,10 @@ namespace Super.Account.Manager
 		[Column(Storage = "_ItemGroupID", DbType = "Int NOT NULL")]
 		public int ItemGroupID
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return this._ItemGroupID;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				if (this._ItemGroupID != value)
@@ -143,12 +132,10 @@ namespace Super.Account.Manager
 		[Column(Storage = "_MeasureID", DbType = "Int NOT NULL")]
 		public int MeasureID
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return this._MeasureID;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				if (this._MeasureID != value)
@@ -163,12 +150,10 @@ namespace Super.Account.Manager
 		[Column(Storage = "_Cost", DbType = "Decimal(24,2) NOT NULL")]
 		public decimal Cost
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return this._Cost;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				if (this._Cost != value)
@@ -183,12 +168,10 @@ namespace Super.Account.Manager
 		[Column(Storage = "_Price", DbType = "Decimal(24,2) NOT NULL")]
 		public decimal Price
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return this._Price;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				if (this._Price != value)
@@ -203,12 +186,10 @@ namespace Super.Account.Manager
 		[Column(Storage = "_SalePrice", DbType = "Decimal(24,2) NOT NULL")]
 		public decimal SalePrice
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return this._SalePrice;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				if (this._SalePrice != value)
@@ -223,12 +204,10 @@ namespace Super.Account.Manager
 		[Column(Storage = "_CreatedBy", DbType = "Int NOT NULL")]
 		public int CreatedBy
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return this._CreatedBy;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				if (this._CreatedBy != value)
@@ -243,12 +222,10 @@ namespace Super.Account.Manager
 		[Column(Storage = "_CreatedDate", DbType = "DateTime NOT NULL")]
 		public DateTime CreatedDate
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return this._CreatedDate;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				if (this._CreatedDate != value)
@@ -263,12 +240,10 @@ namespace Super.Account.Manager
 		[Column(Storage = "_ModifiedBy", DbType = "Int NOT NULL")]
 		public int ModifiedBy
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return this._ModifiedBy;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				if (this._ModifiedBy != value)
@@ -283,12 +258,10 @@ namespace Super.Account.Manager
 		[Column(Storage = "_ModifiedDate", DbType = "DateTime NOT NULL")]
 		public DateTime ModifiedDate
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return this._ModifiedDate;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				if (this._ModifiedDate != value)
@@ -303,12 +276,10 @@ namespace Super.Account.Manager
 		[Column(Storage = "_BarCode", DbType = "NVarChar(20)", CanBeNull = true)]
 		public string BarCode
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return this._BarCode;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				if (this._BarCode != value)
@@ -323,12 +294,10 @@ namespace Super.Account.Manager
 		[Column(Storage = "_ClassificationCode", DbType = "NVarChar(20)", CanBeNull = true)]
 		public string ClassificationCode
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return this._ClassificationCode;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				if (this._ClassificationCode != value)
@@ -340,18 +309,15 @@ namespace Super.Account.Manager
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public Item()
 		{
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		static Item()
 		{
 			emptyChangingEventArgs = new PropertyChangingEventArgs(string.Empty);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void SendPropertyChanging()
 		{
 			if (this.propertyChangingHandler != null)
@@ -360,7 +326,6 @@ namespace Super.Account.Manager
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected virtual void SendPropertyChanged(String propertyName)
 		{
 			if (this.propertyChangedHandler != null)
@@ -371,7 +336,6 @@ namespace Super.Account.Manager
 
 		public event PropertyChangingEventHandler PropertyChanging
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
 				PropertyChangingEventHandler propertyChangingEventHandler;
@@ -384,7 +348,6 @@ namespace Super.Account.Manager
 				}
 				while ((object)propertyChangingEventHandler1 != (object)propertyChangingEventHandler);
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
 				PropertyChangingEventHandler propertyChangingEventHandler;
@@ -401,7 +364,6 @@ namespace Super.Account.Manager
 
 		public event PropertyChangedEventHandler PropertyChanged
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
 				PropertyChangedEventHandler propertyChangedEventHandler;
@@ -414,7 +376,6 @@ namespace Super.Account.Manager
 				}
 				while ((object)propertyChangedEventHandler1 != (object)propertyChangedEventHandler);
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
 				PropertyChangedEventHandler propertyChangedEventHandler;

@@ -1,12 +1,10 @@
 using System;
 using System.Data.Linq;
-using System.Runtime.CompilerServices;
 
 namespace Super.Account.Manager.Data.System
 {
 	public class ItemData
 	{
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public ItemData()
 		{
 		}
@@ -15,9 +13,7 @@ namespace Super.Account.Manager.Data.System
 		/// </summary>
 		public int ItemId
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get;
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set;
 		}
 		/// <summary>
@@ -25,9 +21,7 @@ namespace Super.Account.Manager.Data.System
 		/// </summary>
 		public String ItemCode
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get;
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set;
 		}
 		/// <summary>
@@ -35,9 +29,7 @@ namespace Super.Account.Manager.Data.System
 		/// </summary>
 		public String ItemName
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get;
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set;
 		}
 		/// <summary>
@@ -45,9 +37,7 @@ namespace Super.Account.Manager.Data.System
 		/// </summary>
 		public int MeasureId
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get;
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set;
 		}
 		/// <summary>
@@ -55,9 +45,7 @@ namespace Super.Account.Manager.Data.System
 		/// </summary>
 		public String MeasureName
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get;
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set;
 		}
 		/// <summary>
@@ -65,9 +53,7 @@ namespace Super.Account.Manager.Data.System
 		/// </summary>
 		public String ItemGroupSortedOrder
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get;
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set;
 		}
 		/// <summary>
@@ -75,9 +61,7 @@ namespace Super.Account.Manager.Data.System
 		/// </summary>
 		public decimal BalanceQty
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get;
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set;
 		}
 		/// <summary>
@@ -85,9 +69,7 @@ namespace Super.Account.Manager.Data.System
 		/// </summary>
 		public decimal Cost
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get;
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set;
 		}
 		/// <summary>
@@ -95,9 +77,7 @@ namespace Super.Account.Manager.Data.System
 		/// </summary>
 		public int KeeperID
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get;
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set;
 		}
 		/// <summary>
@@ -105,9 +85,7 @@ namespace Super.Account.Manager.Data.System
 		/// </summary>
 		public String KeeperName
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get;
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set;
 		}
 		/// <summary>
@@ -115,9 +93,7 @@ namespace Super.Account.Manager.Data.System
 		/// </summary>
 		public decimal Price
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get;
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set;
 		}
 		/// <summary>
@@ -125,9 +101,7 @@ namespace Super.Account.Manager.Data.System
 		/// </summary>
 		public String ItemBarCode
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get;
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set;
 		}
 		/// <summary>
@@ -135,9 +109,7 @@ namespace Super.Account.Manager.Data.System
 		/// </summary>
 		public String GroupName
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get;
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set;
 		}
 	}

@@ -7,7 +7,6 @@ using Super.Account.Manager.Entity.Loan.Auto;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Transactions;
 using Super.Base.Util;
 using Tools = Super.Base.Util.Tools;
@@ -16,7 +15,6 @@ namespace Super.Account.Manager.BusinessLogic
 {
     public class AutoLogic
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetNextBillNo(int goodsGroupId)
         {
             try
@@ -37,7 +35,6 @@ namespace Super.Account.Manager.BusinessLogic
             return string.Empty;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<ContactType> GetContactTypes()
         {
             AxiomDataContext dbContext = new AxiomDataContext();
@@ -50,7 +47,6 @@ namespace Super.Account.Manager.BusinessLogic
             return types.ToList();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<AutoColor> GetAutoColors()
         {
             AxiomDataContext dbContext = new AxiomDataContext();
@@ -63,7 +59,6 @@ namespace Super.Account.Manager.BusinessLogic
             return autoColors.ToList();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void CreateRequest(
             BillHdrRequest hdrRequest,
             Borrower borrower,
@@ -291,7 +286,6 @@ namespace Super.Account.Manager.BusinessLogic
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<BillAsset> SaveAssets(int billHdrId, List<BillAsset> billAssets)
         {
             using (TransactionScope ts = new TransactionScope())
@@ -357,7 +351,6 @@ namespace Super.Account.Manager.BusinessLogic
         }
 
        
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void ChangeGraphicSchedule(int billHdrId,
             BillContract billContract,
             List<PaymentSchedule> paymentSchedules, 
@@ -521,7 +514,6 @@ namespace Super.Account.Manager.BusinessLogic
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static int GetNextTranId(AxiomDataContext context)
         {
             List<int> tranId = context.ExecuteQuery<int>("Select dbo.fnc_GetNextTranId()").ToList();
@@ -533,7 +525,6 @@ namespace Super.Account.Manager.BusinessLogic
             return 0;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<LoanRequestData> GetRequestList(string status, DateTime beginDate, DateTime endDate)
         {
             AxiomDataContext dbContext = new AxiomDataContext();
@@ -602,7 +593,6 @@ namespace Super.Account.Manager.BusinessLogic
             return listUnion.ToList();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static LoanRequestInfo GetRequestInfo(int billHdrID)
         {
             AxiomDataContext dbContext = new AxiomDataContext();
@@ -650,7 +640,6 @@ namespace Super.Account.Manager.BusinessLogic
             return requestInfo;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static LoanRequestInfo GetLoanInfo(int billHdrID)
         {
             AxiomDataContext dbContext = new AxiomDataContext();
@@ -673,7 +662,6 @@ namespace Super.Account.Manager.BusinessLogic
             return requestInfo;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DeleteBillHistory(int billHdrId, int tranId)
         {
             using (TransactionScope ts = new TransactionScope())
@@ -828,7 +816,6 @@ namespace Super.Account.Manager.BusinessLogic
 
         
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static CustomCollection GetDashboardStatusInfo()
         {
             AxiomDataContext dbContext = new AxiomDataContext();
@@ -896,7 +883,6 @@ namespace Super.Account.Manager.BusinessLogic
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static TemplateConfigurationData GetTemplateByGroups()
         {
             TemplateConfigurationData configData = new TemplateConfigurationData();
@@ -993,7 +979,6 @@ namespace Super.Account.Manager.BusinessLogic
             return configData;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetTemplateGoodsGroup(List<TemplateByGroupData> datasource, List<GoodsGroupDetailData> goodsGroupDetailDatas)
         {
             using (TransactionScope ts = new TransactionScope())
@@ -1096,7 +1081,6 @@ namespace Super.Account.Manager.BusinessLogic
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<TemplateData> GetTemplatesByGroup(int goodsGroupId)
         {
             List<TemplateData> templateDatas = new List<TemplateData>();
@@ -1116,7 +1100,6 @@ namespace Super.Account.Manager.BusinessLogic
             return datas.OrderBy(t => t.DisplayName).ToList<TemplateData>();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<GoodsGroupDetailData> GetGoodsGroupDetailDatas()
         {
             List<GoodsGroupDetailData> detailDatas = new List<GoodsGroupDetailData>();
@@ -1145,21 +1128,18 @@ namespace Super.Account.Manager.BusinessLogic
             return detailDatas;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<AutoDashboardByDate> GetDashboardByDate()
         {
             AxiomDataContext dbContext = new AxiomDataContext();
             return dbContext.GetAutoDashboardByDate().ToList();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<AutoDashboardLoanList> GetDashboardLoanListByDate()
         {
             AxiomDataContext dbContext = new AxiomDataContext();
             return dbContext.GetDashboardLoanListByDate().ToList();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<ReportSeasonLoanData> GetReportSeasonLoanInfo(DateTime reportDate)
         {
             AxiomDataContext dbContext = new AxiomDataContext();

@@ -5,14 +5,12 @@ using System.Collections.Generic;
 using System.Data.Linq;
 using System.Linq;
 using System.Linq.Expressions;
-using System.Runtime.CompilerServices;
 using System.Transactions;
 
 namespace Super.Account.Manager.BusinessLogic
 {
     public partial class LoanLogic
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<Manufacturer> GetManufacturer()
         {
             IOrderedQueryable<Manufacturer> _db = new AxiomDataContext().Manufacturer
@@ -20,7 +18,6 @@ namespace Super.Account.Manager.BusinessLogic
                                                          .ThenBy(e => e.Name);
             return _db.ToList(); 
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<AutoMark> GetAutoMark(string manufacturerId)
         {
             IOrderedQueryable<AutoMark> _db = new AxiomDataContext().AutoMark
@@ -29,7 +26,6 @@ namespace Super.Account.Manager.BusinessLogic
                                                          .ThenBy(e => e.Name);
             return _db.ToList();
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<Lookup> GetFuelType()
         {
             IOrderedQueryable<Lookup> _db = new AxiomDataContext().Lookup
@@ -37,7 +33,6 @@ namespace Super.Account.Manager.BusinessLogic
                                                          .OrderBy(e => e.LookupName);
             return _db.ToList();
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<Lookup> GetEngine()
         {
             IOrderedQueryable<Lookup> _db = new AxiomDataContext().Lookup
@@ -45,7 +40,6 @@ namespace Super.Account.Manager.BusinessLogic
                                                                    .OrderBy(e => e.LookupName);
             return _db.ToList();
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<Lookup> GetMaterial()
         {
             IOrderedQueryable<Lookup> _db = new AxiomDataContext().Lookup
@@ -53,7 +47,6 @@ namespace Super.Account.Manager.BusinessLogic
                                                                    .OrderBy(e => e.LookupName);
             return _db.ToList();
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static decimal GetLoanAmount(int billHdrID)
         {            
             AxiomDataContext _db = new AxiomDataContext();
@@ -65,7 +58,6 @@ namespace Super.Account.Manager.BusinessLogic
             }
             return 0;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static BillHdr GetLoanBillHdr(string billNo)
         {
             AxiomDataContext _db = new AxiomDataContext();

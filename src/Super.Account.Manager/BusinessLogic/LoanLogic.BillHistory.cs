@@ -5,14 +5,12 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Linq;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Transactions;
 
 namespace Super.Account.Manager.BusinessLogic
 {
     public partial class LoanLogic
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static BillHdr GetBillHdrFromHistory(BillHdrHistories billHdrHistory, BillHdr billHdr)
         {
             billHdr.BillHdrID = billHdrHistory.BillHdrID;
@@ -70,7 +68,6 @@ namespace Super.Account.Manager.BusinessLogic
             return billHdr;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DeleteBillHistory(int billHdrId, int tranId)
         {
             using (TransactionScope scope = new TransactionScope())

@@ -8,14 +8,12 @@ using System.Transactions;
 using Super.Account.Manager.Common;
 using Super.Base.Util;
 using Tools = Super.Base.Util.Tools;
-using System.Runtime.CompilerServices;
 using System.Data;
 
 namespace Super.Account.Manager.BusinessLogic
 {
 	public partial class LoanLogic
 	{
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void SetConfigurations(Dictionary<string, object> configurations, List<InterestConfigData> list, List<GoodsGroup> goodsGroup = null, List<LoanTime> loanTime = null)
 		{
 			using (TransactionScope tran = new TransactionScope())
@@ -188,7 +186,6 @@ namespace Super.Account.Manager.BusinessLogic
 			Configuration.LoanConfigurations = LoanLogic.GetLoanConfigurations();
 			Configuration.LoanInterestConfigs = LoanLogic.GetInterestConfigs();
 		}
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static List<DailyInfoData> GetDailyInfoList(DateTime beginDate, DateTime endDate)
 		{
 			AxiomDataContext db = new AxiomDataContext();
@@ -203,7 +200,6 @@ namespace Super.Account.Manager.BusinessLogic
 			return list.ToList();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static List<DailyInfoData> GetDailyInfo(int beforeDayCount = 2)
 		{
 			AxiomDataContext db = new AxiomDataContext();
@@ -220,7 +216,6 @@ namespace Super.Account.Manager.BusinessLogic
 			}).ToList();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static DailyInfo GetDailyInfoByAlert()
 		{
 			AxiomDataContext db = new AxiomDataContext();
@@ -234,7 +229,6 @@ namespace Super.Account.Manager.BusinessLogic
 			return new DailyInfo();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static TodayAlertInfo GetTodayAlertInfo()
 		{
 			AxiomDataContext db = new AxiomDataContext();
@@ -245,7 +239,6 @@ namespace Super.Account.Manager.BusinessLogic
 			return new TodayAlertInfo();
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static void SetTransactionEntry(OtherTransaction data)
 		{
 			using (TransactionScope tran = new TransactionScope())

@@ -11,14 +11,12 @@ using System.Data.Common;
 using System.Data.SqlClient;
 using System.Dynamic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Transactions;
 
 namespace Super.Account.Manager.BusinessLogic
 {
     public partial class LoanLogic
     {
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static List<DashboardInfo> GetDashboardPieChartData(DateTime currentDate)
         {
             AxiomDataContext dbContext = new AxiomDataContext();
@@ -66,7 +64,6 @@ namespace Super.Account.Manager.BusinessLogic
             return retList;
         }
 
-        [MethodImplAttribute(MethodImplOptions.NoInlining)]
         public static CustomCollection GetDashboardLineChartData(DateTime currentDate)
         {
             AxiomDataContext dbContext = new AxiomDataContext();

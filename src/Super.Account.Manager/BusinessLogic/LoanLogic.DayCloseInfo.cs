@@ -16,7 +16,6 @@ using System.Web.Script.Serialization;
 using System.Runtime.ConstrainedExecution;
 using Amazon.Runtime;
 using Super.Base.Util;
-using System.Runtime.CompilerServices;
 
 namespace Super.Account.Manager.BusinessLogic
 {

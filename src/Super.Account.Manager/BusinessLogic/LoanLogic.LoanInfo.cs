@@ -6,7 +6,6 @@ using System.Data.SqlClient;
 using System.Data;
 using System.Data.Sql;
 using System.Data.SqlTypes;
-using System.Runtime.CompilerServices;
 using Super.Account.Manager.Data;
 using Super.Account.Manager.Data.Loan;
 using System.Transactions;
@@ -19,7 +18,6 @@ namespace Super.Account.Manager.BusinessLogic
     {
 		#region SMSPaymentStoreProcedure
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetSmsPayment(string confirmText)
         {
             using (TransactionScope tanStock = new TransactionScope())
@@ -102,7 +100,6 @@ namespace Super.Account.Manager.BusinessLogic
 
         #region BillPicture
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static CustomCollection GetBillPicture(List<int> billHdrIDs)
         {
             AxiomDataContext db = new AxiomDataContext();
@@ -115,7 +112,6 @@ namespace Super.Account.Manager.BusinessLogic
             return cc;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SaveBillPicture(int billHdrID, List<BillPicture> billPictures)
         {
             using (TransactionScope tanStock = new TransactionScope())
@@ -134,7 +130,6 @@ namespace Super.Account.Manager.BusinessLogic
 			}
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static void SaveBillPicture(AxiomDataContext db, int billHdrID, List<BillPicture> billPictures)
         {
             db.BillPictures.DeleteAllOnSubmit(db.BillPictures.Where(p => p.BillHdrID == billHdrID));
@@ -152,7 +147,6 @@ namespace Super.Account.Manager.BusinessLogic
 
         #region GetLoanInfo
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static LoanInfo GetLoanInfo(int billHdrID)
         {
             AxiomDataContext db = new AxiomDataContext();

@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.Linq.SqlClient;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Security.Policy;
 using Tools = Super.Base.Util.Tools;
 
@@ -19,7 +18,6 @@ namespace Super.Account.Manager.BusinessLogic
 
         #region Get Loan list
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<LoanListData> GetLoanList(string invRef, List<int> invTypes, DateTime beginDate, DateTime endDate,
             string type, decimal amount, string status, bool withCompleteLoan = false)
         {
@@ -186,7 +184,6 @@ namespace Super.Account.Manager.BusinessLogic
             return list;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<LoanListData> PrepareLoanListEBarimt(List<LoanListData> list)
         {
             using (AxiomDataContext dc = new AxiomDataContext())
@@ -219,7 +216,6 @@ namespace Super.Account.Manager.BusinessLogic
 
         #region RepaymentPlan
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<LoanListData> GetLoanListByStatus(string status, DateTime beginDate, DateTime endDate)
         {
             using AxiomDataContext dc = new AxiomDataContext();

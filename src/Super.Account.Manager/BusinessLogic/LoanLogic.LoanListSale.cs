@@ -4,7 +4,6 @@ using Super.Account.Manager.Data.Loan;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 
 namespace Super.Account.Manager.BusinessLogic
 {
@@ -16,7 +15,6 @@ namespace Super.Account.Manager.BusinessLogic
         /// <summary>
         /// 질권설정조회
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<LoanListData> GetLoanListDetailByStatus(string status, DateTime beginDate, DateTime endDate)
         {
             #region <= 검색조건 =>
@@ -220,7 +218,6 @@ namespace Super.Account.Manager.BusinessLogic
 
         #region <= 매출조회 =>
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<LoanListData> GetLoanListSale(string invRef, List<int> invTypes, DateTime beginDate, DateTime endDate, string type, decimal amount, List<int> firstEmployeeID, List<int> secondEmployeeID, bool isCompleted = false)
         {
             #region <= 검색조건 =>

@@ -4,13 +4,11 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data.Linq;
-using System.Runtime.CompilerServices;
 
 namespace Super.Account.Manager.BusinessLogic
 {
   public partial class LoanLogic
   {
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public static List<LoanPaymentInfo> SearchLoanRegister(string type, string searchValue, DateTime billDate, bool isGraphicLoan = false, string graphicLoanType = "Auto")
     {
       AxiomDataContext now = new AxiomDataContext();
@@ -72,7 +70,6 @@ namespace Super.Account.Manager.BusinessLogic
       return list2;
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public static BillPrint GetBillPrintInfo(int billHdrId)
     {
       List<BillPrint> list = new AxiomDataContext().BillPrints.Where((BillPrint a) => a.BillHdrID == billHdrId).ToList();

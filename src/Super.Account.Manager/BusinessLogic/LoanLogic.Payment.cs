@@ -9,14 +9,12 @@ using System.Data;
 using System.Data.Linq;
 using System.Data.Linq.SqlClient;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Transactions;
 
 namespace Super.Account.Manager.BusinessLogic;
 
 public partial class LoanLogic
 {
-	[MethodImpl(MethodImplOptions.NoInlining)]
 	public static void SetLoanPayment(LoanPaymentRequest paymentRequest, List<BillGoods> removedBillGoods, bool isAddedLoan = false, bool isBillGive = true, bool isClosedDay = false)
 	{
 		using TransactionScope transactionScope = new TransactionScope();

@@ -6,7 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.Linq.SqlClient;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Transactions;
 using Tools = Super.Base.Util.Tools;
 
@@ -20,7 +19,6 @@ namespace Super.Account.Manager.BusinessLogic
         /// <param name="paymentRequest"></param>
         /// <param name="currentPaymentHistory"></param>
         /// <param name="isBillGive"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetLoanPaymentEdit(LoanPaymentRequest paymentRequest, PaymentHistory currentPaymentHistory, bool isBillGive = true)
         {
             using (TransactionScope scope = new TransactionScope())
@@ -290,7 +288,6 @@ namespace Super.Account.Manager.BusinessLogic
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void CalcProcedure(DateTime beginDate)
         {
             using (TransactionScope scope = new TransactionScope())
@@ -300,7 +297,6 @@ namespace Super.Account.Manager.BusinessLogic
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void CalcProcedure(AxiomDataContext context, DateTime beginDate)
         {
             string query = "EXEC CreatPrincipalDaily";
@@ -313,14 +309,12 @@ namespace Super.Account.Manager.BusinessLogic
             context.ExecuteCommand(query, parameters);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void CalcBorrowerInfo(AxiomDataContext context, string registerNo)
         {
             string query = "EXEC CreatPrincipalBorrower {0}";
             context.ExecuteCommand(query, registerNo);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetReClose(bool isReClose, DateTime dailyDate)
         {
             AxiomDataContext context = new AxiomDataContext();

@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.Linq;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using System.Transactions;
 
@@ -13,7 +12,6 @@ namespace Super.Account.Manager.BusinessLogic
 {
     public partial class LoanLogic
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<ReportIncomeData> GetReportIncomeList(DateTime beginDate, DateTime endDate)
         {
             AxiomDataContext dc = new AxiomDataContext();
@@ -70,7 +68,6 @@ namespace Super.Account.Manager.BusinessLogic
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<ReportBurtgelDevterData> PrepareReportEBarimt(List<ReportBurtgelDevterData> list)
         {
 
@@ -133,7 +130,6 @@ namespace Super.Account.Manager.BusinessLogic
             return list;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<ReportBurtgelDevterData> GetReportBurtgelDevterList(DateTime beginDate, DateTime endDate, bool withSold)
         {
             AxiomDataContext dc = new AxiomDataContext();
@@ -181,7 +177,6 @@ namespace Super.Account.Manager.BusinessLogic
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<ReportCashDetailData> GetReportCashList()
         {
             List<ReportCashDetailData> reportCashidData = new List<ReportCashDetailData>();

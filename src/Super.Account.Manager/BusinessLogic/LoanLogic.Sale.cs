@@ -16,7 +16,6 @@ namespace Super.Account.Manager.BusinessLogic
         /// 대출판매
         /// </summary>
         /// <param name="list"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetLoanSale(List<LoanListData> list)
         {
             using (TransactionScope transactionScope = new TransactionScope())
@@ -148,7 +147,6 @@ namespace Super.Account.Manager.BusinessLogic
         /// <param name="billID"></param>
         /// <param name="isLoanCreate"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static LoanCreateResponse GetBillHdrByID(int billID, bool isLoanCreate = true)
         {
             var result = new LoanCreateResponse();
@@ -175,7 +173,6 @@ namespace Super.Account.Manager.BusinessLogic
         /// transactionID 기준으로 대출기타거래 삭제
         /// </summary>
         /// <param name="transactionID"></param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void DeleteOtherTransaction(int transactionID)
         {
             using (TransactionScope transactionScope = new TransactionScope())
@@ -240,7 +237,6 @@ namespace Super.Account.Manager.BusinessLogic
         /// </summary>
         /// <param name="transactionID"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static OtherTransaction GetOtherTransactionInfo(int transactionID)
         {
             AxiomDataContext dc = new AxiomDataContext();

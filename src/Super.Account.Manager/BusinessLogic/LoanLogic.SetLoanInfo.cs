@@ -7,7 +7,6 @@ using System;
 using System.Collections.Generic;
 using System.Data.Linq;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Transactions;
 
 namespace Super.Account.Manager.BusinessLogic
@@ -18,7 +17,6 @@ namespace Super.Account.Manager.BusinessLogic
     /// Удалка, изменение данные заемщика для заема
     /// </summary>
     /// <param name="loanInfo">Информация о заеме</param>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public static void SetLoanInfo(LoanInfo loanInfo, bool isBillMoneyChanged)
     {
       using (TransactionScope transactionScope = new TransactionScope())
@@ -84,7 +82,6 @@ namespace Super.Account.Manager.BusinessLogic
       }
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public static List<DailyInfoCoin> GetDailyInfoCoins(DateTime dailyInfoDate)
     {
       using AxiomDataContext dataContext = new AxiomDataContext();
@@ -92,7 +89,6 @@ namespace Super.Account.Manager.BusinessLogic
       return dailyInfoCoins.Where<DailyInfoCoin>(c => c.DailyDate.Year == dailyInfoDate.Year && c.DailyDate.Month == dailyInfoDate.Month && c.DailyDate.Day == dailyInfoDate.Day).ToList<DailyInfoCoin>();
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public static void SetDailyInfoCoins(DateTime dailyInfoDate, decimal diffAmount, List<DailyInfoCoin> coins)
     {
       using (TransactionScope transactionScope = new TransactionScope())
@@ -129,7 +125,6 @@ namespace Super.Account.Manager.BusinessLogic
       }
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public static void SetRcvClose(int transactionID)
     {
       using (TransactionScope transactionScope = new TransactionScope())
@@ -156,7 +151,6 @@ namespace Super.Account.Manager.BusinessLogic
       }
     }
 
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public static List<AutoType> GetAutoType()
     {
       using AxiomDataContext dataContext = new AxiomDataContext();

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Data.Linq;
 using System.Linq.Expressions;
 using System.Transactions;
@@ -18,7 +17,6 @@ namespace Super.Account.Manager.BusinessLogic
         /// 取得所有列印表單範本
         /// </summary>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<Template> GetTemplates()
         {
             AxiomDataContext db = new AxiomDataContext();
@@ -30,7 +28,6 @@ namespace Super.Account.Manager.BusinessLogic
         /// </summary>
         /// <param name="name"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<Template> GetTemplatesByName(string name)
         {
             AxiomDataContext db = new AxiomDataContext();
@@ -41,7 +38,6 @@ namespace Super.Account.Manager.BusinessLogic
         /// 存檔
         /// </summary>
         /// <param name="currentTemplate">Template</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SaveTemplate(Template currentTemplate)
         {
             using (TransactionScope trans = new TransactionScope())
@@ -77,7 +73,6 @@ namespace Super.Account.Manager.BusinessLogic
         /// <param name="billHdrID">BillHdrId</param>
         /// <param name="registerNo">RegisterNo</param>
         /// <returns>CustomCollection</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static CustomCollection GetBillContactHistory(int billHdrID, string registerNo)
         {
             AxiomDataContext db = new AxiomDataContext();
@@ -96,7 +91,6 @@ namespace Super.Account.Manager.BusinessLogic
         /// </summary>
         /// <param name="billContactHistory">BillContactHistory</param>
         /// <param name="contactInfo">Loan.Auto.ContactInfo</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SaveBillContactHistory(BillContactHistory billContactHistory, Super.Account.Manager.Entity.Loan.Auto.ContactInfo contactInfo)
         {
             using (TransactionScope trans = new TransactionScope())
@@ -117,7 +111,6 @@ namespace Super.Account.Manager.BusinessLogic
         /// 紀錄簡訊Log
         /// </summary>
         /// <param name="message">SmsMessage</param>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetSmsLog(Super.Account.Manager.Entity.Loan.Auto.ContactInfo contactInfo, SmsMessage message)
         {
             using (TransactionScope trans = new TransactionScope())

@@ -6,7 +6,6 @@ using Super.Base.Util;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using Tools = Super.Base.Util.Tools;
 
 namespace Super.Account.Manager.BusinessLogic
@@ -14,7 +13,6 @@ namespace Super.Account.Manager.BusinessLogic
     public partial class LoanLogic
     {
         #region SetData
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetTransaction(OtherTransaction transaction, bool noCheck = false)
         {
             var axdb = new AxiomDataContext();
@@ -72,7 +70,6 @@ namespace Super.Account.Manager.BusinessLogic
         #endregion
 
         #region GetData
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<LoanTransactionData> GetLoanTransaction(
            string invRef, List<string> invTypes,
            DateTime beginDate, DateTime endDate, string type, decimal amount)
@@ -143,7 +140,6 @@ namespace Super.Account.Manager.BusinessLogic
             return trans;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<OtherTransactionData> GetRcvList(
            List<string> invTypes,
            DateTime beginDate, DateTime endDate, List<int> employees)
@@ -188,7 +184,6 @@ namespace Super.Account.Manager.BusinessLogic
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Borrower GetBorrowerInfo(string regNo)
         {
             try
@@ -202,7 +197,6 @@ namespace Super.Account.Manager.BusinessLogic
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Person GetBorrowerInfoBase(string regNo)
         {
             try
@@ -216,7 +210,6 @@ namespace Super.Account.Manager.BusinessLogic
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static GraphicPaymentInfo GetGraphicLoanDtl(int billHdrID, string regNo, DateTime billDate)
         {
             var axdb = new AxiomDataContext();

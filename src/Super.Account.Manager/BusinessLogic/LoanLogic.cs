@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using Super.Account.Manager.Entity.Loan;
 using Super.Account.Manager.Entity.Loan.Auto;
 using Super.Account.Manager;
@@ -13,7 +12,6 @@ namespace Super.Account.Manager.BusinessLogic
 {
     public partial class LoanLogic
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<GoodsGroup> GetGoodsGroup()
         {
             var context = new AxiomDataContext();
@@ -22,21 +20,18 @@ namespace Super.Account.Manager.BusinessLogic
             return list.ToList();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<GoodsGroupDetailInfo> GetGoodsGroupDetailInfos()
         {
             var context = new AxiomDataContext();
             return context.GoodsGroupDetailInfos.ToList();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<GoodsGroupDetailValue> GetGoodsGroupDetailValues()
         {
             var context = new AxiomDataContext();
             return context.GoodsGroupDetailValues.ToList();
         }
         
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<LoanTime> GetLoanTimes()
         {
             var context = new AxiomDataContext();
@@ -45,7 +40,6 @@ namespace Super.Account.Manager.BusinessLogic
             return list.ToList();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<InterestConfig> GetInterestConfigs()
         {
             var context = new AxiomDataContext();
@@ -54,14 +48,12 @@ namespace Super.Account.Manager.BusinessLogic
             return list.ToList();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<LoanConfiguration> GetLoanConfigurations()
         {
             var context = new AxiomDataContext();
             return context.LoanConfigurations.ToList();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetLoanDefaultValues()
         {
             Common.Configuration.LoanInterestConfigs = GetInterestConfigs();
@@ -69,7 +61,6 @@ namespace Super.Account.Manager.BusinessLogic
             Common.Configuration.LoanConfigurations = GetLoanConfigurations();
         }
         
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static int GetNextTranId(AxiomDataContext context)
         {
             var listID = new List<int>(context.ExecuteQuery<int>(@"SELECT NEXT VALUE FOR SQ_TranID"));
@@ -80,7 +71,6 @@ namespace Super.Account.Manager.BusinessLogic
             return 0;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetLoanBill(BillHdr billHdr, List<BillDtl> billDtls, Borrower borrower, List<BillPicture> pictures, bool isAutoNumber, List<BillGoods> billGoods)
         {
             using (var scope = new TransactionScope())
@@ -227,7 +217,6 @@ namespace Super.Account.Manager.BusinessLogic
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetGraphicLoan(BillHdr billHdr, Borrower borrower, BillContract billContract, List<PaymentSchedule> paymentSchedules = null)
         {
             using (var scope = new TransactionScope())
@@ -342,7 +331,6 @@ namespace Super.Account.Manager.BusinessLogic
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsClosedDay(DateTime invDate)
         {
             var context = new AxiomDataContext();

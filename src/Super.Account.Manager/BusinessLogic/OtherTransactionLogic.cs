@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.CompilerServices;
 
 namespace Super.Account.Manager.BusinessLogic
 {
@@ -10,7 +9,6 @@ namespace Super.Account.Manager.BusinessLogic
         /// <summary>
         /// Transactions of the given type (a fee paid on a bill) booked between the two dates.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public List<OtherTransaction> GetOtherTransactionByPaidFee(string status, DateTime beginDate, DateTime endDate)
         {
             AxiomDataContext dc = new AxiomDataContext();

@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Transactions;
 using Tools = Super.Base.Util.Tools;
@@ -14,7 +13,6 @@ namespace Super.Account.Manager.BusinessLogic
 {
     public partial class SystemLogic
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static String GetInvoiceNumber(DateTime invDate, string invId = "Cash")
         {
             int year = invDate.Year;
@@ -50,7 +48,6 @@ namespace Super.Account.Manager.BusinessLogic
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static int[] GetInvoiceNumberLoan1(string invID = "Loan")
         {
             int[] last = new int[2] { 10000, 5 };
@@ -66,7 +63,6 @@ namespace Super.Account.Manager.BusinessLogic
             return last;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetInvoiceNumberLoan(string invID = "Loan")
         {
             AxiomDataContext db = new AxiomDataContext();
@@ -77,7 +73,6 @@ namespace Super.Account.Manager.BusinessLogic
                 db.SubmitChanges();
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void InvoiceNumberIncrement(DateTime invDate)
         {
             int year = invDate.Year;
@@ -103,14 +98,12 @@ namespace Super.Account.Manager.BusinessLogic
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<ItemGroup> GetItemGroup()
         {
             AxiomDataContext db = new AxiomDataContext();
             return db.ItemGroups.ToList<ItemGroup>();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<Data.System.ItemData> GetItems(string listType, int accountID = 0)
         {
             switch (listType)
@@ -123,7 +116,6 @@ namespace Super.Account.Manager.BusinessLogic
             return null;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<Data.System.ItemData> GetItems()
         {
             AxiomDataContext db = new AxiomDataContext();
@@ -139,7 +131,6 @@ namespace Super.Account.Manager.BusinessLogic
                     }).ToList();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<Data.System.ItemData> GetItemsWithBalanceQty(int accountID)
         {
             AxiomDataContext db = new AxiomDataContext();
@@ -162,21 +153,18 @@ namespace Super.Account.Manager.BusinessLogic
                     }).ToList();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<Keeper> GetKeepers()
         {
             AxiomDataContext db = new AxiomDataContext();
             return db.Keepers.ToList<Keeper>();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<Menu> GetMenus()
         {
             AxiomDataContext db = new AxiomDataContext();
             return db.Menus.ToList<Menu>();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static User Login(string loginName, string password)
         {
             AxiomDataContext db = new AxiomDataContext();
@@ -193,7 +181,6 @@ namespace Super.Account.Manager.BusinessLogic
             throw new Exception("Username or Password is incorrect.");
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static AxiomDataContext OpenDB()
         {
             var oldDatabaseName = Configuration.DatabaseName;
@@ -232,14 +219,12 @@ namespace Super.Account.Manager.BusinessLogic
         }
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static List<User> GetUsers()
         {
             AxiomDataContext db = new AxiomDataContext();
             return db.Users.Where(u => u.LoginName != "SupportAdmin").OrderBy(u => u.Type).ToList<User>();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetUsers(List<User> users)
         {
             if ((users != null) && (users.Count > 0))
@@ -279,7 +264,6 @@ namespace Super.Account.Manager.BusinessLogic
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetPassword(string oldPassword, string newPassword)
         {
             using (TransactionScope scope = new TransactionScope())
@@ -304,7 +288,6 @@ namespace Super.Account.Manager.BusinessLogic
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SaveUserLog()
         {
             try
@@ -331,7 +314,6 @@ namespace Super.Account.Manager.BusinessLogic
             }
             catch { }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SaveUserLogAsync()
         {
             try
@@ -342,7 +324,6 @@ namespace Super.Account.Manager.BusinessLogic
             catch { }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string BackupDB(string backupPath)
         {
             var ret = new AxiomDataContext() { CommandTimeout = 600 }.ExecuteQuery<string>("EXEC sp_BackupDB @backupPath = {0}", backupPath).ToList();
@@ -351,7 +332,6 @@ namespace Super.Account.Manager.BusinessLogic
             return "";
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SaveMailInfo(DateTime dailyInfoId, string filePath)
         {
             var db = new AxiomDataContext();
@@ -370,7 +350,6 @@ namespace Super.Account.Manager.BusinessLogic
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static Entity.Loan.MailInfo SendMailInfo()
         {
             AxiomDataContext db = new AxiomDataContext();
@@ -405,14 +384,12 @@ namespace Super.Account.Manager.BusinessLogic
             return mailInfo;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void ClearDB(string backupPath)
         {
             BackupDB(backupPath);
             AxiomDataContext db = new AxiomDataContext();
             db.ExecuteCommand("EXEC sp_ClearTransData");
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static void GetRestoreDBLogicalInfo(string backupPath, string databaseName, string databasePath = @"D:\Super\Database\")
         {
             using AxiomDataContext db = OpenDB();
@@ -461,7 +438,6 @@ namespace Super.Account.Manager.BusinessLogic
                 }
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsTrialExpired()
         {
             try
@@ -477,7 +453,6 @@ namespace Super.Account.Manager.BusinessLogic
             return false;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static LicenseInfo GetLicenseInfo(bool isLicensed)
         {
             LicenseInfo li = new LicenseInfo();

@@ -2,7 +2,6 @@ using System;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using System.Linq.Expressions;
-using System.Runtime.CompilerServices;
 
 namespace Super.Account.Manager.Entity.Phone
 {
@@ -34,12 +33,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="CurrencyID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
 		public int CurrencyID
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _currencyID;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_currencyID = value;
@@ -49,12 +46,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="Name", DbType="NVarChar(75) NOT NULL", CanBeNull=false)]
 		public string Name
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _name;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_name = value;
@@ -64,12 +59,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="ShortName", DbType="NVarChar(10) NOT NULL", CanBeNull=false)]
 		public string ShortName
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _shortName;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_shortName = value;
@@ -79,12 +72,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="ImageIndex", DbType="Int NOT NULL", CanBeNull=false)]
 		public int ImageIndex
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _imageIndex;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_imageIndex = value;
@@ -94,12 +85,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="IsLocal", DbType="NVarChar(1) NOT NULL", CanBeNull=false)]
 		public string IsLocal
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _isLocal;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_isLocal = value;
@@ -109,12 +98,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="CreatedBy", DbType="Int NOT NULL", CanBeNull=false)]
 		public int CreatedBy
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _createdBy;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_createdBy = value;
@@ -124,12 +111,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="CreatedDate", DbType="DateTime NOT NULL", CanBeNull=false)]
 		public DateTime CreatedDate
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _createdDate;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_createdDate = value;
@@ -139,12 +124,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="ModifiedBy", DbType="Int NOT NULL", CanBeNull=false)]
 		public int ModifiedBy
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _modifiedBy;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_modifiedBy = value;
@@ -154,12 +137,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="ModifiedDate", DbType="DateTime NOT NULL", CanBeNull=false)]
 		public DateTime ModifiedDate
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _modifiedDate;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_modifiedDate = value;
@@ -168,12 +149,10 @@ namespace Super.Account.Manager.Entity.Phone
 
 		public string Status
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _status;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_status = value;
@@ -182,19 +161,16 @@ namespace Super.Account.Manager.Entity.Phone
 
 		public decimal Rate
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _rate;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_rate = value;
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public Currency()
 		{
 		}

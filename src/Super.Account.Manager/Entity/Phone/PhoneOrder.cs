@@ -2,7 +2,6 @@ using System;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
 using System.Linq.Expressions;
-using System.Runtime.CompilerServices;
 
 namespace Super.Account.Manager.Entity.Phone
 {
@@ -64,12 +63,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="OrderID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
 		public int OrderID
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _orderID;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_orderID = value;
@@ -79,12 +76,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="OrderNo", DbType="Nvarchar(20) NOT NULL", CanBeNull=false)]
 		public string OrderNo
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _orderNo;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_orderNo = value;
@@ -94,12 +89,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="OrderDate", DbType="DateTime NOT NULL", CanBeNull=false)]
 		public DateTime OrderDate
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _orderDate;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_orderDate = value;
@@ -109,12 +102,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="Name", DbType="Nvarchar(150) NOT NULL", CanBeNull=false)]
 		public string Name
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _name;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_name = value;
@@ -124,12 +115,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="Status", DbType="Nvarchar(15) NOT NULL", CanBeNull=false)]
 		public string Status
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _status;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_status = value;
@@ -139,12 +128,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="TotalCost", DbType="Decimal(24,2) NOT NULL", CanBeNull=false)]
 		public decimal TotalCost
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _totalCost;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_totalCost = value;
@@ -154,12 +141,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="CargoCost", DbType="Decimal(24,2) NOT NULL", CanBeNull=false)]
 		public decimal CargoCost
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _cargoCost;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_cargoCost = value;
@@ -169,12 +154,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="ItemCost", DbType="Decimal(24,2) NOT NULL", CanBeNull=false)]
 		public decimal ItemCost
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _itemCost;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_itemCost = value;
@@ -184,12 +167,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="OtherCost", DbType="Decimal(24,2) NOT NULL", CanBeNull=false)]
 		public decimal OtherCost
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _otherCost;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_otherCost = value;
@@ -199,12 +180,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="CargoID", DbType="Int NOT NULL", CanBeNull=false)]
 		public int CargoID
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _cargoID;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_cargoID = value;
@@ -214,12 +193,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="CargoCurrency", DbType="Nvarchar(10) NOT NULL", CanBeNull=false)]
 		public string CargoCurrency
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _cargoCurrency;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_cargoCurrency = value;
@@ -229,12 +206,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="CargoCurrencyRate", DbType="Decimal(24,2) NOT NULL", CanBeNull=false)]
 		public decimal CargoCurrencyRate
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _cargoCurrencyRate;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_cargoCurrencyRate = value;
@@ -244,12 +219,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="ItemCurrency", DbType="Nvarchar(10) NOT NULL", CanBeNull=false)]
 		public string ItemCurrency
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _itemCurrency;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_itemCurrency = value;
@@ -259,12 +232,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="ItemCurrencyRate", DbType="Decimal(24,2) NOT NULL", CanBeNull=false)]
 		public decimal ItemCurrencyRate
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _itemCurrencyRate;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_itemCurrencyRate = value;
@@ -274,12 +245,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="OtherCurrency", DbType="Nvarchar(10) NOT NULL", CanBeNull=false)]
 		public string OtherCurrency
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _otherCurrency;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_otherCurrency = value;
@@ -289,12 +258,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="OtherCurrencyRate", DbType="Decimal(24,2) NOT NULL", CanBeNull=false)]
 		public decimal OtherCurrencyRate
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _otherCurrencyRate;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_otherCurrencyRate = value;
@@ -304,12 +271,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="CargoBeginDate", DbType="DateTime NOT NULL", CanBeNull=false)]
 		public DateTime CargoBeginDate
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _cargoBeginDate;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_cargoBeginDate = value;
@@ -319,12 +284,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="CargoEndDate", DbType="DateTime NOT NULL", CanBeNull=false)]
 		public DateTime CargoEndDate
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _cargoEndDate;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_cargoEndDate = value;
@@ -334,12 +297,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="PackageCount", DbType="Int NOT NULL", CanBeNull=false)]
 		public int PackageCount
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _packageCount;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_packageCount = value;
@@ -349,12 +310,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="TotalWeight", DbType="Decimal(24,2) NOT NULL", CanBeNull=false)]
 		public decimal TotalWeight
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _totalWeight;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_totalWeight = value;
@@ -364,12 +323,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="PaidAmount", DbType="Decimal(24,2) NOT NULL", CanBeNull=false)]
 		public decimal PaidAmount
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _paidAmount;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_paidAmount = value;
@@ -379,12 +336,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="CreatedBy", DbType="Int NOT NULL", CanBeNull=false)]
 		public int CreatedBy
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _createdBy;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_createdBy = value;
@@ -394,12 +349,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="CreatedDate", DbType="DateTime NOT NULL", CanBeNull=false)]
 		public DateTime CreatedDate
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _createdDate;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_createdDate = value;
@@ -409,12 +362,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="ModifiedBy", DbType="Int NOT NULL", CanBeNull=false)]
 		public int ModifiedBy
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _modifiedBy;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_modifiedBy = value;
@@ -424,12 +375,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name="ModifiedDate", DbType="DateTime NOT NULL", CanBeNull=false)]
 		public DateTime ModifiedDate
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _modifiedDate;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_modifiedDate = value;
@@ -438,19 +387,16 @@ namespace Super.Account.Manager.Entity.Phone
 
 		public int PaidPercent
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return _paidPercent;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				_paidPercent = value;
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public PhoneOrder()
 		{
 		}

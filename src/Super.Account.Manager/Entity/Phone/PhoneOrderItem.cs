@@ -1,7 +1,6 @@
 using System;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
-using System.Runtime.CompilerServices;
 
 namespace Super.Account.Manager.Entity.Phone
 {
@@ -55,12 +54,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name = "OrderItemID", AutoSync = AutoSync.OnInsert, DbType = "Int NOT NULL IDENTITY", IsPrimaryKey = true, IsDbGenerated = true)]
 		public int OrderItemID
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return orderItemId;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				orderItemId = value;
@@ -70,12 +67,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name = "OrderID", DbType = "Int NOT NULL", CanBeNull = false)]
 		public int OrderID
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return orderId;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				orderId = value;
@@ -85,12 +80,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name = "BarCode", DbType = "NVarChar(75) NOT NULL", CanBeNull = false)]
 		public string BarCode
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return barCode;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				barCode = value;
@@ -100,12 +93,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name = "Type", DbType = "NVarChar(30) NOT NULL", CanBeNull = false)]
 		public string Type
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return type;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				type = value;
@@ -115,12 +106,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name = "SupplierID", DbType = "Int NOT NULL", CanBeNull = false)]
 		public int SupplierID
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return supplierId;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				supplierId = value;
@@ -130,12 +119,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name = "CustomerID", DbType = "Int NOT NULL", CanBeNull = false)]
 		public int CustomerID
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return customerId;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				customerId = value;
@@ -145,12 +132,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name = "MarkID", DbType = "Int NOT NULL", CanBeNull = false)]
 		public int MarkID
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return markId;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				markId = value;
@@ -160,12 +145,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name = "SerialCode", DbType = "NVarChar(30) NOT NULL", CanBeNull = false)]
 		public string SerialCode
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return serialCode;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				serialCode = value;
@@ -175,12 +158,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name = "Phone", DbType = "NVarChar(30) NOT NULL", CanBeNull = false)]
 		public string Phone
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return phone;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				phone = value;
@@ -190,12 +171,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name = "Color", DbType = "NVarChar(15) NOT NULL", CanBeNull = false)]
 		public string Color
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return color;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				color = value;
@@ -205,12 +184,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name = "Size", DbType = "NVarChar(15) NOT NULL", CanBeNull = false)]
 		public string Size
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return size;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				size = value;
@@ -220,12 +197,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name = "Running", DbType = "NVarChar(30) NOT NULL", CanBeNull = false)]
 		public string Running
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return running;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				running = value;
@@ -235,12 +210,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name = "Chap", DbType = "NVarChar(30) NOT NULL", CanBeNull = false)]
 		public string Chap
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return chap;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				chap = value;
@@ -250,12 +223,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name = "IsReturn", DbType = "NVarChar(1) NOT NULL", CanBeNull = false)]
 		public string IsReturn
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return isReturn;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				isReturn = value;
@@ -265,12 +236,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name = "IsNew", DbType = "NVarChar(1) NOT NULL", CanBeNull = false)]
 		public string IsNew
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return isNew;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				isNew = value;
@@ -280,12 +249,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name = "Price", DbType = "Decimal(24, 2) NOT NULL", CanBeNull = false)]
 		public decimal Price
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return price;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				price = value;
@@ -295,12 +262,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name = "SalePrice", DbType = "Decimal(24, 2) NOT NULL", CanBeNull = false)]
 		public decimal SalePrice
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return salePrice;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				salePrice = value;
@@ -310,12 +275,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name = "Status", DbType = "NVarChar(30) NOT NULL", CanBeNull = false)]
 		public string Status
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return status;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				status = value;
@@ -325,12 +288,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name = "CreatedBy", DbType = "Int NOT NULL", CanBeNull = false)]
 		public int CreatedBy
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return createdBy;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				createdBy = value;
@@ -340,12 +301,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name = "CreatedDate", DbType = "DateTime NOT NULL", CanBeNull = false)]
 		public DateTime CreatedDate
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return createdDate;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				createdDate = value;
@@ -355,12 +314,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name = "ModifiedBy", DbType = "Int NOT NULL", CanBeNull = false)]
 		public int ModifiedBy
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return modifiedBy;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				modifiedBy = value;
@@ -370,12 +327,10 @@ namespace Super.Account.Manager.Entity.Phone
 		[Column(Name = "ModifiedDate", DbType = "DateTime NOT NULL", CanBeNull = false)]
 		public DateTime ModifiedDate
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return modifiedDate;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				modifiedDate = value;

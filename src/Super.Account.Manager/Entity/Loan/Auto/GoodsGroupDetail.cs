@@ -1,7 +1,6 @@
 using System;
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
-using System.Runtime.CompilerServices;
 
 namespace Super.Account.Manager.Entity.Loan.Auto
 {

@@ -1,6 +1,5 @@
 using System.Data.Linq;
 using System.Data.Linq.Mapping;
-using System.Runtime.CompilerServices;
 
 namespace Super.Account.Manager.Entity.Loan.Auto
 {

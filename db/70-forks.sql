@@ -1,4 +1,4 @@
--- Forked lists and settings (BelriVia, Super-Account).
+-- Settings of the pledge and sales lists (LoanLogic.LoanListSale) and of the interest tiers (LoanLogic.InterestConfig).
 
 SET NAMES utf8mb4;
 

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Super.Account.Manager.Tests
 {
-    /// <summary>BelriVia pledge and sales lists, Super-Account interest and grace settings and payment info.</summary>
+    /// <summary>Pledge and sales lists (LoanLogic.LoanListSale), interest and grace settings (LoanLogic.InterestConfig) and payment info.</summary>
     public class ForkTests
     {
         private static InterestConfig Tier(int goodsGroupId, decimal parts, decimal percent, Status status = Status.Normal) =>

@@ -8,9 +8,9 @@ namespace Super.Account.Manager.Entity.Phone {
     [Table(Name="Phone.PhoneOrderCostInfo")]
     public class PhoneOrderCostInfo {
         
-        private int CostInfoId;
+        private int _CostInfoID;
         
-        private int OrderId;
+        private int _OrderID;
         
         private string _CostTypeId;
         
@@ -47,22 +47,22 @@ namespace Super.Account.Manager.Entity.Phone {
         [Column(Name="CostInfoID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
         public int CostInfoID {
             get {
-                return this.CostInfoId;
+                return this._CostInfoID;
             }
 
             set {
-                this.CostInfoId = value;
+                this._CostInfoID = value;
             }
         }
         
         [Column(Name="OrderID", DbType="Int NOT NULL", CanBeNull=false)]
         public int OrderID {
             get {
-                return this.OrderId;
+                return this._OrderID;
             }
 
             set {
-                this.OrderId = value;
+                this._OrderID = value;
             }
         }
         

@@ -7,11 +7,11 @@ namespace Super.Account.Manager.Entity.Phone {
     [Table(Name="Phone.OrderPaymentInfo")]
     public class PhoneOrderPaymentInfo {
         
-        private int PaymentInfoId;
+        private int _OrderPaymentInfoID;
         
-        private int OrderId;
+        private int _OrderID;
         
-        private int CostInfoId;
+        private int _OrderCostInfoID;
         
         private System.DateTime _PaymentDate;
         
@@ -51,33 +51,33 @@ namespace Super.Account.Manager.Entity.Phone {
         [Column(Name="OrderPaymentInfoID", AutoSync=AutoSync.OnInsert, DbType="Int NOT NULL IDENTITY", IsPrimaryKey=true, IsDbGenerated=true)]
         public int OrderPaymentInfoID {
             get {
-                return this.PaymentInfoId;
+                return this._OrderPaymentInfoID;
             }
 
             set {
-                this.PaymentInfoId = value;
+                this._OrderPaymentInfoID = value;
             }
         }
         
         [Column(Name="OrderID", DbType="Int NOT NULL", CanBeNull=false)]
         public int OrderID {
             get {
-                return this.OrderId;
+                return this._OrderID;
             }
 
             set {
-                this.OrderId = value;
+                this._OrderID = value;
             }
         }
         
         [Column(Name="OrderCostInfoID", DbType="Int NOT NULL", CanBeNull=false)]
         public int OrderCostInfoID {
             get {
-                return this.CostInfoId;
+                return this._OrderCostInfoID;
             }
 
             set {
-                this.CostInfoId = value;
+                this._OrderCostInfoID = value;
             }
         }
         

@@ -109,14 +109,14 @@ namespace Super.Account.Manager.Data
 			SetListObject(index, value.Select(t => (object)t).ToList());
 		}
 
-		private void SetListObject(int l, List<object> value)
+		private void SetListObject(int index, List<object> value)
 		{
 			if (m_ListList == null)
 				m_ListList = new Dictionary<int, List<object>>();
-			if (m_ListList.ContainsKey(l))
-				m_ListList[l] = value;
+			if (m_ListList.ContainsKey(index))
+				m_ListList[index] = value;
 			else
-				m_ListList.Add(l, value);
+				m_ListList.Add(index, value);
 		}
 
 		public void SetObject<T>(int index, T value)

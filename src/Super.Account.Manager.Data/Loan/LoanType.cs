@@ -3,7 +3,7 @@ using System.ComponentModel;
 namespace Super.Account.Manager.Data.Loan
 {
 	/// <summary>
-	/// Loan kind; ToValueString() gives the Loan.BillHdr.LoanType code where the one schema has one ("C": the instalment loan of SetGraphicLoan).
+	/// Loan kind; ToValueString() gives the Loan.BillHdr.LoanType code of the members that have one ("C": the instalment loan of SetGraphicLoan).
 	/// </summary>
 	public enum LoanType
 	{

@@ -3,7 +3,7 @@ using System.ComponentModel;
 namespace Super.Account.Manager.Data.Loan
 {
 	/// <summary>
-	/// How interest runs; ToValueString() gives the Loan.BillHdr.RateCalcType code where the one schema has one ("Daily", as SetLoanPayment reads it).
+	/// How interest runs; ToValueString() gives the Loan.BillHdr.RateCalcType code of the members that have one ("Daily", as SetLoanPayment reads it).
 	/// </summary>
 	public enum RateCalcType
 	{

@@ -398,7 +398,7 @@ namespace Super.Account.Manager.BusinessLogic
                 var queryString = "DROP PROCEDURE IF EXISTS [dbo].[spSpServicesMasterInfo]" + Environment.NewLine +
                     "DROP FUNCTION IF EXISTS [dbo].[fnEmergencyServices]";
                 var escapedDatabasePath = databasePath?.Replace("'", "''");
-                string queryString2 = "ALTER DATABASE [{1}] SET SINGLE_USER WITH ROLLBACK IMMEDIATE" + Environment.NewLine +
+                string restoreQueryString = "ALTER DATABASE [{1}] SET SINGLE_USER WITH ROLLBACK IMMEDIATE" + Environment.NewLine +
                         "RESTORE DATABASE [{1}] FROM DISK = '{0}' WITH REPLACE," + Environment.NewLine +
                         @"MOVE '{1}_Data' TO '" + escapedDatabasePath + @"{1}_Data.mdf'," + Environment.NewLine +
                         @"MOVE '{1}_Log' TO '" + escapedDatabasePath + @"{1}_Log.ldf'" + Environment.NewLine +
@@ -407,10 +407,10 @@ namespace Super.Account.Manager.BusinessLogic
                         "EXEC sp_executesql @statement = @sql" + Environment.NewLine +
                         "ALTER DATABASE [{1}] SET MULTI_USER WITH ROLLBACK IMMEDIATE";
                 db.ExecuteCommand(queryString, Array.Empty<object>());
-                db.ExecuteCommand(string.Format(queryString2, backupPath?.Replace("'", "''"), databaseName?.Replace("]", "]]")), Array.Empty<object>());
-                var queryString1 = @"RESTORE FILELISTONLY FROM DISK = {0}
+                db.ExecuteCommand(string.Format(restoreQueryString, backupPath?.Replace("'", "''"), databaseName?.Replace("]", "]]")), Array.Empty<object>());
+                var fileListQueryString = @"RESTORE FILELISTONLY FROM DISK = {0}
                         WITH FILE = 1, NOUNLOAD";
-                var list = db.ExecuteQuery<string>(queryString1, backupPath, databaseName).ToList();
+                var list = db.ExecuteQuery<string>(fileListQueryString, backupPath, databaseName).ToList();
                 if (list != null && list.Count > 0)
                 {
                     var sqlFilePath = list[0];

@@ -65,8 +65,8 @@ namespace Super.Account.Manager.Common
         {
             get
             {
-                string systemID = Configuration.GetConfigurationById("Lombard_Type");
-                return (SystemID)Enum.Parse(typeof(SystemID), systemID, true);
+                string lombardType = Configuration.GetConfigurationById("Lombard_Type");
+                return (SystemID)Enum.Parse(typeof(SystemID), lombardType, true);
             }
         }
 

@@ -23,7 +23,7 @@ namespace Super.Account.Manager.BusinessLogic
             var config = new AmazonS3Config { ServiceURL = serviceUrl, ForcePathStyle = true, AuthenticationRegion = "auto" };
             using (var client = new AmazonS3Client(settings["R2AccessKey"], settings["R2SecretKey"], config))
             {
-                // R2 (and s3rver, which stands in for it here) does not take the SDK's streaming aws-chunked upload: the payload is signed whole.
+                // R2 does not take the SDK's streaming aws-chunked upload: the payload is signed whole.
                 client.PutObjectAsync(new PutObjectRequest { BucketName = bucketName, Key = key, FilePath = filePath, UseChunkEncoding = false }).GetAwaiter().GetResult();
             }
             watch.Stop();

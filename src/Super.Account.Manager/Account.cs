@@ -210,27 +210,27 @@ namespace Super.Account.Manager
 		{
 			add
 			{
-				PropertyChangingEventHandler propertyChangingEventHandler;
-				PropertyChangingEventHandler propertyChangingEventHandler1 = this.propertyChangingHandler;
+				PropertyChangingEventHandler expected;
+				PropertyChangingEventHandler current = this.propertyChangingHandler;
 				do
 				{
-					propertyChangingEventHandler = propertyChangingEventHandler1;
-					PropertyChangingEventHandler propertyChangingEventHandler2 = (PropertyChangingEventHandler)Delegate.Combine(propertyChangingEventHandler, value);
-					propertyChangingEventHandler1 = Interlocked.CompareExchange<PropertyChangingEventHandler>(ref this.propertyChangingHandler, propertyChangingEventHandler2, propertyChangingEventHandler);
+					expected = current;
+					PropertyChangingEventHandler updated = (PropertyChangingEventHandler)Delegate.Combine(expected, value);
+					current = Interlocked.CompareExchange<PropertyChangingEventHandler>(ref this.propertyChangingHandler, updated, expected);
 				}
-				while ((object)propertyChangingEventHandler1 != (object)propertyChangingEventHandler);
+				while ((object)current != (object)expected);
 			}
 			remove
 			{
-				PropertyChangingEventHandler propertyChangingEventHandler;
-				PropertyChangingEventHandler propertyChangingEventHandler1 = this.propertyChangingHandler;
+				PropertyChangingEventHandler expected;
+				PropertyChangingEventHandler current = this.propertyChangingHandler;
 				do
 				{
-					propertyChangingEventHandler = propertyChangingEventHandler1;
-					PropertyChangingEventHandler propertyChangingEventHandler2 = (PropertyChangingEventHandler)Delegate.Remove(propertyChangingEventHandler, value);
-					propertyChangingEventHandler1 = Interlocked.CompareExchange<PropertyChangingEventHandler>(ref this.propertyChangingHandler, propertyChangingEventHandler2, propertyChangingEventHandler);
+					expected = current;
+					PropertyChangingEventHandler updated = (PropertyChangingEventHandler)Delegate.Remove(expected, value);
+					current = Interlocked.CompareExchange<PropertyChangingEventHandler>(ref this.propertyChangingHandler, updated, expected);
 				}
-				while ((object)propertyChangingEventHandler1 != (object)propertyChangingEventHandler);
+				while ((object)current != (object)expected);
 			}
 		}
 
@@ -238,27 +238,27 @@ namespace Super.Account.Manager
 		{
 			add
 			{
-				PropertyChangedEventHandler propertyChangedEventHandler;
-				PropertyChangedEventHandler propertyChangedEventHandler1 = this.propertyChangedHandler;
+				PropertyChangedEventHandler expected;
+				PropertyChangedEventHandler current = this.propertyChangedHandler;
 				do
 				{
-					propertyChangedEventHandler = propertyChangedEventHandler1;
-					PropertyChangedEventHandler propertyChangedEventHandler2 = (PropertyChangedEventHandler)Delegate.Combine(propertyChangedEventHandler, value);
-					propertyChangedEventHandler1 = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this.propertyChangedHandler, propertyChangedEventHandler2, propertyChangedEventHandler);
+					expected = current;
+					PropertyChangedEventHandler updated = (PropertyChangedEventHandler)Delegate.Combine(expected, value);
+					current = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this.propertyChangedHandler, updated, expected);
 				}
-				while ((object)propertyChangedEventHandler1 != (object)propertyChangedEventHandler);
+				while ((object)current != (object)expected);
 			}
 			remove
 			{
-				PropertyChangedEventHandler propertyChangedEventHandler;
-				PropertyChangedEventHandler propertyChangedEventHandler1 = this.propertyChangedHandler;
+				PropertyChangedEventHandler expected;
+				PropertyChangedEventHandler current = this.propertyChangedHandler;
 				do
 				{
-					propertyChangedEventHandler = propertyChangedEventHandler1;
-					PropertyChangedEventHandler propertyChangedEventHandler2 = (PropertyChangedEventHandler)Delegate.Remove(propertyChangedEventHandler, value);
-					propertyChangedEventHandler1 = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this.propertyChangedHandler, propertyChangedEventHandler2, propertyChangedEventHandler);
+					expected = current;
+					PropertyChangedEventHandler updated = (PropertyChangedEventHandler)Delegate.Remove(expected, value);
+					current = Interlocked.CompareExchange<PropertyChangedEventHandler>(ref this.propertyChangedHandler, updated, expected);
 				}
-				while ((object)propertyChangedEventHandler1 != (object)propertyChangedEventHandler);
+				while ((object)current != (object)expected);
 			}
 		}
 	}

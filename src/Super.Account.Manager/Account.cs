@@ -130,13 +130,13 @@ namespace Super.Account.Manager
 			}
 			set
 			{
-				bool nullable;
-				char? nullable1 = this._IsNoat;
-				int? nullable2 = (!nullable1.HasValue ? null : new int?((int)nullable1.GetValueOrDefault()));
-				nullable1 = value;
-				int? nullable3 = (!nullable1.HasValue ? null : new int?((int)nullable1.GetValueOrDefault()));
-				nullable = (nullable2.GetValueOrDefault() == nullable3.GetValueOrDefault() ? nullable2.HasValue == nullable3.HasValue : false);
-				if (!nullable)
+				bool unchanged;
+				char? isNoat = this._IsNoat;
+				int? oldCode = (!isNoat.HasValue ? null : new int?((int)isNoat.GetValueOrDefault()));
+				isNoat = value;
+				int? newCode = (!isNoat.HasValue ? null : new int?((int)isNoat.GetValueOrDefault()));
+				unchanged = (oldCode.GetValueOrDefault() == newCode.GetValueOrDefault() ? oldCode.HasValue == newCode.HasValue : false);
+				if (!unchanged)
 				{
 					this.SendPropertyChanging();
 					this._IsNoat = value;

@@ -610,9 +610,9 @@ namespace Super.Account.Manager
 		}
 		
 		[global::System.Data.Linq.Mapping.FunctionAttribute(Name="dbo.ReportSeasonLoanInfo")]
-		public ISingleResult<ReportSeasonLoanData> GetReportSeasonLoanInfo([global::System.Data.Linq.Mapping.ParameterAttribute(Name="ReportDate", DbType="Date")] System.Nullable<System.DateTime> beginDate)
+		public ISingleResult<ReportSeasonLoanData> GetReportSeasonLoanInfo([global::System.Data.Linq.Mapping.ParameterAttribute(Name="ReportDate", DbType="Date")] System.Nullable<System.DateTime> reportDate)
 		{
-			return ((ISingleResult<ReportSeasonLoanData>)(this.ExecuteMethodCall(this, ((MethodInfo)(MethodInfo.GetCurrentMethod())), beginDate).ReturnValue));
+			return ((ISingleResult<ReportSeasonLoanData>)(this.ExecuteMethodCall(this, ((MethodInfo)(MethodInfo.GetCurrentMethod())), reportDate).ReturnValue));
 		}
 		
 		public System.Data.Linq.Table<LateChargeConfig> LateChargeConfigs

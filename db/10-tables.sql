@@ -1009,7 +1009,7 @@ CREATE TABLE `Loan`.`OtherTransactionHistory` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 -- Super.Account.Manager.PaymentHistory
--- HistoryType holds the longer types the payment jobs write ("GiveLoanPayment", "Portföy Kapama").
+-- HistoryType holds the longer types the payment methods of LoanLogic write ("GiveLoanPayment", "Portföy Kapama").
 DROP TABLE IF EXISTS `Loan`.`PaymentHistory`;
 CREATE TABLE `Loan`.`PaymentHistory` (
   `PaymentHistoryID` INT NOT NULL AUTO_INCREMENT,

@@ -1,5 +1,5 @@
 -- Paying, extending, closing, selling and undoing loans: the names the raw SQL of
--- these jobs uses for the loan tables, and the two routines that recompute the day book and a
+-- these methods uses for the loan tables, and the two routines that recompute the day book and a
 -- borrower's counters (LoanLogic.CalcProcedure, LoanLogic.CalcBorrowerInfo).
 
 SET NAMES utf8mb4;

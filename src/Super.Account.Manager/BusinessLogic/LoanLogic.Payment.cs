@@ -53,13 +53,13 @@ public partial class LoanLogic
 						currentBillHdr.EndDate = currentBillHdr.EndDate.AddDays(-1.0);
 					}
 					DateTime today = DateTime.Today;
-					int num = endDate.Year * 10000 + endDate.Month * 100 + endDate.Day;
-					int num2 = today.Year * 10000 + today.Month * 100 + today.Day;
-					if (num > num2)
+					int endDateNumber = endDate.Year * 10000 + endDate.Month * 100 + endDate.Day;
+					int todayNumber = today.Year * 10000 + today.Month * 100 + today.Day;
+					if (endDateNumber > todayNumber)
 					{
 						SetLoanDailyAlert("LoanDailyDateAfterToday_NotEnded", endDate);
 					}
-					else if (num == num2)
+					else if (endDateNumber == todayNumber)
 					{
 						SetLoanDailyAlert("LoanDailyDateToday_NotEnded", endDate);
 					}
@@ -87,15 +87,15 @@ public partial class LoanLogic
 				currentBillHdr.OtherPersonRegNo = paymentRequest.OtherPersonRegNo;
 				currentBillHdr.GiveBillMoneyLoss = (isBillGive ? decimal.Zero : currentBillHdr.BillMoneyLoss);
 				currentBillHdr.Status = "Ended";
-				DateTime today2 = DateTime.Today;
-				DateTime endDate2 = currentBillHdr.EndDate;
-				int num3 = endDate2.Year * 10000 + endDate2.Month * 100 + endDate2.Day;
-				int num4 = today2.Year * 10000 + today2.Month * 100 + today2.Day;
-				if (num3 > num4)
+				DateTime today = DateTime.Today;
+				DateTime endDate = currentBillHdr.EndDate;
+				int endDateNumber = endDate.Year * 10000 + endDate.Month * 100 + endDate.Day;
+				int todayNumber = today.Year * 10000 + today.Month * 100 + today.Day;
+				if (endDateNumber > todayNumber)
 				{
 					SetLoanDailyAlert("LoanDailyDateAfterToday_Ended", currentBillHdr.EndDate);
 				}
-				else if (num3 == num4)
+				else if (endDateNumber == todayNumber)
 				{
 					SetLoanDailyAlert("LoanDailyDateToday_Ended", currentBillHdr.EndDate);
 				}
@@ -103,7 +103,7 @@ public partial class LoanLogic
 			}
 			else
 			{
-				DateTime dateTime = paymentRequest.BillDate.AddDays(paymentRequest.AddDay);
+				DateTime beginDate = paymentRequest.BillDate.AddDays(paymentRequest.AddDay);
 				currentBillHdr.Status = "NotEnded";
 				currentBillHdr.FinishDate = null;
 				currentBillHdr.FinishDay = 0;
@@ -119,10 +119,10 @@ public partial class LoanLogic
 				}
 				currentBillHdr.InterestAmount += ((paymentRequest.InterestAmount != decimal.MinusOne) ? paymentRequest.InterestAmount : decimal.Zero);
 				currentBillHdr.LossAmount += ((paymentRequest.LossAmount != decimal.MinusOne) ? paymentRequest.LossAmount : decimal.Zero);
-				currentBillHdr.BeginDate = dateTime;
+				currentBillHdr.BeginDate = beginDate;
 				currentBillHdr.LastExtendDay = paymentRequest.ExtendDay;
 				currentBillHdr.ExtendCount++;
-				DateTime endDate3 = currentBillHdr.EndDate;
+				DateTime endDate = currentBillHdr.EndDate;
 				if ((Configuration.DatabaseName.Contains("Әрчим") && paymentRequest.MonthRate > decimal.Zero) || (Configuration.DatabaseName.Contains("Шар зээл") && currentBillHdr.RateCalcType == "Daily") || Configuration.DatabaseName.Contains("Эргэс Азурд"))
 				{
 					currentBillHdr.MonthRate = paymentRequest.MonthRate;
@@ -133,23 +133,23 @@ public partial class LoanLogic
 				{
 					currentBillHdr.MonthRate = paymentRequest.MonthRate;
 				}
-				DateTime today3 = DateTime.Today;
-				int num5 = endDate3.Year * 10000 + endDate3.Month * 100 + endDate3.Day;
-				int num6 = today3.Year * 10000 + today3.Month * 100 + today3.Day;
-				int num7 = paymentRequest.BillDate.Year * 10000 + paymentRequest.BillDate.Month * 100 + paymentRequest.BillDate.Day;
-				if (num5 > num6)
+				DateTime today = DateTime.Today;
+				int endDateNumber = endDate.Year * 10000 + endDate.Month * 100 + endDate.Day;
+				int todayNumber = today.Year * 10000 + today.Month * 100 + today.Day;
+				int billDateNumber = paymentRequest.BillDate.Year * 10000 + paymentRequest.BillDate.Month * 100 + paymentRequest.BillDate.Day;
+				if (endDateNumber > todayNumber)
 				{
-					SetLoanDailyAlert("LoanDailyDateAfterToday_NotEnded", endDate3);
+					SetLoanDailyAlert("LoanDailyDateAfterToday_NotEnded", endDate);
 				}
-				else if (num5 == num6)
+				else if (endDateNumber == todayNumber)
 				{
-					SetLoanDailyAlert("LoanDailyDateToday_NotEnded", endDate3);
+					SetLoanDailyAlert("LoanDailyDateToday_NotEnded", endDate);
 				}
-				if (num5 < num7)
+				if (endDateNumber < billDateNumber)
 				{
-					endDate3 = paymentRequest.BillDate;
+					endDate = paymentRequest.BillDate;
 				}
-				currentBillHdr.EndDate = ((currentBillHdr.RateCalcType == "Daily") ? dateTime.AddDays(paymentRequest.ExtendDay) : dateTime.AddDays(paymentRequest.ExtendDay));
+				currentBillHdr.EndDate = ((currentBillHdr.RateCalcType == "Daily") ? beginDate.AddDays(paymentRequest.ExtendDay) : beginDate.AddDays(paymentRequest.ExtendDay));
 				if (Configuration.DatabaseName.Contains("Шар зээл"))
 				{
 					currentBillHdr.EndDate = currentBillHdr.EndDate.AddDays(-1.0);
@@ -161,7 +161,7 @@ public partial class LoanLogic
 			currentBillHdr.ModifiedDate = now;
 			if (!isAddedLoan || Configuration.IsCalcRateAddedLoan)
 			{
-				BillDtl entity = new BillDtl
+				BillDtl billDtl = new BillDtl
 				{
 					BillHdrID = currentBillHdr.BillHdrID,
 					PaymentDate = paymentRequest.BillDate,
@@ -179,22 +179,22 @@ public partial class LoanLogic
 					DecreaseLossNote = paymentRequest.DecreaseLossNote,
 					TranID = tranId
 				};
-				dc.BillDtls.InsertOnSubmit(entity);
+				dc.BillDtls.InsertOnSubmit(billDtl);
 				dc.SubmitChanges();
 			}
 			string firstName = dc.Borrowers.First((Borrower p) => p.RegNo == currentBillHdr.RegisterNo).Name;
 			if (isAddedLoan)
 			{
 				DateTime date = paymentRequest.BillDate;
-				int num8 = paymentRequest.BillDate.Year * 10000 + paymentRequest.BillDate.Month * 100 + paymentRequest.BillDate.Day;
-				int num9 = DateTime.Now.Year * 10000 + DateTime.Now.Month * 100 + DateTime.Now.Day;
-				if (num8 > num9 || isClosedDay)
+				int billDateNumber = paymentRequest.BillDate.Year * 10000 + paymentRequest.BillDate.Month * 100 + paymentRequest.BillDate.Day;
+				int todayNumber = DateTime.Now.Year * 10000 + DateTime.Now.Month * 100 + DateTime.Now.Day;
+				if (billDateNumber > todayNumber || isClosedDay)
 				{
 					date = DateTime.Now;
 				}
 				if (Configuration.IsCalcRateAddedLoan)
 				{
-					OtherTransaction st = new OtherTransaction
+					OtherTransaction interestTransaction = new OtherTransaction
 					{
 						Type = "InterestPayment",
 						Amount = paymentRequest.InterestAmount,
@@ -204,11 +204,11 @@ public partial class LoanLogic
 						TranID = tranId,
 						Note = $"{list[0].BillNo}-{list[0].RegisterNo} Зээлийн хүү {firstName} төлсөн"
 					};
-					st.BillDate = date;
-					SetTransaction(st, false);
+					interestTransaction.BillDate = date;
+					SetTransaction(interestTransaction, false);
 					if (paymentRequest.LossAmount > decimal.Zero)
 					{
-						OtherTransaction st2 = new OtherTransaction
+						OtherTransaction lossTransaction = new OtherTransaction
 						{
 							Type = "LossData",
 							Amount = paymentRequest.LossAmount,
@@ -218,12 +218,12 @@ public partial class LoanLogic
 							TranID = tranId,
 							Note = $"{list[0].BillNo}-{list[0].RegisterNo} Зээлийн торгууль {firstName} төлсөн"
 						};
-						st2.BillDate = date;
-						SetTransaction(st2, false);
+						lossTransaction.BillDate = date;
+						SetTransaction(lossTransaction, false);
 					}
 					if (paymentRequest.GiveBillMoney > decimal.Zero)
 					{
-						OtherTransaction st3 = new OtherTransaction
+						OtherTransaction depositTransaction = new OtherTransaction
 						{
 							BillHdrID = paymentRequest.BillHdrID,
 							Type = "Deposit",
@@ -233,8 +233,8 @@ public partial class LoanLogic
 							TranID = tranId,
 							Note = $"{list[0].BillNo} барьцаa төлсөн"
 						};
-						st3.BillDate = date;
-						SetTransaction(st3, false);
+						depositTransaction.BillDate = date;
+						SetTransaction(depositTransaction, false);
 					}
 					PaymentHistory ph = new PaymentHistory
 					{
@@ -252,35 +252,35 @@ public partial class LoanLogic
 						EndDate = currentBillHdr.EndDate,
 						TranID = tranId
 					};
-					decimal d = currentBillHdr.LoanAmount - currentBillHdr.GiveAmount;
-					decimal num10 = currentBillHdr.MonthRate;
+					decimal balanceAmount = currentBillHdr.LoanAmount - currentBillHdr.GiveAmount;
+					decimal monthRate = currentBillHdr.MonthRate;
 					int lastExtendDay = currentBillHdr.LastExtendDay;
 					if (currentBillHdr.CalcType == "IBS" && currentBillHdr.RateCalcType != "Diff")
 					{
-						decimal num11 = num10 / new decimal(30);
-						decimal d2 = d * num11 / new decimal(100);
-						ph.MustInterestAmount = Common.Tools.AmountIncreaseTotal(d2 * (decimal)lastExtendDay);
+						decimal oneDayRate = monthRate / new decimal(30);
+						decimal oneDayAmount = balanceAmount * oneDayRate / new decimal(100);
+						ph.MustInterestAmount = Common.Tools.AmountIncreaseTotal(oneDayAmount * (decimal)lastExtendDay);
 					}
 					else
 					{
-						decimal num12 = num10 / new decimal(30);
-						int num13 = currentBillHdr.LastExtendDay;
+						decimal oneDayRate = monthRate / new decimal(30);
+						int interestDays = currentBillHdr.LastExtendDay;
 						if (currentBillHdr.RateCalcType == "Diff")
 						{
-							num12 = num10 / (decimal)num13;
+							oneDayRate = monthRate / (decimal)interestDays;
 						}
-						decimal num14 = d * num12 / new decimal(100);
+						decimal oneDayAmount = balanceAmount * oneDayRate / new decimal(100);
 						if (currentBillHdr.RateCalcType == "Daily")
 						{
-							num13 = 30;
+							interestDays = 30;
 						}
-						ph.MustInterestAmount = Common.Tools.AmountIncreaseTotal(decimal.Round(num14 * (decimal)num13, 0, MidpointRounding.ToEven));
+						ph.MustInterestAmount = Common.Tools.AmountIncreaseTotal(decimal.Round(oneDayAmount * (decimal)interestDays, 0, MidpointRounding.ToEven));
 					}
 					dc.PaymentHistories.InsertOnSubmit(ph);
 				}
 				else
 				{
-					PaymentHistory item = new PaymentHistory
+					PaymentHistory paymentHistory = new PaymentHistory
 					{
 						BillHdrID = currentBillHdr.BillHdrID,
 						CreatedBy = StartupInfo.CurrentUser.UserID,
@@ -296,10 +296,10 @@ public partial class LoanLogic
 						EndDate = currentBillHdr.EndDate,
 						TranID = tranId
 					};
-					dc.PaymentHistories.InsertOnSubmit(item);
+					dc.PaymentHistories.InsertOnSubmit(paymentHistory);
 					if (paymentRequest.GiveBillMoney > decimal.Zero)
 					{
-						OtherTransaction st4 = new OtherTransaction
+						OtherTransaction depositTransaction = new OtherTransaction
 						{
 							BillHdrID = paymentRequest.BillHdrID,
 							Type = "Deposit",
@@ -309,11 +309,11 @@ public partial class LoanLogic
 							TranID = tranId,
 							Note = $"{list[0].BillNo} барьцаa төлсөн"
 						};
-						st4.BillDate = date;
-						SetTransaction(st4, false);
+						depositTransaction.BillDate = date;
+						SetTransaction(depositTransaction, false);
 					}
 				}
-				OtherTransaction st5 = new OtherTransaction
+				OtherTransaction principalTransaction = new OtherTransaction
 				{
 					BillHdrID = paymentRequest.BillHdrID,
 					Type = ((paymentRequest.GiveAmount > decimal.Zero) ? "AddLoanPayment" : "GiveLoanPayment"),
@@ -323,23 +323,23 @@ public partial class LoanLogic
 					TranID = tranId,
 					Note = $"{list[0].BillNo}-{list[0].RegisterNo} Зээлийн {((paymentRequest.GiveAmount > decimal.Zero) ? "санхүүжилт" : "үндсэн төлбөр хассан")} {firstName}"
 				};
-				SetTransaction(st5, false);
+				SetTransaction(principalTransaction, false);
 			}
 			else
 			{
-				DateTime date2 = paymentRequest.BillDate;
-				int num15 = paymentRequest.BillDate.Year * 10000 + paymentRequest.BillDate.Month * 100 + paymentRequest.BillDate.Day;
-				int num16 = DateTime.Now.Year * 10000 + DateTime.Now.Month * 100 + DateTime.Now.Day;
-				if (num15 > num16 || isClosedDay)
+				DateTime date = paymentRequest.BillDate;
+				int billDateNumber = paymentRequest.BillDate.Year * 10000 + paymentRequest.BillDate.Month * 100 + paymentRequest.BillDate.Day;
+				int todayNumber = DateTime.Now.Year * 10000 + DateTime.Now.Month * 100 + DateTime.Now.Day;
+				if (billDateNumber > todayNumber || isClosedDay)
 				{
-					date2 = DateTime.Now;
+					date = DateTime.Now;
 				}
 				OtherTransaction otherTransaction = new OtherTransaction
 				{
 					BillHdrID = paymentRequest.BillHdrID,
 					Type = (paymentRequest.IsCompleted ? "FinishLoan" : "GiveLoanPayment"),
 					Amount = ((!paymentRequest.IsCompleted) ? paymentRequest.GiveAmount : paymentRequest.GiveAmount),
-					BillDate = date2,
+					BillDate = date,
 					BillNo = SystemLogic.GetInvoiceNumberLoan1("InterestPayment")[0],
 					TranID = tranId,
 					Note = $"{list[0].BillNo}-{list[0].RegisterNo} Зээлийн үндсэн төлбөр {firstName} төлсөн"
@@ -347,7 +347,7 @@ public partial class LoanLogic
 				SetTransaction(otherTransaction, false);
 				if (paymentRequest.InterestAmount > decimal.Zero || paymentRequest.InterestAmount == decimal.MinusOne)
 				{
-					OtherTransaction st6 = new OtherTransaction
+					OtherTransaction interestTransaction = new OtherTransaction
 					{
 						BillHdrID = paymentRequest.BillHdrID,
 						Type = "InterestPayment",
@@ -357,27 +357,27 @@ public partial class LoanLogic
 						TranID = tranId,
 						Note = $"{list[0].BillNo}-{list[0].RegisterNo} Зээлийн хүү {firstName} төлсөн"
 					};
-					st6.BillDate = date2;
-					SetTransaction(st6, false);
+					interestTransaction.BillDate = date;
+					SetTransaction(interestTransaction, false);
 				}
 				if (paymentRequest.LossAmount > decimal.Zero || paymentRequest.LossAmount == decimal.MinusOne)
 				{
-					OtherTransaction st7 = new OtherTransaction
+					OtherTransaction lossTransaction = new OtherTransaction
 					{
 						BillHdrID = paymentRequest.BillHdrID,
 						Type = "LossData",
 						Amount = paymentRequest.LossAmount,
-						BillDate = date2,
+						BillDate = date,
 						BillNo = SystemLogic.GetInvoiceNumberLoan1("InterestPayment")[0],
 						TranID = tranId,
 						Note = $"{list[0].BillNo}-{list[0].RegisterNo} Зээлийн торгууль {firstName} төлсөн"
 					};
-					st7.BillDate = date2;
-					SetTransaction(st7, false);
+					lossTransaction.BillDate = date;
+					SetTransaction(lossTransaction, false);
 				}
 				if (paymentRequest.GiveBillMoney > decimal.Zero)
 				{
-					OtherTransaction otherTransaction2 = new OtherTransaction
+					OtherTransaction depositTransaction = new OtherTransaction
 					{
 						BillHdrID = paymentRequest.BillHdrID,
 						Type = "Deposit",
@@ -387,12 +387,12 @@ public partial class LoanLogic
 						TranID = tranId,
 						Note = $"{list[0].BillNo} барьцаa төлсөн"
 					};
-					otherTransaction2.BillDate = date2;
-					SetTransaction(otherTransaction2, false);
+					depositTransaction.BillDate = date;
+					SetTransaction(depositTransaction, false);
 				}
 				if (paymentRequest.IsCompleted && !isBillGive)
 				{
-					OtherTransaction otherTransaction3 = new OtherTransaction
+					OtherTransaction billMoneyLossTransaction = new OtherTransaction
 					{
 						BillHdrID = paymentRequest.BillHdrID,
 						Type = "BillMoneyLoss",
@@ -402,8 +402,8 @@ public partial class LoanLogic
 						TranID = tranId,
 						Note = $"{list[0].BillNo} барьцаa алагдац төлсөн"
 					};
-					otherTransaction3.BillDate = date2;
-					SetTransaction(otherTransaction3, false);
+					billMoneyLossTransaction.BillDate = date;
+					SetTransaction(billMoneyLossTransaction, false);
 				}
 				PaymentHistory paymentHistory = new PaymentHistory
 				{
@@ -425,46 +425,46 @@ public partial class LoanLogic
 				PaymentHistory ph = paymentHistory;
 				if (!paymentRequest.IsCompleted)
 				{
-					decimal d3 = currentBillHdr.LoanAmount - currentBillHdr.GiveAmount;
-					decimal num17 = currentBillHdr.MonthRate;
-					int lastExtendDay2 = currentBillHdr.LastExtendDay;
+					decimal balanceAmount = currentBillHdr.LoanAmount - currentBillHdr.GiveAmount;
+					decimal monthRate = currentBillHdr.MonthRate;
+					int lastExtendDay = currentBillHdr.LastExtendDay;
 					if (currentBillHdr.CalcType == "IBS" && currentBillHdr.RateCalcType != "Diff")
 					{
-						if (lastExtendDay2 != 30)
+						if (lastExtendDay != 30)
 						{
-							decimal d4 = num17 / new decimal(30);
-							decimal d5 = d3 * d4 / new decimal(100);
-							ph.MustInterestAmount = Common.Tools.AmountIncreaseTotal(d5 * (decimal)lastExtendDay2);
+							decimal oneDayRate = monthRate / new decimal(30);
+							decimal oneDayAmount = balanceAmount * oneDayRate / new decimal(100);
+							ph.MustInterestAmount = Common.Tools.AmountIncreaseTotal(oneDayAmount * (decimal)lastExtendDay);
 						}
 						else
 						{
-							ph.MustInterestAmount = Common.Tools.AmountIncreaseTotal(d3 * num17 / new decimal(100));
+							ph.MustInterestAmount = Common.Tools.AmountIncreaseTotal(balanceAmount * monthRate / new decimal(100));
 						}
 					}
 					else if (Configuration.DatabaseName.Contains("Эргэс Азурд"))
 					{
-						ph.MustInterestAmount = Common.Tools.AmountIncreaseTotal(decimal.Round(d3 * num17 / new decimal(100), 0, MidpointRounding.ToEven));
+						ph.MustInterestAmount = Common.Tools.AmountIncreaseTotal(decimal.Round(balanceAmount * monthRate / new decimal(100), 0, MidpointRounding.ToEven));
 					}
 					else
 					{
-						int num18 = currentBillHdr.LastExtendDay;
-						if (num18 != 30)
+						int interestDays = currentBillHdr.LastExtendDay;
+						if (interestDays != 30)
 						{
-							decimal num19 = num17 / new decimal(30);
+							decimal oneDayRate = monthRate / new decimal(30);
 							if (currentBillHdr.RateCalcType == "Diff")
 							{
-								num19 = num17 / (decimal)num18;
+								oneDayRate = monthRate / (decimal)interestDays;
 							}
-							decimal d6 = d3 * num19 / new decimal(100);
+							decimal oneDayAmount = balanceAmount * oneDayRate / new decimal(100);
 							if (currentBillHdr.RateCalcType == "Daily")
 							{
-								num18 = 30;
+								interestDays = 30;
 							}
-							ph.MustInterestAmount = Common.Tools.AmountIncreaseTotal(decimal.Round(d6 * (decimal)num18, 0, MidpointRounding.ToEven));
+							ph.MustInterestAmount = Common.Tools.AmountIncreaseTotal(decimal.Round(oneDayAmount * (decimal)interestDays, 0, MidpointRounding.ToEven));
 						}
 						else
 						{
-							ph.MustInterestAmount = Common.Tools.AmountIncreaseTotal(decimal.Round(d3 * num17 / new decimal(100), 0, MidpointRounding.ToEven));
+							ph.MustInterestAmount = Common.Tools.AmountIncreaseTotal(decimal.Round(balanceAmount * monthRate / new decimal(100), 0, MidpointRounding.ToEven));
 						}
 					}
 				}

@@ -422,7 +422,6 @@ public partial class LoanLogic
 				paymentHistory.EndDate = currentBillHdr.EndDate;
 				paymentHistory.RePaymentAmount = paymentRequest.RePaymentAmount;
 				paymentHistory.TranID = tranId;
-				PaymentHistory ph = paymentHistory;
 				if (!paymentRequest.IsCompleted)
 				{
 					decimal balanceAmount = currentBillHdr.LoanAmount - currentBillHdr.GiveAmount;
@@ -434,16 +433,16 @@ public partial class LoanLogic
 						{
 							decimal oneDayRate = monthRate / new decimal(30);
 							decimal oneDayAmount = balanceAmount * oneDayRate / new decimal(100);
-							ph.MustInterestAmount = Common.Tools.AmountIncreaseTotal(oneDayAmount * (decimal)lastExtendDay);
+							paymentHistory.MustInterestAmount = Common.Tools.AmountIncreaseTotal(oneDayAmount * (decimal)lastExtendDay);
 						}
 						else
 						{
-							ph.MustInterestAmount = Common.Tools.AmountIncreaseTotal(balanceAmount * monthRate / new decimal(100));
+							paymentHistory.MustInterestAmount = Common.Tools.AmountIncreaseTotal(balanceAmount * monthRate / new decimal(100));
 						}
 					}
 					else if (Configuration.DatabaseName.Contains("Эргэс Азурд"))
 					{
-						ph.MustInterestAmount = Common.Tools.AmountIncreaseTotal(decimal.Round(balanceAmount * monthRate / new decimal(100), 0, MidpointRounding.ToEven));
+						paymentHistory.MustInterestAmount = Common.Tools.AmountIncreaseTotal(decimal.Round(balanceAmount * monthRate / new decimal(100), 0, MidpointRounding.ToEven));
 					}
 					else
 					{
@@ -460,15 +459,15 @@ public partial class LoanLogic
 							{
 								interestDays = 30;
 							}
-							ph.MustInterestAmount = Common.Tools.AmountIncreaseTotal(decimal.Round(oneDayAmount * (decimal)interestDays, 0, MidpointRounding.ToEven));
+							paymentHistory.MustInterestAmount = Common.Tools.AmountIncreaseTotal(decimal.Round(oneDayAmount * (decimal)interestDays, 0, MidpointRounding.ToEven));
 						}
 						else
 						{
-							ph.MustInterestAmount = Common.Tools.AmountIncreaseTotal(decimal.Round(balanceAmount * monthRate / new decimal(100), 0, MidpointRounding.ToEven));
+							paymentHistory.MustInterestAmount = Common.Tools.AmountIncreaseTotal(decimal.Round(balanceAmount * monthRate / new decimal(100), 0, MidpointRounding.ToEven));
 						}
 					}
 				}
-				dc.PaymentHistories.InsertOnSubmit(ph);
+				dc.PaymentHistories.InsertOnSubmit(paymentHistory);
 			}
 			if (removedBillGoods != null && removedBillGoods.Count > 0)
 			{

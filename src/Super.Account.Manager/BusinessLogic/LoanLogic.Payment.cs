@@ -81,8 +81,8 @@ public partial class LoanLogic
 				{
 					currentBillHdr.GiveBillMoney = currentBillHdr.BillMoney;
 				}
-				currentBillHdr.InterestAmount += ((paymentRequest.InterestAmount != decimal.MinusOne) ? paymentRequest.InterestAmount : decimal.Zero);
-				currentBillHdr.LossAmount += ((paymentRequest.LossAmount != decimal.MinusOne) ? paymentRequest.LossAmount : decimal.Zero);
+				currentBillHdr.InterestAmount += paymentRequest.InterestAmount != decimal.MinusOne ? paymentRequest.InterestAmount : decimal.Zero;
+				currentBillHdr.LossAmount += paymentRequest.LossAmount != decimal.MinusOne ? paymentRequest.LossAmount : decimal.Zero;
 				currentBillHdr.OtherPersonName = paymentRequest.OtherPersonName;
 				currentBillHdr.OtherPersonRegNo = paymentRequest.OtherPersonRegNo;
 				currentBillHdr.GiveBillMoneyLoss = (isBillGive ? decimal.Zero : currentBillHdr.BillMoneyLoss);
@@ -117,8 +117,8 @@ public partial class LoanLogic
 				{
 					paymentRequest.InterestAmount -= paymentRequest.RePaymentAmount;
 				}
-				currentBillHdr.InterestAmount += ((paymentRequest.InterestAmount != decimal.MinusOne) ? paymentRequest.InterestAmount : decimal.Zero);
-				currentBillHdr.LossAmount += ((paymentRequest.LossAmount != decimal.MinusOne) ? paymentRequest.LossAmount : decimal.Zero);
+				currentBillHdr.InterestAmount += paymentRequest.InterestAmount != decimal.MinusOne ? paymentRequest.InterestAmount : decimal.Zero;
+				currentBillHdr.LossAmount += paymentRequest.LossAmount != decimal.MinusOne ? paymentRequest.LossAmount : decimal.Zero;
 				currentBillHdr.BeginDate = beginDate;
 				currentBillHdr.LastExtendDay = paymentRequest.ExtendDay;
 				currentBillHdr.ExtendCount++;
@@ -149,7 +149,7 @@ public partial class LoanLogic
 				{
 					endDate = paymentRequest.BillDate;
 				}
-				currentBillHdr.EndDate = ((currentBillHdr.RateCalcType == "Daily") ? beginDate.AddDays(paymentRequest.ExtendDay) : beginDate.AddDays(paymentRequest.ExtendDay));
+				currentBillHdr.EndDate = currentBillHdr.RateCalcType == "Daily" ? beginDate.AddDays(paymentRequest.ExtendDay) : beginDate.AddDays(paymentRequest.ExtendDay);
 				if (Configuration.DatabaseName.Contains("Шар зээл"))
 				{
 					currentBillHdr.EndDate = currentBillHdr.EndDate.AddDays(-1.0);
@@ -286,8 +286,8 @@ public partial class LoanLogic
 						CreatedBy = StartupInfo.CurrentUser.UserID,
 						CreatedDate = now,
 						HistoryDate = paymentRequest.BillDate,
-						HistoryType = ((paymentRequest.GiveAmount > decimal.Zero) ? "AddLoanPayment" : "ExtraLoadPayment"),
-						PaymentAmount = ((paymentRequest.GiveAmount > decimal.Zero) ? paymentRequest.GiveAmount : (paymentRequest.GiveAmount * decimal.MinusOne)),
+						HistoryType = paymentRequest.GiveAmount > decimal.Zero ? "AddLoanPayment" : "ExtraLoadPayment",
+						PaymentAmount = paymentRequest.GiveAmount > decimal.Zero ? paymentRequest.GiveAmount : (paymentRequest.GiveAmount * decimal.MinusOne),
 						PaymentInterestAmount = (Configuration.IsCalcRateAddedLoan ? decimal.Zero : decimal.MinusOne),
 						PaymentLossAmount = decimal.Zero,
 						BillMoney = paymentRequest.GiveBillMoney,
@@ -316,12 +316,12 @@ public partial class LoanLogic
 				OtherTransaction principalTransaction = new OtherTransaction
 				{
 					BillHdrID = paymentRequest.BillHdrID,
-					Type = ((paymentRequest.GiveAmount > decimal.Zero) ? "AddLoanPayment" : "GiveLoanPayment"),
-					Amount = ((paymentRequest.GiveAmount > decimal.Zero) ? paymentRequest.GiveAmount : (paymentRequest.GiveAmount * decimal.MinusOne)),
+					Type = paymentRequest.GiveAmount > decimal.Zero ? "AddLoanPayment" : "GiveLoanPayment",
+					Amount = paymentRequest.GiveAmount > decimal.Zero ? paymentRequest.GiveAmount : (paymentRequest.GiveAmount * decimal.MinusOne),
 					BillDate = date,
 					BillNo = SystemLogic.GetInvoiceNumberLoan1("InterestPayment")[0],
 					TranID = tranId,
-					Note = $"{list[0].BillNo}-{list[0].RegisterNo} Зээлийн {((paymentRequest.GiveAmount > decimal.Zero) ? "санхүүжилт" : "үндсэн төлбөр хассан")} {firstName}"
+					Note = $"{list[0].BillNo}-{list[0].RegisterNo} Зээлийн {(paymentRequest.GiveAmount > decimal.Zero ? "санхүүжилт" : "үндсэн төлбөр хассан")} {firstName}"
 				};
 				SetTransaction(principalTransaction, false);
 			}
@@ -338,7 +338,7 @@ public partial class LoanLogic
 				{
 					BillHdrID = paymentRequest.BillHdrID,
 					Type = (paymentRequest.IsCompleted ? "FinishLoan" : "GiveLoanPayment"),
-					Amount = ((!paymentRequest.IsCompleted) ? paymentRequest.GiveAmount : paymentRequest.GiveAmount),
+					Amount = !paymentRequest.IsCompleted ? paymentRequest.GiveAmount : paymentRequest.GiveAmount,
 					BillDate = date,
 					BillNo = SystemLogic.GetInvoiceNumberLoan1("InterestPayment")[0],
 					TranID = tranId,
@@ -414,10 +414,10 @@ public partial class LoanLogic
 				};
 				paymentHistory.HistoryType = (paymentRequest.IsCompleted ? "FinishLoan" : "GiveLoanPayment");
 				paymentHistory.PaymentAmount = paymentRequest.GiveAmount;
-				paymentHistory.PaymentInterestAmount = ((paymentRequest.InterestAmount != decimal.MinusOne) ? paymentRequest.InterestAmount : decimal.Zero);
-				paymentHistory.PaymentLossAmount = ((paymentRequest.LossAmount != decimal.MinusOne) ? paymentRequest.LossAmount : decimal.Zero);
+				paymentHistory.PaymentInterestAmount = paymentRequest.InterestAmount != decimal.MinusOne ? paymentRequest.InterestAmount : decimal.Zero;
+				paymentHistory.PaymentLossAmount = paymentRequest.LossAmount != decimal.MinusOne ? paymentRequest.LossAmount : decimal.Zero;
 				paymentHistory.BillMoney = paymentRequest.GiveBillMoney;
-				paymentHistory.BillMoneyLoss = ((paymentRequest.IsCompleted && !isBillGive) ? currentBillHdr.BillMoneyLoss : decimal.Zero);
+				paymentHistory.BillMoneyLoss = paymentRequest.IsCompleted && !isBillGive ? currentBillHdr.BillMoneyLoss : decimal.Zero;
 				paymentHistory.BeginDate = currentBillHdr.BeginDate.Value;
 				paymentHistory.EndDate = currentBillHdr.EndDate;
 				paymentHistory.RePaymentAmount = paymentRequest.RePaymentAmount;

@@ -103,9 +103,9 @@ namespace Super.Account.Manager.BusinessLogic
 
                     //전전 대출상세
                     int beforeBillDtlId = context.BillDtls.Where(h => h.BillHdrID == currentBillHdr.BillHdrID).Max(h => h.BillDtlID);
-                    var BillDtlc = context.BillDtls.First(h => h.BillDtlID == beforeBillDtlId);
+                    var beforeBillDtl = context.BillDtls.First(h => h.BillDtlID == beforeBillDtlId);
                     //전전 대출상세 삭제
-                    context.BillDtls.DeleteOnSubmit(BillDtlc);
+                    context.BillDtls.DeleteOnSubmit(beforeBillDtl);
                     //전 대출 상세 생성
                     BillDtl billDtl = new BillDtl()
                     {
@@ -129,7 +129,7 @@ namespace Super.Account.Manager.BusinessLogic
 
                     context.SubmitChanges();
 
-                    var borrower = context.Borrowers.First(h => h.RegNo == currentBillHdr.RegisterNo).Name;
+                    var borrowerName = context.Borrowers.First(h => h.RegNo == currentBillHdr.RegisterNo).Name;
                     //이전 다른 거래(중도상환 등등) 삭제
                     var preTransaction = context.OtherTransactions.Where(h =>
                         h.BillHdrID == paymentRequest.BillHdrID &&
@@ -147,7 +147,7 @@ namespace Super.Account.Manager.BusinessLogic
                         Amount = paymentRequest.GiveAmount,
                         BillDate = paymentRequest.BillDate,
                         BillNo = SystemLogic.GetInvoiceNumberLoan1("LoanAcct")[0],
-                        Note = string.Format("증서번호 : {0}, 등록번호 : {1}, {2} 님", listBillHdr[0].BillNo, listBillHdr[0].RegisterNo, borrower),
+                        Note = string.Format("증서번호 : {0}, 등록번호 : {1}, {2} 님", listBillHdr[0].BillNo, listBillHdr[0].RegisterNo, borrowerName),
                     };
 
                     if (paymentRequest.IsCompleted)
@@ -167,7 +167,7 @@ namespace Super.Account.Manager.BusinessLogic
                             Amount = paymentRequest.InterestAmount,
                             BillDate = paymentRequest.BillDate,
                             BillNo = SystemLogic.GetInvoiceNumberLoan1("LoanAcct")[0],
-                            Note = string.Format("증서번호 : {0}, 등록번호 : {1}, {2} 님 대출이자", listBillHdr[0].BillNo, listBillHdr[0].RegisterNo, borrower),
+                            Note = string.Format("증서번호 : {0}, 등록번호 : {1}, {2} 님 대출이자", listBillHdr[0].BillNo, listBillHdr[0].RegisterNo, borrowerName),
                         };
 
                         SetTransaction(interest, true);
@@ -183,7 +183,7 @@ namespace Super.Account.Manager.BusinessLogic
                             Amount = paymentRequest.LossAmount,
                             BillDate = paymentRequest.BillDate,
                             BillNo = SystemLogic.GetInvoiceNumberLoan1("LoanAcct")[0],
-                            Note = string.Format("증서번호 : {0}, 등록번호 : {1}, {2} 님 대출비용", listBillHdr[0].BillNo, listBillHdr[0].RegisterNo, borrower),
+                            Note = string.Format("증서번호 : {0}, 등록번호 : {1}, {2} 님 대출비용", listBillHdr[0].BillNo, listBillHdr[0].RegisterNo, borrowerName),
                         };
 
                         SetTransaction(loss, true);
@@ -253,13 +253,13 @@ namespace Super.Account.Manager.BusinessLogic
                         //월할 이율
                         decimal MonthRate = currentBillHdr.MonthRate;
                         //연장 일수
-                        int ExchangeDay = currentBillHdr.LastExtendDay;
+                        int extendDay = currentBillHdr.LastExtendDay;
                         if (currentBillHdr.CalcType == "일할")
                         {
                             //일할 이자일 경우
                             decimal oneDayRate = MonthRate / 30;
                             decimal oneDayAmount = Amount * oneDayRate / 100;
-                            paymentHistory.MustInterestAmount = oneDayAmount * ExchangeDay;
+                            paymentHistory.MustInterestAmount = oneDayAmount * extendDay;
                         }
                         else
                         {

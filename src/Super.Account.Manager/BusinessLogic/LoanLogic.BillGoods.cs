@@ -16,8 +16,8 @@ namespace Super.Account.Manager.BusinessLogic
     {
         public static List<BillGoods> GetBillGoods(int billHdrId)
         {
-            AxiomDataContext l = new AxiomDataContext();
-            List<BillGoods> list = (from a in l.BillGoods
+            AxiomDataContext context = new AxiomDataContext();
+            List<BillGoods> list = (from a in context.BillGoods
                                     where a.BillHdrID == billHdrId
                                           &&
                                           !"Deleted".Equals(a.Status)
@@ -26,22 +26,22 @@ namespace Super.Account.Manager.BusinessLogic
 
             foreach (var billGood in list)
             {
-                billGood.DetailValues = l.BillGoodsDetailValues.Where(p => p.BillGoodsID == billGood.BillGoodsID).ToList();
+                billGood.DetailValues = context.BillGoodsDetailValues.Where(p => p.BillGoodsID == billGood.BillGoodsID).ToList();
             }
             return list;
         }
 
-        private static List<LoanPaymentInfo> CalculateLoanAmount(List<LoanPaymentInfo> list, AxiomDataContext l, DateTime nowDate)
+        private static List<LoanPaymentInfo> CalculateLoanAmount(List<LoanPaymentInfo> list, AxiomDataContext context, DateTime nowDate)
         {
             LoanPaymentInfo billHdr = list[0];
 
-            var borrower = l.Borrowers.FirstOrDefault(p => p.RegNo == billHdr.BillHdr.RegisterNo);
+            var borrower = context.Borrowers.FirstOrDefault(p => p.RegNo == billHdr.BillHdr.RegisterNo);
             if (borrower != null)
             {
                 billHdr.BorrowerName = string.Format("{0}{1}", borrower.LastName, borrower.Name);
                 billHdr.BorrowerPhone = string.Format("{0}{1}", borrower.Phone1, string.IsNullOrEmpty(borrower.Phone2) ? "" : "／" + borrower.Phone2);
             }
-            var goodsGroup = l.GoodsGroups.FirstOrDefault(p => p.GoodsGroupID == billHdr.BillHdr.GoodsGroupID);
+            var goodsGroup = context.GoodsGroups.FirstOrDefault(p => p.GoodsGroupID == billHdr.BillHdr.GoodsGroupID);
             if (goodsGroup != null)
                 billHdr.GoodsGroupName = goodsGroup.Name;
 

@@ -67,9 +67,7 @@ namespace Super.Account.Manager.BusinessLogic
             DateTime tDate = DateTime.Today.AddMonths(-1);
             DateTime endDate = new DateTime(tDate.Year, tDate.Month, 1, 23, 59, 59);
             endDate = endDate.AddMonths(1).AddDays(-1);
-            int list = db.SmsMessages.Where(a => a.IsPaid == "N" && a.Status == 1 && a.SentDate >= beginDate && a.SentDate <= endDate).Count();
-
-            return list;
+            return db.SmsMessages.Where(a => a.IsPaid == "N" && a.Status == 1 && a.SentDate >= beginDate && a.SentDate <= endDate).Count();
         }
     }
 }

@@ -244,9 +244,9 @@ namespace Super.Account.Manager.BusinessLogic
                 forReturn.AddRange(paymentList);
 
                 //將已結清後，不應顯示
-                foreach (var _tmp in forReturn)
+                foreach (var payment in forReturn)
                 {
-                    _tmp.Checked = "Y";
+                    payment.Checked = "Y";
                 }
         
                 forReturn[forReturn.Count - 1].Status = "已結清";
@@ -314,11 +314,11 @@ namespace Super.Account.Manager.BusinessLogic
 
                             var perDayAmt = (tmp.TotalAmount * (billHdr.MonthRate + lostDayRate) / 100 / tmp.LoanDay);
 
-                            var _tmp_val = Tools.AmountIncreaseTotal(tmpLoseDay * perDayAmt, true);
+                            var lossAmount = Tools.AmountIncreaseTotal(tmpLoseDay * perDayAmt, true);
 
                             gp.LossDay = tmpLoseDay;
-                            gp.LossAmount = _tmp_val;
-                            gp.PersonTotalAmount = tmp.TotalAmount + _tmp_val;
+                            gp.LossAmount = lossAmount;
+                            gp.PersonTotalAmount = tmp.TotalAmount + lossAmount;
                         }
                     }
                     else

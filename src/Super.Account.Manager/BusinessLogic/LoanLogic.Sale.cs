@@ -7,7 +7,6 @@ namespace Super.Account.Manager.BusinessLogic
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using System.Runtime.CompilerServices;
     using System.Transactions;
 
     public partial class LoanLogic

@@ -83,12 +83,12 @@ namespace Super.Account.Manager.BusinessLogic
                             {
                                 i = i - 1;
                             }
-                            int ii = (i + 1) * 7;
+                            int chargedDays = (i + 1) * 7;
 
-                            int iii = (i + 1) * 4;
+                            int chargedRate = (i + 1) * 4;
 
-                            billHdr.LoanDay = ii;
-                            billHdr.BillHdr.MonthRate = iii;
+                            billHdr.LoanDay = chargedDays;
+                            billHdr.BillHdr.MonthRate = chargedRate;
                             billHdr.BillHdr.DayRate = 0.5741M;
                         }
                         else

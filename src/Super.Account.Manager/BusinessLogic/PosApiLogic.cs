@@ -275,9 +275,9 @@ namespace Super.Account.Manager.BusinessLogic
 
                 string inputData = new JavaScriptSerializer().Serialize(request);
 
-                PosApiLog insertOnSubmit = new PosApiLog();
-                insertOnSubmit.Type = request.Type.ToString();
-                insertOnSubmit.InputData = inputData;
+                PosApiLog posApiLog = new PosApiLog();
+                posApiLog.Type = request.Type.ToString();
+                posApiLog.InputData = inputData;
                 if(!string.IsNullOrEmpty(result.qrData))
                 {
                     resultStr = resultStr.Replace(result.qrData ?? "", "");
@@ -286,17 +286,17 @@ namespace Super.Account.Manager.BusinessLogic
                 {
                     resultStr = resultStr.Replace(result.lottery, string.IsNullOrEmpty(result.lottery) ? "-" : "Serkhemjilt");
                 }
-                insertOnSubmit.ResultData = resultStr;
-                insertOnSubmit.StartDate = startDate;
-                insertOnSubmit.FinishDate = DateTime.Now;
-                insertOnSubmit.InvoiceID = invoiceId;
-                insertOnSubmit.PosApiID = result.billId ?? string.Empty;
-                insertOnSubmit.ErrorID = result.errorCode ?? string.Empty;
-                insertOnSubmit.ErrorMessage = result.message ?? string.Empty;
-                insertOnSubmit.WarningMessage = result.lotteryWarningMsg ?? string.Empty;
-                insertOnSubmit.Status = result.success == null || !"true".Equals(result.success.ToLower()) ? "-" : "Serkhemjilt";
+                posApiLog.ResultData = resultStr;
+                posApiLog.StartDate = startDate;
+                posApiLog.FinishDate = DateTime.Now;
+                posApiLog.InvoiceID = invoiceId;
+                posApiLog.PosApiID = result.billId ?? string.Empty;
+                posApiLog.ErrorID = result.errorCode ?? string.Empty;
+                posApiLog.ErrorMessage = result.message ?? string.Empty;
+                posApiLog.WarningMessage = result.lotteryWarningMsg ?? string.Empty;
+                posApiLog.Status = result.success == null || !"true".Equals(result.success.ToLower()) ? "-" : "Serkhemjilt";
 
-                db.PosApiLogs.InsertOnSubmit(insertOnSubmit);
+                db.PosApiLogs.InsertOnSubmit(posApiLog);
                 db.SubmitChanges();
             }
             catch (Exception)

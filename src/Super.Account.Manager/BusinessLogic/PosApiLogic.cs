@@ -191,10 +191,10 @@ namespace Super.Account.Manager.BusinessLogic
             PosApiResult output = new PosApiResult
             {
                 billId = response.Receipts[0].Id,
-                amount = response.TotalAmount.ToString("0.00"),
-                paidAmount = response.TotalAmount.ToString("0.00"),
-                vat = response.TotalVAT.ToString("0.00"),
-                cityTax = response.TotalCityTax.ToString("0.00"),
+                amount = response.TotalAmount.ToString(NUMBER_FORMAT),
+                paidAmount = response.TotalAmount.ToString(NUMBER_FORMAT),
+                vat = response.TotalVAT.ToString(NUMBER_FORMAT),
+                cityTax = response.TotalCityTax.ToString(NUMBER_FORMAT),
                 date = response.Date.ToString("yyyy-MM-dd HH:mm:ss"),
                 lottery = response.Lottery,
                 qrData = response.QrData,
@@ -411,7 +411,7 @@ namespace Super.Account.Manager.BusinessLogic
 
         public static string NumberToString(decimal amount)
         {
-            return amount.ToString("0.00");
+            return amount.ToString(NUMBER_FORMAT);
         }
     }
 }

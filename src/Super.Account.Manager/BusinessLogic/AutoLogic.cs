@@ -1000,34 +1000,34 @@ namespace Super.Account.Manager.BusinessLogic
 
                     if (data.CheckedGoodsGroupId1)
                     {
-                        var template1 = new Super.Account.Manager.Entity.Loan.Auto.TemplateByGroup();
-                        template1.TemplateName = templateName;
-                        template1.GoodsGroupId = data.GoodsGroupId1;
-                        insertList.Add(template1);
+                        var template = new Super.Account.Manager.Entity.Loan.Auto.TemplateByGroup();
+                        template.TemplateName = templateName;
+                        template.GoodsGroupId = data.GoodsGroupId1;
+                        insertList.Add(template);
                     }
 
                     if (data.CheckedGoodsGroupId2)
                     {
-                        var template1 = new Super.Account.Manager.Entity.Loan.Auto.TemplateByGroup();
-                        template1.TemplateName = templateName;
-                        template1.GoodsGroupId = data.GoodsGroupId2;
-                        insertList.Add(template1);
+                        var template = new Super.Account.Manager.Entity.Loan.Auto.TemplateByGroup();
+                        template.TemplateName = templateName;
+                        template.GoodsGroupId = data.GoodsGroupId2;
+                        insertList.Add(template);
                     }
 
                     if (data.CheckedGoodsGroupId3)
                     {
-                        var template1 = new Super.Account.Manager.Entity.Loan.Auto.TemplateByGroup();
-                        template1.TemplateName = templateName;
-                        template1.GoodsGroupId = data.GoodsGroupId3;
-                        insertList.Add(template1);
+                        var template = new Super.Account.Manager.Entity.Loan.Auto.TemplateByGroup();
+                        template.TemplateName = templateName;
+                        template.GoodsGroupId = data.GoodsGroupId3;
+                        insertList.Add(template);
                     }
 
                     if (data.CheckedGoodsGroupId4)
                     {
-                        var template1 = new Super.Account.Manager.Entity.Loan.Auto.TemplateByGroup();
-                        template1.TemplateName = templateName;
-                        template1.GoodsGroupId = data.GoodsGroupId4;
-                        insertList.Add(template1);
+                        var template = new Super.Account.Manager.Entity.Loan.Auto.TemplateByGroup();
+                        template.TemplateName = templateName;
+                        template.GoodsGroupId = data.GoodsGroupId4;
+                        insertList.Add(template);
                     }
                 }
                 
@@ -1111,11 +1111,11 @@ namespace Super.Account.Manager.BusinessLogic
                 var groupDetails = dbContext.GoodsGroupDetails;
                 var datas =
                     from g in groups
-                    join d in groupDetails on g.GoodsGroupID equals d.GoodsGroupId into groupDetails1
+                    join d in groupDetails on g.GoodsGroupID equals d.GoodsGroupId into details
                     select new 
                     {
                         GoodsGroup = g,
-                        GroupDetails = groupDetails1
+                        GroupDetails = details
                     };
                 
                 detailDatas = datas.SelectMany(detail => detail.GroupDetails.DefaultIfEmpty(), (g, d) => new GoodsGroupDetailData(g.GoodsGroup, d)).ToList();

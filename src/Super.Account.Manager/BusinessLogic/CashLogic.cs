@@ -30,7 +30,7 @@ namespace Super.Account.Manager.BusinessLogic
             }
 
             return context.Accounts.Where(exp)
-                .Join(context.AccountGroups, AccountKey => AccountKey.AccountGroupID, AccountGroupKey => AccountGroupKey.AccountGroupID, ((account, accountGroup) => new AccountInfo
+                .Join(context.AccountGroups, AccountKey => AccountKey.AccountGroupID, AccountGroupKey => AccountGroupKey.AccountGroupID, (account, accountGroup) => new AccountInfo
                 {
                     AccountID = account.AccountID,
                     Code = account.Code,
@@ -41,7 +41,7 @@ namespace Super.Account.Manager.BusinessLogic
                     AccountGroupID = account.AccountGroupID,
                     AccountGroupName = accountGroup.Name,
                     CurrencyID = account.CurrencyID
-                })).OrderBy(t => t.AccountID).ToList();
+                }).OrderBy(t => t.AccountID).ToList();
         }
 
         public static CurrencyRateInfo GetCurrencyByDate(int currencyID, DateTime date)

@@ -30,7 +30,7 @@ namespace Super.Account.Manager.BusinessLogic
             }
 
             return context.Accounts.Where(exp)
-                .Join(context.AccountGroups, AccountKey => AccountKey.AccountGroupID, AccountGroupKey => AccountGroupKey.AccountGroupID, (account, accountGroup) => new AccountInfo
+                .Join(context.AccountGroups, account => account.AccountGroupID, accountGroup => accountGroup.AccountGroupID, (account, accountGroup) => new AccountInfo
                 {
                     AccountID = account.AccountID,
                     Code = account.Code,

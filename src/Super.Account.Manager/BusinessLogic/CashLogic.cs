@@ -76,12 +76,10 @@ namespace Super.Account.Manager.BusinessLogic
         {
             AxiomDataContext context = new AxiomDataContext();
 
-            var retVal = context.NoatIndicators.Where(c => c.Type.Contains(type)).Select(c => new NoatIndicatorInfo
+            return context.NoatIndicators.Where(c => c.Type.Contains(type)).Select(c => new NoatIndicatorInfo
             {
                 Indicator = c
             }).OrderBy(o => o.Indicator.Code).ToList();
-
-            return retVal;
         }
 
         public static void SetCashInvoice(CashInvoiceHeader cashInvoiceHdr, List<CashInvoiceDetail> cashInvoiceDtls, int mapID = 0)

@@ -102,7 +102,7 @@ namespace Super.Account.Manager.BusinessLogic
                     billHdr.CreatedDate = now;
                     billHdr.ModifiedBy = StartupInfo.CurrentUser.UserID;
                     billHdr.ModifiedDate = now;
-                    billHdr.Status = "001";
+                    billHdr.Status = AutoConstants.STR_AUDIT_STATUS_CONFIRMED;
 
                     dbContext.BillHdrs.InsertOnSubmit(billHdr);
                     dbContext.SubmitChanges();
@@ -110,7 +110,7 @@ namespace Super.Account.Manager.BusinessLogic
 
                 if (hdrRequest.BillHdrRequestID == 0)
                 {
-                    hdrRequest.RequestStatus = "001";
+                    hdrRequest.RequestStatus = AutoConstants.STR_AUDIT_STATUS_REQUESTED;
                     hdrRequest.BillHdrID = billHdr.BillHdrID;
                     hdrRequest.TranId = tranId;
                     hdrRequest.CreatedBy = StartupInfo.CurrentUser.UserID;
@@ -241,7 +241,7 @@ namespace Super.Account.Manager.BusinessLogic
                     {
                         ps.BillContractID = billContract.BillContractID;
                         ps.BillHdrID = billHdr.BillHdrID;
-                        ps.Status = "003"; // ugtsuulsen
+                        ps.Status = AutoConstants.STR_LOAN_HISTORY_STATUS_ACTIVE; // ugtsuulsen
                     }
 
                     dbContext.PaymentSchedules.InsertAllOnSubmit(paymentSchedules);
@@ -712,7 +712,7 @@ namespace Super.Account.Manager.BusinessLogic
                                 {
                                     foreach (PaymentSchedule ps in paymentSchedulesF)
                                     {
-                                        ps.Status = "003"; // ugtsuulsen
+                                        ps.Status = AutoConstants.STR_LOAN_HISTORY_STATUS_ACTIVE; // ugtsuulsen
                                     }
                                 }
                             }

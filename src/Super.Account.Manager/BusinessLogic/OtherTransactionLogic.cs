@@ -9,10 +9,10 @@ namespace Super.Account.Manager.BusinessLogic
         /// <summary>
         /// Transactions of the given type (a fee paid on a bill) booked between the two dates.
         /// </summary>
-        public List<OtherTransaction> GetOtherTransactionByPaidFee(string status, DateTime beginDate, DateTime endDate)
+        public List<OtherTransaction> GetOtherTransactionByPaidFee(string type, DateTime beginDate, DateTime endDate)
         {
             AxiomDataContext dc = new AxiomDataContext();
-            return dc.OtherTransactions.Where(t => t.Type == status && t.BillDate >= beginDate && t.BillDate <= endDate).ToList();
+            return dc.OtherTransactions.Where(t => t.Type == type && t.BillDate >= beginDate && t.BillDate <= endDate).ToList();
         }
     }
 }

@@ -144,8 +144,8 @@ namespace Super.Account.Manager.BusinessLogic
                 if (isAdded)  context.Manufacturer.InsertOnSubmit(manufacturer);
                 else
                 {
-                    var auto = context.Manufacturer.FirstOrDefault(e => e.Id == manufacturer.Id);
-                    if (auto != null) auto.Name = manufacturer.Name;
+                    var dbManufacturer = context.Manufacturer.FirstOrDefault(e => e.Id == manufacturer.Id);
+                    if (dbManufacturer != null) dbManufacturer.Name = manufacturer.Name;
                 }
                 context.SubmitChanges();
 
@@ -198,10 +198,10 @@ namespace Super.Account.Manager.BusinessLogic
                 }
                 else
                 {
-                    var item = context.AutoColors.FirstOrDefault(e => e.Id == color.Id);
-                    if (item != null)
+                    var dbColor = context.AutoColors.FirstOrDefault(e => e.Id == color.Id);
+                    if (dbColor != null)
                     {
-                        item.Name = color.Name;
+                        dbColor.Name = color.Name;
                     }
                 }
                 context.SubmitChanges();

@@ -62,16 +62,16 @@ namespace Super.Account.Manager.BusinessLogic
             var today = DateTime.Today;
             var userId = Common.StartupInfo.CurrentUser.UserID;  // 根據 userId 來區別其他角色帳號
             var db = new AxiomDataContext();
-            var count = db.Invoices.Where(o =>
+            var todayInvoices = db.Invoices.Where(o =>
                 o.InvoiceDate.Year == today.Year &&
                 o.InvoiceDate.Month == today.Month &&
                 o.InvoiceDate.Day == today.Day &&
                 o.CreatedBy == userId);
 
             var max = 0;
-            if (count != null && count.Count() > 0)
+            if (todayInvoices != null && todayInvoices.Count() > 0)
             {
-                max = count.Max(o => o.BillNo);
+                max = todayInvoices.Max(o => o.BillNo);
             }
             max++;
 

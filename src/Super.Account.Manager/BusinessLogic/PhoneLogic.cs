@@ -231,25 +231,25 @@ public class PhoneLogic
     public static List<PhoneOrderItemInfo> GetPhoneOrderItems(int orderID)
     {
         var dcMain = new PhoneDataContext();
-        return (from d1 in
+        return (from item in
                     (from i in dcMain.PhoneOrderItems
                      where i.OrderID == orderID
                      select i)
-                join m in dcMain.Marks on d1.MarkID equals m.MarkID
+                join m in dcMain.Marks on item.MarkID equals m.MarkID
                 select
                     new PhoneOrderItemInfo
                         {
-                            OrderItem = d1,
+                            OrderItem = item,
                             MarkName = m == null ? "" : m.Name,
                             BrandID = m == null ? 0 : m.BrandID
                         }
-                into d1
-                join b in dcMain.Brands on d1.BrandID equals b.BrandID
+                into info
+                join b in dcMain.Brands on info.BrandID equals b.BrandID
                 select
                     new PhoneOrderItemInfo
                         {
-                            OrderItem = d1.OrderItem,
-                            MarkName = d1.MarkName,
+                            OrderItem = info.OrderItem,
+                            MarkName = info.MarkName,
                             BrandID = b == null ? 0 : b.BrandID,
                             BrandName = b == null ? "" : b.Name
                         }).ToList();

@@ -102,7 +102,7 @@ namespace Super.Account.Manager.BusinessLogic
                     billHdr.CreatedDate = now;
                     billHdr.ModifiedBy = StartupInfo.CurrentUser.UserID;
                     billHdr.ModifiedDate = now;
-                    billHdr.Status = "001";
+                    billHdr.Status = AutoConstants.STR_AUDIT_STATUS_CONFIRMED;
 
                     dbContext.BillHdrs.InsertOnSubmit(billHdr);
                     dbContext.SubmitChanges();
@@ -110,7 +110,7 @@ namespace Super.Account.Manager.BusinessLogic
 
                 if (hdrRequest.BillHdrRequestID == 0)
                 {
-                    hdrRequest.RequestStatus = "001";
+                    hdrRequest.RequestStatus = AutoConstants.STR_AUDIT_STATUS_REQUESTED;
                     hdrRequest.BillHdrID = billHdr.BillHdrID;
                     hdrRequest.TranId = tranId;
                     hdrRequest.CreatedBy = StartupInfo.CurrentUser.UserID;
@@ -241,7 +241,7 @@ namespace Super.Account.Manager.BusinessLogic
                     {
                         ps.BillContractID = billContract.BillContractID;
                         ps.BillHdrID = billHdr.BillHdrID;
-                        ps.Status = "003"; // ugtsuulsen
+                        ps.Status = AutoConstants.STR_LOAN_HISTORY_STATUS_ACTIVE; // ugtsuulsen
                     }
 
                     dbContext.PaymentSchedules.InsertAllOnSubmit(paymentSchedules);
@@ -712,7 +712,7 @@ namespace Super.Account.Manager.BusinessLogic
                                 {
                                     foreach (PaymentSchedule ps in paymentSchedulesF)
                                     {
-                                        ps.Status = "003"; // ugtsuulsen
+                                        ps.Status = AutoConstants.STR_LOAN_HISTORY_STATUS_ACTIVE; // ugtsuulsen
                                     }
                                 }
                             }
@@ -1000,34 +1000,34 @@ namespace Super.Account.Manager.BusinessLogic
 
                     if (data.CheckedGoodsGroupId1)
                     {
-                        var template1 = new Super.Account.Manager.Entity.Loan.Auto.TemplateByGroup();
-                        template1.TemplateName = templateName;
-                        template1.GoodsGroupId = data.GoodsGroupId1;
-                        insertList.Add(template1);
+                        var template = new Super.Account.Manager.Entity.Loan.Auto.TemplateByGroup();
+                        template.TemplateName = templateName;
+                        template.GoodsGroupId = data.GoodsGroupId1;
+                        insertList.Add(template);
                     }
 
                     if (data.CheckedGoodsGroupId2)
                     {
-                        var template1 = new Super.Account.Manager.Entity.Loan.Auto.TemplateByGroup();
-                        template1.TemplateName = templateName;
-                        template1.GoodsGroupId = data.GoodsGroupId2;
-                        insertList.Add(template1);
+                        var template = new Super.Account.Manager.Entity.Loan.Auto.TemplateByGroup();
+                        template.TemplateName = templateName;
+                        template.GoodsGroupId = data.GoodsGroupId2;
+                        insertList.Add(template);
                     }
 
                     if (data.CheckedGoodsGroupId3)
                     {
-                        var template1 = new Super.Account.Manager.Entity.Loan.Auto.TemplateByGroup();
-                        template1.TemplateName = templateName;
-                        template1.GoodsGroupId = data.GoodsGroupId3;
-                        insertList.Add(template1);
+                        var template = new Super.Account.Manager.Entity.Loan.Auto.TemplateByGroup();
+                        template.TemplateName = templateName;
+                        template.GoodsGroupId = data.GoodsGroupId3;
+                        insertList.Add(template);
                     }
 
                     if (data.CheckedGoodsGroupId4)
                     {
-                        var template1 = new Super.Account.Manager.Entity.Loan.Auto.TemplateByGroup();
-                        template1.TemplateName = templateName;
-                        template1.GoodsGroupId = data.GoodsGroupId4;
-                        insertList.Add(template1);
+                        var template = new Super.Account.Manager.Entity.Loan.Auto.TemplateByGroup();
+                        template.TemplateName = templateName;
+                        template.GoodsGroupId = data.GoodsGroupId4;
+                        insertList.Add(template);
                     }
                 }
                 
@@ -1111,11 +1111,11 @@ namespace Super.Account.Manager.BusinessLogic
                 var groupDetails = dbContext.GoodsGroupDetails;
                 var datas =
                     from g in groups
-                    join d in groupDetails on g.GoodsGroupID equals d.GoodsGroupId into groupDetails1
+                    join d in groupDetails on g.GoodsGroupID equals d.GoodsGroupId into details
                     select new 
                     {
                         GoodsGroup = g,
-                        GroupDetails = groupDetails1
+                        GroupDetails = details
                     };
                 
                 detailDatas = datas.SelectMany(detail => detail.GroupDetails.DefaultIfEmpty(), (g, d) => new GoodsGroupDetailData(g.GoodsGroup, d)).ToList();

@@ -30,7 +30,7 @@ namespace Super.Account.Manager.BusinessLogic
             }
 
             return context.Accounts.Where(exp)
-                .Join(context.AccountGroups, AccountKey => AccountKey.AccountGroupID, AccountGroupKey => AccountGroupKey.AccountGroupID, ((account, accountGroup) => new AccountInfo
+                .Join(context.AccountGroups, account => account.AccountGroupID, accountGroup => accountGroup.AccountGroupID, (account, accountGroup) => new AccountInfo
                 {
                     AccountID = account.AccountID,
                     Code = account.Code,
@@ -41,7 +41,7 @@ namespace Super.Account.Manager.BusinessLogic
                     AccountGroupID = account.AccountGroupID,
                     AccountGroupName = accountGroup.Name,
                     CurrencyID = account.CurrencyID
-                })).OrderBy(t => t.AccountID).ToList();
+                }).OrderBy(t => t.AccountID).ToList();
         }
 
         public static CurrencyRateInfo GetCurrencyByDate(int currencyID, DateTime date)
@@ -76,12 +76,10 @@ namespace Super.Account.Manager.BusinessLogic
         {
             AxiomDataContext context = new AxiomDataContext();
 
-            var retVal = context.NoatIndicators.Where(c => c.Type.Contains(type)).Select(c => new NoatIndicatorInfo
+            return context.NoatIndicators.Where(c => c.Type.Contains(type)).Select(c => new NoatIndicatorInfo
             {
                 Indicator = c
             }).OrderBy(o => o.Indicator.Code).ToList();
-
-            return retVal;
         }
 
         public static void SetCashInvoice(CashInvoiceHeader cashInvoiceHdr, List<CashInvoiceDetail> cashInvoiceDtls, int mapID = 0)

@@ -191,10 +191,10 @@ namespace Super.Account.Manager.BusinessLogic
             PosApiResult output = new PosApiResult
             {
                 billId = response.Receipts[0].Id,
-                amount = response.TotalAmount.ToString("0.00"),
-                paidAmount = response.TotalAmount.ToString("0.00"),
-                vat = response.TotalVAT.ToString("0.00"),
-                cityTax = response.TotalCityTax.ToString("0.00"),
+                amount = response.TotalAmount.ToString(NUMBER_FORMAT),
+                paidAmount = response.TotalAmount.ToString(NUMBER_FORMAT),
+                vat = response.TotalVAT.ToString(NUMBER_FORMAT),
+                cityTax = response.TotalCityTax.ToString(NUMBER_FORMAT),
                 date = response.Date.ToString("yyyy-MM-dd HH:mm:ss"),
                 lottery = response.Lottery,
                 qrData = response.QrData,
@@ -275,9 +275,9 @@ namespace Super.Account.Manager.BusinessLogic
 
                 string inputData = new JavaScriptSerializer().Serialize(request);
 
-                PosApiLog insertOnSubmit = new PosApiLog();
-                insertOnSubmit.Type = request.Type.ToString();
-                insertOnSubmit.InputData = inputData;
+                PosApiLog posApiLog = new PosApiLog();
+                posApiLog.Type = request.Type.ToString();
+                posApiLog.InputData = inputData;
                 if(!string.IsNullOrEmpty(result.qrData))
                 {
                     resultStr = resultStr.Replace(result.qrData ?? "", "");
@@ -286,17 +286,17 @@ namespace Super.Account.Manager.BusinessLogic
                 {
                     resultStr = resultStr.Replace(result.lottery, string.IsNullOrEmpty(result.lottery) ? "-" : "Serkhemjilt");
                 }
-                insertOnSubmit.ResultData = resultStr;
-                insertOnSubmit.StartDate = startDate;
-                insertOnSubmit.FinishDate = DateTime.Now;
-                insertOnSubmit.InvoiceID = invoiceId;
-                insertOnSubmit.PosApiID = result.billId ?? string.Empty;
-                insertOnSubmit.ErrorID = result.errorCode ?? string.Empty;
-                insertOnSubmit.ErrorMessage = result.message ?? string.Empty;
-                insertOnSubmit.WarningMessage = result.lotteryWarningMsg ?? string.Empty;
-                insertOnSubmit.Status = result.success == null || !"true".Equals(result.success.ToLower()) ? "-" : "Serkhemjilt";
+                posApiLog.ResultData = resultStr;
+                posApiLog.StartDate = startDate;
+                posApiLog.FinishDate = DateTime.Now;
+                posApiLog.InvoiceID = invoiceId;
+                posApiLog.PosApiID = result.billId ?? string.Empty;
+                posApiLog.ErrorID = result.errorCode ?? string.Empty;
+                posApiLog.ErrorMessage = result.message ?? string.Empty;
+                posApiLog.WarningMessage = result.lotteryWarningMsg ?? string.Empty;
+                posApiLog.Status = result.success == null || !"true".Equals(result.success.ToLower()) ? "-" : "Serkhemjilt";
 
-                db.PosApiLogs.InsertOnSubmit(insertOnSubmit);
+                db.PosApiLogs.InsertOnSubmit(posApiLog);
                 db.SubmitChanges();
             }
             catch (Exception)
@@ -411,7 +411,7 @@ namespace Super.Account.Manager.BusinessLogic
 
         public static string NumberToString(decimal amount)
         {
-            return amount.ToString("0.00");
+            return amount.ToString(NUMBER_FORMAT);
         }
     }
 }

@@ -29,11 +29,11 @@ namespace Super.Account.Manager.BusinessLogic
         {
           if (!billHdr.RegisterNo.ToUpper().Equals(registerNo))
           {
-            IQueryable<BillHdr> queryable = dataContext.BillHdrs.Where<BillHdr>((c => c.RegisterNo.Equals(billHdr.RegisterNo) && c.BillHdrID != billHdr.BillHdrID));
-            if (queryable != null)
+            IQueryable<BillHdr> otherBills = dataContext.BillHdrs.Where<BillHdr>((c => c.RegisterNo.Equals(billHdr.RegisterNo) && c.BillHdrID != billHdr.BillHdrID));
+            if (otherBills != null)
             {
-              foreach (BillHdr billHdr2 in (IEnumerable<BillHdr>) queryable)
-                  billHdr2.RegisterNo = registerNo;
+              foreach (BillHdr otherBill in (IEnumerable<BillHdr>) otherBills)
+                  otherBill.RegisterNo = registerNo;
             }
           }
           billHdr.Cost = loanInfo.Cost;
@@ -57,25 +57,25 @@ namespace Super.Account.Manager.BusinessLogic
             }
             else
             {
-              IQueryable<OtherTransaction> queryable = dataContext.OtherTransactions.Where<OtherTransaction>(c => c.BillHdrID == loanInfo.BillHdrId && c.Type == "зээл олгосон");
-              if (queryable != null && queryable.Count<OtherTransaction>() > 0)
-                dataContext.OtherTransactions.DeleteAllOnSubmit<OtherTransaction>((IEnumerable<OtherTransaction>) queryable);
+              IQueryable<OtherTransaction> loanGivenTransactions = dataContext.OtherTransactions.Where<OtherTransaction>(c => c.BillHdrID == loanInfo.BillHdrId && c.Type == "зээл олгосон");
+              if (loanGivenTransactions != null && loanGivenTransactions.Count<OtherTransaction>() > 0)
+                dataContext.OtherTransactions.DeleteAllOnSubmit<OtherTransaction>((IEnumerable<OtherTransaction>) loanGivenTransactions);
             }
             dataContext.PaymentHistories.First<PaymentHistory>(c => c.BillHdrID == loanInfo.BillHdrId && c.HistoryType == "F")
               .BillMoney = loanInfo.GiveBillMoney;
           }
         }
-        Borrower borrower1 = dataContext.Borrowers.First<Borrower>(c => c.RegNo == registerNo);
-        if (borrower1 != null)
+        Borrower borrower = dataContext.Borrowers.First<Borrower>(c => c.RegNo == registerNo);
+        if (borrower != null)
         {
-          borrower1.RegNo = loanInfo.Borrower.RegisterNo;
-          borrower1.Name = loanInfo.Borrower.Name;
-          borrower1.LastName = loanInfo.Borrower.LastName;
-          borrower1.Phone1 = loanInfo.Borrower.Phone1;
-          borrower1.Phone2 = loanInfo.Borrower.Phone2;
-          borrower1.Address = loanInfo.Borrower.Address;
-          borrower1.ContactPerson = loanInfo.Borrower.ContactPerson;
-          borrower1.ContactPhone = loanInfo.Borrower.ContactPersonPhone;
+          borrower.RegNo = loanInfo.Borrower.RegisterNo;
+          borrower.Name = loanInfo.Borrower.Name;
+          borrower.LastName = loanInfo.Borrower.LastName;
+          borrower.Phone1 = loanInfo.Borrower.Phone1;
+          borrower.Phone2 = loanInfo.Borrower.Phone2;
+          borrower.Address = loanInfo.Borrower.Address;
+          borrower.ContactPerson = loanInfo.Borrower.ContactPerson;
+          borrower.ContactPhone = loanInfo.Borrower.ContactPersonPhone;
         }
         dataContext.SubmitChanges();
         transactionScope.Complete();
@@ -99,26 +99,26 @@ namespace Super.Account.Manager.BusinessLogic
           dataContext.DailyInfoCoins.DeleteAllOnSubmit<DailyInfoCoin>((IEnumerable<DailyInfoCoin>) dailyCoins);
         dataContext.DailyInfoCoins.InsertAllOnSubmit<DailyInfoCoin>((IEnumerable<DailyInfoCoin>) coins);
         IQueryable<OtherTransaction> transactions = dataContext.OtherTransactions.Where<OtherTransaction>(c => c.BillDate.Year == dailyInfoDate.Year && c.BillDate.Month == dailyInfoDate.Month && c.BillDate.Day == dailyInfoDate.Day && c.Type == "нийт хүсэлт");
-        decimal num = 0M;
+        decimal requestAmount = 0M;
         if (transactions != null && transactions.Count<OtherTransaction>() > 0)
         {
           dataContext.OtherTransactions.DeleteAllOnSubmit<OtherTransaction>((IEnumerable<OtherTransaction>) transactions);
-          num = transactions.ToList<OtherTransaction>()[0].Amount;
-          SetLoanDailyBalance("Өдрийн хүсэлтийн мөнгө", dailyInfoDate, num, false);
+          requestAmount = transactions.ToList<OtherTransaction>()[0].Amount;
+          SetLoanDailyBalance("Өдрийн хүсэлтийн мөнгө", dailyInfoDate, requestAmount, false);
         }
-        decimal tran = num - diffAmount;
-        if (tran > 0M)
+        decimal remainingAmount = requestAmount - diffAmount;
+        if (remainingAmount > 0M)
         {
-          OtherTransaction tran1 = new OtherTransaction()
+          OtherTransaction requestTransaction = new OtherTransaction()
           {
             Type = "нийт хүсэлт",
-            Amount = tran,
+            Amount = remainingAmount,
             BillDate = dailyInfoDate,
             BillNo = SystemLogic.GetInvoiceNumberLoan1("LoanReceive")[0],
             Note = string.Format("Хүсэлтийн хаа уруу байрлаж ус өөрчлөлт орлаа. засвартай {0}", (object) StartupInfo.CurrentUser.Name),
             BillHdrID = StartupInfo.CurrentUser.UserID
           };
-          SetTransaction(tran1, false);
+          SetTransaction(requestTransaction, false);
         }
         dataContext.SubmitChanges();
         transactionScope.Complete();
@@ -130,21 +130,21 @@ namespace Super.Account.Manager.BusinessLogic
       using (TransactionScope transactionScope = new TransactionScope())
       {
         using AxiomDataContext dataContext = new AxiomDataContext();
-        OtherTransaction tran1 = dataContext.OtherTransactions.First<OtherTransaction>(c => c.TransactionID == transactionID);
-        if (tran1 != null)
+        OtherTransaction rcvTransaction = dataContext.OtherTransactions.First<OtherTransaction>(c => c.TransactionID == transactionID);
+        if (rcvTransaction != null)
         {
-          tran1.Type = "хяналт хүсэлт";
-          OtherTransaction tran2 = new OtherTransaction()
+          rcvTransaction.Type = "хяналт хүсэлт";
+          OtherTransaction closingTransaction = new OtherTransaction()
           {
             Type = "нийт хүсэлт",
-            Amount = tran1.Amount,
+            Amount = rcvTransaction.Amount,
             BillDate = DateTime.Now,
             BillNo = SystemLogic.GetInvoiceNumberLoan1("LoanReceive")[0],
-            Note = string.Format("Хүсэлтийн тооцоо хийсэн. Өдөр: {0} хариуцсан {1}", (object) tran1.BillDate.ToString("MM/dd"), (object) StartupInfo.CurrentUser.Name),
-            BillHdrID = tran1.TransactionID
+            Note = string.Format("Хүсэлтийн тооцоо хийсэн. Өдөр: {0} хариуцсан {1}", (object) rcvTransaction.BillDate.ToString("MM/dd"), (object) StartupInfo.CurrentUser.Name),
+            BillHdrID = rcvTransaction.TransactionID
           };
-          SetTransaction(tran2, false);
-          tran1.BillHdrID = tran2.TransactionID;
+          SetTransaction(closingTransaction, false);
+          rcvTransaction.BillHdrID = closingTransaction.TransactionID;
         }
         dataContext.SubmitChanges();
         transactionScope.Complete();

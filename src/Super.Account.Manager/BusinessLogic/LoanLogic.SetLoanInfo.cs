@@ -29,10 +29,10 @@ namespace Super.Account.Manager.BusinessLogic
         {
           if (!billHdr.RegisterNo.ToUpper().Equals(registerNo))
           {
-            IQueryable<BillHdr> otherBills = dataContext.BillHdrs.Where<BillHdr>((c => c.RegisterNo.Equals(billHdr.RegisterNo) && c.BillHdrID != billHdr.BillHdrID));
+            IQueryable<BillHdr> otherBills = dataContext.BillHdrs.Where<BillHdr>(c => c.RegisterNo.Equals(billHdr.RegisterNo) && c.BillHdrID != billHdr.BillHdrID);
             if (otherBills != null)
             {
-              foreach (BillHdr otherBill in (IEnumerable<BillHdr>) otherBills)
+              foreach (BillHdr otherBill in otherBills)
                   otherBill.RegisterNo = registerNo;
             }
           }
@@ -50,7 +50,7 @@ namespace Super.Account.Manager.BusinessLogic
                   Amount = billHdr.GiveBillMoney,
                   BillDate = billHdr.BillDate,
                   BillNo = SystemLogic.GetInvoiceNumberLoan1("LoanReceive")[0],
-                  Note = string.Format("БВ-{0}-н зээлийг хасав", (object)billHdr.BillNo),
+                  Note = string.Format("БВ-{0}-н зээлийг хасав", billHdr.BillNo),
                   BillHdrID = billHdr.BillHdrID
                 };
               SetTransaction(tran, false);
@@ -59,7 +59,7 @@ namespace Super.Account.Manager.BusinessLogic
             {
               IQueryable<OtherTransaction> loanGivenTransactions = dataContext.OtherTransactions.Where<OtherTransaction>(c => c.BillHdrID == loanInfo.BillHdrId && c.Type == "зээл олгосон");
               if (loanGivenTransactions != null && loanGivenTransactions.Count<OtherTransaction>() > 0)
-                dataContext.OtherTransactions.DeleteAllOnSubmit<OtherTransaction>((IEnumerable<OtherTransaction>) loanGivenTransactions);
+                dataContext.OtherTransactions.DeleteAllOnSubmit<OtherTransaction>(loanGivenTransactions);
             }
             dataContext.PaymentHistories.First<PaymentHistory>(c => c.BillHdrID == loanInfo.BillHdrId && c.HistoryType == "F")
               .BillMoney = loanInfo.GiveBillMoney;
@@ -96,13 +96,13 @@ namespace Super.Account.Manager.BusinessLogic
         using AxiomDataContext dataContext = new AxiomDataContext();
         IQueryable<DailyInfoCoin> dailyCoins = dataContext.DailyInfoCoins.Where<DailyInfoCoin>(c => c.DailyDate.Year == dailyInfoDate.Year && c.DailyDate.Month == dailyInfoDate.Month && c.DailyDate.Day == dailyInfoDate.Day);
         if (dailyCoins != null && dailyCoins.Count<DailyInfoCoin>() > 0)
-          dataContext.DailyInfoCoins.DeleteAllOnSubmit<DailyInfoCoin>((IEnumerable<DailyInfoCoin>) dailyCoins);
-        dataContext.DailyInfoCoins.InsertAllOnSubmit<DailyInfoCoin>((IEnumerable<DailyInfoCoin>) coins);
+          dataContext.DailyInfoCoins.DeleteAllOnSubmit<DailyInfoCoin>(dailyCoins);
+        dataContext.DailyInfoCoins.InsertAllOnSubmit<DailyInfoCoin>(coins);
         IQueryable<OtherTransaction> transactions = dataContext.OtherTransactions.Where<OtherTransaction>(c => c.BillDate.Year == dailyInfoDate.Year && c.BillDate.Month == dailyInfoDate.Month && c.BillDate.Day == dailyInfoDate.Day && c.Type == "нийт хүсэлт");
         decimal requestAmount = 0M;
         if (transactions != null && transactions.Count<OtherTransaction>() > 0)
         {
-          dataContext.OtherTransactions.DeleteAllOnSubmit<OtherTransaction>((IEnumerable<OtherTransaction>) transactions);
+          dataContext.OtherTransactions.DeleteAllOnSubmit<OtherTransaction>(transactions);
           requestAmount = transactions.ToList<OtherTransaction>()[0].Amount;
           SetLoanDailyBalance("Өдрийн хүсэлтийн мөнгө", dailyInfoDate, requestAmount, false);
         }
@@ -115,7 +115,7 @@ namespace Super.Account.Manager.BusinessLogic
             Amount = remainingAmount,
             BillDate = dailyInfoDate,
             BillNo = SystemLogic.GetInvoiceNumberLoan1("LoanReceive")[0],
-            Note = string.Format("Хүсэлтийн хаа уруу байрлаж ус өөрчлөлт орлаа. засвартай {0}", (object) StartupInfo.CurrentUser.Name),
+            Note = string.Format("Хүсэлтийн хаа уруу байрлаж ус өөрчлөлт орлаа. засвартай {0}", StartupInfo.CurrentUser.Name),
             BillHdrID = StartupInfo.CurrentUser.UserID
           };
           SetTransaction(requestTransaction, false);
@@ -140,7 +140,7 @@ namespace Super.Account.Manager.BusinessLogic
             Amount = rcvTransaction.Amount,
             BillDate = DateTime.Now,
             BillNo = SystemLogic.GetInvoiceNumberLoan1("LoanReceive")[0],
-            Note = string.Format("Хүсэлтийн тооцоо хийсэн. Өдөр: {0} хариуцсан {1}", (object) rcvTransaction.BillDate.ToString("MM/dd"), (object) StartupInfo.CurrentUser.Name),
+            Note = string.Format("Хүсэлтийн тооцоо хийсэн. Өдөр: {0} хариуцсан {1}", rcvTransaction.BillDate.ToString("MM/dd"), StartupInfo.CurrentUser.Name),
             BillHdrID = rcvTransaction.TransactionID
           };
           SetTransaction(closingTransaction, false);

@@ -29,7 +29,7 @@ namespace Super.Account.Manager.BusinessLogic
         {
           if (!billHdr.RegisterNo.ToUpper().Equals(registerNo))
           {
-            IQueryable<BillHdr> otherBills = dataContext.BillHdrs.Where<BillHdr>(c => c.RegisterNo.Equals(billHdr.RegisterNo) && c.BillHdrID != billHdr.BillHdrID);
+            IQueryable<BillHdr> otherBills = dataContext.BillHdrs.Where(c => c.RegisterNo.Equals(billHdr.RegisterNo) && c.BillHdrID != billHdr.BillHdrID);
             if (otherBills != null)
             {
               foreach (BillHdr otherBill in otherBills)
@@ -57,15 +57,15 @@ namespace Super.Account.Manager.BusinessLogic
             }
             else
             {
-              IQueryable<OtherTransaction> loanGivenTransactions = dataContext.OtherTransactions.Where<OtherTransaction>(c => c.BillHdrID == loanInfo.BillHdrId && c.Type == "зээл олгосон");
-              if (loanGivenTransactions != null && loanGivenTransactions.Count<OtherTransaction>() > 0)
-                dataContext.OtherTransactions.DeleteAllOnSubmit<OtherTransaction>(loanGivenTransactions);
+              IQueryable<OtherTransaction> loanGivenTransactions = dataContext.OtherTransactions.Where(c => c.BillHdrID == loanInfo.BillHdrId && c.Type == "зээл олгосон");
+              if (loanGivenTransactions != null && loanGivenTransactions.Count() > 0)
+                dataContext.OtherTransactions.DeleteAllOnSubmit(loanGivenTransactions);
             }
-            dataContext.PaymentHistories.First<PaymentHistory>(c => c.BillHdrID == loanInfo.BillHdrId && c.HistoryType == "F")
+            dataContext.PaymentHistories.First(c => c.BillHdrID == loanInfo.BillHdrId && c.HistoryType == "F")
               .BillMoney = loanInfo.GiveBillMoney;
           }
         }
-        Borrower borrower = dataContext.Borrowers.First<Borrower>(c => c.RegNo == registerNo);
+        Borrower borrower = dataContext.Borrowers.First(c => c.RegNo == registerNo);
         if (borrower != null)
         {
           borrower.RegNo = loanInfo.Borrower.RegisterNo;
@@ -86,7 +86,7 @@ namespace Super.Account.Manager.BusinessLogic
     {
       using AxiomDataContext dataContext = new AxiomDataContext();
       Table<DailyInfoCoin> dailyInfoCoins = dataContext.DailyInfoCoins;
-      return dailyInfoCoins.Where<DailyInfoCoin>(c => c.DailyDate.Year == dailyInfoDate.Year && c.DailyDate.Month == dailyInfoDate.Month && c.DailyDate.Day == dailyInfoDate.Day).ToList<DailyInfoCoin>();
+      return dailyInfoCoins.Where(c => c.DailyDate.Year == dailyInfoDate.Year && c.DailyDate.Month == dailyInfoDate.Month && c.DailyDate.Day == dailyInfoDate.Day).ToList();
     }
 
     public static void SetDailyInfoCoins(DateTime dailyInfoDate, decimal diffAmount, List<DailyInfoCoin> coins)
@@ -94,16 +94,16 @@ namespace Super.Account.Manager.BusinessLogic
       using (TransactionScope transactionScope = new TransactionScope())
       {
         using AxiomDataContext dataContext = new AxiomDataContext();
-        IQueryable<DailyInfoCoin> dailyCoins = dataContext.DailyInfoCoins.Where<DailyInfoCoin>(c => c.DailyDate.Year == dailyInfoDate.Year && c.DailyDate.Month == dailyInfoDate.Month && c.DailyDate.Day == dailyInfoDate.Day);
-        if (dailyCoins != null && dailyCoins.Count<DailyInfoCoin>() > 0)
-          dataContext.DailyInfoCoins.DeleteAllOnSubmit<DailyInfoCoin>(dailyCoins);
-        dataContext.DailyInfoCoins.InsertAllOnSubmit<DailyInfoCoin>(coins);
-        IQueryable<OtherTransaction> transactions = dataContext.OtherTransactions.Where<OtherTransaction>(c => c.BillDate.Year == dailyInfoDate.Year && c.BillDate.Month == dailyInfoDate.Month && c.BillDate.Day == dailyInfoDate.Day && c.Type == "нийт хүсэлт");
+        IQueryable<DailyInfoCoin> dailyCoins = dataContext.DailyInfoCoins.Where(c => c.DailyDate.Year == dailyInfoDate.Year && c.DailyDate.Month == dailyInfoDate.Month && c.DailyDate.Day == dailyInfoDate.Day);
+        if (dailyCoins != null && dailyCoins.Count() > 0)
+          dataContext.DailyInfoCoins.DeleteAllOnSubmit(dailyCoins);
+        dataContext.DailyInfoCoins.InsertAllOnSubmit(coins);
+        IQueryable<OtherTransaction> transactions = dataContext.OtherTransactions.Where(c => c.BillDate.Year == dailyInfoDate.Year && c.BillDate.Month == dailyInfoDate.Month && c.BillDate.Day == dailyInfoDate.Day && c.Type == "нийт хүсэлт");
         decimal requestAmount = 0M;
-        if (transactions != null && transactions.Count<OtherTransaction>() > 0)
+        if (transactions != null && transactions.Count() > 0)
         {
-          dataContext.OtherTransactions.DeleteAllOnSubmit<OtherTransaction>(transactions);
-          requestAmount = transactions.ToList<OtherTransaction>()[0].Amount;
+          dataContext.OtherTransactions.DeleteAllOnSubmit(transactions);
+          requestAmount = transactions.ToList()[0].Amount;
           SetLoanDailyBalance("Өдрийн хүсэлтийн мөнгө", dailyInfoDate, requestAmount, false);
         }
         decimal remainingAmount = requestAmount - diffAmount;
@@ -130,7 +130,7 @@ namespace Super.Account.Manager.BusinessLogic
       using (TransactionScope transactionScope = new TransactionScope())
       {
         using AxiomDataContext dataContext = new AxiomDataContext();
-        OtherTransaction rcvTransaction = dataContext.OtherTransactions.First<OtherTransaction>(c => c.TransactionID == transactionID);
+        OtherTransaction rcvTransaction = dataContext.OtherTransactions.First(c => c.TransactionID == transactionID);
         if (rcvTransaction != null)
         {
           rcvTransaction.Type = "хяналт хүсэлт";
@@ -154,7 +154,7 @@ namespace Super.Account.Manager.BusinessLogic
     public static List<AutoType> GetAutoType()
     {
       using AxiomDataContext dataContext = new AxiomDataContext();
-      return dataContext.AutoType.OrderByDescending<AutoType, int>(c => c.ViewOrder).ThenBy<AutoType, string>(c => c.Name).ToList<AutoType>();
+      return dataContext.AutoType.OrderByDescending(c => c.ViewOrder).ThenBy(c => c.Name).ToList();
     }
   }
 }

@@ -11,19 +11,19 @@ namespace Super.Account.Manager.BusinessLogic
   {
     public static List<LoanPaymentInfo> SearchLoanRegister(string type, string searchValue, DateTime billDate, bool isGraphicLoan = false, string graphicLoanType = "Auto")
     {
-      AxiomDataContext now = new AxiomDataContext();
+      AxiomDataContext db = new AxiomDataContext();
       searchValue = searchValue.ToLower().Replace("-", string.Empty).Trim();
       if (isGraphicLoan)
       {
         if ("Deposit".Equals(type))
         {
-          return now.BillHdrs.Where((BillHdr a) => (string.Empty + a.BillNo).EndsWith(searchValue) && graphicLoanType.Equals(a.LoanType)).Join(now.GoodsGroups, (BillHdr a) => a.GoodsGroupID, (GoodsGroup b) => b.GoodsGroupID, (BillHdr a, GoodsGroup b) => new LoanPaymentInfo
+          return db.BillHdrs.Where((BillHdr a) => (string.Empty + a.BillNo).EndsWith(searchValue) && graphicLoanType.Equals(a.LoanType)).Join(db.GoodsGroups, (BillHdr a) => a.GoodsGroupID, (GoodsGroup b) => b.GoodsGroupID, (BillHdr a, GoodsGroup b) => new LoanPaymentInfo
           {
             BillHdr = a,
             GoodsGroupName = b.Name
           }).ToList();
         }
-        return now.BillHdrs.Where((BillHdr a) => a.RegisterNo.ToLower().StartsWith(searchValue) && !a.Status.Contains("Pending") && graphicLoanType.Equals(a.LoanType)).Join(now.GoodsGroups, (BillHdr a) => a.GoodsGroupID, (GoodsGroup b) => b.GoodsGroupID, (BillHdr a, GoodsGroup b) => new LoanPaymentInfo
+        return db.BillHdrs.Where((BillHdr a) => a.RegisterNo.ToLower().StartsWith(searchValue) && !a.Status.Contains("Pending") && graphicLoanType.Equals(a.LoanType)).Join(db.GoodsGroups, (BillHdr a) => a.GoodsGroupID, (GoodsGroup b) => b.GoodsGroupID, (BillHdr a, GoodsGroup b) => new LoanPaymentInfo
         {
           BillHdr = a,
           GoodsGroupName = b.Name
@@ -31,7 +31,7 @@ namespace Super.Account.Manager.BusinessLogic
       }
       if ("Deposit".Equals(type))
       {
-        List<LoanPaymentInfo> list = now.BillHdrs.Where((BillHdr a) => (string.Empty + a.BillNo).EndsWith(searchValue) && !graphicLoanType.Equals(a.LoanType)).Join(now.GoodsGroups, (BillHdr a) => a.GoodsGroupID, (GoodsGroup b) => b.GoodsGroupID, (BillHdr a, GoodsGroup b) => new LoanPaymentInfo
+        List<LoanPaymentInfo> list = db.BillHdrs.Where((BillHdr a) => (string.Empty + a.BillNo).EndsWith(searchValue) && !graphicLoanType.Equals(a.LoanType)).Join(db.GoodsGroups, (BillHdr a) => a.GoodsGroupID, (GoodsGroup b) => b.GoodsGroupID, (BillHdr a, GoodsGroup b) => new LoanPaymentInfo
         {
           BillHdr = a,
           GoodsGroupName = b.Name
@@ -46,11 +46,11 @@ namespace Super.Account.Manager.BusinessLogic
         }
       if (list.Count == 1)
       {
-          list = CalculateLoanAmount(list, now, billDate);
+          list = CalculateLoanAmount(list, db, billDate);
       }
         return list;
       }
-      List<LoanPaymentInfo> list2 = now.BillHdrs.Where((BillHdr a) => a.RegisterNo.ToLower().StartsWith(searchValue) && !graphicLoanType.Equals(a.LoanType)).Join(now.GoodsGroups, (BillHdr a) => a.GoodsGroupID, (GoodsGroup b) => b.GoodsGroupID, (BillHdr a, GoodsGroup b) => new LoanPaymentInfo
+      List<LoanPaymentInfo> list2 = db.BillHdrs.Where((BillHdr a) => a.RegisterNo.ToLower().StartsWith(searchValue) && !graphicLoanType.Equals(a.LoanType)).Join(db.GoodsGroups, (BillHdr a) => a.GoodsGroupID, (GoodsGroup b) => b.GoodsGroupID, (BillHdr a, GoodsGroup b) => new LoanPaymentInfo
       {
         BillHdr = a,
         GoodsGroupName = b.Name
@@ -65,7 +65,7 @@ namespace Super.Account.Manager.BusinessLogic
       }
       if (list2.Count == 1)
       {
-        list2 = CalculateLoanAmount(list2, now, billDate);
+        list2 = CalculateLoanAmount(list2, db, billDate);
       }
       return list2;
     }

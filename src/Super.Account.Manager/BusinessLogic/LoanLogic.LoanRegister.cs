@@ -50,24 +50,24 @@ namespace Super.Account.Manager.BusinessLogic
       }
         return list;
       }
-      List<LoanPaymentInfo> list2 = db.BillHdrs.Where((BillHdr a) => a.RegisterNo.ToLower().StartsWith(searchValue) && !graphicLoanType.Equals(a.LoanType)).Join(db.GoodsGroups, (BillHdr a) => a.GoodsGroupID, (GoodsGroup b) => b.GoodsGroupID, (BillHdr a, GoodsGroup b) => new LoanPaymentInfo
+      List<LoanPaymentInfo> loans = db.BillHdrs.Where((BillHdr a) => a.RegisterNo.ToLower().StartsWith(searchValue) && !graphicLoanType.Equals(a.LoanType)).Join(db.GoodsGroups, (BillHdr a) => a.GoodsGroupID, (GoodsGroup b) => b.GoodsGroupID, (BillHdr a, GoodsGroup b) => new LoanPaymentInfo
       {
         BillHdr = a,
         GoodsGroupName = b.Name
       }).ToList();
-      if (list2.Count > 1)
+      if (loans.Count > 1)
       {
-        list2 = list2.Where((LoanPaymentInfo a) => !a.BillHdr.Status.Equals("Forfeit")).ToList();
-        if (list2.Count == 0)
+        loans = loans.Where((LoanPaymentInfo a) => !a.BillHdr.Status.Equals("Forfeit")).ToList();
+        if (loans.Count == 0)
         {
           throw new Exception("Multiple bills exist. Please specify with full deposit number.");
         }
       }
-      if (list2.Count == 1)
+      if (loans.Count == 1)
       {
-        list2 = CalculateLoanAmount(list2, db, billDate);
+        loans = CalculateLoanAmount(loans, db, billDate);
       }
-      return list2;
+      return loans;
     }
 
     public static BillPrint GetBillPrintInfo(int billHdrId)

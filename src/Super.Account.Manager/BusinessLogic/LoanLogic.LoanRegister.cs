@@ -17,13 +17,13 @@ namespace Super.Account.Manager.BusinessLogic
       {
         if ("Deposit".Equals(type))
         {
-          return db.BillHdrs.Where((BillHdr a) => (string.Empty + a.BillNo).EndsWith(searchValue) && graphicLoanType.Equals(a.LoanType)).Join(db.GoodsGroups, (BillHdr a) => a.GoodsGroupID, (GoodsGroup b) => b.GoodsGroupID, (BillHdr a, GoodsGroup b) => new LoanPaymentInfo
+          return db.BillHdrs.Where(a => (string.Empty + a.BillNo).EndsWith(searchValue) && graphicLoanType.Equals(a.LoanType)).Join(db.GoodsGroups, a => a.GoodsGroupID, b => b.GoodsGroupID, (a, b) => new LoanPaymentInfo
           {
             BillHdr = a,
             GoodsGroupName = b.Name
           }).ToList();
         }
-        return db.BillHdrs.Where((BillHdr a) => a.RegisterNo.ToLower().StartsWith(searchValue) && !a.Status.Contains("Pending") && graphicLoanType.Equals(a.LoanType)).Join(db.GoodsGroups, (BillHdr a) => a.GoodsGroupID, (GoodsGroup b) => b.GoodsGroupID, (BillHdr a, GoodsGroup b) => new LoanPaymentInfo
+        return db.BillHdrs.Where(a => a.RegisterNo.ToLower().StartsWith(searchValue) && !a.Status.Contains("Pending") && graphicLoanType.Equals(a.LoanType)).Join(db.GoodsGroups, a => a.GoodsGroupID, b => b.GoodsGroupID, (a, b) => new LoanPaymentInfo
         {
           BillHdr = a,
           GoodsGroupName = b.Name
@@ -31,14 +31,14 @@ namespace Super.Account.Manager.BusinessLogic
       }
       if ("Deposit".Equals(type))
       {
-        List<LoanPaymentInfo> list = db.BillHdrs.Where((BillHdr a) => (string.Empty + a.BillNo).EndsWith(searchValue) && !graphicLoanType.Equals(a.LoanType)).Join(db.GoodsGroups, (BillHdr a) => a.GoodsGroupID, (GoodsGroup b) => b.GoodsGroupID, (BillHdr a, GoodsGroup b) => new LoanPaymentInfo
+        List<LoanPaymentInfo> list = db.BillHdrs.Where(a => (string.Empty + a.BillNo).EndsWith(searchValue) && !graphicLoanType.Equals(a.LoanType)).Join(db.GoodsGroups, a => a.GoodsGroupID, b => b.GoodsGroupID, (a, b) => new LoanPaymentInfo
         {
           BillHdr = a,
           GoodsGroupName = b.Name
         }).ToList();
         if (list.Count > 1)
         {
-          list = list.Where((LoanPaymentInfo a) => !a.BillHdr.Status.Equals("Forfeit")).ToList();
+          list = list.Where(a => !a.BillHdr.Status.Equals("Forfeit")).ToList();
           if (list.Count == 0)
           {
             throw new Exception("Multiple bills exist. Please specify with full deposit number.");
@@ -50,14 +50,14 @@ namespace Super.Account.Manager.BusinessLogic
       }
         return list;
       }
-      List<LoanPaymentInfo> loans = db.BillHdrs.Where((BillHdr a) => a.RegisterNo.ToLower().StartsWith(searchValue) && !graphicLoanType.Equals(a.LoanType)).Join(db.GoodsGroups, (BillHdr a) => a.GoodsGroupID, (GoodsGroup b) => b.GoodsGroupID, (BillHdr a, GoodsGroup b) => new LoanPaymentInfo
+      List<LoanPaymentInfo> loans = db.BillHdrs.Where(a => a.RegisterNo.ToLower().StartsWith(searchValue) && !graphicLoanType.Equals(a.LoanType)).Join(db.GoodsGroups, a => a.GoodsGroupID, b => b.GoodsGroupID, (a, b) => new LoanPaymentInfo
       {
         BillHdr = a,
         GoodsGroupName = b.Name
       }).ToList();
       if (loans.Count > 1)
       {
-        loans = loans.Where((LoanPaymentInfo a) => !a.BillHdr.Status.Equals("Forfeit")).ToList();
+        loans = loans.Where(a => !a.BillHdr.Status.Equals("Forfeit")).ToList();
         if (loans.Count == 0)
         {
           throw new Exception("Multiple bills exist. Please specify with full deposit number.");
@@ -72,7 +72,7 @@ namespace Super.Account.Manager.BusinessLogic
 
     public static BillPrint GetBillPrintInfo(int billHdrId)
     {
-      List<BillPrint> list = new AxiomDataContext().BillPrints.Where((BillPrint a) => a.BillHdrID == billHdrId).ToList();
+      List<BillPrint> list = new AxiomDataContext().BillPrints.Where(a => a.BillHdrID == billHdrId).ToList();
       if (list != null && list.Count > 0)
       {
         return list[0];

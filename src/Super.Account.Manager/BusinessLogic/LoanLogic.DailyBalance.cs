@@ -10,7 +10,7 @@ namespace Super.Account.Manager.BusinessLogic
 
         public static void SetLoanDailyBalance(string type, DateTime invDate, decimal amount, bool noCheck = false)
         {
-            global::System.DateTime date = invDate.Date;
+            DateTime date = invDate.Date;
             AxiomDataContext context = new AxiomDataContext();
 
             var currDaily = context.DailyInfos.Where(w => w.DailyInfoID.Year == date.Year && w.DailyInfoID.Month == date.Month && w.DailyInfoID.Day == date.Day).ToList();
@@ -191,7 +191,7 @@ namespace Super.Account.Manager.BusinessLogic
 
         public static void SetLoanDailyAlert(string type, DateTime invDate)
         {
-            global::System.DateTime date = invDate;
+            DateTime date = invDate;
             AxiomDataContext context = new AxiomDataContext();
 
             var currDaily = context.DailyInfos.Where(w => w.DailyInfoID.Year == date.Year && w.DailyInfoID.Month == date.Month && w.DailyInfoID.Day == date.Day).ToList();

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Super.Account.Manager.Common;
-using ch = Super.Account.Manager.Common.Configuration;
 
 namespace Super.Account.Manager.BusinessLogic
 {
@@ -29,7 +28,7 @@ namespace Super.Account.Manager.BusinessLogic
 
                 if (dailyBefore != null && dailyBefore.Count > 0)
                 {
-                    if (!ch.IsNotClose && dailyBefore[0].IsCloseDay != 'Y')
+                    if (!Configuration.IsNotClose && dailyBefore[0].IsCloseDay != 'Y')
                     {
                         throw new Exception(string.Format("วันที่ {0} ยังไม่ปิด", dailyBefore[0].DailyInfoID.ToString("dd/MM/yyyy")));
                     }
@@ -41,7 +40,7 @@ namespace Super.Account.Manager.BusinessLogic
                     {
                         obj.CashAmount = 0;
                     }
-                    else if (!ch.IsNotClose)
+                    else if (!Configuration.IsNotClose)
                     {
                         throw new Exception(string.Format("วันที่ {0} ยังไม่ปิด", beforeDay.ToString("dd/MM/yyyy")));
                     }
@@ -63,14 +62,14 @@ namespace Super.Account.Manager.BusinessLogic
                 var dailyBefore = context.DailyInfos.Where(p => p.DailyInfoID == beforeDay).OrderByDescending(p => p.DailyInfoID).ToList();
                 if (dailyBefore != null && dailyBefore.Count > 0)
                 {
-                    if (!ch.IsNotClose && dailyBefore[0].IsCloseDay != 'Y')
+                    if (!Configuration.IsNotClose && dailyBefore[0].IsCloseDay != 'Y')
                     {
                         throw new Exception(string.Format("วันที่ {0} ยังไม่ปิด", dailyBefore[0].DailyInfoID.ToString("dd/MM/yyyy")));
                     }
                 }
                 else
                 {
-                    if (context.DailyInfos.Count(p => p.DailyInfoID < beforeDay) > 0 && !ch.IsNotClose)
+                    if (context.DailyInfos.Count(p => p.DailyInfoID < beforeDay) > 0 && !Configuration.IsNotClose)
                     {
                         throw new Exception(string.Format("วันที่ {0} ยังไม่ปิด", beforeDay.ToString("dd/MM/yyyy")));
                     }

@@ -22,22 +22,22 @@ namespace Super.Account.Manager.BusinessLogic {
             decimal interestAmount = decimal.Zero;
             decimal totalAmount = decimal.Zero;
             decimal preParts = decimal.Zero;
-            decimal panLAMOUNT;
+            decimal partAmount;
             foreach (InterestConfig conf in config) {
                 if (loanAmount <= decimal.Zero) {
                     break;
                 }
                 if (LibUtility.IsZero(conf.Parts)) {
-                    panLAMOUNT = loanAmount;
-                    interestAmount = conf.Percent * panLAMOUNT;
+                    partAmount = loanAmount;
+                    interestAmount = conf.Percent * partAmount;
                     totalAmount = totalAmount + interestAmount;
                 }
                 else {
-                    panLAMOUNT = conf.Parts < loanAmount ? conf.Parts : loanAmount;
-                    interestAmount = conf.Percent * panLAMOUNT;
+                    partAmount = conf.Parts < loanAmount ? conf.Parts : loanAmount;
+                    interestAmount = conf.Percent * partAmount;
                     totalAmount += interestAmount;
-                    preParts = panLAMOUNT;
-                    loanAmount -= panLAMOUNT;
+                    preParts = partAmount;
+                    loanAmount -= partAmount;
                 }
             }
             return totalAmount;
@@ -165,12 +165,12 @@ namespace Super.Account.Manager.BusinessLogic {
 		private DateTime LastDate;
 		private DateTime PaymentDate;
 		private decimal dayRate;
-		private decimal panyRate;
+		private decimal penaltyRate;
 
 		internal void PaymentCountAmountCalculate(LoanPaymentInfo LoanPayment){
             if(Data.Loan.RateCalcType.Day.ToValueString().Equals(LoanPayment.BillHdr.RateCalcType) || Data.Loan.RateCalcType.Day1.ToValueString().Equals(LoanPayment.BillHdr.RateCalcType)) {
                 LoanPayment.PaymentInterestAmount += (LastDate - PaymentDate).Days * dayRate;
-                LoanPayment.PaymentPenaltyAmount += (LastDate - PaymentDate).Days * dayRate * panyRate / 100;
+                LoanPayment.PaymentPenaltyAmount += (LastDate - PaymentDate).Days * dayRate * penaltyRate / 100;
             }
             else {
                 LoanPayment.PaymentExtendInterestAmount += LoanPayment.BillHdr.InterestAmount;

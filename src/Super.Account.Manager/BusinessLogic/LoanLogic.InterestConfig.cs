@@ -92,9 +92,7 @@ namespace Super.Account.Manager.BusinessLogic {
 
 		public LoanPaymentInfoShape SetPaymentDate(int id) {
 			var context = new context();
-			LoanPaymentInfoShape paymentInfo = null;
-			paymentInfo= LoanBillGet(context, id);
-			return paymentInfo;
+			return LoanBillGet(context, id);
 		}
 		#endregion
 
@@ -102,9 +100,7 @@ namespace Super.Account.Manager.BusinessLogic {
 
 		public LoanPaymentInfoShape GetLateDay(int id) {
 			var context = new context();
-			LoanPaymentInfoShape billHdr = null;
-			billHdr = LoanPaymentInfoGetLateDays(context, id);
-			return billHdr;
+			return LoanPaymentInfoGetLateDays(context, id);
 		}
 		#endregion
 

@@ -36,10 +36,9 @@ namespace Super.Account.Manager.BusinessLogic
             var paymentList = paymentTable.Where(payment => payment.CreatedDate.Year == today.Year &&
                                                             payment.CreatedDate.Month == today.Month &&
                                                             payment.CreatedDate.Day == today.Day);
-            Table<BillHdr> billTable2 = db.BillHdrs;
 
             var paymentWork = paymentList
-                .Join(billTable2,
+                .Join(billTable,
                         bill => bill.BillHdrID,
                         hdr => hdr.BillHdrID,
                         (bill, hdr) => new Super.Account.Manager.Data.Loan.LoanListData
@@ -52,8 +51,7 @@ namespace Super.Account.Manager.BusinessLogic
                              LoanAmount = hdr.LoanAmount,
                          });
 
-            Table<GoodsGroup> goodsGroupTable2 = db.GoodsGroups;
-            var paymentList2 = paymentWork.Join(goodsGroupTable2,
+            var paymentList2 = paymentWork.Join(goodsGroupTable,
                         loan => loan.GoodsGroupID,
                         goodsGroup => goodsGroup.GoodsGroupID,
                     (loan, goodsGroup) => new Super.Account.Manager.Data.Loan.LoanListData

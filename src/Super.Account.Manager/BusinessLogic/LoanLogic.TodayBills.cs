@@ -51,7 +51,7 @@ namespace Super.Account.Manager.BusinessLogic
                              LoanAmount = hdr.LoanAmount,
                          });
 
-            var paymentList2 = paymentWork.Join(goodsGroupTable,
+            var paymentLoanList = paymentWork.Join(goodsGroupTable,
                         loan => loan.GoodsGroupID,
                         goodsGroup => goodsGroup.GoodsGroupID,
                     (loan, goodsGroup) => new Super.Account.Manager.Data.Loan.LoanListData
@@ -68,7 +68,7 @@ namespace Super.Account.Manager.BusinessLogic
                     .Take(10)
                     .ToList();
 
-            loanList.AddRange(paymentList2);
+            loanList.AddRange(paymentLoanList);
 
             var work = loanList.OrderByDescending(loan => loan.BillDate).Take(10).ToList();
 

@@ -188,14 +188,14 @@ namespace Super.Account.Manager.BusinessLogic
         {
             using (AxiomDataContext dc = new AxiomDataContext())
             {
-                List<int> list2 = list
+                List<int> billHdrIds = list
                     .Select(z => z.BillHdrID)
                     .ToList();
 
                 HashSet<int> res = new HashSet<int>();
-                for (int i = 0; i < list2.Count; i += 2000)
+                for (int i = 0; i < billHdrIds.Count; i += 2000)
                 {
-                    var batch = list2.Skip(i).Take(2000).ToList();
+                    var batch = billHdrIds.Skip(i).Take(2000).ToList();
                     foreach (var item in dc.PosApiLogs.Where(z => batch.Contains(Convert.ToInt32(z.InvoiceID)))
                         .Select(z => Convert.ToInt32(z.InvoiceID))
                         .ToList()) 

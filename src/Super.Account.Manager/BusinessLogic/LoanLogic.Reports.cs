@@ -100,20 +100,20 @@ namespace Super.Account.Manager.BusinessLogic
 
                     var text = item.Address;
 
-                    Match match1 = Regex.Match(text, cityPattern, RegexOptions.IgnoreCase);
+                    Match cityMatch = Regex.Match(text, cityPattern, RegexOptions.IgnoreCase);
 
-                    Match match2 = Regex.Match(text, districtPattern, RegexOptions.IgnoreCase);
-                    string district = match2.Value ?? "";
+                    Match districtMatch = Regex.Match(text, districtPattern, RegexOptions.IgnoreCase);
+                    string district = districtMatch.Value ?? "";
 
-                    Match match3 = Regex.Match(text, committeePattern, RegexOptions.IgnoreCase);
+                    Match committeeMatch = Regex.Match(text, committeePattern, RegexOptions.IgnoreCase);
                     string committee = "";
 
-                    if (match3.Success)
+                    if (committeeMatch.Success)
                     {
-                        committee = match3.Groups[1].Value;
+                        committee = committeeMatch.Groups[1].Value;
                     }
 
-                    item.AddressCity = (match1.Success ? match1.Value : "");
+                    item.AddressCity = (cityMatch.Success ? cityMatch.Value : "");
                     item.AddressDistrict = district ?? "";
                     if (item.AddressDistrict.Length < 4) item.AddressDistrict = item.AddressDistrict.ToUpper();
                     item.AddressCommittee = committee ?? "";

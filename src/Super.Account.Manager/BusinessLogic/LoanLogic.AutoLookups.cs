@@ -50,8 +50,8 @@ namespace Super.Account.Manager.BusinessLogic
         public static decimal GetLoanAmount(int billHdrID)
         {            
             AxiomDataContext _db = new AxiomDataContext();
-            IQueryable<BillHdr> _empty = _db.BillHdrs.Where(p => p.BillHdrID == billHdrID);
-            List<BillHdr> billHdrList = _empty.ToList();
+            IQueryable<BillHdr> billHdrQuery = _db.BillHdrs.Where(p => p.BillHdrID == billHdrID);
+            List<BillHdr> billHdrList = billHdrQuery.ToList();
             if (billHdrList!=null && billHdrList.Count>0)
             {
                 return billHdrList[0].LoanAmount - billHdrList[0].GiveAmount;
@@ -61,8 +61,8 @@ namespace Super.Account.Manager.BusinessLogic
         public static BillHdr GetLoanBillHdr(string billNo)
         {
             AxiomDataContext _db = new AxiomDataContext();
-            IQueryable<BillHdr> _empty = _db.BillHdrs.Where(p => p.BillNo.Equals(billNo));
-            List<BillHdr> billHdrList = _empty.ToList();
+            IQueryable<BillHdr> billHdrQuery = _db.BillHdrs.Where(p => p.BillNo.Equals(billNo));
+            List<BillHdr> billHdrList = billHdrQuery.ToList();
             if (billHdrList != null && billHdrList.Count > 0)
             {
                 return billHdrList[0];

@@ -13,39 +13,39 @@ namespace Super.Account.Manager.BusinessLogic
     {
         public static List<Manufacturer> GetManufacturer()
         {
-            IOrderedQueryable<Manufacturer> _db = new AxiomDataContext().Manufacturer
+            IOrderedQueryable<Manufacturer> manufacturers = new AxiomDataContext().Manufacturer
                                                          .OrderByDescending(e => e.ViewOrder)
                                                          .ThenBy(e => e.Name);
-            return _db.ToList(); 
+            return manufacturers.ToList(); 
         }
         public static List<AutoMark> GetAutoMark(string manufacturerId)
         {
-            IOrderedQueryable<AutoMark> _db = new AxiomDataContext().AutoMark
+            IOrderedQueryable<AutoMark> autoMarks = new AxiomDataContext().AutoMark
                                                          .Where(e=>e.ManufacturerId.Equals(manufacturerId))
                                                          .OrderByDescending(e => e.ViewOrder)
                                                          .ThenBy(e => e.Name);
-            return _db.ToList();
+            return autoMarks.ToList();
         }
         public static List<Lookup> GetFuelType()
         {
-            IOrderedQueryable<Lookup> _db = new AxiomDataContext().Lookup
+            IOrderedQueryable<Lookup> fuelTypes = new AxiomDataContext().Lookup
                                                          .Where(e => e.LookupType.Equals("0921"))
                                                          .OrderBy(e => e.LookupName);
-            return _db.ToList();
+            return fuelTypes.ToList();
         }
         public static List<Lookup> GetEngine()
         {
-            IOrderedQueryable<Lookup> _db = new AxiomDataContext().Lookup
+            IOrderedQueryable<Lookup> engines = new AxiomDataContext().Lookup
                                                                    .Where(e => e.LookupType.Equals("8121"))
                                                                    .OrderBy(e => e.LookupName);
-            return _db.ToList();
+            return engines.ToList();
         }
         public static List<Lookup> GetMaterial()
         {
-            IOrderedQueryable<Lookup> _db = new AxiomDataContext().Lookup
+            IOrderedQueryable<Lookup> materials = new AxiomDataContext().Lookup
                                                                    .Where(e => e.LookupType.Equals("1512"))
                                                                    .OrderBy(e => e.LookupName);
-            return _db.ToList();
+            return materials.ToList();
         }
         public static decimal GetLoanAmount(int billHdrID)
         {            

@@ -4,7 +4,6 @@ using Super.Base.Util;
 using System;
 using System.Linq;
 using Super.Account.Manager.Data.Loan.Report;
-using context = Super.Account.Manager.AxiomDataContext;
 
 namespace Super.Account.Manager.BusinessLogic {
     public partial class LoanLogic {
@@ -47,7 +46,7 @@ namespace Super.Account.Manager.BusinessLogic {
 
         #region Loan Bill
 
-        internal LoanPaymentInfoShape LoanBillGet(context dc, int billHdrID) {
+        internal LoanPaymentInfoShape LoanBillGet(AxiomDataContext dc, int billHdrID) {
             LoanPaymentInfoShape paymentInfoShape = new LoanPaymentInfoShape() { LoanPaymentInfo = new LoanPaymentInfo(),
 				LateDayOfMonths = dc.LateChargeConfigs.Where(t => t.Status == 2).Select(m => m.Days).ToArray() };
 
@@ -65,7 +64,7 @@ namespace Super.Account.Manager.BusinessLogic {
             return paymentInfoShape;
         }
 
-        internal static InterestConfigData[] InterestConfigLoadInterestRates(context dc, int goodsGroupID) {
+        internal static InterestConfigData[] InterestConfigLoadInterestRates(AxiomDataContext dc, int goodsGroupID) {
             return dc.InterestConfigs.Where(t => t.GoodsGroupID == goodsGroupID && t.Status != Status.Deleted.ToInt())
                                      .OrderBy(t => t.InterestConfigID)
                                      .Select(t => new InterestConfigData { Config = t, CreatedDateTime = t.CreatedDate, Status = t.Status })
@@ -76,7 +75,7 @@ namespace Super.Account.Manager.BusinessLogic {
 
 		#region Loan Bill GetLateDays
 
-		internal LoanPaymentInfoShape LoanPaymentInfoGetLateDays(context dc, int billHdrID) {
+		internal LoanPaymentInfoShape LoanPaymentInfoGetLateDays(AxiomDataContext dc, int billHdrID) {
 			LoanPaymentInfoShape paymentInfoShape = new LoanPaymentInfoShape() {
 				LoanPaymentInfo = new LoanPaymentInfo(),
 				LateDayOfMonths = dc.LateChargeConfigs.Where(t => t.Status == 2).Select(m => m.Days).ToArray()
@@ -91,7 +90,7 @@ namespace Super.Account.Manager.BusinessLogic {
 		#region SetPaymentDate
 
 		public LoanPaymentInfoShape SetPaymentDate(int id) {
-			var context = new context();
+			var context = new AxiomDataContext();
 			return LoanBillGet(context, id);
 		}
 		#endregion
@@ -99,7 +98,7 @@ namespace Super.Account.Manager.BusinessLogic {
 		#region GetLateDayBillHdr
 
 		public LoanPaymentInfoShape GetLateDay(int id) {
-			var context = new context();
+			var context = new AxiomDataContext();
 			return LoanPaymentInfoGetLateDays(context, id);
 		}
 		#endregion
@@ -111,7 +110,7 @@ namespace Super.Account.Manager.BusinessLogic {
         }
 
         #region BalanceTransaction
-        internal LoanListData[] BalanceTransactionList(context dc) {
+        internal LoanListData[] BalanceTransactionList(AxiomDataContext dc) {
            
             LoanListData[] list = dc.OtherTransactions
                 .Where(t=>t.BillNo == 0 
@@ -146,7 +145,7 @@ namespace Super.Account.Manager.BusinessLogic {
         #endregion
 
         #region GetPaymentDateForLoanBill
-        internal GraphicPayment GetPaymentDateForLoanBill(context dc, int billHdrID)
+        internal GraphicPayment GetPaymentDateForLoanBill(AxiomDataContext dc, int billHdrID)
         {
             return dc.GraphicPayments.FirstOrDefault(t => t.BillHdrID == billHdrID
                          && t.PaymentDate == null && t.MorePaymentAmount== 0
@@ -178,7 +177,7 @@ namespace Super.Account.Manager.BusinessLogic {
         #endregion
 
         #region Report Contract
-        internal Data.Loan.Report.ReportContractData Contract(context dc, int billHdrID) {
+        internal Data.Loan.Report.ReportContractData Contract(AxiomDataContext dc, int billHdrID) {
             Data.Loan.Report.ReportContractData report = new Data.Loan.Report.ReportContractData();
 
             report.Borrower = dc.Borrowers.Single(Key => Key.RegNo == dc.BillHdrs.Single(Val => Val.BillHdrID == billHdrID).RegisterNo);
@@ -192,7 +191,7 @@ namespace Super.Account.Manager.BusinessLogic {
         #endregion
 
         #region ReportIncome
-        internal ReportIncomeData[] ReportIncome(context dc, DateTime beginDate, DateTime endDate, string regNo) {
+        internal ReportIncomeData[] ReportIncome(AxiomDataContext dc, DateTime beginDate, DateTime endDate, string regNo) {
             if (string.IsNullOrEmpty(regNo))
                 regNo = LibConstant.EMPTY;
 
@@ -248,7 +247,7 @@ namespace Super.Account.Manager.BusinessLogic {
             reportBurgelDevterData.DurationDay = Tools.DateDiffDay(beginDate, endDate, "");
         }
 
-        internal ReportBurtgelDevterData[] ReportBurgelDevterDay(context dc, DateTime beginDate, DateTime endDate, string regNo) {
+        internal ReportBurtgelDevterData[] ReportBurgelDevterDay(AxiomDataContext dc, DateTime beginDate, DateTime endDate, string regNo) {
             ReportBurtgelDevterData[] list = dc.BillHdrs
                            .Where(l =>
             (l.Status == Status.Normal.ToValueString() || l.Status == Status.Closed.ToValueString()) &&
@@ -294,7 +293,7 @@ namespace Super.Account.Manager.BusinessLogic {
             return list;
         }
 
-        internal void AddReportBurgelDevterCycle(ReportBurtgelDevterData reportBurgelDevterData, context dc, DateTime beginDate, DateTime endDate){
+        internal void AddReportBurgelDevterCycle(ReportBurtgelDevterData reportBurgelDevterData, AxiomDataContext dc, DateTime beginDate, DateTime endDate){
             if (reportBurgelDevterData.RateRule == RateCalcType.Day1.ToValueString()) {
                 reportBurgelDevterData.DurationDay = Tools.DateDiffDay(reportBurgelDevterData.StartDate, endDate, "");
                 reportBurgelDevterData.Cost = 0;
@@ -317,7 +316,7 @@ namespace Super.Account.Manager.BusinessLogic {
             reportBurgelDevterData.EndDateStr = Tools.DateToString(endDate, null).Replace("-", "");
         }
 
-        internal ReportBurtgelDevterData[] ReportBurgelDevterCycle(context dc, DateTime beginDate, DateTime endDate, string regNo, int billHdrID = 0) {
+        internal ReportBurtgelDevterData[] ReportBurgelDevterCycle(AxiomDataContext dc, DateTime beginDate, DateTime endDate, string regNo, int billHdrID = 0) {
             ReportBurtgelDevterData[] list = dc.BillHdrs
                 .Where(l =>
             (l.Status == Status.Normal.ToValueString() || l.Status == Status.Closed.ToValueString()) &&
@@ -365,7 +364,7 @@ namespace Super.Account.Manager.BusinessLogic {
 
         #region Report CashDetail
 
-        internal ReportCashDetailData[] ReportCashDetailDay(context dc, DateTime beginDate, DateTime endDate, string regNo) {
+        internal ReportCashDetailData[] ReportCashDetailDay(AxiomDataContext dc, DateTime beginDate, DateTime endDate, string regNo) {
             ReportCashDetailData[] list = dc.BillHdrs
                          .Where(l =>
           (l.Status == Status.Normal.ToValueString() || l.Status == Status.Closed.ToValueString()) &&
@@ -403,7 +402,7 @@ namespace Super.Account.Manager.BusinessLogic {
         #endregion
 
         #region LoanList
-        internal LoanListData[] LoanList(context dc, LoanSearchParam param) {
+        internal LoanListData[] LoanList(AxiomDataContext dc, LoanSearchParam param) {
             LoanListData[] list = dc.BillHdrs
                 .Where(
                     t => (t.Status == Status.Normal.ToValueString() || t.Status == Status.Closed.ToValueString())
@@ -529,7 +528,7 @@ namespace Super.Account.Manager.BusinessLogic {
         /// return : result create processing
         /// </summary>
         public static OperationResult InterestConfigCreate(InterestConfig interestConfig) {
-            context dc = new context();
+            AxiomDataContext dc = new AxiomDataContext();
             dc.InterestConfigs.InsertOnSubmit(interestConfig);
             OperationResult result = dc.SafeSubmitChanges();
             return result;
@@ -542,7 +541,7 @@ namespace Super.Account.Manager.BusinessLogic {
         /// return : result edit processing
         /// </summary>
         public static OperationResult InterestConfigEdit(InterestConfig interestConfig) {
-            context dc = new context();
+            AxiomDataContext dc = new AxiomDataContext();
             InterestConfig interestConfigPrev = dc.InterestConfigs.Single(Key => Key.InterestConfigID == interestConfig.InterestConfigID);
 
             interestConfigPrev.Note = interestConfig.Note;
@@ -561,7 +560,7 @@ namespace Super.Account.Manager.BusinessLogic {
         /// return : result toggledelete processing
         /// </summary>
         public static OperationResult InterestConfigToggleDelete(InterestConfig interestConfig) {
-            context dc = new context();
+            AxiomDataContext dc = new AxiomDataContext();
             InterestConfig interestConfigPrev = dc.InterestConfigs.Single(Key => Key.InterestConfigID == interestConfig.InterestConfigID);
 
             interestConfigPrev.Status = interestConfig.Status;
@@ -579,7 +578,7 @@ namespace Super.Account.Manager.BusinessLogic {
         /// return : result create processing
         /// </summary>
         public static OperationResult GracePeriodCreate(GracePeriod gracePeriod) {
-            context dc = new context();
+            AxiomDataContext dc = new AxiomDataContext();
             dc.GracePeriods.InsertOnSubmit(gracePeriod);
             OperationResult result = dc.SafeSubmitChanges();
             return result;
@@ -592,7 +591,7 @@ namespace Super.Account.Manager.BusinessLogic {
         /// return : result edit processing
         /// </summary>
         public static OperationResult GracePeriodEdit(GracePeriod gracePeriod) {
-            context dc = new context();
+            AxiomDataContext dc = new AxiomDataContext();
             GracePeriod gracePeriodPrev = dc.GracePeriods.Single(Key => Key.GracePeriodID == gracePeriod.GracePeriodID);
 
             gracePeriodPrev.Note = gracePeriod.Note;
@@ -610,7 +609,7 @@ namespace Super.Account.Manager.BusinessLogic {
         /// return : result toggledelete processing
         /// </summary>
         public static OperationResult GracePeriodToggleDelete(GracePeriod gracePeriod) {
-            context dc = new context();
+            AxiomDataContext dc = new AxiomDataContext();
             GracePeriod gracePeriodPrev = dc.GracePeriods.Single(Key => Key.GracePeriodID == gracePeriod.GracePeriodID);
 
             gracePeriodPrev.Status = gracePeriod.Status;

@@ -24,8 +24,8 @@ namespace Super.Account.Manager.BusinessLogic
 
 
             decimal reportSendLoanAmount = Configuration.ReportSendLoanAmount; //тайлан хүлээн авахад ээлжит төлбөрийг тооцох
-            Func<BillHdr, bool> iQueryable = (x) => (completedStatus.Contains(x.Status));
-            dc.BillHdrs.Where(iQueryable).ToList();
+            Func<BillHdr, bool> billFilter = (x) => (completedStatus.Contains(x.Status));
+            dc.BillHdrs.Where(billFilter).ToList();
 
             List<ReportIncomeData> reportIncomeData = new List<ReportIncomeData>();
 
@@ -33,19 +33,19 @@ namespace Super.Account.Manager.BusinessLogic
             {
                 if (Configuration.ReportSendIsAbove)
                 {
-                    iQueryable = (x) => (completedStatus.Contains(x.Status) && x.LoanAmount + x.InterestAmount >= reportSendLoanAmount);
+                    billFilter = (x) => (completedStatus.Contains(x.Status) && x.LoanAmount + x.InterestAmount >= reportSendLoanAmount);
                 }
                 else
                 {
-                    iQueryable = (x) => (completedStatus.Contains(x.Status) && x.LoanAmount + x.InterestAmount < reportSendLoanAmount);
+                    billFilter = (x) => (completedStatus.Contains(x.Status) && x.LoanAmount + x.InterestAmount < reportSendLoanAmount);
                 }
             }
-            dc.BillHdrs.Where(iQueryable)
+            dc.BillHdrs.Where(billFilter)
                 .ToList();
 
 
 
-            var records = from billhdr in dc.BillHdrs.Where(iQueryable).Where(x => x.FinishDate >= beginDate && x.FinishDate <= endDate)
+            var records = from billhdr in dc.BillHdrs.Where(billFilter).Where(x => x.FinishDate >= beginDate && x.FinishDate <= endDate)
                           join borrower in dc.Borrowers on billhdr.RegisterNo equals borrower.RegNo
                           select new ReportIncomeData()
                           {
@@ -140,12 +140,12 @@ namespace Super.Account.Manager.BusinessLogic
             completedStatus.Add(Constants.LOAN_STATUS_FINISHED);
             if (withSold == true) completedStatus.Add(Constants.LOAN_STATUS_OTHERFINISHED);
 
-            Func<BillHdr, bool> iQueryable = (x) => (completedStatus.Contains(x.Status) && x.FinishDate >= beginDate && x.FinishDate <= endDate);
+            Func<BillHdr, bool> billFilter = (x) => (completedStatus.Contains(x.Status) && x.FinishDate >= beginDate && x.FinishDate <= endDate);
 
             List<ReportBurtgelDevterData> reportBurtgelDevterData = new List<ReportBurtgelDevterData>();
 
 
-            var records = from billhdr in dc.BillHdrs.Where(iQueryable)
+            var records = from billhdr in dc.BillHdrs.Where(billFilter)
                           join borrower in dc.Borrowers on billhdr.RegisterNo equals borrower.RegNo
 
                           select new ReportBurtgelDevterData()
@@ -189,23 +189,23 @@ namespace Super.Account.Manager.BusinessLogic
             activeStatus.Add("NotEnded");
 
             decimal reportSendLoanAmount = Configuration.ReportSendLoanAmount; //тайлан хүлээн авахад ээлжит төлбөрийг тооцох
-            Func<BillHdr, bool> iQueryable = (x) => (activeStatus.Contains(x.Status));
+            Func<BillHdr, bool> billFilter = (x) => (activeStatus.Contains(x.Status));
             if (reportSendLoanAmount > 0)
             {
                 if (Configuration.ReportSendIsKass == true)
                 {
                     if (Configuration.ReportSendIsAbove)
                     {
-                        iQueryable = (x) => (activeStatus.Contains(x.Status) && x.LoanAmount + x.InterestAmount >= reportSendLoanAmount);
+                        billFilter = (x) => (activeStatus.Contains(x.Status) && x.LoanAmount + x.InterestAmount >= reportSendLoanAmount);
                     }
                     else
                     {
-                        iQueryable = (x) => (activeStatus.Contains(x.Status) && x.LoanAmount + x.InterestAmount < reportSendLoanAmount);
+                        billFilter = (x) => (activeStatus.Contains(x.Status) && x.LoanAmount + x.InterestAmount < reportSendLoanAmount);
                     }
                 }
             }
 
-            var records = from billhdr in dc.BillHdrs.Where(iQueryable)
+            var records = from billhdr in dc.BillHdrs.Where(billFilter)
                           join borrower in dc.Borrowers on billhdr.RegisterNo equals borrower.RegNo
 
                           select new ReportCashDetailData()

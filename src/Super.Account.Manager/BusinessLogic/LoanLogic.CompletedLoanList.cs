@@ -28,8 +28,8 @@ namespace Super.Account.Manager.BusinessLogic
             // สถานะของสัญญาที่ถือว่าครบกำหนดแล้ว
             List<string> completedStatus = new List<string>
             {
-                Super.Account.Loans.LoanBase.COMPLETE_STATUS_CODE , //ครบตามสัญญา
-                Super.Account.Loans.LoanBase.SOLD_STATUS_CODE       //ขาย
+                LoanBase.COMPLETE_STATUS_CODE , //ครบตามสัญญา
+                LoanBase.SOLD_STATUS_CODE       //ขาย
             };
 
             //กรอง รหัสตาม completedStatus และกรองช่วงวันที่ตาม FinishDate

@@ -91,11 +91,11 @@ namespace Super.Account.Manager.BusinessLogic
             info.ProfitAmount = soldProfitAmount;
 
 
-            IQueryable<Super.Account.Manager.Entity.Loan.ArchiveUserLog> archTime = db.ArchiveUserLogs
+            IQueryable<ArchiveUserLog> archTime = db.ArchiveUserLogs
                                 .Where(s => s.LogDate.Year == dailyDate.Year
                                 && s.LogDate.Month == dailyDate.Month && s.LogDate.Day == dailyDate.Day);
             
-            List<Super.Account.Manager.Entity.Loan.ArchiveUserLog> archDatas = archTime.OrderBy(s => s.LogDateTime).ToList();
+            List<ArchiveUserLog> archDatas = archTime.OrderBy(s => s.LogDateTime).ToList();
             if (archDatas != null && archDatas.Count > 0)
             {
                 info.OpenDate = archDatas[0].LogDateTime;
@@ -103,10 +103,10 @@ namespace Super.Account.Manager.BusinessLogic
             }
             else
             {
-                IQueryable<Super.Account.Manager.Entity.Loan.UserLog> logDatas = db.UserLogs
+                IQueryable<UserLog> logDatas = db.UserLogs
                                 .Where(s => s.LogDate.Year == dailyDate.Year
                                 && s.LogDate.Month == dailyDate.Month && s.LogDate.Day == dailyDate.Day);
-                List<Super.Account.Manager.Entity.Loan.UserLog> logData = logDatas.OrderBy(s => s.LogDateTime).ToList();
+                List<UserLog> logData = logDatas.OrderBy(s => s.LogDateTime).ToList();
 
                 if (logData != null && logData.Count > 0)
                 {

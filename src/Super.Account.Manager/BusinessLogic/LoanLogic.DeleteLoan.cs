@@ -79,7 +79,7 @@ namespace Super.Account.Manager.BusinessLogic
                     if (new string[] { Category.LoanType.AutoLoan, Category.LoanType.FinanceLease }.Contains(billHdr.LoanType))
                     {
                         // 자동차 자동 대여용 계약에 해당하는 자동차 대여 정보 조회.
-                        IQueryable<Super.Account.Manager.Entity.Loan.Auto.BillCar> billCars = dataContext.BillCars.Where(item => item.BillHdrId == billHdrID);
+                        IQueryable<BillCar> billCars = dataContext.BillCars.Where(item => item.BillHdrId == billHdrID);
 
                         // 자동차 대여 정보 조회된 정보가 있으면.
                         if (billCars != null && billCars.Count() > 0)
@@ -89,7 +89,7 @@ namespace Super.Account.Manager.BusinessLogic
                         }
 
                         // 계약서 대여 정보 조회.
-                        IQueryable<Super.Account.Manager.Entity.Loan.Auto.BillContract> billContracts = dataContext.BillContracts.Where(item => item.BillHdrID == billHdrID);
+                        IQueryable<BillContract> billContracts = dataContext.BillContracts.Where(item => item.BillHdrID == billHdrID);
 
                         // 계약서 대요 정보가 있으면.
                         if (billContracts != null && billContracts.Count() > 0)
@@ -109,12 +109,12 @@ namespace Super.Account.Manager.BusinessLogic
                         }
 
                         // 자동차 분할대출 신청 계약서 계약자 정보 삭제.
-                        IQueryable<Super.Account.Manager.Entity.Loan.Auto.BillHdrRequest> billHdrRequests = dataContext.BillHdrRequest.Where(item => item.BillHdrID == billHdrID);
+                        IQueryable<BillHdrRequest> billHdrRequests = dataContext.BillHdrRequest.Where(item => item.BillHdrID == billHdrID);
                         if (billHdrRequests != null && billHdrRequests.Count() > 0)
                         {
                             int billRequestId = billHdrRequests.ToList()[0].BillHdrRequestID;
 
-                            IQueryable<Super.Account.Manager.Entity.Loan.Auto.BillHdrContact> billHdrContacts = dataContext.BillHdrContacts.Where(item => item.HdrRequestId == billRequestId);
+                            IQueryable<BillHdrContact> billHdrContacts = dataContext.BillHdrContacts.Where(item => item.HdrRequestId == billRequestId);
                             if(billHdrContacts != null && billHdrContacts.Count() > 0)
                             {
                                 dataContext.BillHdrContacts.DeleteAllOnSubmit(billHdrContacts);

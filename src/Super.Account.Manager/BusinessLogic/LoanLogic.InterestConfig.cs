@@ -54,7 +54,7 @@ namespace Super.Account.Manager.BusinessLogic {
 
             paymentInfoShape.LoanPaymentInfo.Borrower = dc.Borrowers.Single(Key => Key.RegNo == paymentInfoShape.LoanPaymentInfo.BillHdr.RegisterNo && Key.Status != Status.Deleted.ToInt());
             paymentInfoShape.LoanPaymentInfo.InterestConfig = dc.InterestConfigs.Where(Key => Key.GoodsGroupID == paymentInfoShape.LoanPaymentInfo.BillHdr.GoodsGroupID)
-                                                                             .Select(t => new Super.Account.Manager.Data.Loan.InterestConfigData { Config = t, CreatedDateTime = t.CreatedDate })
+                                                                             .Select(t => new InterestConfigData { Config = t, CreatedDateTime = t.CreatedDate })
                                                                              .ToArray();
             
          
@@ -457,7 +457,7 @@ namespace Super.Account.Manager.BusinessLogic {
                 l.MorePaymentAmount = graphicPayment.MorePaymentAmount+l.MorePaymentAmount ;
                 l.TotalPaymentAmount = billHdrShape.LoanPaymentInfo.PaymentInterestAmount + billHdrShape.LoanPaymentInfo.PaymentPenaltyAmount + billHdrShape.LoanPaymentInfo.PaymentExtendInterestAmount;
             }
-            LoanListData[] others = list.Where(t => Super.Account.Manager.Data.Loan.LoanStatus.LoanNote.ToString().Equals(t.BillHdr.Status) || Super.Account.Manager.Data.Loan.LoanStatus.LoanTemp.ToString().Equals(t.BillHdr.Status)).ToArray();
+            LoanListData[] others = list.Where(t => LoanStatus.LoanNote.ToString().Equals(t.BillHdr.Status) || LoanStatus.LoanTemp.ToString().Equals(t.BillHdr.Status)).ToArray();
 
             if(others.Count() > 0)
             {

@@ -76,7 +76,7 @@ namespace Super.Account.Manager.BusinessLogic
         public static CustomCollection GetBillContactHistory(int billHdrID, string registerNo)
         {
             AxiomDataContext db = new AxiomDataContext();
-            List<Super.Account.Manager.Entity.Loan.Auto.ContactInfo> contactInfos = db.ContactInfos.Where(c => c.BillHdrId == billHdrID).OrderByDescending(c => c.ContactDate).ToList();
+            List<ContactInfo> contactInfos = db.ContactInfos.Where(c => c.BillHdrId == billHdrID).OrderByDescending(c => c.ContactDate).ToList();
 
             Borrower borrower = db.Borrowers.ToList().Find(b => b.RegNo == registerNo);
 
@@ -91,7 +91,7 @@ namespace Super.Account.Manager.BusinessLogic
         /// </summary>
         /// <param name="billContactHistory">BillContactHistory</param>
         /// <param name="contactInfo">Loan.Auto.ContactInfo</param>
-        public static void SaveBillContactHistory(BillContactHistory billContactHistory, Super.Account.Manager.Entity.Loan.Auto.ContactInfo contactInfo)
+        public static void SaveBillContactHistory(BillContactHistory billContactHistory, ContactInfo contactInfo)
         {
             using (TransactionScope trans = new TransactionScope())
             {
@@ -111,7 +111,7 @@ namespace Super.Account.Manager.BusinessLogic
         /// 紀錄簡訊Log
         /// </summary>
         /// <param name="message">SmsMessage</param>
-        public static void SetSmsLog(Super.Account.Manager.Entity.Loan.Auto.ContactInfo contactInfo, SmsMessage message)
+        public static void SetSmsLog(ContactInfo contactInfo, SmsMessage message)
         {
             using (TransactionScope trans = new TransactionScope())
             {

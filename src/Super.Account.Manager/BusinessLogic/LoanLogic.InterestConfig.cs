@@ -11,10 +11,8 @@ namespace Super.Account.Manager.BusinessLogic {
 
 
         public static InterestConfig CalcInterestAmount(Data.Loan.InterestConfigData[] configData, decimal loanAmount) {
-            var config = configData.Where(t => t.Status != Status.Deleted.ToInt())
+            return configData.Where(t => t.Status != Status.Deleted.ToInt())
                     .Select(t => t.Config).FirstOrDefault();
-
-            return config;
         }
 
         public static decimal CalcInterestAmount(InterestConfig[] config, decimal loanAmount) {
@@ -530,8 +528,7 @@ namespace Super.Account.Manager.BusinessLogic {
         public static OperationResult InterestConfigCreate(InterestConfig interestConfig) {
             AxiomDataContext dc = new AxiomDataContext();
             dc.InterestConfigs.InsertOnSubmit(interestConfig);
-            OperationResult result = dc.SafeSubmitChanges();
-            return result;
+            return dc.SafeSubmitChanges();
         }
 
         /// <summary>
@@ -549,8 +546,7 @@ namespace Super.Account.Manager.BusinessLogic {
             interestConfigPrev.Percent = interestConfig.Percent;
             interestConfigPrev.Status = interestConfig.Status;
 
-            OperationResult result = dc.SafeSubmitChanges();
-            return result;
+            return dc.SafeSubmitChanges();
         }
 
         /// <summary>
@@ -564,8 +560,7 @@ namespace Super.Account.Manager.BusinessLogic {
             InterestConfig interestConfigPrev = dc.InterestConfigs.Single(Key => Key.InterestConfigID == interestConfig.InterestConfigID);
 
             interestConfigPrev.Status = interestConfig.Status;
-            OperationResult result = dc.SafeSubmitChanges();
-            return result;
+            return dc.SafeSubmitChanges();
         }
         #endregion
 
@@ -580,8 +575,7 @@ namespace Super.Account.Manager.BusinessLogic {
         public static OperationResult GracePeriodCreate(GracePeriod gracePeriod) {
             AxiomDataContext dc = new AxiomDataContext();
             dc.GracePeriods.InsertOnSubmit(gracePeriod);
-            OperationResult result = dc.SafeSubmitChanges();
-            return result;
+            return dc.SafeSubmitChanges();
         }
 
         /// <summary>
@@ -598,8 +592,7 @@ namespace Super.Account.Manager.BusinessLogic {
             gracePeriodPrev.Days = gracePeriod.Days;
             gracePeriodPrev.Status = gracePeriod.Status;
 
-            OperationResult result = dc.SafeSubmitChanges();
-            return result;
+            return dc.SafeSubmitChanges();
         }
 
         /// <summary>
@@ -613,8 +606,7 @@ namespace Super.Account.Manager.BusinessLogic {
             GracePeriod gracePeriodPrev = dc.GracePeriods.Single(Key => Key.GracePeriodID == gracePeriod.GracePeriodID);
 
             gracePeriodPrev.Status = gracePeriod.Status;
-            OperationResult result = dc.SafeSubmitChanges();
-            return result;
+            return dc.SafeSubmitChanges();
         }
         #endregion
 

@@ -85,8 +85,7 @@ namespace Super.Account.Manager.BusinessLogic
     public static List<DailyInfoCoin> GetDailyInfoCoins(DateTime dailyInfoDate)
     {
       using AxiomDataContext dataContext = new AxiomDataContext();
-      Table<DailyInfoCoin> dailyInfoCoins = dataContext.DailyInfoCoins;
-      return dailyInfoCoins.Where(c => c.DailyDate.Year == dailyInfoDate.Year && c.DailyDate.Month == dailyInfoDate.Month && c.DailyDate.Day == dailyInfoDate.Day).ToList();
+      return dataContext.DailyInfoCoins.Where(c => c.DailyDate.Year == dailyInfoDate.Year && c.DailyDate.Month == dailyInfoDate.Month && c.DailyDate.Day == dailyInfoDate.Day).ToList();
     }
 
     public static void SetDailyInfoCoins(DateTime dailyInfoDate, decimal diffAmount, List<DailyInfoCoin> coins)

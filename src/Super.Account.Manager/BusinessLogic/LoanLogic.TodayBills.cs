@@ -70,9 +70,7 @@ namespace Super.Account.Manager.BusinessLogic
 
             loanList.AddRange(paymentLoanList);
 
-            var work = loanList.OrderByDescending(loan => loan.BillDate).Take(10).ToList();
-
-            return work;
+            return loanList.OrderByDescending(loan => loan.BillDate).Take(10).ToList();
         }
 
         public static List<Super.Account.Manager.Data.Loan.LoanListData> GetLoanHistoryByBorrow(string regNo)
@@ -80,7 +78,7 @@ namespace Super.Account.Manager.BusinessLogic
             var db = new AxiomDataContext();
             Table<BillHdr> billTable = db.BillHdrs;
 
-            var loanDetailList = billTable.Where(bill => bill.RegisterNo == regNo)
+            return billTable.Where(bill => bill.RegisterNo == regNo)
                 .Join(db.GoodsGroups
                         , bill => bill.GoodsGroupID
                             , goods => goods.GoodsGroupID
@@ -93,7 +91,6 @@ namespace Super.Account.Manager.BusinessLogic
                                     LoanAmount = bill.LoanAmount, // 融資金額
                                 }).OrderByDescending(loan => loan.BillDate)
                 .ToList();
-            return loanDetailList;
         }
     }
 }

@@ -46,7 +46,7 @@ namespace Super.Account.Manager.BusinessLogic {
 
         internal LoanPaymentInfoShape LoanBillGet(AxiomDataContext dc, int billHdrID) {
             LoanPaymentInfoShape paymentInfoShape = new LoanPaymentInfoShape() { LoanPaymentInfo = new LoanPaymentInfo(),
-				LateDayOfMonths = dc.LateChargeConfigs.Where(t => t.Status == 2).Select(m => m.Days).ToArray() };
+				LateDayOfMonths = dc.LateChargeConfigs.Where(t => t.Status == Status.Normal.ToInt()).Select(m => m.Days).ToArray() };
 
 			paymentInfoShape.LoanPaymentInfo.BillHdr = dc.BillHdrs.Single(Key => Key.BillHdrID == billHdrID && Key.Status != Status.Deleted.ToValueString());
 
@@ -76,7 +76,7 @@ namespace Super.Account.Manager.BusinessLogic {
 		internal LoanPaymentInfoShape LoanPaymentInfoGetLateDays(AxiomDataContext dc, int billHdrID) {
 			LoanPaymentInfoShape paymentInfoShape = new LoanPaymentInfoShape() {
 				LoanPaymentInfo = new LoanPaymentInfo(),
-				LateDayOfMonths = dc.LateChargeConfigs.Where(t => t.Status == 2).Select(m => m.Days).ToArray()
+				LateDayOfMonths = dc.LateChargeConfigs.Where(t => t.Status == Status.Normal.ToInt()).Select(m => m.Days).ToArray()
 			};
 
 			paymentInfoShape.LoanPaymentInfo.BillHdr = dc.BillHdrs.Single(Key => Key.BillHdrID == billHdrID);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Super.Account.Manager.Common;
 using Super.Account.Manager.Data.Loan;
 using System.Transactions;
 namespace Super.Account.Manager.BusinessLogic
@@ -10,7 +11,7 @@ namespace Super.Account.Manager.BusinessLogic
         public static List<DashboardInfo> GetDashboardBarChartData(string type = "Amount", string statusType = "Active")
         {
             using var context = new AxiomDataContext();
-            var status = new List<string> { "F", "NotEnded" };
+            var status = new List<string> { ConstantDefault.BS_NORMAL, ConstantDefault.BS_INPROCESS };
 
             if (statusType == "Active")
             {

@@ -87,7 +87,7 @@ namespace Super.Account.Manager.BusinessLogic
                 {
                     if(noBorrowers.Contains(billHdr.LoanType)) continue;
                     
-                    billHdr.Status = "D";
+                    billHdr.Status = Constants.LOAN_STATUS_OVERDUE;
 
                     //increase the borrower's overdue loan count by one
                     var findBorrowers =

@@ -1,3 +1,4 @@
+using Super.Account.Manager.Common;
 using Super.Account.Manager.Data.Loan;
 using Super.Account.Manager.Entity.Loan;
 using System;
@@ -38,7 +39,7 @@ namespace Super.Account.Manager.BusinessLogic
         }).ToList();
         if (list.Count > 1)
         {
-          list = list.Where(a => !a.BillHdr.Status.Equals("Forfeit")).ToList();
+          list = list.Where(a => !a.BillHdr.Status.Equals(ConstantCode.BillHdrStatusIsDead)).ToList();
           if (list.Count == 0)
           {
             throw new Exception("Multiple bills exist. Please specify with full deposit number.");
@@ -57,7 +58,7 @@ namespace Super.Account.Manager.BusinessLogic
       }).ToList();
       if (loans.Count > 1)
       {
-        loans = loans.Where(a => !a.BillHdr.Status.Equals("Forfeit")).ToList();
+        loans = loans.Where(a => !a.BillHdr.Status.Equals(ConstantCode.BillHdrStatusIsDead)).ToList();
         if (loans.Count == 0)
         {
           throw new Exception("Multiple bills exist. Please specify with full deposit number.");

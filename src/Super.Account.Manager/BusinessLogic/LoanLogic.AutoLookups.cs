@@ -13,45 +13,45 @@ namespace Super.Account.Manager.BusinessLogic
     {
         public static List<Manufacturer> GetManufacturer()
         {
-            IOrderedQueryable<Manufacturer> _db = new AxiomDataContext().Manufacturer
+            IOrderedQueryable<Manufacturer> manufacturers = new AxiomDataContext().Manufacturer
                                                          .OrderByDescending(e => e.ViewOrder)
                                                          .ThenBy(e => e.Name);
-            return _db.ToList(); 
+            return manufacturers.ToList(); 
         }
         public static List<AutoMark> GetAutoMark(string manufacturerId)
         {
-            IOrderedQueryable<AutoMark> _db = new AxiomDataContext().AutoMark
+            IOrderedQueryable<AutoMark> autoMarks = new AxiomDataContext().AutoMark
                                                          .Where(e=>e.ManufacturerId.Equals(manufacturerId))
                                                          .OrderByDescending(e => e.ViewOrder)
                                                          .ThenBy(e => e.Name);
-            return _db.ToList();
+            return autoMarks.ToList();
         }
         public static List<Lookup> GetFuelType()
         {
-            IOrderedQueryable<Lookup> _db = new AxiomDataContext().Lookup
+            IOrderedQueryable<Lookup> fuelTypes = new AxiomDataContext().Lookup
                                                          .Where(e => e.LookupType.Equals("0921"))
                                                          .OrderBy(e => e.LookupName);
-            return _db.ToList();
+            return fuelTypes.ToList();
         }
         public static List<Lookup> GetEngine()
         {
-            IOrderedQueryable<Lookup> _db = new AxiomDataContext().Lookup
+            IOrderedQueryable<Lookup> engines = new AxiomDataContext().Lookup
                                                                    .Where(e => e.LookupType.Equals("8121"))
                                                                    .OrderBy(e => e.LookupName);
-            return _db.ToList();
+            return engines.ToList();
         }
         public static List<Lookup> GetMaterial()
         {
-            IOrderedQueryable<Lookup> _db = new AxiomDataContext().Lookup
+            IOrderedQueryable<Lookup> materials = new AxiomDataContext().Lookup
                                                                    .Where(e => e.LookupType.Equals("1512"))
                                                                    .OrderBy(e => e.LookupName);
-            return _db.ToList();
+            return materials.ToList();
         }
         public static decimal GetLoanAmount(int billHdrID)
         {            
             AxiomDataContext _db = new AxiomDataContext();
-            IQueryable<BillHdr> _empty = _db.BillHdrs.Where(p => p.BillHdrID == billHdrID);
-            List<BillHdr> billHdrList = _empty.ToList();
+            IQueryable<BillHdr> billHdrQuery = _db.BillHdrs.Where(p => p.BillHdrID == billHdrID);
+            List<BillHdr> billHdrList = billHdrQuery.ToList();
             if (billHdrList!=null && billHdrList.Count>0)
             {
                 return billHdrList[0].LoanAmount - billHdrList[0].GiveAmount;
@@ -61,8 +61,8 @@ namespace Super.Account.Manager.BusinessLogic
         public static BillHdr GetLoanBillHdr(string billNo)
         {
             AxiomDataContext _db = new AxiomDataContext();
-            IQueryable<BillHdr> _empty = _db.BillHdrs.Where(p => p.BillNo.Equals(billNo));
-            List<BillHdr> billHdrList = _empty.ToList();
+            IQueryable<BillHdr> billHdrQuery = _db.BillHdrs.Where(p => p.BillNo.Equals(billNo));
+            List<BillHdr> billHdrList = billHdrQuery.ToList();
             if (billHdrList != null && billHdrList.Count > 0)
             {
                 return billHdrList[0];

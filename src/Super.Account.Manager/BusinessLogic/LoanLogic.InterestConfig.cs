@@ -4,7 +4,6 @@ using Super.Base.Util;
 using System;
 using System.Linq;
 using Super.Account.Manager.Data.Loan.Report;
-using context = Super.Account.Manager.AxiomDataContext;
 
 namespace Super.Account.Manager.BusinessLogic {
     public partial class LoanLogic {
@@ -12,32 +11,30 @@ namespace Super.Account.Manager.BusinessLogic {
 
 
         public static InterestConfig CalcInterestAmount(Data.Loan.InterestConfigData[] configData, decimal loanAmount) {
-            var config = configData.Where(t => t.Status != Status.Deleted.ToInt())
+            return configData.Where(t => t.Status != Status.Deleted.ToInt())
                     .Select(t => t.Config).FirstOrDefault();
-
-            return config;
         }
 
         public static decimal CalcInterestAmount(InterestConfig[] config, decimal loanAmount) {
             decimal interestAmount = decimal.Zero;
             decimal totalAmount = decimal.Zero;
             decimal preParts = decimal.Zero;
-            decimal panLAMOUNT;
+            decimal partAmount;
             foreach (InterestConfig conf in config) {
                 if (loanAmount <= decimal.Zero) {
                     break;
                 }
                 if (LibUtility.IsZero(conf.Parts)) {
-                    panLAMOUNT = loanAmount;
-                    interestAmount = conf.Percent * panLAMOUNT;
+                    partAmount = loanAmount;
+                    interestAmount = conf.Percent * partAmount;
                     totalAmount = totalAmount + interestAmount;
                 }
                 else {
-                    panLAMOUNT = conf.Parts < loanAmount ? conf.Parts : loanAmount;
-                    interestAmount = conf.Percent * panLAMOUNT;
+                    partAmount = conf.Parts < loanAmount ? conf.Parts : loanAmount;
+                    interestAmount = conf.Percent * partAmount;
                     totalAmount += interestAmount;
-                    preParts = panLAMOUNT;
-                    loanAmount -= panLAMOUNT;
+                    preParts = partAmount;
+                    loanAmount -= partAmount;
                 }
             }
             return totalAmount;
@@ -47,15 +44,15 @@ namespace Super.Account.Manager.BusinessLogic {
 
         #region Loan Bill
 
-        internal LoanPaymentInfoShape LoanBillGet(context dc, int billHdrID) {
+        internal LoanPaymentInfoShape LoanBillGet(AxiomDataContext dc, int billHdrID) {
             LoanPaymentInfoShape paymentInfoShape = new LoanPaymentInfoShape() { LoanPaymentInfo = new LoanPaymentInfo(),
-				LateDayOfMonths = dc.LateChargeConfigs.Where(t => t.Status == 2).Select(m => m.Days).ToArray() };
+				LateDayOfMonths = dc.LateChargeConfigs.Where(t => t.Status == Status.Normal.ToInt()).Select(m => m.Days).ToArray() };
 
 			paymentInfoShape.LoanPaymentInfo.BillHdr = dc.BillHdrs.Single(Key => Key.BillHdrID == billHdrID && Key.Status != Status.Deleted.ToValueString());
 
             paymentInfoShape.LoanPaymentInfo.Borrower = dc.Borrowers.Single(Key => Key.RegNo == paymentInfoShape.LoanPaymentInfo.BillHdr.RegisterNo && Key.Status != Status.Deleted.ToInt());
             paymentInfoShape.LoanPaymentInfo.InterestConfig = dc.InterestConfigs.Where(Key => Key.GoodsGroupID == paymentInfoShape.LoanPaymentInfo.BillHdr.GoodsGroupID)
-                                                                             .Select(t => new Super.Account.Manager.Data.Loan.InterestConfigData { Config = t, CreatedDateTime = t.CreatedDate })
+                                                                             .Select(t => new InterestConfigData { Config = t, CreatedDateTime = t.CreatedDate })
                                                                              .ToArray();
             
          
@@ -65,7 +62,7 @@ namespace Super.Account.Manager.BusinessLogic {
             return paymentInfoShape;
         }
 
-        internal static InterestConfigData[] InterestConfigLoadInterestRates(context dc, int goodsGroupID) {
+        internal static InterestConfigData[] InterestConfigLoadInterestRates(AxiomDataContext dc, int goodsGroupID) {
             return dc.InterestConfigs.Where(t => t.GoodsGroupID == goodsGroupID && t.Status != Status.Deleted.ToInt())
                                      .OrderBy(t => t.InterestConfigID)
                                      .Select(t => new InterestConfigData { Config = t, CreatedDateTime = t.CreatedDate, Status = t.Status })
@@ -76,10 +73,10 @@ namespace Super.Account.Manager.BusinessLogic {
 
 		#region Loan Bill GetLateDays
 
-		internal LoanPaymentInfoShape LoanPaymentInfoGetLateDays(context dc, int billHdrID) {
+		internal LoanPaymentInfoShape LoanPaymentInfoGetLateDays(AxiomDataContext dc, int billHdrID) {
 			LoanPaymentInfoShape paymentInfoShape = new LoanPaymentInfoShape() {
 				LoanPaymentInfo = new LoanPaymentInfo(),
-				LateDayOfMonths = dc.LateChargeConfigs.Where(t => t.Status == 2).Select(m => m.Days).ToArray()
+				LateDayOfMonths = dc.LateChargeConfigs.Where(t => t.Status == Status.Normal.ToInt()).Select(m => m.Days).ToArray()
 			};
 
 			paymentInfoShape.LoanPaymentInfo.BillHdr = dc.BillHdrs.Single(Key => Key.BillHdrID == billHdrID);
@@ -91,20 +88,16 @@ namespace Super.Account.Manager.BusinessLogic {
 		#region SetPaymentDate
 
 		public LoanPaymentInfoShape SetPaymentDate(int id) {
-			var context = new context();
-			LoanPaymentInfoShape paymentInfo = null;
-			paymentInfo= LoanBillGet(context, id);
-			return paymentInfo;
+			var context = new AxiomDataContext();
+			return LoanBillGet(context, id);
 		}
 		#endregion
 
 		#region GetLateDayBillHdr
 
 		public LoanPaymentInfoShape GetLateDay(int id) {
-			var context = new context();
-			LoanPaymentInfoShape billHdr = null;
-			billHdr = LoanPaymentInfoGetLateDays(context, id);
-			return billHdr;
+			var context = new AxiomDataContext();
+			return LoanPaymentInfoGetLateDays(context, id);
 		}
 		#endregion
 
@@ -115,7 +108,7 @@ namespace Super.Account.Manager.BusinessLogic {
         }
 
         #region BalanceTransaction
-        internal LoanListData[] BalanceTransactionList(context dc) {
+        internal LoanListData[] BalanceTransactionList(AxiomDataContext dc) {
            
             LoanListData[] list = dc.OtherTransactions
                 .Where(t=>t.BillNo == 0 
@@ -150,7 +143,7 @@ namespace Super.Account.Manager.BusinessLogic {
         #endregion
 
         #region GetPaymentDateForLoanBill
-        internal GraphicPayment GetPaymentDateForLoanBill(context dc, int billHdrID)
+        internal GraphicPayment GetPaymentDateForLoanBill(AxiomDataContext dc, int billHdrID)
         {
             return dc.GraphicPayments.FirstOrDefault(t => t.BillHdrID == billHdrID
                          && t.PaymentDate == null && t.MorePaymentAmount== 0
@@ -165,12 +158,12 @@ namespace Super.Account.Manager.BusinessLogic {
 		private DateTime LastDate;
 		private DateTime PaymentDate;
 		private decimal dayRate;
-		private decimal panyRate;
+		private decimal penaltyRate;
 
 		internal void PaymentCountAmountCalculate(LoanPaymentInfo LoanPayment){
             if(Data.Loan.RateCalcType.Day.ToValueString().Equals(LoanPayment.BillHdr.RateCalcType) || Data.Loan.RateCalcType.Day1.ToValueString().Equals(LoanPayment.BillHdr.RateCalcType)) {
                 LoanPayment.PaymentInterestAmount += (LastDate - PaymentDate).Days * dayRate;
-                LoanPayment.PaymentPenaltyAmount += (LastDate - PaymentDate).Days * dayRate * panyRate / 100;
+                LoanPayment.PaymentPenaltyAmount += (LastDate - PaymentDate).Days * dayRate * penaltyRate / 100;
             }
             else {
                 LoanPayment.PaymentExtendInterestAmount += LoanPayment.BillHdr.InterestAmount;
@@ -182,7 +175,7 @@ namespace Super.Account.Manager.BusinessLogic {
         #endregion
 
         #region Report Contract
-        internal Data.Loan.Report.ReportContractData Contract(context dc, int billHdrID) {
+        internal Data.Loan.Report.ReportContractData Contract(AxiomDataContext dc, int billHdrID) {
             Data.Loan.Report.ReportContractData report = new Data.Loan.Report.ReportContractData();
 
             report.Borrower = dc.Borrowers.Single(Key => Key.RegNo == dc.BillHdrs.Single(Val => Val.BillHdrID == billHdrID).RegisterNo);
@@ -196,7 +189,7 @@ namespace Super.Account.Manager.BusinessLogic {
         #endregion
 
         #region ReportIncome
-        internal ReportIncomeData[] ReportIncome(context dc, DateTime beginDate, DateTime endDate, string regNo) {
+        internal ReportIncomeData[] ReportIncome(AxiomDataContext dc, DateTime beginDate, DateTime endDate, string regNo) {
             if (string.IsNullOrEmpty(regNo))
                 regNo = LibConstant.EMPTY;
 
@@ -252,7 +245,7 @@ namespace Super.Account.Manager.BusinessLogic {
             reportBurgelDevterData.DurationDay = Tools.DateDiffDay(beginDate, endDate, "");
         }
 
-        internal ReportBurtgelDevterData[] ReportBurgelDevterDay(context dc, DateTime beginDate, DateTime endDate, string regNo) {
+        internal ReportBurtgelDevterData[] ReportBurgelDevterDay(AxiomDataContext dc, DateTime beginDate, DateTime endDate, string regNo) {
             ReportBurtgelDevterData[] list = dc.BillHdrs
                            .Where(l =>
             (l.Status == Status.Normal.ToValueString() || l.Status == Status.Closed.ToValueString()) &&
@@ -298,7 +291,7 @@ namespace Super.Account.Manager.BusinessLogic {
             return list;
         }
 
-        internal void AddReportBurgelDevterCycle(ReportBurtgelDevterData reportBurgelDevterData, context dc, DateTime beginDate, DateTime endDate){
+        internal void AddReportBurgelDevterCycle(ReportBurtgelDevterData reportBurgelDevterData, AxiomDataContext dc, DateTime beginDate, DateTime endDate){
             if (reportBurgelDevterData.RateRule == RateCalcType.Day1.ToValueString()) {
                 reportBurgelDevterData.DurationDay = Tools.DateDiffDay(reportBurgelDevterData.StartDate, endDate, "");
                 reportBurgelDevterData.Cost = 0;
@@ -321,7 +314,7 @@ namespace Super.Account.Manager.BusinessLogic {
             reportBurgelDevterData.EndDateStr = Tools.DateToString(endDate, null).Replace("-", "");
         }
 
-        internal ReportBurtgelDevterData[] ReportBurgelDevterCycle(context dc, DateTime beginDate, DateTime endDate, string regNo, int billHdrID = 0) {
+        internal ReportBurtgelDevterData[] ReportBurgelDevterCycle(AxiomDataContext dc, DateTime beginDate, DateTime endDate, string regNo, int billHdrID = 0) {
             ReportBurtgelDevterData[] list = dc.BillHdrs
                 .Where(l =>
             (l.Status == Status.Normal.ToValueString() || l.Status == Status.Closed.ToValueString()) &&
@@ -369,7 +362,7 @@ namespace Super.Account.Manager.BusinessLogic {
 
         #region Report CashDetail
 
-        internal ReportCashDetailData[] ReportCashDetailDay(context dc, DateTime beginDate, DateTime endDate, string regNo) {
+        internal ReportCashDetailData[] ReportCashDetailDay(AxiomDataContext dc, DateTime beginDate, DateTime endDate, string regNo) {
             ReportCashDetailData[] list = dc.BillHdrs
                          .Where(l =>
           (l.Status == Status.Normal.ToValueString() || l.Status == Status.Closed.ToValueString()) &&
@@ -407,7 +400,7 @@ namespace Super.Account.Manager.BusinessLogic {
         #endregion
 
         #region LoanList
-        internal LoanListData[] LoanList(context dc, LoanSearchParam param) {
+        internal LoanListData[] LoanList(AxiomDataContext dc, LoanSearchParam param) {
             LoanListData[] list = dc.BillHdrs
                 .Where(
                     t => (t.Status == Status.Normal.ToValueString() || t.Status == Status.Closed.ToValueString())
@@ -462,7 +455,7 @@ namespace Super.Account.Manager.BusinessLogic {
                 l.MorePaymentAmount = graphicPayment.MorePaymentAmount+l.MorePaymentAmount ;
                 l.TotalPaymentAmount = billHdrShape.LoanPaymentInfo.PaymentInterestAmount + billHdrShape.LoanPaymentInfo.PaymentPenaltyAmount + billHdrShape.LoanPaymentInfo.PaymentExtendInterestAmount;
             }
-            LoanListData[] others = list.Where(t => Super.Account.Manager.Data.Loan.LoanStatus.LoanNote.ToString().Equals(t.BillHdr.Status) || Super.Account.Manager.Data.Loan.LoanStatus.LoanTemp.ToString().Equals(t.BillHdr.Status)).ToArray();
+            LoanListData[] others = list.Where(t => LoanStatus.LoanNote.ToString().Equals(t.BillHdr.Status) || LoanStatus.LoanTemp.ToString().Equals(t.BillHdr.Status)).ToArray();
 
             if(others.Count() > 0)
             {
@@ -533,10 +526,9 @@ namespace Super.Account.Manager.BusinessLogic {
         /// return : result create processing
         /// </summary>
         public static OperationResult InterestConfigCreate(InterestConfig interestConfig) {
-            context dc = new context();
+            AxiomDataContext dc = new AxiomDataContext();
             dc.InterestConfigs.InsertOnSubmit(interestConfig);
-            OperationResult result = dc.SafeSubmitChanges();
-            return result;
+            return dc.SafeSubmitChanges();
         }
 
         /// <summary>
@@ -546,7 +538,7 @@ namespace Super.Account.Manager.BusinessLogic {
         /// return : result edit processing
         /// </summary>
         public static OperationResult InterestConfigEdit(InterestConfig interestConfig) {
-            context dc = new context();
+            AxiomDataContext dc = new AxiomDataContext();
             InterestConfig interestConfigPrev = dc.InterestConfigs.Single(Key => Key.InterestConfigID == interestConfig.InterestConfigID);
 
             interestConfigPrev.Note = interestConfig.Note;
@@ -554,8 +546,7 @@ namespace Super.Account.Manager.BusinessLogic {
             interestConfigPrev.Percent = interestConfig.Percent;
             interestConfigPrev.Status = interestConfig.Status;
 
-            OperationResult result = dc.SafeSubmitChanges();
-            return result;
+            return dc.SafeSubmitChanges();
         }
 
         /// <summary>
@@ -565,12 +556,11 @@ namespace Super.Account.Manager.BusinessLogic {
         /// return : result toggledelete processing
         /// </summary>
         public static OperationResult InterestConfigToggleDelete(InterestConfig interestConfig) {
-            context dc = new context();
+            AxiomDataContext dc = new AxiomDataContext();
             InterestConfig interestConfigPrev = dc.InterestConfigs.Single(Key => Key.InterestConfigID == interestConfig.InterestConfigID);
 
             interestConfigPrev.Status = interestConfig.Status;
-            OperationResult result = dc.SafeSubmitChanges();
-            return result;
+            return dc.SafeSubmitChanges();
         }
         #endregion
 
@@ -583,10 +573,9 @@ namespace Super.Account.Manager.BusinessLogic {
         /// return : result create processing
         /// </summary>
         public static OperationResult GracePeriodCreate(GracePeriod gracePeriod) {
-            context dc = new context();
+            AxiomDataContext dc = new AxiomDataContext();
             dc.GracePeriods.InsertOnSubmit(gracePeriod);
-            OperationResult result = dc.SafeSubmitChanges();
-            return result;
+            return dc.SafeSubmitChanges();
         }
 
         /// <summary>
@@ -596,15 +585,14 @@ namespace Super.Account.Manager.BusinessLogic {
         /// return : result edit processing
         /// </summary>
         public static OperationResult GracePeriodEdit(GracePeriod gracePeriod) {
-            context dc = new context();
+            AxiomDataContext dc = new AxiomDataContext();
             GracePeriod gracePeriodPrev = dc.GracePeriods.Single(Key => Key.GracePeriodID == gracePeriod.GracePeriodID);
 
             gracePeriodPrev.Note = gracePeriod.Note;
             gracePeriodPrev.Days = gracePeriod.Days;
             gracePeriodPrev.Status = gracePeriod.Status;
 
-            OperationResult result = dc.SafeSubmitChanges();
-            return result;
+            return dc.SafeSubmitChanges();
         }
 
         /// <summary>
@@ -614,12 +602,11 @@ namespace Super.Account.Manager.BusinessLogic {
         /// return : result toggledelete processing
         /// </summary>
         public static OperationResult GracePeriodToggleDelete(GracePeriod gracePeriod) {
-            context dc = new context();
+            AxiomDataContext dc = new AxiomDataContext();
             GracePeriod gracePeriodPrev = dc.GracePeriods.Single(Key => Key.GracePeriodID == gracePeriod.GracePeriodID);
 
             gracePeriodPrev.Status = gracePeriod.Status;
-            OperationResult result = dc.SafeSubmitChanges();
-            return result;
+            return dc.SafeSubmitChanges();
         }
         #endregion
 

@@ -1,3 +1,4 @@
+using Super.Account.Manager.Common;
 using Super.Account.Manager.Data.Loan;
 using Super.Account.Manager.Entity.Loan;
 using System;
@@ -11,19 +12,19 @@ namespace Super.Account.Manager.BusinessLogic
   {
     public static List<LoanPaymentInfo> SearchLoanRegister(string type, string searchValue, DateTime billDate, bool isGraphicLoan = false, string graphicLoanType = "Auto")
     {
-      AxiomDataContext now = new AxiomDataContext();
+      AxiomDataContext db = new AxiomDataContext();
       searchValue = searchValue.ToLower().Replace("-", string.Empty).Trim();
       if (isGraphicLoan)
       {
         if ("Deposit".Equals(type))
         {
-          return now.BillHdrs.Where((BillHdr a) => (string.Empty + a.BillNo).EndsWith(searchValue) && graphicLoanType.Equals(a.LoanType)).Join(now.GoodsGroups, (BillHdr a) => a.GoodsGroupID, (GoodsGroup b) => b.GoodsGroupID, (BillHdr a, GoodsGroup b) => new LoanPaymentInfo
+          return db.BillHdrs.Where(a => (string.Empty + a.BillNo).EndsWith(searchValue) && graphicLoanType.Equals(a.LoanType)).Join(db.GoodsGroups, a => a.GoodsGroupID, b => b.GoodsGroupID, (a, b) => new LoanPaymentInfo
           {
             BillHdr = a,
             GoodsGroupName = b.Name
           }).ToList();
         }
-        return now.BillHdrs.Where((BillHdr a) => a.RegisterNo.ToLower().StartsWith(searchValue) && !a.Status.Contains("Pending") && graphicLoanType.Equals(a.LoanType)).Join(now.GoodsGroups, (BillHdr a) => a.GoodsGroupID, (GoodsGroup b) => b.GoodsGroupID, (BillHdr a, GoodsGroup b) => new LoanPaymentInfo
+        return db.BillHdrs.Where(a => a.RegisterNo.ToLower().StartsWith(searchValue) && !a.Status.Contains("Pending") && graphicLoanType.Equals(a.LoanType)).Join(db.GoodsGroups, a => a.GoodsGroupID, b => b.GoodsGroupID, (a, b) => new LoanPaymentInfo
         {
           BillHdr = a,
           GoodsGroupName = b.Name
@@ -31,14 +32,14 @@ namespace Super.Account.Manager.BusinessLogic
       }
       if ("Deposit".Equals(type))
       {
-        List<LoanPaymentInfo> list = now.BillHdrs.Where((BillHdr a) => (string.Empty + a.BillNo).EndsWith(searchValue) && !graphicLoanType.Equals(a.LoanType)).Join(now.GoodsGroups, (BillHdr a) => a.GoodsGroupID, (GoodsGroup b) => b.GoodsGroupID, (BillHdr a, GoodsGroup b) => new LoanPaymentInfo
+        List<LoanPaymentInfo> list = db.BillHdrs.Where(a => (string.Empty + a.BillNo).EndsWith(searchValue) && !graphicLoanType.Equals(a.LoanType)).Join(db.GoodsGroups, a => a.GoodsGroupID, b => b.GoodsGroupID, (a, b) => new LoanPaymentInfo
         {
           BillHdr = a,
           GoodsGroupName = b.Name
         }).ToList();
         if (list.Count > 1)
         {
-          list = list.Where((LoanPaymentInfo a) => !a.BillHdr.Status.Equals("Forfeit")).ToList();
+          list = list.Where(a => !a.BillHdr.Status.Equals(ConstantCode.BillHdrStatusIsDead)).ToList();
           if (list.Count == 0)
           {
             throw new Exception("Multiple bills exist. Please specify with full deposit number.");
@@ -46,33 +47,33 @@ namespace Super.Account.Manager.BusinessLogic
         }
       if (list.Count == 1)
       {
-          list = CalculateLoanAmount(list, now, billDate);
+          list = CalculateLoanAmount(list, db, billDate);
       }
         return list;
       }
-      List<LoanPaymentInfo> list2 = now.BillHdrs.Where((BillHdr a) => a.RegisterNo.ToLower().StartsWith(searchValue) && !graphicLoanType.Equals(a.LoanType)).Join(now.GoodsGroups, (BillHdr a) => a.GoodsGroupID, (GoodsGroup b) => b.GoodsGroupID, (BillHdr a, GoodsGroup b) => new LoanPaymentInfo
+      List<LoanPaymentInfo> loans = db.BillHdrs.Where(a => a.RegisterNo.ToLower().StartsWith(searchValue) && !graphicLoanType.Equals(a.LoanType)).Join(db.GoodsGroups, a => a.GoodsGroupID, b => b.GoodsGroupID, (a, b) => new LoanPaymentInfo
       {
         BillHdr = a,
         GoodsGroupName = b.Name
       }).ToList();
-      if (list2.Count > 1)
+      if (loans.Count > 1)
       {
-        list2 = list2.Where((LoanPaymentInfo a) => !a.BillHdr.Status.Equals("Forfeit")).ToList();
-        if (list2.Count == 0)
+        loans = loans.Where(a => !a.BillHdr.Status.Equals(ConstantCode.BillHdrStatusIsDead)).ToList();
+        if (loans.Count == 0)
         {
           throw new Exception("Multiple bills exist. Please specify with full deposit number.");
         }
       }
-      if (list2.Count == 1)
+      if (loans.Count == 1)
       {
-        list2 = CalculateLoanAmount(list2, now, billDate);
+        loans = CalculateLoanAmount(loans, db, billDate);
       }
-      return list2;
+      return loans;
     }
 
     public static BillPrint GetBillPrintInfo(int billHdrId)
     {
-      List<BillPrint> list = new AxiomDataContext().BillPrints.Where((BillPrint a) => a.BillHdrID == billHdrId).ToList();
+      List<BillPrint> list = new AxiomDataContext().BillPrints.Where(a => a.BillHdrID == billHdrId).ToList();
       if (list != null && list.Count > 0)
       {
         return list[0];

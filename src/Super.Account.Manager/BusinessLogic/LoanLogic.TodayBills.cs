@@ -36,10 +36,9 @@ namespace Super.Account.Manager.BusinessLogic
             var paymentList = paymentTable.Where(payment => payment.CreatedDate.Year == today.Year &&
                                                             payment.CreatedDate.Month == today.Month &&
                                                             payment.CreatedDate.Day == today.Day);
-            Table<BillHdr> billTable2 = db.BillHdrs;
 
             var paymentWork = paymentList
-                .Join(billTable2,
+                .Join(billTable,
                         bill => bill.BillHdrID,
                         hdr => hdr.BillHdrID,
                         (bill, hdr) => new Super.Account.Manager.Data.Loan.LoanListData
@@ -52,8 +51,7 @@ namespace Super.Account.Manager.BusinessLogic
                              LoanAmount = hdr.LoanAmount,
                          });
 
-            Table<GoodsGroup> goodsGroupTable2 = db.GoodsGroups;
-            var paymentList2 = paymentWork.Join(goodsGroupTable2,
+            var paymentLoanList = paymentWork.Join(goodsGroupTable,
                         loan => loan.GoodsGroupID,
                         goodsGroup => goodsGroup.GoodsGroupID,
                     (loan, goodsGroup) => new Super.Account.Manager.Data.Loan.LoanListData
@@ -70,11 +68,9 @@ namespace Super.Account.Manager.BusinessLogic
                     .Take(10)
                     .ToList();
 
-            loanList.AddRange(paymentList2);
+            loanList.AddRange(paymentLoanList);
 
-            var work = loanList.OrderByDescending(loan => loan.BillDate).Take(10).ToList();
-
-            return work;
+            return loanList.OrderByDescending(loan => loan.BillDate).Take(10).ToList();
         }
 
         public static List<Super.Account.Manager.Data.Loan.LoanListData> GetLoanHistoryByBorrow(string regNo)
@@ -82,7 +78,7 @@ namespace Super.Account.Manager.BusinessLogic
             var db = new AxiomDataContext();
             Table<BillHdr> billTable = db.BillHdrs;
 
-            var loanDetailList = billTable.Where(bill => bill.RegisterNo == regNo)
+            return billTable.Where(bill => bill.RegisterNo == regNo)
                 .Join(db.GoodsGroups
                         , bill => bill.GoodsGroupID
                             , goods => goods.GoodsGroupID
@@ -95,7 +91,6 @@ namespace Super.Account.Manager.BusinessLogic
                                     LoanAmount = bill.LoanAmount, // 融資金額
                                 }).OrderByDescending(loan => loan.BillDate)
                 .ToList();
-            return loanDetailList;
         }
     }
 }
